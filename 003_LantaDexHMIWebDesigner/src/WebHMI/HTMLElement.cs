@@ -1,0 +1,39 @@
+using AutoMapper;
+using LantaDex.HMI.WebDesigner.WebHMI.Base;
+
+namespace LantaDex.HMI.WebDesigner.WebHMI
+{
+    /// <summary>
+    /// Base model for HTML-hosted elements with their own background, text colour and font
+    /// settings. FontSize here starts at 0 and the font strings start at null.
+    /// </summary>
+    public class HTMLElement : TransformElement
+    {
+        public bool IsEnabled { get; set; }
+
+        /// <summary>
+        /// Hides the ToolTip inherited from WebHMIElement. Code in the base class reads the
+        /// inherited one.
+        /// </summary>
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_ToolTip")]
+        public string ToolTip { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
+        public Media.Brush Background { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Foreground")]
+        public string Foreground { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontSize")]
+        public int FontSize { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontWeight")]
+        public string FontWeight { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontStyle")]
+        public string FontStyle { get; set; }
+
+        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontFamily")]
+        public string FontFamily { get; set; }
+    }
+}

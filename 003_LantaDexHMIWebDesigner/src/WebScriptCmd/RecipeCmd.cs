@@ -1,0 +1,22 @@
+using LantaDex.Common.Script;
+using System.Windows;
+using System.Windows.Controls;
+using SCADA.RTDB.Framework;
+using LantaDex.Common.ApproviedNames;
+
+namespace LantaDex.HMI.WebDesigner.WebScriptCmd
+{
+    /// <summary>
+    /// Web配方脚本
+    /// </summary>
+    public class RecipeCmd
+    {
+        /// <summary>
+        /// Exposes no recipe commands; construction sets up no state.
+        /// </summary>
+        public RecipeCmd()
+        {
+
+        }
+    }
+}

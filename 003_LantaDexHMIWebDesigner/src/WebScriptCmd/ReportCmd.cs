@@ -1,0 +1,28 @@
+using LantaDex.Common.Script;
+using SCADA.RTDB.Framework;
+using SCADA.HMI.Windows;
+using System.Windows;
+using LantaDex.Common;
+using LantaDex.HMI.Core;
+using SCADA.HMI.Windows.Report;
+using SCADA.HMI.Windows.Model;
+using LantaDex.Common.ApproviedNames;
+using SCADA.HMI.ExtendUIControls;
+using System.Windows.Interop;
+
+namespace LantaDex.HMI.WebDesigner.WebScriptCmd
+{
+    /// <summary>
+    /// WEB报表命令
+    /// </summary>
+    public class ReportCmd
+    {
+        /// <summary>
+        /// Exposes no report commands to scripts, and constructing it creates no windows or state.
+        /// </summary>
+        public ReportCmd()
+        {
+
+        }
+    }
+}

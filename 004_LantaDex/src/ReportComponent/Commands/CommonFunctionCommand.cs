@@ -1,0 +1,23 @@
+using LantaDex.ReportComponent.Helper;
+using LantaDex.ReportComponent.EditingCommands;
+using System.Windows.Controls;
+
+namespace LantaDex.ReportComponent.Commands
+{
+	public class CommonFunctionCommand : CommandBase<LantaDexMainControl>
+	{
+        public CommonFunctionCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		{
+		}
+
+		protected override void ExecuteCommand(object parameter)
+		{
+            base.ExecuteCommand(parameter);
+            // IsChange is set after the dialog closes whatever its result, so cancelling still
+            // marks the report changed.
+            var commonFunctionWindow = new LantaDexCommonFunction(this.AssociatedControl);
+            commonFunctionWindow.ShowDialog();
+            AssociatedControl.IsChange = true;
+		}
+    }
+}

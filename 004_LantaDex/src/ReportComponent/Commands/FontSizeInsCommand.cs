@@ -1,0 +1,17 @@
+namespace LantaDex.ReportComponent.Commands
+{
+	public class FontSizeInsCommand : CommandBase<LantaDexMainControl>
+	{
+		public FontSizeInsCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		{
+		}
+
+		protected override void ExecuteCommand(object parameter)
+		{
+            base.ExecuteCommand(parameter);
+            // true steps the size up; FontSizeDesCommand passes false to the same method.
+            this.AssociatedControl.ActiveGrid.ChangeFontSizeIns(true);
+            this.AssociatedControl.IsChange = true;
+        }
+	}
+}

@@ -1,0 +1,12 @@
+namespace LantaDex.ReportComponent.Commands
+{
+    /// <summary>
+    /// Holds no state or behaviour beyond a parameterless constructor.
+    /// </summary>
+    class ResourceWrapper
+    {
+        public ResourceWrapper()
+        {
+        }
+    }
+}

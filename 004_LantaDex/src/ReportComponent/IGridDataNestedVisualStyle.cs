@@ -1,0 +1,31 @@
+using LantaDex.ReportComponent.GridControl;
+
+namespace LantaDex.ReportComponent
+{
+  /// <exclude/>
+  public interface IGridDataNestedVisualStyle
+  {
+    /// <summary>
+    /// All four borders are get-only, so the implementer alone fixes them.
+    /// </summary>
+    CellBordersInfo TopLeftCellHeaderCellBorder
+    {
+      get;
+    }
+
+    CellBordersInfo NestedHeaderCellBorder
+    {
+      get;
+    }
+
+    CellBordersInfo FirstHeaderColumnBorder
+    {
+      get;
+    }
+
+    CellBordersInfo LastHeaderColumnBorder
+    {
+      get;
+    }
+  }
+}

@@ -1,0 +1,15 @@
+namespace LantaDex.RTDB.Config.ProjectConfig.View
+{
+    /// <summary>
+    /// Members have no explicit values, so they number 0 to 5 in declared order.
+    /// </summary>
+    public enum ProjectConfigPage
+    {
+        RunUi,
+        HmiUi,
+        NetworkUi,
+        WebApiUi,
+        WebHmiUi,
+        GlobalStyleUI
+    }
+}

@@ -1,0 +1,16 @@
+namespace LantaDex.RTDB.Config.StartPage.Model
+{
+    /// <summary>
+    /// OpenProject is 0, so an unassigned Operate value reads as OpenProject.
+    /// </summary>
+    public enum Operate
+    {
+        OpenProject,
+        CreateProject,
+        CloseProjectNeedSave,
+        CloseProjectWithoutSave,
+        RunProject
+    }
+
+    public delegate void OperateProjectEventHandler(object sender, OperateProjectEventArgs e);
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using LantaDex.HMI.Core.Helper;
+
+namespace DVStudio
+{
+    /// <summary>
+    /// StartWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class StartWindow : Window
+    {
+        public StartWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
