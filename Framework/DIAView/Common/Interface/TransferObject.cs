@@ -1,0 +1,19 @@
+using System;
+using Newtonsoft.Json;
+
+namespace DIAView.Common.Interface
+{
+    /// <summary>
+    /// Wraps one value of any type for a message.
+    /// </summary>
+    [Serializable]
+    public class TransferObject<T> : ITransferObject
+    {
+        public T Value { get; set; }
+
+        public string TransferSerialize()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
+    }
+}
