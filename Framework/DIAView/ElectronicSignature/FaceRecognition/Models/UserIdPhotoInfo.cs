@@ -1,0 +1,9 @@
+namespace DIAView.ElectronicSignature.FaceRecognition.Models
+{
+    /// <summary>
+    /// A user's ID photo for face recognition.
+    /// </summary>
+    public class UserIdPhotoInfo
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace DIAView.ElectronicSignature
+{
+    /// <summary>
+    /// Who must sign an operation: nobody, the operator, or the operator and a verifier.
+    /// </summary>
+    public enum SignConfirmType
+    {
+        None,
+        Operate,
+        OperateAndVerify
+    }
+}

@@ -1,0 +1,11 @@
+namespace DIAView.ElectronicSignature
+{
+    /// <summary>
+    /// The part a user may take in signing.
+    /// </summary>
+    public enum SignRole
+    {
+        Operator,
+        Verifier
+    }
+}
