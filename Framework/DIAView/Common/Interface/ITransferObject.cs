@@ -5,9 +5,5 @@ namespace DIAView.Common.Interface
     /// </summary>
     public interface ITransferObject
     {
-        /// <summary>
-        /// The object as the text that travels.
-        /// </summary>
-        string TransferSerialize();
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Newtonsoft.Json;
 
 namespace DIAView.Common.Interface
 {
@@ -10,10 +9,5 @@ namespace DIAView.Common.Interface
     public class TransferObject<T> : ITransferObject
     {
         public T Value { get; set; }
-
-        public string TransferSerialize()
-        {
-            return JsonConvert.SerializeObject(this);
-        }
     }
 }

@@ -24,6 +24,18 @@ namespace DIAView.Common.Script
             ParameterDescription = parameterDescription;
         }
 
+        /// <summary>
+        /// The member's description key, then examples of its arguments.
+        /// </summary>
+        public ScriptVisibleAttribute(string[] descriptions)
+            : this(ScriptVisibleLevel.Public, descriptions != null && descriptions.Length > 0 ? descriptions[0] : null)
+        {
+            if (descriptions != null && descriptions.Length > 1)
+            {
+                ParameterDescription = string.Join(",", descriptions, 1, descriptions.Length - 1);
+            }
+        }
+
         public ScriptVisibleAttribute(ScriptVisibleLevel level)
         {
             Level = level;
