@@ -7,7 +7,7 @@ namespace DIAView.Common.Helpers
     /// </summary>
     public static class PubConvert
     {
-        public static int ObjToInt(object obj)
+        public static int ObjToInt(this object obj)
         {
             int result;
             if (obj == null || obj is DBNull)
@@ -31,7 +31,7 @@ namespace DIAView.Common.Helpers
                 : 0;
         }
 
-        public static bool ObjToBool(object obj)
+        public static bool ObjToBool(this object obj)
         {
             if (obj == null || obj is DBNull)
             {
@@ -53,7 +53,7 @@ namespace DIAView.Common.Helpers
             return double.TryParse(obj.ToString(), out number) && number != 0;
         }
 
-        public static DateTime ObjToDate(object obj)
+        public static DateTime ObjToDate(this object obj)
         {
             if (obj is DateTime)
             {

@@ -5,5 +5,9 @@ namespace DIAView.ElectronicSignature.FaceRecognition.Models
     /// </summary>
     public class FaceRecognitionConfig
     {
+        /// <summary>
+        /// Users may sign in by face.
+        /// </summary>
+        public bool EnableFaceRecognition { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 
-namespace DIAView.Common.Helpers
+namespace DIAView.Common.DataMember
 {
     /// <summary>
     /// Lists of objects as DataTables: a column per public instance property, a row per object.
