@@ -13,20 +13,19 @@ using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.ClientService.Loggers;
 using System.Threading;
-using DIAView.Common.Resource;
 using System.Runtime.Serialization.Json;
 using DIAView.Common;
 using DIAView.Common.Log;
 using DIAView.Common.Helpers;
-using LantaDex.HMI.ClientService.Security;
 using System.ComponentModel;
 using LantaDex.HMI.ClientService.Threads;
+using PropertyTree = DIAView.Common.DataMember.PropertyTree;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {
     public class AlarmApplet : IServiceApplet, ISynchronousAlarmValue
     {
-        readonly ProjectService _projectService = ProjectService.GetInstance();
+        readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
         private AlarmCommand _alarmCommand;
         private AlarmGroup _parentGroup;
         private ConcurrentDictionary<string, AlarmProxy> _alarmMaps;
@@ -454,7 +453,7 @@ namespace LantaDex.HMI.ClientService.Alarm
             {
                 using (var sl = new StopwatchLogger("报警订阅", "Subscribe", "报警订阅开始"))
                 {
-                    _firstSubscribeId = SubPubScribeService.GetInstance().Subscrible(new List<string> { "Alarms" });
+                    _firstSubscribeId = SubPubScribeService.GetInstance().Subscrible(new List<string> { "Alarms" }, false);
                     sl.Log( string.Format ( "报警订阅id: {0}",_firstSubscribeId),"报警订阅");
                     return _firstSubscribeId;
                 }

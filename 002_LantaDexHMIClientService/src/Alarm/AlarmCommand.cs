@@ -1,9 +1,8 @@
 using System;
 using System.Data;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Log;
-using LantaDex.Common.Project.Alarm;
-using LantaDex.Common.Script;
+using DIAView.Common.DataMember;
+using DIAView.Common.Log;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {

@@ -1,8 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using LantaDex.Common.Project.Alarm;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {

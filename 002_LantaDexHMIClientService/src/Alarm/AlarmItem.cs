@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
-using LantaDex.Common.Interface;
-using LantaDex.ElectronicSignature;
+using DIAView.Common.Interface;
+using DIAView.ElectronicSignature;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {

@@ -1,5 +1,5 @@
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Project;
+using DIAView.Common.DataMember;
+using DIAView.Common.Project;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Model;

@@ -1,4 +1,3 @@
-using LantaDex.Common.Project.Alarm;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {

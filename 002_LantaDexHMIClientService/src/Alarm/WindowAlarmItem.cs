@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using LantaDex.HMI.DataSources.Model;
+using SCADA.RTDB.Model.Alarm;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {

@@ -126,6 +126,27 @@ namespace LantaDex.HMI.ClientService.Common
             return tp;
         }
         /// <summary>
+        /// Adds known types to an operation of the endpoint's contract, so its object-typed replies can
+        /// carry them.
+        /// </summary>
+        public static void AddKnownTypes(System.ServiceModel.Description.ServiceEndpoint endpoint, string operationName, params Type[] types)
+        {
+            var operation = endpoint.Contract.Operations.Find(operationName);
+            if (operation == null)
+            {
+                return;
+            }
+
+            foreach (var type in types)
+            {
+                if (!operation.KnownTypes.Contains(type))
+                {
+                    operation.KnownTypes.Add(type);
+                }
+            }
+        }
+
+        /// <summary>
         /// 检查IP是否为本机的IP
         /// </summary>
         /// <param name="ip"></param>

@@ -6,9 +6,9 @@ using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.ClientService.Variable;
 using LantaDex.HMI.Core.Core;
 using LantaDex.HMI.Core.Resources;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Script;
+using DIAView.Common.DataMember;
+using DIAView.Common.Interface;
+using DIAView.Common.Script;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
 using LantaDex.HMI.Core.HMI.DataInterface;
 
@@ -98,7 +98,7 @@ namespace LantaDex.HMI.ClientService.Common
                 var collection = root.ChildGroups;
                 foreach (var item in collection)
                 {
-                    if (item.GroupType == VarGroupType.Variable)
+                    if (item.GroupType == VarGroupType.Normal)
                         RecurveChildPaths(item, varSrc, variableDictionary, 1);
                 }
 
@@ -125,11 +125,11 @@ namespace LantaDex.HMI.ClientService.Common
             {
                 foreach (VariableGroup node in paths.ChildGroups)
                 {
-                    if (node.GroupType == VarGroupType.Variable)
+                    if (node.GroupType == VarGroupType.Normal)
                         RecurveChildPaths(node, sourceRef, group, level + 1);
                 }
             }
-            if (paths.ChildVariables != null && paths.ChildVariables.Count > 0 && paths.GroupType == VarGroupType.Variable)
+            if (paths.ChildVariables != null && paths.ChildVariables.Count > 0 && paths.GroupType == VarGroupType.Normal)
             {
                 foreach (VariableBase node in paths.ChildVariables)
                 {

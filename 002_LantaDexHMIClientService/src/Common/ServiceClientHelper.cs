@@ -1,4 +1,4 @@
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using System;
 using System.Configuration;
 using System.ServiceModel;
@@ -25,7 +25,7 @@ namespace LantaDex.HMI.ClientService.Common
 
         public dynamic CreateServiceClient(ClientType clientType, string constr, string guid)
         {
-            if (LantaDex.Common.Helpers.ClientHelper.IsLocalServer)
+            if (ClientHelper.IsLocalServer)
             {
                 _clientType = ConfigurationManager.AppSettings["LocalServer"];
                 // The setting must hold a ServiceClientBindingType member name, or Enum.Parse
@@ -56,7 +56,7 @@ namespace LantaDex.HMI.ClientService.Common
             switch (bindingType)
             {
                 case ServiceClientBindingType.Http:
-                    myparams[0] = LantaDex.Common.Helpers.ClientHelper.CreatBasicHttpBinding(transferMode);
+                    myparams[0] = ClientHelper.CreatBasicHttpBinding(transferMode);
 
                     int ip = constr.IndexOf(':') + 1;
 
@@ -69,7 +69,7 @@ namespace LantaDex.HMI.ClientService.Common
                     break;
 
                 case ServiceClientBindingType.Pipe:
-                    myparams[0] = LantaDex.Common.Helpers.ClientHelper.CreatNetNamedPipeBinding(transferMode);
+                    myparams[0] = ClientHelper.CreatNetNamedPipeBinding(transferMode);
                     // Named pipes use only the host part, so constr must contain ':' or Substring
                     // throws.
                     string url = "net." + ServiceClientBindingType.Pipe.ToString().ToLower() + "://" + constr.Substring(0, constr.IndexOf(':')) + "/" + clientType.ToString();
@@ -77,7 +77,7 @@ namespace LantaDex.HMI.ClientService.Common
                     break;
 
                 case ServiceClientBindingType.Tcp:
-                    myparams[0] = LantaDex.Common.Helpers.ClientHelper.CreatNetTcpBinding(transferMode);
+                    myparams[0] = ClientHelper.CreatNetTcpBinding(transferMode);
                     string url1 = "net." + ServiceClientBindingType.Tcp.ToString().ToLower() + "://" + constr + "/" + clientType.ToString();
                     myparams[1] = new EndpointAddress(url1);
                     break;
@@ -91,7 +91,7 @@ namespace LantaDex.HMI.ClientService.Common
             dynamic client = Activator.CreateInstance(type, myparams);
 
             // Registers PropertyTree as a known type on the RPCInvoke operation.
-            LantaDex.Common.Helpers.ClientHelper.AddKnownTypes(client.Endpoint, "RPCInvoke", typeof(LantaDex.Common.DataMember.PropertyTree));
+            ClientHelper.AddKnownTypes(client.Endpoint, "RPCInvoke", typeof(DIAView.Common.DataMember.PropertyTree));
 
             // 添加客户端消息监视器
             client.Endpoint.Behaviors.Add(new ClientMessageInspector

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Loggers;
 using LantaDex.HMI.ClientService.Model;
@@ -21,7 +21,7 @@ namespace LantaDex.HMI.ClientService.DataBase
         /// command name routes it, and the method name string and argument array must match a
         /// server-side handler exactly.
         /// </summary>
-        private readonly ProjectService _projectService = ProjectService.GetInstance();
+        private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
 
         private DbGroup _dbGroup;
         private DataBaseCommand _databaseCommand;

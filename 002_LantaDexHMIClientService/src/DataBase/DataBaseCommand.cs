@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Loggers;
 
 namespace LantaDex.HMI.ClientService.DataBase

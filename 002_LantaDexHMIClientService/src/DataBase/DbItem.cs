@@ -5,9 +5,9 @@ using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Loggers;
 using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.Core;
-using LantaDex.Common.BaseTypes;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
+using ProjectService = LantaDex.HMI.ClientService.Service.ProjectService;
 
 namespace LantaDex.HMI.ClientService.DataBase
 {

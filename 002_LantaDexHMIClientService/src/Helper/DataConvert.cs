@@ -5,7 +5,7 @@ using DIAView.Common.Log;
 
 namespace LantaDex.HMI.ClientService.Helper
 {
-    public class DataConvert
+    public static class DataConvert
     {
         public static string SerializeObject(object o)
         {
@@ -28,7 +28,7 @@ namespace LantaDex.HMI.ClientService.Helper
             return results;
         }
 
-        public static T DeserializeJsonToObject<T>(string json) where T : class
+        public static T DeserializeJsonToObject<T>(this string json) where T : class
         {
             var serializer = new JsonSerializer();
             var sr = new StringReader(json);

@@ -19,7 +19,7 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
     {
         private HistGroupsStorageService _histGroupsStorageService;
         private HistGroupsStorageCommand _histGroupsStorageCommand;
-        private readonly ProjectService _projectService = ProjectService.GetInstance();
+        private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
         private List<string> _histGroupNames;
         /// <summary>
         /// Groups are loaded before registration, so "HistRecord" is registered with a filled

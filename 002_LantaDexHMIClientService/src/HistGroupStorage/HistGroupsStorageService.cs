@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using DIAView.Common.Log;
 using DIAView.Common.Script;
-using DIAView.Common.Tools;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Service;

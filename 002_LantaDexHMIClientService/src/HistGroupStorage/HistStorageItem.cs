@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using DIAView.Common;
 using DIAView.Common.Script;
-using DIAView.Common.Tools;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Service;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Loggers;
 using LantaDex.HMI.ClientService.Service;
@@ -23,7 +23,7 @@ namespace LantaDex.HMI.ClientService.History
         /// </summary>
         private static string _commandName;                              //历史服务AppletID
 
-        private readonly ProjectService _projectService = ProjectService.GetInstance();
+        private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
 
         private HistoryDataAccess _historyDataAccess;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Loggers;
 
 namespace LantaDex.HMI.ClientService.History

@@ -1,5 +1,5 @@
 using System;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using LantaDex.HMI.ClientService.Service;
 
 namespace LantaDex.HMI.ClientService.Loggers

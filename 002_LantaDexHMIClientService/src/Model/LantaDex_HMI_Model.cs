@@ -1,4 +1,4 @@
-using LantaDex.Common.GlobalStyleParameters;
+using DIAView.Common.GlobalStyleParameters;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -195,7 +195,7 @@ namespace LantaDex.HMI.ClientService.Model
         /// <summary>
         /// 关闭电子签名确认方式
         /// </summary>
-        public LantaDex.ElectronicSignature.SignConfirmType SigSystemClose { get; set; }
+        public DIAView.ElectronicSignature.SignConfirmType SigSystemClose { get; set; }
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.Core.HMI.Client;
-using LantaDex.HMI.Core.HMI.Interface;
 
 namespace LantaDex.HMI.ClientService.OperationVariable
 {

@@ -13,17 +13,17 @@ using LantaDex.HMI.ClientService.Resources;
 using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.ClientService.Threads;
 using LantaDex.HMI.ClientService.Variable;
-using LantaDex.Common;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Log;
-using LantaDex.Common.Project;
-using LantaDex.Common.Report;
-using LantaDex.Common.Script;
+using DIAView.Common;
+using DIAView.Common.DataMember;
+using DIAView.Common.Helpers;
+using DIAView.Common.Interface;
+using DIAView.Common.Log;
+using DIAView.Common.Project;
+using DIAView.Common.Report;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Interface;
 using DataColumn = System.Data.DataColumn;
-using OperateResult = LantaDex.Common.DataMember.OperateResult;
+using OperateResult = DIAView.Common.DataMember.OperateResult;
 using Project = LantaDex.HMI.ClientService.Service.Project;
 
 #endregion

@@ -1,6 +1,6 @@
 using System;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Script;
+using DIAView.Common.Interface;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Service;
 
 namespace LantaDex.HMI.ClientService.Recipe

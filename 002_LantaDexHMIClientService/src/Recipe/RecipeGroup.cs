@@ -1,5 +1,5 @@
 using System;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Model;
 
 namespace LantaDex.HMI.ClientService.Recipe

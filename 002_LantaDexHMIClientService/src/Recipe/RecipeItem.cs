@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Script;
+using DIAView.Common.Interface;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Service;
 
 namespace LantaDex.HMI.ClientService.Recipe

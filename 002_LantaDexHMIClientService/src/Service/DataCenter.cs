@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 
 namespace LantaDex.HMI.ClientService.Service
 {

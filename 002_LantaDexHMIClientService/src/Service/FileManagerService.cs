@@ -648,7 +648,7 @@ namespace LantaDex.HMI.ClientService.Service
                 if (_localPageDict.Count <= 0)
                 {
                     var paths = _pages.Values.ToArray();
-                    for (int i = 0; i < paths.Length - 2; i += 2)
+                    for (int i = 0; i < paths.Length - 1; i += 2)
                     {
                         if (!_localPageDict.ContainsKey(paths[i]))
                         {

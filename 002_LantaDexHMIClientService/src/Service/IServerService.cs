@@ -1,10 +1,5 @@
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
-using LantaDex.HMI.Core.Device;
-using LantaDex.HMI.Core.SecurityModule;
-using LantaDex.HMI.Core.ServerInstance;
-using LantaDex.HMI.Core.UserScript;
-using LantaDex.HMI.Core.Varible;
 using System.ServiceModel;
 
 

@@ -1,24 +1,17 @@
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Resources;
-using LantaDex.HMI.DataSources;
-using LantaDex.HMI.DataSources.ShareData;
-using LantaDex.HMI.DataSources.Tasks;
 using LantaDex.HMI.ClientService.Loggers;
-using Neo.ApplicationFramework.Common;
-using Neo.ApplicationFramework.Interfaces;
-using Neo.ApplicationFramework.Tools;
-using Neo.ApplicationFramework.Tools.WindowsCE;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using LantaDex.Common;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Log;
+using DIAView.Common;
+using DIAView.Common.DataMember;
+using DIAView.Common.Log;
 using LantaDex.HMI.ClientService.Interface;
-using LantaDex.Common.Project;
+using DIAView.Common.Project;
 
 namespace LantaDex.HMI.ClientService.Service
 {
@@ -252,7 +245,7 @@ namespace LantaDex.HMI.ClientService.Service
         /// <param name="methodname"></param>
         /// <param name="args"></param>
         /// <returns></returns>
-        public object RPCInvoke(string path, string methodname, object[] args)
+        public object RPCInvoke(string path, string methodname, params object[] args)
         {
             try
             {
@@ -283,7 +276,7 @@ namespace LantaDex.HMI.ClientService.Service
         /// <param name="paths"></param>
         /// <param name="typename"></param>
         /// <returns></returns>
-        public TransferItem[] GetObjects(List<string> paths, string[] typename)
+        public TransferItem[] GetObjects(List<string> paths, string[] typename = null)
         {
             try
             {
@@ -594,7 +587,7 @@ namespace LantaDex.HMI.ClientService.Service
         /// Uses the same server call as GetSubscribeValues, but turns each returned string into a
         /// Message through the given message type.
         /// </summary>
-        internal LantaDex.Common.Project.Message[] GetSubscribeAllValues(uint id, IMessageType itask)
+        internal DIAView.Common.Project.Message[] GetSubscribeAllValues(uint id, IMessageType itask)
         {
             try
             {
@@ -618,13 +611,13 @@ namespace LantaDex.HMI.ClientService.Service
                 return null;
             }
         }
-        private LantaDex.Common.Project.Message[] GetDataValueItems(string[] objectValueItems,IMessageType itask)
+        private DIAView.Common.Project.Message[] GetDataValueItems(string[] objectValueItems,IMessageType itask)
         {
             // A null array gives null, and an empty array gives an empty result. Each element maps
             // to exactly one Message, in the same order.
             if (objectValueItems == null)
                 return null;
-            List<LantaDex.Common.Project.Message> messages = new List<LantaDex.Common.Project.Message>();
+            List<DIAView.Common.Project.Message> messages = new List<DIAView.Common.Project.Message>();
             foreach (string messageStr in objectValueItems)
             {
                 messages.Add(itask.InterceptAopGetDataValueItem(messageStr));

@@ -22,7 +22,7 @@ namespace LantaDex.HMI.ClientService.Service
         {
             // The status is set before queuing, so the disconnected state shows before the
             // background work starts.
-            Model.Project.GetInstance().ConStatus = false;
+            Project.GetInstance().ConStatus = false;
             ThreadPool.QueueUserWorkItem(InvokeConnect);
         }
 
@@ -120,7 +120,7 @@ namespace LantaDex.HMI.ClientService.Service
                 // the loop polls once a second to refresh the displayed time.
                 if (DateTime.Now >= _nextReconnTime)
                 {
-                    Model.Project.GetInstance().ConStatus = Connect();
+                    Project.GetInstance().ConStatus = Connect();
                     SetDelayText(startConnTime, stopConnTime, setting);
                     // Counting restarts at 1 after reaching HmiConnRetry, so attempts run in
                     // groups. With HmiConnRetry 3 they go 1, 2, 3, then a delay, then 1, 2, 3
@@ -129,7 +129,7 @@ namespace LantaDex.HMI.ClientService.Service
                     // A server restart or a successful connection ends the loop. This is checked
                     // before the timeout, so success on the last allowed attempt is never reported
                     // as a timeout.
-                    if (ShowServerError || Model.Project.GetInstance().ConStatus)
+                    if (ShowServerError || Project.GetInstance().ConStatus)
                     {
                         return;
                     }
@@ -164,10 +164,10 @@ namespace LantaDex.HMI.ClientService.Service
         {
 
             string msg;
-            if (Model.Project.GetInstance().ReConnect(out msg))
+            if (Project.GetInstance().ReConnect(out msg))
             {
-                var projectConfigInfo = Model.Project.GetInstance().ProjectConfigInfo;
-                var serverConfigInfo = Model.Project.GetInstance().GetProjectInfo();
+                var projectConfigInfo = Project.GetInstance().ProjectConfigInfo;
+                var serverConfigInfo = Project.GetInstance().GetProjectInfo();
                 // If either config is missing, the attempt counts as failed.
                 if (projectConfigInfo != null && serverConfigInfo != null)
                 {
@@ -178,8 +178,8 @@ namespace LantaDex.HMI.ClientService.Service
                     {
                         msg = "ReConnect success";
                         ProxyLogger.Info(msg);
-                        Model.Project.GetInstance().ReStart();
-                        Model.Project.GetInstance().FireReConnectChanged(false);
+                        Project.GetInstance().ReStart();
+                        Project.GetInstance().FireReConnectChanged(false);
                     }
                     else
                     {

@@ -1,6 +1,5 @@
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.EnumDefinition;
 
 namespace LantaDex.HMI.ClientService.SystemVariable
 {

@@ -92,7 +92,7 @@ namespace LantaDex.HMI.ClientService.Threads
     /// </summary>
     class GetSubcibeData : IGetSubscribeData
     {
-        public LantaDex.Common.Project.Message[] GetData(SubscibeItem item,IMessageType itask)
+        public DIAView.Common.Project.Message[] GetData(SubscibeItem item,IMessageType itask)
         {
             return Service.ProjectService.GetInstance().GetSubscribeAllValues(item.SubscribeId, itask);
         }

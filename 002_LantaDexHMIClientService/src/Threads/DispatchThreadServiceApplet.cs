@@ -56,7 +56,7 @@ namespace LantaDex.HMI.ClientService.Threads
                             var data = proxy.GetSubscribeValues(item.SubscribeId);
 
                             if (data == null)
-                                return;
+                                continue;
                             foreach (var str in data)
                             {
                                 // Each raw value goes through the task's interceptor before it

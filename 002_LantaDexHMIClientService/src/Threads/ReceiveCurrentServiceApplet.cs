@@ -2,12 +2,11 @@ using System;
 using System.Threading;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Project;
+using DIAView.Common.Project;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Resources;
 using LantaDex.HMI.ClientService.Loggers;
-using LantaDex.Common.Interface;
-using LantaDex.HMI.ClientService.Annotations;
+using DIAView.Common.Interface;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Helper;
 

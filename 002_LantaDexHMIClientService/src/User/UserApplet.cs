@@ -7,27 +7,32 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using LantaDex.Common.DataMember;
+using DIAView.Common.DataMember;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LantaDex.ElectronicSignature;
-using LantaDex.Common.Project;
+using DIAView.ElectronicSignature;
+using DIAView.Common.Project;
 using LantaDex.HMI.ClientService.Model;
-using LantaDex.ElectronicSignature.FaceRecognition;
-using LantaDex.ElectronicSignature.FaceRecognition.Models;
-using LantaDex.Common.Helpers;
-using LantaDex.ElectronicSignature.CardRecognize;
-using LantaDex.ElectronicSignature.Resources;
+using DIAView.ElectronicSignature.FaceRecognition;
+using DIAView.ElectronicSignature.FaceRecognition.Models;
+using DIAView.Common.Helpers;
+using DIAView.ElectronicSignature.CardRecognize;
+using DIAView.ElectronicSignature.Resources;
+using OperateResult = DIAView.Common.DataMember.OperateResult;
+using FaceRecognitionConfig = DIAView.ElectronicSignature.FaceRecognition.Models.FaceRecognitionConfig;
+using SignOperateType = LantaDex.HMI.ClientService.ProjectServiceReference.SignOperateType;
 
 namespace LantaDex.HMI.ClientService.User
 {
+    using User = LantaDex.HMI.Core.HMI.Client.User;
+
     /// <summary>
     /// Client-side facade for user accounts. Most methods forward to the server as "UserCmd" RPC
     /// calls and turn a null reply into false, so false can mean either "refused" or "no answer".
     /// </summary>
     public class UserApplet : IServiceApplet
     {
-        readonly ProjectService _projectService = ProjectService.GetInstance();
+        readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
 
         private List<string> _securityAreaList;
         private List<UserTypeInfo> UserTypeInfoList;
@@ -679,7 +684,7 @@ namespace LantaDex.HMI.ClientService.User
             }
             catch (Exception ex)
             {
-                LantaDex.Common.Log.Logger.Error($"GetUserdPhotoInfoByUserId Failed." + ex.ToString());
+                DIAView.Common.Log.Logger.Error($"GetUserdPhotoInfoByUserId Failed." + ex.ToString());
                 return null;
             }
         }

@@ -1,5 +1,5 @@
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using System;
 
 namespace LantaDex.HMI.ClientService.UserScript

@@ -1,6 +1,6 @@
 using LantaDex.HMI.ClientService.Resources;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using System;
 
 namespace LantaDex.HMI.ClientService.UserScript

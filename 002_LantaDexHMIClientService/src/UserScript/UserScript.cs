@@ -1,12 +1,11 @@
 using System;
-using LantaDex.HMI.ClientService.Annotations;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Helper;
 using System.Xml.Serialization;
-using LantaDex.Common.Interface;
+using DIAView.Common.Interface;
 
 namespace LantaDex.HMI.ClientService.UserScript
 {

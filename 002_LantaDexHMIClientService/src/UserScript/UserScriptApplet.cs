@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using LantaDex.HMI.ClientService.Annotations;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
-using LantaDex.Common.Interface;
+using DIAView.Common.Script;
+using DIAView.Common.Interface;
 using LantaDex.HMI.ClientService.GlobalFunction;
 using LantaDex.HMI.ClientService.Loggers;
 using LantaDex.HMI.ClientService.Model;
+using ProjectService = LantaDex.HMI.ClientService.Service.ProjectService;
 
 namespace LantaDex.HMI.ClientService.UserScript
 {
@@ -143,7 +143,7 @@ namespace LantaDex.HMI.ClientService.UserScript
         {
             // Each module is registered under its own name, with its function dictionary as global
             // scripts. It is allowed in scripts but not offered as a tip.
-            LantaDex.Common.Script.ProgramObject programObject = new LantaDex.Common.Script.ProgramObject()
+            DIAView.Common.Script.ProgramObject programObject = new DIAView.Common.Script.ProgramObject()
             {
                 Key=module.Name,
                 Obj = module,

@@ -2,15 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using LantaDex.HMI.ClientService.Annotations;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Helper;
-using LantaDex.Common.Interface;
+using DIAView.Common.Interface;
 using LantaDex.HMI.ClientService.Loggers;
-using LantaDex.Common.Project;
+using DIAView.Common.Project;
 
 namespace LantaDex.HMI.ClientService.UserScript
 {

@@ -1,5 +1,4 @@
-using LantaDex.Common.Script;
-using LantaDex.HMI.ClientService.Annotations;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.ClientService.UserScript
 {

@@ -1,9 +1,8 @@
-using LantaDex.HMI.ClientService.Annotations;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Helper;
 using Newtonsoft.Json;
 

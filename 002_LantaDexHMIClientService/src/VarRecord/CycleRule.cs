@@ -1,5 +1,5 @@
 using System;
-using LantaDex.Common.Interface;
+using DIAView.Common.Interface;
 
 namespace LantaDex.HMI.ClientService.VarRecord
 {

@@ -5,11 +5,12 @@ using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Service;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Interface;
+using DIAView.Common.DataMember;
+using DIAView.Common.Helpers;
+using DIAView.Common.Interface;
 using LantaDex.HMI.ClientService.Loggers;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
+using PropertyTree = DIAView.Common.DataMember.PropertyTree;
 
 namespace LantaDex.HMI.ClientService.VarRecord
 {
@@ -20,7 +21,7 @@ namespace LantaDex.HMI.ClientService.VarRecord
     /// </summary>
     public class VarRecordApplet : IServiceApplet
     {
-        private readonly ProjectService _projectService = ProjectService.GetInstance();
+        private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
 
         /// <summary>
         /// 变量集合

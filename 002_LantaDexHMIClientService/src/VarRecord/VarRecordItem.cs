@@ -1,5 +1,5 @@
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Interface;
+using DIAView.Common.DataMember;
+using DIAView.Common.Interface;
 
 namespace LantaDex.HMI.ClientService.VarRecord
 {

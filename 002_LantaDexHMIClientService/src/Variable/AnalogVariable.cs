@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using LantaDex.Common.DataMember;
-using LantaDex.Common.Script;
+using DIAView.Common.DataMember;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Loggers;

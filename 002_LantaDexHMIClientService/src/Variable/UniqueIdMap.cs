@@ -1,5 +1,5 @@
 using System;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 
 namespace LantaDex.HMI.ClientService.Variable
 {

@@ -19,6 +19,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using PropertyTree = DIAView.Common.DataMember.PropertyTree;
+using ProjectService = LantaDex.HMI.ClientService.Service.ProjectService;
 
 namespace LantaDex.HMI.ClientService.Variable
 {

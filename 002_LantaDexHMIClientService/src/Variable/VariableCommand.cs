@@ -8,6 +8,7 @@ using LantaDex.HMI.ClientService.Service;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProjectService = LantaDex.HMI.ClientService.Service.ProjectService;
 
 namespace LantaDex.HMI.ClientService.Variable
 {

@@ -2,7 +2,6 @@ using System;
 using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.ClientService.Service;
 using DIAView.Common.Script;
-using DIAView.Common.Interface.Variables;
 
 namespace LantaDex.HMI.ClientService.Variable
 {

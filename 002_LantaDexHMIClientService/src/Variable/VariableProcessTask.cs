@@ -8,7 +8,6 @@ using LantaDex.HMI.ClientService.Interface;
 using DIAView.Common.Interface;
 using Newtonsoft.Json;
 using LantaDex.HMI.ClientService.Loggers;
-using DIAView.Common.DataSource;
 
 namespace LantaDex.HMI.ClientService.Variable
 {
@@ -69,7 +68,7 @@ namespace LantaDex.HMI.ClientService.Variable
                 VariablePath = item.ObjectPath,
                 Value = obj
             };
-            if (!Items.Keys.Contains(item.ObjectPath))
+            if (!Items.Keys.Contains(sitem.SubscribeId))
             {
                 ConcurrentQueue<VariableScribleItem> queue = new ConcurrentQueue<VariableScribleItem>();
                 // TryAdd leaves an existing queue for this subscription in place.

@@ -1,4 +1,4 @@
-using LantaDex.Common.Project; 
+using DIAView.Common.Project; 
 using LantaDex.HMI.ClientService.Interface;
 
 namespace LantaDex.HMI.ClientService.Recipe.RecipeAction

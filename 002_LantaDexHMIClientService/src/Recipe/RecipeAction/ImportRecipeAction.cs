@@ -1,5 +1,5 @@
-using LantaDex.Common.Interface;
-using LantaDex.Common.Project; 
+using DIAView.Common.Interface;
+using DIAView.Common.Project; 
 using LantaDex.HMI.ClientService.Interface;
 
 namespace LantaDex.HMI.ClientService.Recipe.RecipeAction

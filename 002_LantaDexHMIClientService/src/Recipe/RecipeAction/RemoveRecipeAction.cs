@@ -40,16 +40,16 @@ namespace LantaDex.HMI.ClientService.Recipe.RecipeAction
         {
             // The payload here is the whole recipe. It is found by Name in the root group, not by
             // ObjectPath as the element and item actions do.
-            var receivedMessage = Message.ParsingMessage<DIAView.Common.Project.Recipe>(json, true);
+            var receivedMessage = Message.ParsingMessage<Recipe>(json, true);
 
             // The message must carry a Recipe. Any other payload makes recipe null, and the Name
             // lookup then throws.
-            var recipe = (object)receivedMessage.Value as DIAView.Common.Project.Recipe;
+            var recipe = (object)receivedMessage.Value as Recipe;
             var findRecipe = this._action.RootGroup.ChildRecipes[recipe.Name];
 
             if (findRecipe != null)
             {
-                DIAView.Common.Project.Recipe removeRecipe = null;
+                Recipe removeRecipe = null;
                 // The recipe is removed from both the root collection and RecipeMap so the two
                 // stay in step. TryRemove does not throw if the path is already absent.
                 this._action.RootGroup.ChildRecipes.Remove(findRecipe);
