@@ -44,67 +44,8 @@ namespace DVStudio.ViewModel
     /// attached to whichever document tab is active. Only one desktop designer and one web designer
     /// are held at a time.
     /// </summary>
-    public class MainViewModel : NotificationObject
+    public partial class MainViewModel : NotificationObject
     {
-        private DVStudio.View.RibbonMenu _ribbonMenu;
-
-        private readonly RibbonMenuViewModel _ribbonMenuViewModel;
-
-        private HMIElementDesigner _designControl;
-
-        private WEBHMIDesignControl _webHMIDesignControl;
-
-        #region Property
-        public RibbonMenu RibbonMenuObj { get; set; }
-
-        public RibbonMenuViewModel RibbonMenuModel
-        {
-            get
-            {
-                return _ribbonMenuViewModel;
-            }
-        }
-
-        public ToolboxControl ToolBoxControlObj { get; set; }
-
-        public DiaView.HMIBrowseControl.BrowseControl HmiBrowserObject { get; set; }
-
-        public PropertyGridBox PropertyGridBoxObject { get; set; }
-
-        public AnimationEditor AnimationEditorObject { get; set; }
-
-        public EventEditor EventEditorObject { get; set; }
-
-        public ExtendPropertyEditor ExtendPropertyEditorObject { get; set; }
-
-        public ShapeLibControl ShapeLibObject { get; set; }
-
-        public HMIElementDesigner DesignControl
-        {
-            get
-            {
-                return this._designControl;
-            }
-            set
-            {
-                this._designControl = value;
-            }
-        }
-
-        public WEBHMIDesignControl WebHMIDesignControl
-        {
-            get
-            {
-                return this._webHMIDesignControl;
-            }
-            set
-            {
-                this._webHMIDesignControl = value;
-            }
-        }
-
-        #endregion
-
 
         /// <summary>
         /// SelectDocWindowChanged
