@@ -11,7 +11,7 @@ using LantaDex.RTDB.Config.GlobalScript.ViewModel;
 using LantaDex.RTDB.Config.GlobalScript.View;
 using System.Linq;
 
-namespace DVStudio.Model
+namespace DVStudio.ViewModel
 {
     /// <summary>
     /// Project-tree node for the global script module group. Each ScriptModule in the group becomes

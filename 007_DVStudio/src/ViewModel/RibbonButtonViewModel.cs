@@ -1,13 +1,7 @@
 namespace DVStudio.ViewModel
 {
-    using LantaDex.HMI.MainControl.Services;
-    using DiaView.HMIBrowseControl;
     using DIAView.Common;
-    using Model;
     using Microsoft.Win32;
-    using DIAStudioPackage.SaveState;
-    using DIAView.IO.ProjectConverter;
-    using DIAView.Common.Extension;
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Input;
