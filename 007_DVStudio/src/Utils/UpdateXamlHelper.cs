@@ -67,10 +67,10 @@ namespace DVStudio.Utils
                 var ele = pnode as XmlElement;
                 if (ele != null)
                 {
-                    var securityareaNodes = ele.GetElementsByTagName(ele.Name + ".SecurityAreas");
-                    if (securityareaNodes != null && securityareaNodes.Count > 0)
+                    // The element's own areas only: a nested group keeps its own
+                    var areaNodes = ele[ele.Name + ".SecurityAreas"];
+                    if (areaNodes != null)
                     {
-                        var areaNodes = securityareaNodes[0];
                         if (areaNodes.HasChildNodes)
                         {
                             var names = string.Empty;

@@ -549,8 +549,8 @@ namespace DVStudio.ViewModel
                         continue;
                     }
 
-                    UpdateXamlHelper.ReplaceSecurityAreas(doc.FirstChild);
-                    bool succeed = UpdateXamlHelper.ReplaceNametoNamePath(doc.FirstChild);
+                    UpdateXamlHelper.ReplaceSecurityAreas(doc.DocumentElement);
+                    bool succeed = UpdateXamlHelper.ReplaceNametoNamePath(doc.DocumentElement, null);
                     // The file is written only when the name conversion succeeds. Otherwise the
                     // security-area replacement is not saved either.
                     if (succeed)
