@@ -160,7 +160,7 @@ namespace DVStudio.ViewModel
 
                     // Every open resets the auto-save folder to the default under the project
                     // folder. This replaces any address chosen in AutoSave.
-                    autoSaveProjectDir = Path.Combine(Path.GetDirectoryName(projectFile), "AutoSaveDeltaProject");
+                    autoSaveProjectDir = Path.Combine(Path.GetDirectoryName(projectFile), "AutoSaveStudioProject");
 
                     string projectVersion = string.Empty;
                     // A cancelled password prompt returns before any project file has been
