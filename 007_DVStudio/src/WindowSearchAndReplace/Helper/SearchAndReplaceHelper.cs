@@ -139,16 +139,16 @@ namespace DVStudio.WindowSearchAndReplace.Helper
 
             if (list.Count > 0)
             {
-                // Remainder digits are inserted before the last entry. For 28 this gives [2], and
-                // the later 1 goes in front to make [1,2].
-                list.Insert(list.Count - 1, src % 26);
+                // Each lower digit (1..26) goes in front of those found before. For 28 this gives
+                // [2], and the later 1 goes in front to make [1,2].
+                list.Insert(0, (src - 1) % 26 + 1);
             }
             else
             {
-                list.Add(src % 26);
+                list.Add((src - 1) % 26 + 1);
             }
 
-            Add(ref list, src / 26);
+            Add(ref list, (src - 1) / 26);
         }
         /// <summary>
         /// 地址转成单元格
