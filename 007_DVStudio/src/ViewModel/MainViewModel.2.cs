@@ -756,11 +756,11 @@ namespace DVStudio.ViewModel
                     {
                         if (File.Exists(sourceName))
                         {
-                            if (File.Exists(desName)&&string.Compare(desName, sourceName) == 0)
+                            if (File.Exists(desName)&&string.Compare(desName, sourceName, true) != 0)
                             {
                                 File.Delete(desName);
                             }
-                            // File.Move fails if a file already exists at desName.
+                            // Another file already at desName is replaced; a change of case only moves the file.
                             File.Move(sourceName, desName);
                             // The design control's name, save path, element name paths and the
                             // applet's name record are updated only when the old file existed and

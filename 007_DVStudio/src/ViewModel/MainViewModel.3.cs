@@ -133,10 +133,8 @@ namespace DVStudio.ViewModel
             // renamed in step 1, but the designer keeps its old name and path.
             if (string.Compare(newFileFullPath, oldFileFullPath) != 0 && File.Exists(oldFileFullPath))
             {
-                if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath) == 0)
+                if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath, true) != 0)
                     File.Delete(newFileFullPath);
-                // File.Move throws IOException when a file named newName already exists in the
-                // folder.
                 File.Move(oldFileFullPath, newFileFullPath);
                 // Name and SaveXamlPath change only after the move succeeds, so the designer
                 // always points at an existing file.
@@ -691,7 +689,7 @@ namespace DVStudio.ViewModel
                         hmiName.Name + ".xaml");
                     if (string.Compare(newFileFullPath, oldFileFullPath) != 0 && File.Exists(oldFileFullPath))
                     {
-                        if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath) == 0)
+                        if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath, true) != 0)
                             File.Delete(newFileFullPath);
                         // After the move, the name inside the open design and the page entries in
                         // the HMI applet are updated too. None of this runs when the old file is
