@@ -85,7 +85,7 @@ namespace DVStudio.ViewModel
             string oldNodePath = Path.Combine(directory, oldName);
             string newNodePath = Path.Combine(directory, newName);
             //1.更改相关的界面显示
-            NodeBaseOnNodePathChanged(oldNodePath, newNodePath);
+            NodeBaseOnNodePathChanged(oldNodePath, newNodePath, null, true, false);
             if (_solutionExplorerView.DataContext is SolutionExplorerViewModel svm)
             {
                 // First throws when the first root model has no FaceplateGroupNode child.
@@ -274,7 +274,7 @@ namespace DVStudio.ViewModel
             }
             // The backstage is hidden only when closing succeeded. The panels below are disabled
             // and the gallery handlers removed either way.
-            if (this.CloseProjectProcess())
+            if (this.CloseProjectProcess(MessageBoxResult.None))
             {
                 this._ribbonMenu.ribbon1.HideBackStage();
             }
@@ -648,7 +648,7 @@ namespace DVStudio.ViewModel
                     string newNodePath = Path.Combine(directory, hmiName.Name);
 
                     //1.更改相关的界面显示
-                    NodeBaseOnNodePathChanged(oldNodePath, newNodePath);
+                    NodeBaseOnNodePathChanged(oldNodePath, newNodePath, null, true, false);
                     if (_solutionExplorerView.DataContext is SolutionExplorerViewModel svm)
                     {
                         ITreeNode group =

@@ -106,7 +106,7 @@ namespace DVStudio.ViewModel
                     }
 
                     CoreLogger.Trace("### Close the Old Project Start");
-                    if (!CloseProjectProcess())
+                    if (!CloseProjectProcess(MessageBoxResult.None))
                     {
                         if (autoSaveTimer != null)
                         {
