@@ -1,0 +1,32 @@
+using System.Windows.Controls;
+
+namespace Delta.Windows.Tools.Controls
+{
+    /// <summary>
+    /// A button of the ribbon.
+    /// </summary>
+    public class RibbonButton : Button
+    {
+    }
+
+    /// <summary>
+    /// A drop-down list of the ribbon.
+    /// </summary>
+    public class RibbonComboBox : ComboBox
+    {
+    }
+
+    /// <summary>
+    /// An entry of a ribbon drop-down list.
+    /// </summary>
+    public class RibbonComboBoxItem : ComboBoxItem
+    {
+    }
+
+    /// <summary>
+    /// A menu entry of the ribbon.
+    /// </summary>
+    public class RibbonMenuItem : MenuItem
+    {
+    }
+}
