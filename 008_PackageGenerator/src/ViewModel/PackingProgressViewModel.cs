@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using PackageGenerator.Service;
 using DIAView.Common;
+using DIAView.Common.Helpers;
 using PackageGenerator.Utils;
 using System.Diagnostics;
 using PackageGenerator.Resources;

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Xml;
 
-namespace PackageGenerator.Utils
+namespace DIAView.Common.Helpers
 {
     public class DefaultUiCultureSettingHelper
     {
