@@ -1,4 +1,3 @@
-using PackageGenerator.Model;
 using PackageGenerator.Utils;
 using System;
 using System.Collections.Generic;

@@ -121,7 +121,7 @@ namespace PackageGenerator.Service
                 {
                     stringBuilder.Append(" -d" + item.Key + "=" + item.Value);
                 }
-                return "";
+                return stringBuilder.ToString();
             }
         }
 

@@ -1,5 +1,5 @@
 using PackageGenerator.Service;
-using DIAView.Common;
+using Log = DIAView.Common.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -333,7 +333,7 @@ namespace PackageGenerator.Utils
                 }
                 catch(Exception ex)
                 {
-                    System.Windows.MessageBox.Show("dir=" + dir);
+                    Log.Logger.Error("dir=" + dir);
                     throw ex;
                 }
             }

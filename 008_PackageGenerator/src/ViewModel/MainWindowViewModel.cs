@@ -379,6 +379,7 @@ namespace PackageGenerator.ViewModel{
                 this.LicenseFile = vm.LicenseFile;
                 this.SetupDir = vm.SetupDir;
                 this.HmiRunShortcutIcon = vm.HmiRunShortcutIcon;
+                this.HmiRunShortcutName = vm.HmiRunShortcutName;
             }
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using PackageGenerator.Service;
-using DIAView.Common;
+using Log = DIAView.Common.Log;
 using DIAView.Common.Helpers;
 using PackageGenerator.Utils;
 using System.Diagnostics;
@@ -106,7 +106,7 @@ namespace PackageGenerator.ViewModel
                 DateTime dtNow = DateTime.Now;
                 // Before the first event nothing is estimated, but finally still re-arms the timer
                 // so polling continues.
-                if (this.CurrentStage == PackingPhase.Default)
+                if (this.CurrentStage == PackingPhase.None)
                 {
                     return;
                 }
