@@ -76,9 +76,9 @@ namespace DVStudio.ViewModel.SqlConfig
           case "SQL Server":
             return DbProvider.SqlServer;
           case "Oracle":
-            return DbProvider.OracleServer;
+            return DbProvider.Oracle;
           case "MySql":
-            return DbProvider.MSQL;
+            return DbProvider.Mysql;
 
         }
       }
