@@ -24,6 +24,15 @@ namespace DIAView.Common.Script
             ParameterDescription = parameterDescription;
         }
 
+        /// <summary>
+        /// Takes the resource keys of the description and, if given, of the parameters.
+        /// </summary>
+        public ScriptVisibleAttribute(string[] descriptions)
+            : this(ScriptVisibleLevel.Public, descriptions.Length > 0 ? descriptions[0] : null)
+        {
+            ParameterDescription = descriptions.Length > 1 ? descriptions[1] : null;
+        }
+
         public ScriptVisibleAttribute(ScriptVisibleLevel level)
         {
             Level = level;
