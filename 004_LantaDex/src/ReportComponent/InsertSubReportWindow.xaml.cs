@@ -17,7 +17,7 @@ namespace LantaDex.ReportComponent
     public partial class SubReportTemplateWindow : Window
     {
         #region  属性 
-        private LantaDexMainControl _control;
+        private DiaViewMainControl _control;
         private List<string> _subReportNames;
 
         private InsertSubReportViewModel model = new InsertSubReportViewModel();
@@ -37,7 +37,7 @@ namespace LantaDex.ReportComponent
         #endregion  属性 end
 
         #region  构造函数 
-        public SubReportTemplateWindow( LantaDexMainControl control, bool enable, List<string> subReportNames)
+        public SubReportTemplateWindow( DiaViewMainControl control, bool enable, List<string> subReportNames)
         {
             InitializeComponent();
             this.Owner = Application.Current.MainWindow;

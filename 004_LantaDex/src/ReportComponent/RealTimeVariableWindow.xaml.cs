@@ -23,7 +23,7 @@ namespace LantaDex.ReportComponent
         private string _lastSelectedVar;
         private ExternVariableInfo _varInfo;
 
-        private readonly LantaDexMainControl _control;
+        private readonly DiaViewMainControl _control;
 
         public string SelectVariable;
 
@@ -31,7 +31,7 @@ namespace LantaDex.ReportComponent
         {
             this.InitializeComponent();
         }
-        public RealTimeVariableWindow(ExternVariableInfo info, LantaDexMainControl control) : this()
+        public RealTimeVariableWindow(ExternVariableInfo info, DiaViewMainControl control) : this()
         {
             this.Owner = Application.Current.MainWindow;
             _varInfo = info;

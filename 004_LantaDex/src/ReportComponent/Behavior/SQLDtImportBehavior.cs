@@ -13,7 +13,7 @@ namespace LantaDex.ReportComponent.Behavior
     /// Fills grid cells from the DataSet tables named in the sheet's SQL configs, and writes
     /// committed edits back into those tables. Row 0 and column 0 are never read or written.
     /// </summary>
-    internal class SQLDtImportBehavior : Behavior<LantaDexSpreadsheet>
+    internal class SQLDtImportBehavior : Behavior<DiaViewSpreadsheet>
     {
         private DataSet _dataset;
         private SheetModel _sheetModel;

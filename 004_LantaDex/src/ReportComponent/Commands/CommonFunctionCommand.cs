@@ -4,9 +4,9 @@ using System.Windows.Controls;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class CommonFunctionCommand : CommandBase<LantaDexMainControl>
+	public class CommonFunctionCommand : CommandBase<DiaViewMainControl>
 	{
-        public CommonFunctionCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+        public CommonFunctionCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -3,9 +3,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class CopyCommand : CommandBase<LantaDexMainControl>
+	public class CopyCommand : CommandBase<DiaViewMainControl>
 	{
-		public CopyCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public CopyCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

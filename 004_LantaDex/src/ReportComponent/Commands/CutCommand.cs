@@ -3,9 +3,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class CutCommand : CommandBase<LantaDexMainControl>
+	public class CutCommand : CommandBase<DiaViewMainControl>
 	{
-		public CutCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public CutCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

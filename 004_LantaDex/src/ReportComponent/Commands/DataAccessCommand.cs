@@ -3,9 +3,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class DataAccessCommand : CommandBase<LantaDexMainControl>
+	public class DataAccessCommand : CommandBase<DiaViewMainControl>
 	{
-		public DataAccessCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public DataAccessCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

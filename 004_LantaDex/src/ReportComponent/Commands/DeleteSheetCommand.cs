@@ -3,9 +3,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class DeleteSheetCommand : CommandBase<LantaDexMainControl>
+	public class DeleteSheetCommand : CommandBase<DiaViewMainControl>
 	{
-		public DeleteSheetCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public DeleteSheetCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -17,9 +17,9 @@ namespace LantaDex.ReportComponent.Commands
 		public bool IsAddMD5 { get; set; }
 	}
 
-	public class ExportToExcelCommand : CommandBase<LantaDexMainControl>
+	public class ExportToExcelCommand : CommandBase<DiaViewMainControl>
 	{
-		public ExportToExcelCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public ExportToExcelCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

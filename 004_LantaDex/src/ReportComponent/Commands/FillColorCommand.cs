@@ -3,9 +3,9 @@ using System.Windows.Media;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FillColorCommand : CommandBase<LantaDexMainControl>
+	public class FillColorCommand : CommandBase<DiaViewMainControl>
 	{
-		public FillColorCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FillColorCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -3,9 +3,9 @@ using System.Windows.Media;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FontColorCommand : CommandBase<LantaDexMainControl>
+	public class FontColorCommand : CommandBase<DiaViewMainControl>
 	{
-		public FontColorCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FontColorCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -2,9 +2,9 @@ using System.Windows.Media;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FontFamilyCommand : CommandBase<LantaDexMainControl>
+	public class FontFamilyCommand : CommandBase<DiaViewMainControl>
 	{
-		public FontFamilyCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FontFamilyCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

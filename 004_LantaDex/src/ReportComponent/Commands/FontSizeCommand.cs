@@ -1,8 +1,8 @@
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FontSizeCommand : CommandBase<LantaDexMainControl>
+	public class FontSizeCommand : CommandBase<DiaViewMainControl>
 	{
-		public FontSizeCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FontSizeCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -1,8 +1,8 @@
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FontSizeDesCommand : CommandBase<LantaDexMainControl>
+	public class FontSizeDesCommand : CommandBase<DiaViewMainControl>
 	{
-		public FontSizeDesCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FontSizeDesCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -1,8 +1,8 @@
 namespace LantaDex.ReportComponent.Commands
 {
-	public class FontSizeInsCommand : CommandBase<LantaDexMainControl>
+	public class FontSizeInsCommand : CommandBase<DiaViewMainControl>
 	{
-		public FontSizeInsCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FontSizeInsCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

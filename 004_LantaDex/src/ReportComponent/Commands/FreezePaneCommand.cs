@@ -4,9 +4,9 @@ using LantaDex.ReportComponent.Helper;
 
 namespace LantaDex.ReportComponent.Commands
 {
-    public class FreezePaneCommand : CommandBase<LantaDexMainControl>
+    public class FreezePaneCommand : CommandBase<DiaViewMainControl>
 	{
-		public FreezePaneCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public FreezePaneCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

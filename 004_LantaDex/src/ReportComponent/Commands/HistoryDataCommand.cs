@@ -15,14 +15,14 @@ using System.Collections.Generic;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class HistoryDataCommand : CommandBase<LantaDexMainControl>
+	public class HistoryDataCommand : CommandBase<DiaViewMainControl>
 	{
         /// <summary>
         /// Never cleared, so each run of the same instance appends again, duplicates included.
         /// </summary>
         List<string> _variblePaths = new List<string>(); //所有标签
 
-        public HistoryDataCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+        public HistoryDataCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

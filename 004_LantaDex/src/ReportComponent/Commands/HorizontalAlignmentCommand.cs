@@ -1,8 +1,8 @@
 namespace LantaDex.ReportComponent.Commands
 {
-	public class HorizontalAlignmentCommand : CommandBase<LantaDexMainControl>
+	public class HorizontalAlignmentCommand : CommandBase<DiaViewMainControl>
 	{
-		public HorizontalAlignmentCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public HorizontalAlignmentCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

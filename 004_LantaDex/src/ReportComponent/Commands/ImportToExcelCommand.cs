@@ -9,9 +9,9 @@ using LantaDex.ReportComponent.Properties;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class ImportToExcelCommand : CommandBase<LantaDexMainControl>
+	public class ImportToExcelCommand : CommandBase<DiaViewMainControl>
 	{
-		public ImportToExcelCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public ImportToExcelCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

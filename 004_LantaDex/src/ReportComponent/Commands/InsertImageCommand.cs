@@ -10,12 +10,12 @@ using System.Drawing.Imaging;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class InsertImageCommand : CommandBase<LantaDexMainControl>
+	public class InsertImageCommand : CommandBase<DiaViewMainControl>
 	{
         [DllImport("gdi32")]
         public static extern bool DeleteObject(IntPtr hObject);
 
-        public InsertImageCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+        public InsertImageCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -6,9 +6,9 @@ using System;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class InsertSheetCommand : CommandBase<LantaDexMainControl>
+	public class InsertSheetCommand : CommandBase<DiaViewMainControl>
 	{
-		public InsertSheetCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public InsertSheetCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -5,9 +5,9 @@ using NPOI.SS.UserModel;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class ItalicCommand : CommandBase<LantaDexMainControl>
+	public class ItalicCommand : CommandBase<DiaViewMainControl>
 	{
-		public ItalicCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public ItalicCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 		public override bool CanExcuteCommand(object parameter)

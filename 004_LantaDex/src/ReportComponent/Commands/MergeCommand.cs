@@ -3,9 +3,9 @@ using static LantaDex.ReportComponent.GridControl.GridModel;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class MergeCommand : CommandBase<LantaDexMainControl>
+	public class MergeCommand : CommandBase<DiaViewMainControl>
 	{
-		public MergeCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public MergeCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

@@ -6,9 +6,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class OpenTemplateCommand : CommandBase<LantaDexMainControl>
+	public class OpenTemplateCommand : CommandBase<DiaViewMainControl>
 	{
-		public OpenTemplateCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public OpenTemplateCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

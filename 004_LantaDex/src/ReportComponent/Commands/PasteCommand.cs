@@ -3,9 +3,9 @@ using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands
 {
-	public class PasteCommand : CommandBase<LantaDexMainControl>
+	public class PasteCommand : CommandBase<DiaViewMainControl>
 	{
-		public PasteCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+		public PasteCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
 		{
 		}
 

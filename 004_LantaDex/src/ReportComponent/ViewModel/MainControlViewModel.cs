@@ -7,23 +7,23 @@ namespace LantaDex.ReportComponent.ViewModel
     using System.ComponentModel;
 
     /// <summary>
-    /// Layout settings of a LantaDexMainControl exposed to a property grid through the Browsable,
+    /// Layout settings of a DiaViewMainControl exposed to a property grid through the Browsable,
     /// Category and Description attributes. Layout setters flag the control through IsChange.
     /// </summary>
     public class MainControlViewModel : INotifyPropertyChanged, IDisposable
     {
-        private LantaDexMainControl _control;
+        private DiaViewMainControl _control;
 
         /// <summary>
         /// control must be non-null, because the layout setters dereference it without a check.
         /// </summary>
-        public MainControlViewModel(LantaDexMainControl control)
+        public MainControlViewModel(DiaViewMainControl control)
         {
             this._control = control;
         }
 
         [Browsable(false)]
-        public LantaDexMainControl MainControl
+        public DiaViewMainControl MainControl
         {
             get
             {

@@ -233,7 +233,7 @@ namespace LantaDex.ReportComponent.ViewModel
         /// 当前操作对象
         /// </summary>
         /// <value>The control.</value>
-        public LantaDexMainControl Control { get; set; }
+        public DiaViewMainControl Control { get; set; }
         /// <summary>
         /// bb view数据源 用LinQ查询对象
         /// </summary>

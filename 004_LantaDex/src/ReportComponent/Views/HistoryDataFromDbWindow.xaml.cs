@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using static LantaDex.ReportComponent.LantaDexMainControl;
+using static LantaDex.ReportComponent.DiaViewMainControl;
 
 namespace LantaDex.ReportComponent.Views
 {
@@ -19,7 +19,7 @@ namespace LantaDex.ReportComponent.Views
     /// </summary>
     public partial class HistoryDataFromDbWindow : Window
     {
-        private readonly LantaDexMainControl _control;
+        private readonly DiaViewMainControl _control;
         private readonly List<HistoryVariableGroupEntity> _entirys;
         /// <summary>
         /// Loaded from GetNewHistoryDataVars on the first selection of its root, then reused.
@@ -54,7 +54,7 @@ namespace LantaDex.ReportComponent.Views
             }
         }
         /// <inheritdoc />
-        public HistoryDataFromDbWindow(LantaDexMainControl control, List<string> variablePaths)
+        public HistoryDataFromDbWindow(DiaViewMainControl control, List<string> variablePaths)
         {
             this.InitializeComponent();
             this._control = control;

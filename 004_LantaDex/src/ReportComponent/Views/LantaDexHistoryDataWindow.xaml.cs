@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Text.RegularExpressions;
-using static LantaDex.ReportComponent.LantaDexMainControl;
+using static LantaDex.ReportComponent.DiaViewMainControl;
 using LantaDex.IOC.BB.Model;
 
 namespace LantaDex.ReportComponent.Views
@@ -34,7 +34,7 @@ namespace LantaDex.ReportComponent.Views
         private string _lastSelectedVar;
         LantaDex.IOC.BB.ViewModel.HistoryDataWindowViewModel _reportGuidViewModel = new LantaDex.IOC.BB.ViewModel.HistoryDataWindowViewModel();
         private List<string> _variblePaths = new List<string>();
-        private LantaDexMainControl _control;
+        private DiaViewMainControl _control;
         /// <summary>
         /// -1 lists every point variable; any other value keeps only variables for which
         /// GetHistorySelectedVariables returns this same value.
@@ -58,7 +58,7 @@ namespace LantaDex.ReportComponent.Views
         /// </summary>
         /// <param name="control"></param>
         /// <param name="variableList"></param>
-        public LantaDexHistoryDataWindow(LantaDexMainControl control, List<string> variableList,
+        public LantaDexHistoryDataWindow(DiaViewMainControl control, List<string> variableList,
             bool oeeFlag = false) : this()
         {
             // Set before the tree is built because InitItemTreeDataList reads OeeFlag; the setter

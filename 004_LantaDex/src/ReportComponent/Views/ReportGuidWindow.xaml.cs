@@ -24,7 +24,7 @@ namespace LantaDex.ReportComponent.Views
         /// Maps each wizard page index to its grid.
         /// </summary>
         private Dictionary<int, Grid> _gridDic = new Dictionary<int, Grid>();
-        private LantaDexMainControl _control;
+        private DiaViewMainControl _control;
 
         private ReportGuidViewModel _reportGuidViewModel;
 
@@ -53,7 +53,7 @@ namespace LantaDex.ReportComponent.Views
 
         #region Constructoes
 
-        public ReportGuidWindow(LantaDexMainControl control)
+        public ReportGuidWindow(DiaViewMainControl control)
         {
             this.InitializeComponent();
 

@@ -10,9 +10,9 @@ namespace LantaDex.IOC.BB.Commands
     /// <summary>
     /// 删除从表命令
     /// </summary>
-    class DeleteSubReportCommand : CommandBase<LantaDexMainControl>
+    class DeleteSubReportCommand : CommandBase<DiaViewMainControl>
     {
-        public DeleteSubReportCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+        public DeleteSubReportCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
         {
         }
 

@@ -13,9 +13,9 @@ namespace LantaDex.IOC.BB.Commands
     /// <summary>
     /// 导入或插入从表命令
     /// </summary>
-    public class InsertSubReportCommand : CommandBase<LantaDexMainControl>
+    public class InsertSubReportCommand : CommandBase<DiaViewMainControl>
     {
-        public InsertSubReportCommand(LantaDexMainControl excelEditorControl) : base(excelEditorControl)
+        public InsertSubReportCommand(DiaViewMainControl excelEditorControl) : base(excelEditorControl)
         {
         }
 

@@ -606,7 +606,7 @@ namespace LantaDex.IOC.BB.ViewModel
                 }
             }
 
-            var historyDataSearch = new DiaViewHistoryDataWindow(control, targetVarList, true);
+            var historyDataSearch = new LantaDexHistoryDataWindow(control, targetVarList, true);
 
             if (historyDataSearch.ShowDialog() == true)
             {

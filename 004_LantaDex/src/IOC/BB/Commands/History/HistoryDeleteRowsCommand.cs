@@ -16,7 +16,7 @@ namespace LantaDex.IOC.BB.Commands.History
         /// <param name="index">起始位置</param>
         /// <param name="count">数量</param>
         /// <param name="grid">Grid对象</param>
-        public HistoryDeleteRowsCommand(LantaDexMainControl control, int index, int count, GridModel grid) : base(control, index, count, grid)
+        public HistoryDeleteRowsCommand(DiaViewMainControl control, int index, int count, GridModel grid) : base(control, index, count, grid)
         {
         }
 

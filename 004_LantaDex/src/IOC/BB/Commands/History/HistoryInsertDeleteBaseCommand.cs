@@ -29,7 +29,7 @@ namespace LantaDex.IOC.BB.Commands.History
         /// <summary>
         /// 控件对象
         /// </summary>
-        protected LantaDexMainControl _control;
+        protected DiaViewMainControl _control;
 
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace LantaDex.IOC.BB.Commands.History
         /// <param name="index">起始位置</param>
         /// <param name="count">数量</param>
         /// <param name="grid">Grid对象</param>
-        public HistoryInsertDeleteBaseCommand(LantaDexMainControl control, int index, int count, GridModel grid) : base(grid)
+        public HistoryInsertDeleteBaseCommand(DiaViewMainControl control, int index, int count, GridModel grid) : base(grid)
         {
             // This holds the target of one structural change. Subclasses apply the change to the
             // sheet, call Refresh, then push their inverse.

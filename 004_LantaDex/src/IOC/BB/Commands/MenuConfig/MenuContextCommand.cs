@@ -36,7 +36,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         /// </summary>
         static bool SetCellFormatCanExcute(FrameworkElement c)
         {
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return false;
@@ -46,7 +46,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
 
         static void SetCellFormatExcuted(FrameworkElement c)
         {
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return;
@@ -71,7 +71,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         static void InsertExcuted(FrameworkElement c)
         {
             // 获取控件
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return;
@@ -121,7 +121,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         static void DeleteExcuted(FrameworkElement c)
         {
             // 获取控件
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return;
@@ -185,7 +185,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         /// </summary>
         static bool InsertDeleteCanExcute(FrameworkElement c)
         {
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return false;
@@ -205,7 +205,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             return isDefaultCanExcute;
         }
 
-        static bool DefaultCanExcute(LantaDexMainControl control)
+        static bool DefaultCanExcute(DiaViewMainControl control)
         {
             // Every link in the chain is checked, because the menu can be queried before a grid,
             // current cell, model or table style exists.
@@ -223,15 +223,15 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         /// The parameter may be the main control itself or an IPassingActiveControl pointing at it.
         /// Anything else yields null, which disables the commands.
         /// </summary>
-        static LantaDexMainControl GetLantaDexMainControl(FrameworkElement c)
+        static DiaViewMainControl GetLantaDexMainControl(FrameworkElement c)
         {
             if (c == null)
             {
                 return null;
             }
-            if (c is LantaDexMainControl)
+            if (c is DiaViewMainControl)
             {
-                return c as LantaDexMainControl;
+                return c as DiaViewMainControl;
             }
             var passing = c as IPassingActiveControl;
             if (passing != null)
@@ -244,7 +244,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             return null;
         }
 
-        static void Refresh(LantaDexMainControl control)
+        static void Refresh(DiaViewMainControl control)
         {
             // 刷新控件绑定信息
             SheetModel model = control.ActiveModel;
@@ -276,7 +276,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             grid.CommandStack.SuspendUndo = false;
         }
 
-        static void InsertRowsCmd(LantaDexMainControl control, GridRangeInfo selectRange)
+        static void InsertRowsCmd(DiaViewMainControl control, GridRangeInfo selectRange)
         {
             // 选择行的初始行为ActiveRange的基地址为1x1，此处要求基地址为零，所以对Top减1操作
             int fromRowIndex = selectRange.Top - 1;
@@ -298,7 +298,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             cmd.Execute(para);
         }
 
-        static void InsertColumnsCmd(LantaDexMainControl control, GridRangeInfo selectRange)
+        static void InsertColumnsCmd(DiaViewMainControl control, GridRangeInfo selectRange)
         {
             int fromColIndex = selectRange.Left - 1;
             // Selecting grid columns 2 to 4 gives fromColIndex 1 and colCount 3.
@@ -317,7 +317,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             cmd.Execute(para);
         }
 
-        static void DeleteRowsCmd(LantaDexMainControl control, GridRangeInfo selectRange)
+        static void DeleteRowsCmd(DiaViewMainControl control, GridRangeInfo selectRange)
         {
             // 选择行的初始行为ActiveRange的基地址为1x1，此处要求基地址为零，所以对Top减1操作
             int fromRowIndex = selectRange.Top - 1;
@@ -329,7 +329,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
             cmd.Execute(para);
         }
 
-        static void DeleteColumnsCmd(LantaDexMainControl control, GridRangeInfo selectRange)
+        static void DeleteColumnsCmd(DiaViewMainControl control, GridRangeInfo selectRange)
         {
             // 选择列的初始列为ActiveRange的基地址为1x1，此处要求基地址为零，所以对Left减1操作
             int fromColIndex = selectRange.Left - 1;
@@ -347,7 +347,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         static void InsertDeleteRowsColumnsCmd(FrameworkElement c, InsertDeleteRowColumnEnum optEnum)
         {
             // 获取控件
-            LantaDexMainControl control = GetLantaDexMainControl(c);
+            DiaViewMainControl control = GetLantaDexMainControl(c);
             if (control == null)
             {
                 return;
@@ -374,7 +374,7 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
         /// is already at or above the cap. Otherwise the request is trimmed so the total stays
         /// within the cap: with 995 rows and 10 requested, it returns 5.
         /// </summary>
-        static int LimitRowColumCount(LantaDexMainControl control, int count, bool isRowOrColumn)
+        static int LimitRowColumCount(DiaViewMainControl control, int count, bool isRowOrColumn)
         {
             // 行列数
             SheetModel model = control.ActiveModel;

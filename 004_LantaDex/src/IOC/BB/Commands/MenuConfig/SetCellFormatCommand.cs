@@ -10,13 +10,13 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
     /// <summary>
     /// 设置单元格格式命令
     /// </summary>
-    public class SetCellFormatCommand : CommandBase<LantaDexMainControl>
+    public class SetCellFormatCommand : CommandBase<DiaViewMainControl>
     {
         /// <summary>
         /// 构造
         /// </summary>
         /// <param name="control">LantaDex控件</param>
-        public SetCellFormatCommand(LantaDexMainControl control)
+        public SetCellFormatCommand(DiaViewMainControl control)
             : base(control)
         {
         }
