@@ -1,0 +1,45 @@
+using System;
+
+namespace SCADA.RTDB.Framework
+{
+    /// <summary>
+    /// The versions of this build, as written in project files ('#' between the numbers).
+    /// </summary>
+    public static class ScadaVersion
+    {
+        public const string CurrentDVStudioVersion = "1#0#0";
+
+        public const string CurrentRtdbVersion = "1#0#0";
+
+        public const string CurrentIOVersion = "1#0#0";
+
+        /// <summary>
+        /// 0 when the project's studio version is this one, -1 when older, 1 when newer.
+        /// </summary>
+        public static int CheckDVStudioVersion(string version)
+        {
+            return Compare(version, CurrentDVStudioVersion);
+        }
+
+        public static int CheckRtdbVersion(string version)
+        {
+            return Compare(version, CurrentRtdbVersion);
+        }
+
+        public static int CheckIOVersion(string version)
+        {
+            return Compare(version, CurrentIOVersion);
+        }
+
+        private static int Compare(string version, string current)
+        {
+            Version a, b;
+            if (!Version.TryParse((version ?? string.Empty).Replace('#', '.'), out a))
+            {
+                return -1;
+            }
+            Version.TryParse(current.Replace('#', '.'), out b);
+            return Math.Sign(a.CompareTo(b));
+        }
+    }
+}
