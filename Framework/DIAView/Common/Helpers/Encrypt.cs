@@ -1,54 +1,58 @@
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
 namespace DIAView.Common.Helpers
 {
     /// <summary>
-    /// The cipher that project files and user scripts are stored in: AES over the UTF-8 text,
-    /// written as Base64. An empty key or IV stands for the suite's default one.
+    /// The AES cipher that project files and user scripts round-trip through: text in, Base64 out.
+    /// The key and the IV are derived from the given strings; empty strings select the project-file key.
     /// </summary>
     public class Encrypt : IDisposable
     {
-        private const string DefaultKey = "DIAView.Common.Helpers.Encrypt.Key";
-        private const string DefaultIV = "DIAView.Common.Helpers.Encrypt.IV";
+        // The key material of project files (an empty key or IV).
+        private const string ProjectFileKey = "SCADA.RTDB.Project";
+        private const string ProjectFileIV = "SCADA.RTDB.ProjectIV";
 
-        private readonly Aes aes = Aes.Create();
-
-        private void SetKey(string key, string iv)
-        {
-            using (SHA256 sha = SHA256.Create())
-            using (MD5 md5 = MD5.Create())
-            {
-                aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(string.IsNullOrEmpty(key) ? DefaultKey : key));
-                aes.IV = md5.ComputeHash(Encoding.UTF8.GetBytes(string.IsNullOrEmpty(iv) ? DefaultIV : iv));
-            }
-        }
+        private readonly Aes _aes = Aes.Create();
 
         /// <summary>
-        /// Encrypts the text with the key and IV.
+        /// Encrypts the text (UTF-8) and returns it as Base64.
         /// </summary>
         public string EncryptString(string text, string key, string iv)
         {
             SetKey(key, iv);
-            byte[] data = Encoding.UTF8.GetBytes(text);
-            using (ICryptoTransform transform = aes.CreateEncryptor())
+            using (var encryptor = _aes.CreateEncryptor())
             {
-                return Convert.ToBase64String(transform.TransformFinalBlock(data, 0, data.Length));
+                byte[] plain = Encoding.UTF8.GetBytes(text ?? string.Empty);
+                return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
             }
         }
 
         /// <summary>
-        /// Decrypts text written by EncryptString with the same key and IV; throws when the text
-        /// is not such a cipher text (e.g. plain text).
+        /// Decrypts Base64 text made by <see cref="EncryptString"/> with the same key and IV.
+        /// Throws (FormatException, CryptographicException) when the text is not such a cipher text.
         /// </summary>
         public string DecryptString(string text, string key, string iv)
         {
             SetKey(key, iv);
-            byte[] data = Convert.FromBase64String(text);
-            using (ICryptoTransform transform = aes.CreateDecryptor())
+            byte[] cipher = Convert.FromBase64String(text);
+            using (var decryptor = _aes.CreateDecryptor())
             {
-                return Encoding.UTF8.GetString(transform.TransformFinalBlock(data, 0, data.Length));
+                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(cipher, 0, cipher.Length));
+            }
+        }
+
+        private void SetKey(string key, string iv)
+        {
+            using (var sha = SHA256.Create())
+            using (var md5 = MD5.Create())
+            {
+                _aes.Mode = CipherMode.CBC;
+                _aes.Padding = PaddingMode.PKCS7;
+                _aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(string.IsNullOrEmpty(key) ? ProjectFileKey : key));
+                _aes.IV = md5.ComputeHash(Encoding.UTF8.GetBytes(string.IsNullOrEmpty(iv) ? ProjectFileIV : iv));
             }
         }
 
@@ -57,7 +61,7 @@ namespace DIAView.Common.Helpers
         /// </summary>
         public void Dispose()
         {
-            aes.Dispose();
+            _aes.Dispose();
         }
     }
 }
