@@ -85,7 +85,7 @@ namespace DVStudio.ViewModel
             string oldNodePath = Path.Combine(directory, oldName);
             string newNodePath = Path.Combine(directory, newName);
             //1.更改相关的界面显示
-            NodeBaseOnNodePathChanged(oldNodePath, newNodePath);
+            NodeBaseOnNodePathChanged(oldNodePath, newNodePath, null, true, false);
             if (_solutionExplorerView.DataContext is SolutionExplorerViewModel svm)
             {
                 // First throws when the first root model has no FaceplateGroupNode child.
@@ -133,10 +133,8 @@ namespace DVStudio.ViewModel
             // renamed in step 1, but the designer keeps its old name and path.
             if (string.Compare(newFileFullPath, oldFileFullPath) != 0 && File.Exists(oldFileFullPath))
             {
-                if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath) == 0)
+                if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath, true) != 0)
                     File.Delete(newFileFullPath);
-                // File.Move throws IOException when a file named newName already exists in the
-                // folder.
                 File.Move(oldFileFullPath, newFileFullPath);
                 // Name and SaveXamlPath change only after the move succeeds, so the designer
                 // always points at an existing file.
@@ -276,7 +274,7 @@ namespace DVStudio.ViewModel
             }
             // The backstage is hidden only when closing succeeded. The panels below are disabled
             // and the gallery handlers removed either way.
-            if (this.CloseProjectProcess())
+            if (this.CloseProjectProcess(MessageBoxResult.None))
             {
                 this._ribbonMenu.ribbon1.HideBackStage();
             }
@@ -650,7 +648,7 @@ namespace DVStudio.ViewModel
                     string newNodePath = Path.Combine(directory, hmiName.Name);
 
                     //1.更改相关的界面显示
-                    NodeBaseOnNodePathChanged(oldNodePath, newNodePath);
+                    NodeBaseOnNodePathChanged(oldNodePath, newNodePath, null, true, false);
                     if (_solutionExplorerView.DataContext is SolutionExplorerViewModel svm)
                     {
                         ITreeNode group =
@@ -691,7 +689,7 @@ namespace DVStudio.ViewModel
                         hmiName.Name + ".xaml");
                     if (string.Compare(newFileFullPath, oldFileFullPath) != 0 && File.Exists(oldFileFullPath))
                     {
-                        if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath) == 0)
+                        if (File.Exists(newFileFullPath) && string.Compare(newFileFullPath, oldFileFullPath, true) != 0)
                             File.Delete(newFileFullPath);
                         // After the move, the name inside the open design and the page entries in
                         // the HMI applet are updated too. None of this runs when the old file is

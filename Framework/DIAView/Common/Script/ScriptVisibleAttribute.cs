@@ -25,15 +25,12 @@ namespace DIAView.Common.Script
         }
 
         /// <summary>
-        /// The member's description key, then examples of its arguments.
+        /// Takes the resource keys of the description and, if given, of the parameters.
         /// </summary>
         public ScriptVisibleAttribute(string[] descriptions)
-            : this(ScriptVisibleLevel.Public, descriptions != null && descriptions.Length > 0 ? descriptions[0] : null)
+            : this(ScriptVisibleLevel.Public, descriptions.Length > 0 ? descriptions[0] : null)
         {
-            if (descriptions != null && descriptions.Length > 1)
-            {
-                ParameterDescription = string.Join(",", descriptions, 1, descriptions.Length - 1);
-            }
+            ParameterDescription = descriptions.Length > 1 ? descriptions[1] : null;
         }
 
         public ScriptVisibleAttribute(ScriptVisibleLevel level)
