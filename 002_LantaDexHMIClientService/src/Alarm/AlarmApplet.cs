@@ -23,7 +23,7 @@ using PropertyTree = DIAView.Common.DataMember.PropertyTree;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {
-    public class AlarmApplet : IServiceApplet, ISynchronousAlarmValue
+    public class AlarmApplet : IServiceApplet, ISynchronousAlarmValue, Core.HMI.DataInterface.IAlarmApplet
     {
         readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
         private AlarmCommand _alarmCommand;

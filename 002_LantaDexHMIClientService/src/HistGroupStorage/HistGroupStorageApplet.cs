@@ -15,7 +15,7 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
     /// <summary>
     /// 历史数据记录器，服务端应用
     /// </summary>
-    public class HistGroupStorageApplet : IServiceApplet
+    public class HistGroupStorageApplet : IServiceApplet, Core.HMI.DataInterface.IHistGroupsStorageApplet
     {
         private HistGroupsStorageService _histGroupsStorageService;
         private HistGroupsStorageCommand _histGroupsStorageCommand;

@@ -81,6 +81,8 @@ namespace LantaDex.HMI.ClientService.Login
         {
             try
             {
+                // Each login starts with a first Connect; later tries in it are ReConnects.
+                concount = 0;
                 // Any existing connection to the same ip:port is dropped before trying again.
                 DisconnectBeforeLogin(ip, port);
                 bool connectSuccess = false; 

@@ -20,7 +20,7 @@ namespace LantaDex.HMI.ClientService.Report
     /// Loads the report template names and the report script implementation at start, then exposes
     /// ReportCommand to scripts.
     /// </summary>
-    public class ReportApplet : IServiceApplet
+    public class ReportApplet : IServiceApplet, Core.HMI.DataInterface.IReportApplet
     {
         #region Private variables
         private readonly ProjectService _projectService = ProjectService.GetInstance();

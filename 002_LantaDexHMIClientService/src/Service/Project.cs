@@ -69,7 +69,8 @@ namespace LantaDex.HMI.ClientService.Service
         /// <summary>
         ///维护一个重新连接服务器窗口的实例
         /// </summary>
-        private ReConnectWindow _reConnectWindow;
+        // A ReConnectWindow, held as object so that this class loads where WPF is absent.
+        private object _reConnectWindow;
 
         /// <summary>
         /// RecipeApplet is built with VariableApplet, so the variable applet must be created first.
@@ -850,8 +851,9 @@ namespace LantaDex.HMI.ClientService.Service
                 // blocks, so CloseReconnectWindow can close it from elsewhere.
                 if (_reConnectWindow == null)
                 {
-                    _reConnectWindow = new ReConnectWindow() { Owner = System.Windows.Application.Current.MainWindow };
-                    _reConnectWindow.ShowDialog();
+                    var reConnectWindow = new ReConnectWindow() { Owner = System.Windows.Application.Current.MainWindow };
+                    _reConnectWindow = reConnectWindow;
+                    reConnectWindow.ShowDialog();
                 }
             }
             catch (Exception exception)
@@ -867,7 +869,7 @@ namespace LantaDex.HMI.ClientService.Service
         {
             if (_reConnectWindow != null)
             {
-                _reConnectWindow.Close();
+                ((ReConnectWindow)_reConnectWindow).Close();
                 // The field is cleared so a later ShowReConnectWindow can open a new window.
                 _reConnectWindow = null;
             }

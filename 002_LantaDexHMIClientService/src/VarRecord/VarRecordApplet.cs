@@ -19,7 +19,7 @@ namespace LantaDex.HMI.ClientService.VarRecord
     /// lists without a null check, so calling them before Start or after Stop throws
     /// NullReferenceException.
     /// </summary>
-    public class VarRecordApplet : IServiceApplet
+    public class VarRecordApplet : IServiceApplet, Core.HMI.DataInterface.IVarRecordApplet
     {
         private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
 

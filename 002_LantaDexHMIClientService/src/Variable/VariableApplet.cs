@@ -28,7 +28,7 @@ namespace LantaDex.HMI.ClientService.Variable
     /// Loads the project's tag tree into VariableMaps, keyed by dotted absolute path and matched
     /// ignoring case. It also serves value reads, subscriptions and writes against those entries.
     /// </summary>
-    public class VariableApplet : IServiceApplet, ISynchronousVariable
+    public class VariableApplet : IServiceApplet, ISynchronousVariable, Core.HMI.DataInterface.IVariableApplet
     {
         private readonly ProjectService _projectService = ProjectService.GetInstance();
         public VariableGroup RootGroup { get; private set; }
