@@ -44,6 +44,40 @@ namespace DIAView.Common.Script
             });
         }
 
+        /// <summary>
+        /// Removes every object.
+        /// </summary>
+        public void Clear()
+        {
+            lock (_programObjects)
+            {
+                _programObjects.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Registers the objects of <paramref name="other"/> here too (replacing those of the same key).
+        /// </summary>
+        public void Merge(UserProgramInterface other)
+        {
+            if (other == null || other == this)
+            {
+                return;
+            }
+
+            ProgramObject[] programObjects;
+            lock (other._programObjects)
+            {
+                programObjects = new ProgramObject[other._programObjects.Count];
+                other._programObjects.Values.CopyTo(programObjects, 0);
+            }
+
+            foreach (var programObject in programObjects)
+            {
+                RegisterProgramerObject(programObject);
+            }
+        }
+
         public bool Contains(string key)
         {
             lock (_programObjects)
