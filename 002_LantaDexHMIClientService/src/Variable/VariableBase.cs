@@ -17,10 +17,17 @@ namespace LantaDex.HMI.ClientService.Variable
     {
         public string Name { get; set; }
 
+        private string _absolutePath;
+
         /// <summary>
-        /// The variable's path in the project, e.g. "Var.Tank1.Level".
+        /// The variable's path in the project, e.g. "Var.Tank1.Level": built up the group chain, like a
+        /// group's; without a group, the path it was given (or its name).
         /// </summary>
-        public string AbsolutePath { get; set; }
+        public string AbsolutePath
+        {
+            get { return ParentGroup != null ? ParentGroup.AbsolutePath + "." + Name : (_absolutePath ?? Name); }
+            set { _absolutePath = value; }
+        }
 
         public string Description { get; set; }
 
