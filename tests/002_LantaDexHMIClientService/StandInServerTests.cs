@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using DIAViewServer;
+using LantaDex.HMI.ClientService.Alarm;
+using LantaDex.HMI.ClientService.Model;
+using LantaDex.HMI.ClientService.Recipe;
+using LantaDex.HMI.ClientService.Service;
+using LantaDex.HMI.ClientService.Threads;
+using LantaDex.HMI.ClientService.Variable;
+using LantaDex.HMI.Core.Core;
+using Xunit;
+
+namespace LantaDex.Tests.HMIClientService
+{
+    /// <summary>
+    /// The client's jobs against the SCADA server stand-in (stubs/DIAViewServer, its own process, one per test).
+    /// </summary>
+    [Collection("HMI client singletons")]
+    public class StandInServerTests
+    {
+        private const int Port = 18000;
+        private const string Address = "127.0.0.1:18000";
+
+        private static ServerLauncher StartServer()
+        {
+            var server = ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, Port);
+            ProjectService.GetInstance().OnInit(Address, "test-client");
+            return server;
+        }
+
+        [Fact]
+        public void Variables_SubscribeWriteAndReadBack()
+        {
+            using (StartServer())
+            {
+                var data = DataCenter.GetInstance();
+                data.SubscribeId = 0;
+                Assert.Equal(2, data.AddSubscribe(new List<string> { "Var.Level", "Var.Pump" }).Count);
+                // Subscribing refreshes the values the client holds.
+                Assert.Equal(20.0, data.GetObjectValue("Var.Level", "Value"));
+
+                ProjectService.GetInstance().SetObjectValue("Var.Level", "Value", 85.0);
+                new ReceiveCurrentServiceApplet(new AutoResetEvent(false)).ExcuteThreadAction(null);
+
+                Assert.Equal(85.0, data.GetObjectValue("Var.Level", "Value"));
+                Assert.Equal(false, data.GetObjectValue("Var.Pump", "Value"));
+                Assert.Equal(85.0, ProjectService.GetInstance().GetObjectValue("Var.Level", "Value"));
+            }
+        }
+
+        [Fact]
+        public void Alarms_CrossingALimitListsTheAlarm_AcknowledgeReplacesIt()
+        {
+            using (StartServer())
+            {
+                var queues = DataQueueManager.GetInstance();
+                queues.Dispose();
+                var task = new AlarmProcessTask(null);
+                queues.Add(task);
+                var receiver = new ReceiveProccesServiceApplet(new AutoResetEvent(false));
+                var alarmList = new SubscibeItem { ObjectPaths = new ConcurrentBag<string> { "Alarms" } };
+                receiver.AddTask(alarmList);
+                Assert.Null(task.FindItems(alarmList.SubscribeId));
+
+                ProjectService.GetInstance().SetObjectValue("Var.Level", "Value", 90.0);
+                receiver.ExcuteThreadAction(null);
+                var added = task.FindItems(alarmList.SubscribeId).Single();
+
+                Assert.Equal("Add", added.EventName);
+                Assert.Equal("Alarm.Tank.LevelHigh", added.Data.Rows[0]["AlarmPath"]);
+                Assert.Equal(90.0, added.Data.Rows[0]["AlarmValue"]);
+
+                Assert.True(new AlarmApplet().ResponseAlarm("Alarm.Tank.LevelHigh", ServerProject.AlarmTypeHigh));
+                receiver.ExcuteThreadAction(null);
+                var acknowledged = task.FindItems(alarmList.SubscribeId).Single();
+
+                Assert.Equal("Replace", acknowledged.EventName);
+                Assert.NotEqual(DBNull.Value, acknowledged.Data.Rows[0]["AckTime"]);
+                Assert.False(new AlarmApplet().ResponseAlarm("Alarm.Tank.Unknown", ServerProject.AlarmTypeHigh));
+                queues.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Recipe_ReadsItsItems_AndLoadingAnItemWritesItsVariables()
+        {
+            using (StartServer())
+            {
+                var recipes = new RecipeApplet(new VariableApplet());
+                recipes.Start();
+
+                Assert.Equal(new[] { "Fill", "Drain" }, recipes.GetRecipeItemList("Mix"));
+                Assert.Equal(60.0, recipes.GetRecipeItemValue("Mix", "Fill", "Level"));
+
+                recipes.LoadRecipeItem("Mix", "Fill");
+
+                Assert.Equal(60.0, ProjectService.GetInstance().GetObjectValue("Var.Level", "Value"));
+                Assert.Equal(true, ProjectService.GetInstance().GetObjectValue("Var.Pump", "Value"));
+                recipes.Stop();
+            }
+        }
+
+        [Fact]
+        public void Heartbeat_RaisesTheReconnectNotice_WhenTheServerStops()
+        {
+            var notices = new List<bool>();
+            EventHandler<ReConnectEventArgs> listen = (sender, e) => notices.Add(e.IsOpenWindow);
+            HmiManager.GetInstance().ReConnectChanged += listen;
+            try
+            {
+                var server = StartServer();
+                // As Connect leaves them: the server's address for the utility service's new clients.
+                Project.GetInstance().ConnectionStr = Address;
+                UtilitiyService.GetInstance().OnInit(Address, "test-client");
+                var heartbeat = new HeartBeatServiceApplet(new AutoResetEvent(false));
+
+                heartbeat.ExcuteThreadAction(null);
+                Assert.Empty(notices);
+
+                server.Dispose();
+                heartbeat.ExcuteThreadAction(null);
+
+                Assert.Equal(new[] { true }, notices);
+            }
+            finally
+            {
+                HmiManager.GetInstance().ReConnectChanged -= listen;
+            }
+        }
+    }
+}
