@@ -1,0 +1,96 @@
+using System.Windows;
+using System.Windows.Controls;
+using LantaDex.HMI.Core.HMI.Action;
+using LantaDex.HMI.Core.HMI.Animation;
+
+namespace LantaDex.HMI.Core.HMI.Core
+{
+    /// <summary>
+    /// Base of every element of an HMI window: a WPF control that keeps the properties the designer and the converters set.
+    /// </summary>
+    public class HMIElement : UserControl
+    {
+        /// <summary>
+        /// Left edge on the window's canvas.
+        /// </summary>
+        public double Left
+        {
+            get { return Canvas.GetLeft(this); }
+            set { Canvas.SetLeft(this, value); }
+        }
+        
+        /// <summary>
+        /// Top edge on the window's canvas.
+        /// </summary>
+        public double Top
+        {
+            get { return Canvas.GetTop(this); }
+            set { Canvas.SetTop(this, value); }
+        }
+        
+        /// <summary>
+        /// The window or group holding the element; set by the collection it is added to.
+        /// </summary>
+        public new HMIElement Parent { get; internal set; }
+
+        /// <summary>
+        /// Whether the element is shown at run time.
+        /// </summary>
+        public bool IsShow { get; set; } = true;
+
+        /// <summary>
+        /// The security areas allowed to use the element, comma separated.
+        /// </summary>
+        public string SecurityAreasString { get; set; }
+
+        /// <summary>
+        /// The animations of the element.
+        /// </summary>
+        public HMIAnimationCollection Animations { get; set; } = new HMIAnimationCollection();
+
+        /// <summary>
+        /// The actions and events of the element.
+        /// </summary>
+        public HMIActionCollection Actions { get; set; } = new HMIActionCollection();
+
+        /// <summary>
+        /// Origin of the transforms, relative to the size (0..1).
+        /// </summary>
+        public Point TransformOrigin { get; set; }
+
+        /// <summary>
+        /// Horizontal scale.
+        /// </summary>
+        public double ScaleX { get; set; } = 1;
+
+        /// <summary>
+        /// Vertical scale.
+        /// </summary>
+        public double ScaleY { get; set; } = 1;
+
+        /// <summary>
+        /// Horizontal skew angle.
+        /// </summary>
+        public double SkewAngleX { get; set; }
+
+        /// <summary>
+        /// Vertical skew angle.
+        /// </summary>
+        public double SkewAngleY { get; set; }
+
+        /// <summary>
+        /// Horizontal translation.
+        /// </summary>
+        public double TranslationX { get; set; }
+
+        /// <summary>
+        /// Vertical translation.
+        /// </summary>
+        public double TranslationY { get; set; }
+
+        /// <summary>
+        /// Rotation angle.
+        /// </summary>
+        public double RotateAngle { get; set; }
+    }
+}

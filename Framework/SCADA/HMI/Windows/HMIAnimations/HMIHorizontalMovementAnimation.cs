@@ -1,0 +1,9 @@
+namespace SCADA.HMI.Windows.HMIAnimations
+{
+    /// <summary>
+    /// Moves horizontally.
+    /// </summary>
+    public class HMIHorizontalMovementAnimation : HMILinearAnimation
+    {
+    }
+}

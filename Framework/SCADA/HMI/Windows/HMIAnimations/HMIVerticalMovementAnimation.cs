@@ -1,0 +1,9 @@
+namespace SCADA.HMI.Windows.HMIAnimations
+{
+    /// <summary>
+    /// Moves vertically.
+    /// </summary>
+    public class HMIVerticalMovementAnimation : HMILinearAnimation
+    {
+    }
+}

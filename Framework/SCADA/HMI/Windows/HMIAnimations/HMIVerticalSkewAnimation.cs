@@ -1,0 +1,9 @@
+namespace SCADA.HMI.Windows.HMIAnimations
+{
+    /// <summary>
+    /// Skews vertically.
+    /// </summary>
+    public class HMIVerticalSkewAnimation : HMILinearAnimation
+    {
+    }
+}
