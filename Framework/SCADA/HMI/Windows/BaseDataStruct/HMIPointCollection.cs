@@ -1,0 +1,27 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Media;
+
+namespace SCADA.HMI.Windows.BaseDataStruct
+{
+    /// <summary>
+    /// The points of a shape.
+    /// </summary>
+    public class HMIPointCollection : ObservableCollection<Point>
+    {
+        /// <summary>
+        /// Creates an empty collection.
+        /// </summary>
+        public HMIPointCollection()
+        {
+        }
+        
+        /// <summary>
+        /// Creates a collection holding the given points.
+        /// </summary>
+        public HMIPointCollection(PointCollection points)
+            : base(points)
+        {
+        }
+    }
+}
