@@ -1,0 +1,9 @@
+namespace SCADA.HMI.Windows.HMIControls
+{
+    /// <summary>
+    /// A button.
+    /// </summary>
+    public class HMIButton : HMIControl
+    {
+    }
+}

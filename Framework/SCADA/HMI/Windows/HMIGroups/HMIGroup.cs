@@ -1,0 +1,28 @@
+using LantaDex.HMI.Core.HMI.Core;
+
+namespace SCADA.HMI.Windows.HMIGroups
+{
+    /// <summary>
+    /// A group of elements.
+    /// </summary>
+    public class HMIGroup : HMIElement
+    {
+        /// <summary>
+        /// Creates an empty group.
+        /// </summary>
+        public HMIGroup()
+        {
+            Children = new HMIElementCollection(this);
+        }
+        
+        /// <summary>
+        /// The elements of the group.
+        /// </summary>
+        public HMIElementCollection Children { get; }
+
+        /// <summary>
+        /// The extended properties of the group.
+        /// </summary>
+        public HMIExtendPropertyCollection ExtendProperties { get; set; } = new HMIExtendPropertyCollection();
+    }
+}
