@@ -1,0 +1,13 @@
+namespace LantaDex.HMI.Charts.Extension.Model
+{
+    /// <summary>
+    /// An axis of a column chart.
+    /// </summary>
+    public class ChartAxis
+    {
+        /// <summary>
+        /// The axis settings.
+        /// </summary>
+        public AxisModel AxisModel { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using LantaDex.ChartsComponent;
+
+namespace LantaDex.HMI.Charts.Extension.Model
+{
+    /// <summary>
+    /// An axis of a custom chart: its value kind and settings.
+    /// </summary>
+    public class ExtensionAxis
+    {
+        /// <summary>
+        /// The kind of the values.
+        /// </summary>
+        public ChartValueType Axis { get; set; }
+
+        /// <summary>
+        /// The axis settings.
+        /// </summary>
+        public AxisModel AxisConfig { get; set; }
+    }
+}

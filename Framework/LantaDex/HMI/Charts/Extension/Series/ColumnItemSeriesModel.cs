@@ -1,0 +1,16 @@
+using System.Collections.ObjectModel;
+using LantaDex.HMI.Charts.Model;
+
+namespace LantaDex.HMI.Charts.Extension.Series
+{
+    /// <summary>
+    /// A series of a column chart with its categories.
+    /// </summary>
+    public class ColumnItemSeriesModel : SeriesModel
+    {
+        /// <summary>
+        /// The categories.
+        /// </summary>
+        public ObservableCollection<HMIPieCategory> Items { get; set; } = new ObservableCollection<HMIPieCategory>();
+    }
+}

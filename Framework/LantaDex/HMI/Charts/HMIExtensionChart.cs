@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Media;
+using LantaDex.ChartsComponent;
+using LantaDex.HMI.Charts.Extension.Model;
+using LantaDex.HMI.Charts.Extension.Series;
+using LantaDex.HMI.Core.HMI.Core;
+
+namespace LantaDex.HMI.Charts
+{
+    /// <summary>
+    /// The custom (extension) chart.
+    /// </summary>
+    public class HMIExtensionChart : HMIAdvancedControl
+    {
+        /// <summary>
+        /// The chart title.
+        /// </summary>
+        public string ChartHeader { get; set; }
+
+        /// <summary>
+        /// Whether the legend is shown.
+        /// </summary>
+        public bool IsShowLegend { get; set; } = true;
+
+        /// <summary>
+        /// Whether the limit lines are shown.
+        /// </summary>
+        public bool IsShowMaxMinLine { get; set; }
+
+        /// <summary>
+        /// The colour of the upper limit line.
+        /// </summary>
+        public Brush MaxMinLineColor { get; set; }
+
+        /// <summary>
+        /// The colour of the lower limit line.
+        /// </summary>
+        public Brush MinLineColor { get; set; }
+
+        /// <summary>
+        /// The horizontal axis.
+        /// </summary>
+        public ExtensionAxis XAxisType { get; set; } = new ExtensionAxis { Axis = ChartValueType.DateTime, AxisConfig = new DateTimeAxisModel() };
+
+        /// <summary>
+        /// The vertical axis.
+        /// </summary>
+        public ExtensionAxis YAxisType { get; set; } = new ExtensionAxis { Axis = ChartValueType.Double, AxisConfig = new NumericalAxisModel() };
+
+        /// <summary>
+        /// The series.
+        /// </summary>
+        public List<SeriesModel> SeriesList { get; set; } = new List<SeriesModel>();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LantaDex.HMI.Charts.Series
+{
+    /// <summary>
+    /// A history XY line series.
+    /// </summary>
+    public class HMIHtXyFastLineSeries : HMIXySeriesConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LantaDex.HMI.Charts.Series
+{
+    /// <summary>
+    /// A real-time XY line series.
+    /// </summary>
+    public class HMIRtXyFastLineSeries : HMIXySeriesConfig
+    {
+    }
+}
