@@ -82,7 +82,7 @@ namespace SCADA.RTDB.Framework
             TypeNameHandling = TypeNameHandling.Auto,
             PreserveReferencesHandling = PreserveReferencesHandling.Objects,
             ReferenceLoopHandling = ReferenceLoopHandling.Serialize,
-            ObjectCreationHandling = ObjectCreationHandling.Replace,
+            ObjectCreationHandling = ObjectCreationHandling.Auto,
             ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
             Formatting = Formatting.Indented,
             ContractResolver = new DefaultContractResolver()

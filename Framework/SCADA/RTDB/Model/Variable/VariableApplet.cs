@@ -1,0 +1,70 @@
+using SCADA.RTDB.Framework;
+
+namespace SCADA.RTDB.Model.Variable
+{
+    /// <summary>
+    /// The variables of a project, under the root group "Var", and the values given to bad-quality variables.
+    /// </summary>
+    public class VariableApplet : ServerApplet
+    {
+        public VariableApplet()
+        {
+            Context = new VariableAppletContext(this);
+        }
+
+        public VariableGroup RootGroup { get; set; } = new VariableGroup("Var");
+
+        public VariableParam VariableParam { get; set; } = new VariableParam();
+
+        /// <summary>
+        /// The context the groups reach the applet through.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public VariableAppletContext Context { get; }
+
+        /// <summary>
+        /// Writes the applet (the bad-value settings with it).
+        /// </summary>
+        public void SaveParam()
+        {
+            OnSave();
+        }
+
+        protected internal override void OnLoaded()
+        {
+            RootGroup.VariableAppletContext = Context;
+        }
+    }
+
+    /// <summary>
+    /// The applet a variable group belongs to.
+    /// </summary>
+    public class VariableAppletContext
+    {
+        public VariableAppletContext(VariableApplet applet)
+        {
+            VariableApplet = applet;
+        }
+
+        public VariableApplet VariableApplet { get; }
+    }
+
+    /// <summary>
+    /// What the runtime gives a variable whose value is bad: per type, the choice (1: keep the last value)
+    /// and the value it stands for.
+    /// </summary>
+    public class VariableParam
+    {
+        public int AnalogEnum { get; set; } = 1;
+
+        public int DigitEnum { get; set; } = 1;
+
+        public int TextEnum { get; set; } = 1;
+
+        public int AnalogValue { get; set; }
+
+        public bool DigitValue { get; set; } = true;
+
+        public string TextValue { get; set; } = string.Empty;
+    }
+}

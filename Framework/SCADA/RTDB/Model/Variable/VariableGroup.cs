@@ -1,0 +1,175 @@
+using System;
+using Newtonsoft.Json;
+
+namespace SCADA.RTDB.Model.Variable
+{
+    /// <summary>
+    /// A group of variables: child groups and variables, each name unique in the group.
+    /// </summary>
+    public class VariableGroup : INamedObject
+    {
+        public VariableGroup()
+        {
+            ChildGroups = new VariableGroupCollection(this);
+            ChildVariables = new VariableCollection(this);
+        }
+
+        public VariableGroup(string name) : this()
+        {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
+        public string Description { get; set; } = string.Empty;
+
+        public VarGroupType GroupType { get; set; }
+
+        public VariableGroup ParentGroup { get; set; }
+
+        public VariableGroupCollection ChildGroups { get; }
+
+        public VariableCollection ChildVariables { get; }
+
+        /// <summary>
+        /// The names from the root group down to this one, joined by dots (e.g. "Var.G1.G2").
+        /// </summary>
+        [JsonIgnore]
+        public string AbsolutePath
+        {
+            get { return ParentGroup == null ? Name : ParentGroup.AbsolutePath + "." + Name; }
+        }
+
+        /// <summary>
+        /// The applet the group belongs to, through its root group.
+        /// </summary>
+        [JsonIgnore]
+        public VariableAppletContext VariableAppletContext
+        {
+            get { return ParentGroup != null ? ParentGroup.VariableAppletContext : _context; }
+            internal set { _context = value; }
+        }
+
+        private VariableAppletContext _context;
+
+        /// <summary>
+        /// The child group, else the variable, of that name; null when neither.
+        /// </summary>
+        public object this[string name]
+        {
+            get { return (object)ChildGroups[name] ?? ChildVariables[name]; }
+        }
+
+        /// <summary>
+        /// Raised when a variable or a group is added to this group.
+        /// </summary>
+        public event EventHandler<ModelItemEventArgs> ItemAdded;
+
+        /// <summary>
+        /// Raised when a variable or a group is removed from this group.
+        /// </summary>
+        public event EventHandler<ModelItemEventArgs> ItemRemoved;
+
+        internal void OnItemAdded(object item)
+        {
+            ItemAdded?.Invoke(this, new ModelItemEventArgs(item));
+        }
+
+        internal void OnItemRemoved(object item)
+        {
+            ItemRemoved?.Invoke(this, new ModelItemEventArgs(item));
+        }
+
+        /// <summary>
+        /// A name for a new child group: baseName followed by the first number that no child uses.
+        /// </summary>
+        public string GenerateChildGroupDefaultUniqueName(string baseName = "NewGroup")
+        {
+            return UniqueName.Generate(baseName, n => this[n] != null);
+        }
+
+        /// <summary>
+        /// A name for a new variable: baseName followed by the first number that no child uses.
+        /// </summary>
+        public string GenerateChildVariableDefaultUniqueName(string baseName = "NewVariable")
+        {
+            return UniqueName.Generate(baseName, n => this[n] != null);
+        }
+
+        /// <summary>
+        /// The variable at that path below this group ("G1.V1"); null when there is none.
+        /// </summary>
+        public VariableBase FindVariable(string relativePath)
+        {
+            var names = relativePath.Split('.');
+            VariableGroup group = this;
+            for (int i = 0; i < names.Length - 1 && group != null; i++)
+            {
+                group = group.ChildGroups[names[i]];
+            }
+            return group == null ? null : group.ChildVariables[names[names.Length - 1]];
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+
+    /// <summary>
+    /// The child groups of a variable group.
+    /// </summary>
+    public class VariableGroupCollection : NamedCollection<VariableGroup>
+    {
+        private readonly VariableGroup _owner;
+
+        public VariableGroupCollection(VariableGroup owner)
+        {
+            _owner = owner;
+        }
+
+        protected override void OnJoin(VariableGroup item)
+        {
+            item.ParentGroup = _owner;
+            _owner.OnItemAdded(item);
+        }
+
+        protected override void OnLeave(VariableGroup item)
+        {
+            _owner.OnItemRemoved(item);
+        }
+    }
+
+    /// <summary>
+    /// The variables of a variable group.
+    /// </summary>
+    public class VariableCollection : NamedCollection<VariableBase>
+    {
+        private readonly VariableGroup _owner;
+
+        public VariableCollection(VariableGroup owner)
+        {
+            _owner = owner;
+        }
+
+        protected override void OnJoin(VariableBase item)
+        {
+            item.ParentGroup = _owner;
+            _owner.OnItemAdded(item);
+        }
+
+        protected override void OnLeave(VariableBase item)
+        {
+            _owner.OnItemRemoved(item);
+        }
+    }
+
+    /// <summary>
+    /// The kind of a variable group.
+    /// </summary>
+    public enum VarGroupType
+    {
+        General,
+        StructVariable
+    }
+}
