@@ -43,6 +43,14 @@ namespace SCADA.RTDB.Model
         }
 
         /// <summary>
+        /// The first child that matches; null when none does.
+        /// </summary>
+        public T Find(Predicate<T> match)
+        {
+            return this.FirstOrDefault(i => match(i));
+        }
+
+        /// <summary>
         /// True when a child has that name.
         /// </summary>
         public bool ContainsKey(string name)

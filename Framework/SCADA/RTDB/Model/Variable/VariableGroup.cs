@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace SCADA.RTDB.Model.Variable
@@ -108,6 +109,27 @@ namespace SCADA.RTDB.Model.Variable
                 group = group.ChildGroups[names[i]];
             }
             return group == null ? null : group.ChildVariables[names[names.Length - 1]];
+        }
+
+        /// <summary>
+        /// The structure variables of that type in this group (and, with recursive, below it).
+        /// </summary>
+        public List<StructVariable.StructVariable> FindStrucVars(string structTypeId, bool recursive = true)
+        {
+            var result = new List<StructVariable.StructVariable>();
+            foreach (var group in ChildGroups)
+            {
+                var structVariable = group as StructVariable.StructVariable;
+                if (structVariable != null && structVariable.StrucId == structTypeId)
+                {
+                    result.Add(structVariable);
+                }
+                else if (recursive && structVariable == null)
+                {
+                    result.AddRange(group.FindStrucVars(structTypeId, true));
+                }
+            }
+            return result;
         }
 
         public override string ToString()
