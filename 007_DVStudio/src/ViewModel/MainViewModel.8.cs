@@ -106,7 +106,7 @@ namespace DVStudio.ViewModel
                     }
 
                     CoreLogger.Trace("### Close the Old Project Start");
-                    if (!CloseProjectProcess())
+                    if (!CloseProjectProcess(MessageBoxResult.None))
                     {
                         if (autoSaveTimer != null)
                         {
@@ -160,7 +160,7 @@ namespace DVStudio.ViewModel
 
                     // Every open resets the auto-save folder to the default under the project
                     // folder. This replaces any address chosen in AutoSave.
-                    autoSaveProjectDir = Path.Combine(Path.GetDirectoryName(projectFile), "AutoSaveDeltaProject");
+                    autoSaveProjectDir = Path.Combine(Path.GetDirectoryName(projectFile), "AutoSaveStudioProject");
 
                     string projectVersion = string.Empty;
                     // A cancelled password prompt returns before any project file has been
@@ -549,8 +549,8 @@ namespace DVStudio.ViewModel
                         continue;
                     }
 
-                    UpdateXamlHelper.ReplaceSecurityAreas(doc.FirstChild);
-                    bool succeed = UpdateXamlHelper.ReplaceNametoNamePath(doc.FirstChild);
+                    UpdateXamlHelper.ReplaceSecurityAreas(doc.DocumentElement);
+                    bool succeed = UpdateXamlHelper.ReplaceNametoNamePath(doc.DocumentElement, null);
                     // The file is written only when the name conversion succeeds. Otherwise the
                     // security-area replacement is not saved either.
                     if (succeed)

@@ -1,12 +1,12 @@
 namespace DIAView.ElectronicSignature
 {
     /// <summary>
-    /// The signature an operation or an alarm acknowledgement needs.
+    /// Who must sign an operation or an alarm acknowledgement: nobody, the operator, or the operator and a verifier.
     /// </summary>
     public enum SignConfirmType
     {
-        None = 0,
-        Operator = 1,
-        OperatorAndMonitor = 2
+        None,
+        Operate,
+        OperateAndVerify
     }
 }

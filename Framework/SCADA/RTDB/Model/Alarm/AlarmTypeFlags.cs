@@ -33,18 +33,4 @@ namespace SCADA.RTDB.Model.Alarm
         UnCommunicationAlarm = 524288,
         All = 0xFFFFF
     }
-
-    /// <summary>
-    /// The states of an alarm, as bits.
-    /// </summary>
-    [Flags]
-    public enum AlarmStatusFlags
-    {
-        None = 0,
-        AlarmActive = 1, Enter = AlarmActive,
-        AlarmConfirmed = 2, Confirm = AlarmConfirmed,
-        Leave = 4,
-        Disabled = 8,
-        OperatorSuppress = 16
-    }
 }
