@@ -1,7 +1,7 @@
 namespace DIAView.ElectronicSignature
 {
     /// <summary>
-    /// Who must sign an operation: nobody, the operator, or the operator and a verifier.
+    /// Who must sign an operation or an alarm acknowledgement: nobody, the operator, or the operator and a verifier.
     /// </summary>
     public enum SignConfirmType
     {
