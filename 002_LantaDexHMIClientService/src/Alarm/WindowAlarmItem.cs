@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SCADA.RTDB.Model.Alarm;
+using SCADA.RTDB.Model.AlarmHandle;
 
 namespace LantaDex.HMI.ClientService.Alarm
 {
