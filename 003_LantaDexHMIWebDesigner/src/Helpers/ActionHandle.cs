@@ -58,7 +58,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         {
             HMIButtonInputAction analogValueInput = new HMIButtonInputAction();
             analogValueInput.Expression = obj.VBScript;
-            analogValueInput.Value = analogValueInput.Value;
+            analogValueInput.Value = obj.Value;
             // Action is an integer code that parseInputAction maps to a named input action.
             analogValueInput.Action = parseInputAction(obj.Action);
             return analogValueInput;

@@ -25,13 +25,18 @@ using LantaDex.HMI.Charts.Series;
 using LantaDex.CodeEditWindow.Class.Expression;
 using System.Text.RegularExpressions;
 using Brush = LantaDex.HMI.WebDesigner.WebHMI.Media.Brush;
+using DrawingBrush = System.Windows.Media.DrawingBrush;
+using GradientStop = System.Windows.Media.GradientStop;
+using LinearGradientBrush = System.Windows.Media.LinearGradientBrush;
+using RadialGradientBrush = System.Windows.Media.RadialGradientBrush;
+using SolidColorBrush = System.Windows.Media.SolidColorBrush;
 
 namespace LantaDex.HMI.WebDesigner.Helpers
 {
     /// <summary>
     /// 用于转换WebClient模型至WPFHMI全局控件模型辅助类
     /// </summary>
-    public class CommonDataTransHelper
+    public static class CommonDataTransHelper
     {
         #region 通用转换
 
@@ -144,7 +149,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// </summary>
         /// <param name="eventScripts">动画集合</param>
         /// <returns>Web动画集合</returns>
-        public static List<WebAnimationElement> GenerateWebAnimations(LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection eventScripts)
+        public static List<WebAnimationElement> GenerateWebAnimations(this LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection eventScripts)
         {
             // An empty collection returns null rather than an empty list, so callers must check
             // for null. A null collection throws here.
@@ -504,7 +509,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// <param name="eventScripts">事件集合</param>
         /// <param name="parentName">所属窗口名称</param>
         /// <returns>Web端事件集合</returns>
-        public static List<WebEventElement> GenerateWebActions(LantaDex.HMI.Core.HMI.Action.HMIActionCollection eventScripts, string parentName)
+        public static List<WebEventElement> GenerateWebActions(this LantaDex.HMI.Core.HMI.Action.HMIActionCollection eventScripts, string parentName)
         {
             // An empty collection returns null, and a null collection throws, as in
             // GenerateWebAnimations.
@@ -1090,7 +1095,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// <param name="element">HMIElement控件</param>
         /// <param name="bGround">背景色对象</param>
         /// <param name="elementType">被判断对象类型</param>
-        public static void HandelHMIBackground(HMIElement element, Brush bGround, CtrlsElement elementType)
+        public static void HandelHMIBackground(this HMIElement element, Brush bGround, CtrlsElement elementType)
         {
             // Each DIA brush's Type string must match its runtime subclass. Otherwise the as-casts
             // below give null and the next member access throws.
@@ -1583,7 +1588,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// <param name="element">需要设置笔画的矢量控件</param>
         /// <param name="model">笔画样式模型</param>
         /// <param name="elementType">控件类型</param>
-        public static void HandelHMIStroke(HMIElement element, StrokeModel model, CtrlsElement elementType)
+        public static void HandelHMIStroke(this HMIElement element, StrokeModel model, CtrlsElement elementType)
         {
             // obj starts as a new HMIElement. For an element type not listed below it stays that
             // object, so the settings never reach element. The setters are resolved at run time
@@ -1657,7 +1662,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// </summary>
         /// <param name="element">所要加载动画的控件</param>
         /// <param name="animations">所要加载动画集合</param>
-        public static void HandelHMIAnimations(HMIElement element, List<LantaDex.HMI.WebDesigner.WebHMI.Base.WebAnimationElement> animations)
+        public static void HandelHMIAnimations(this HMIElement element, List<LantaDex.HMI.WebDesigner.WebHMI.Base.WebAnimationElement> animations)
         {
             // Null or empty lists add nothing, and unknown Type strings are skipped. New
             // animations are appended after any the element already has.
@@ -1769,7 +1774,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         /// </summary>
         /// <param name="element">HMIElement控件</param>
         /// <param name="actions">绑定事件集合</param>
-        public static void HandelHMIActions(HMIElement element, List<LantaDex.HMI.WebDesigner.WebHMI.Base.WebEventElement> actions)
+        public static void HandelHMIActions(this HMIElement element, List<LantaDex.HMI.WebDesigner.WebHMI.Base.WebEventElement> actions)
         {
             // Null or empty lists add nothing, and unknown types are skipped. All the mouse, key
             // and value-change event names go to ActionHandle.Mouse along with the name itself.

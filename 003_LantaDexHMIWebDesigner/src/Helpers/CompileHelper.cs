@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using LantaDex.Compiler;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Project;
+using DiaView.Compiler;
+using DIAView.Common.Interface;
+using DIAView.Common.Project;
 
 namespace LantaDex.HMI.WebDesigner.Helpers
 {

@@ -1,5 +1,4 @@
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
-using LantaDex.HMI.WebDesigner.WebHMI.Shapes;
 using Newtonsoft.Json;
 using System;
 using System.Windows;

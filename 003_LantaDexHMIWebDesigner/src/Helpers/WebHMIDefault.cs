@@ -1,4 +1,4 @@
-using LantaDex.MainFrame.Interface;
+using DiaView.MainFrame.Interface;
 
 namespace LantaDex.HMI.WebDesigner.Helpers
 {

@@ -1,7 +1,5 @@
 using LantaDex.HMI.WebDesigner.WebHMI;
-using LantaDex.HMI.WebDesigner.WebHMI.Animations;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
-using LantaDex.HMI.WebDesigner.WebHMI.Events;
 using Newtonsoft.Json;
 
 namespace LantaDex.HMI.WebDesigner.Model

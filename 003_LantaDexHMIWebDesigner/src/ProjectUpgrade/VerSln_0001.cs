@@ -1,8 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System.Linq;
 using System;
-using LantaDex.HMI.Core.Designer;
-using LantaDex.HMI.Core.WPFControls.Designer;
 using System.Windows.Markup;
 using Newtonsoft.Json;
 

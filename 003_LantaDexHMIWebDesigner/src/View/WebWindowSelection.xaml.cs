@@ -4,10 +4,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using LantaDex.Common.Project;
+using DIAView.Common.Project;
 using LantaDex.HMI.WebDesigner.Helpers;
 using SCADA.RTDB.Model.WebHMI;
-using LantaDex.Common.Interface;
+using DIAView.Common.Interface;
 
 
 namespace LantaDex.HMI.WebDesigner.View

@@ -10,11 +10,11 @@ using System.Windows;
 using System.Xml;
 using CefSharp;
 using CefSharp.WinForms;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Helpers.ImageSelector;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Project;
-using LantaDex.Common.Script;
+using DIAView.Common.Helpers;
+using DIAView.Common.Helpers.ImageSelector;
+using DIAView.Common.Interface;
+using DIAView.Common.Project;
+using DIAView.Common.Script;
 using LantaDex.CodeEditWindow;
 using LantaDex.HMI.Charts.HtLineChart.HistoryVariablePath;
 using LantaDex.HMI.Charts.ViewModel;
@@ -30,7 +30,7 @@ using LantaDex.HMI.WebDesigner.WebHMI.Extend;
 using LantaDex.HMI.WebDesigner.WebScriptCmd;
 using LantaDex.HMI.WebDesigner.WebScriptObj;
 using LantaDex.ReportComponent.SerializeTemplate;
-using LantaDex.MainFrame.Interface;
+using DiaView.MainFrame.Interface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NPOI.HSSF.UserModel;
@@ -766,7 +766,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
      
         private string WindowSelector(string windowList,WindowSelectorTypes selectorTypes)
         {
-            var view = new WebWindowEditor(windowList) { Owner = System.Windows.Application.Current.MainWindow, };
+            var view = new View.Actions.WebWindowOpenEditView(windowList) { Owner = System.Windows.Application.Current.MainWindow, };
 
             switch (selectorTypes)
             {

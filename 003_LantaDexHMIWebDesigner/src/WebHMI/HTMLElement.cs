@@ -15,25 +15,25 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// Hides the ToolTip inherited from WebHMIElement. Code in the base class reads the
         /// inherited one.
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_ToolTip")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_ToolTip")]
         public string ToolTip { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
         public Media.Brush Background { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Foreground")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Foreground")]
         public string Foreground { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontSize")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontSize")]
         public int FontSize { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontWeight")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontWeight")]
         public string FontWeight { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontStyle")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontStyle")]
         public string FontStyle { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontFamily")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontFamily")]
         public string FontFamily { get; set; }
     }
 }

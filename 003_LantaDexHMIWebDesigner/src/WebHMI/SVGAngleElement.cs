@@ -8,10 +8,10 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
     /// </summary>
     public class SVGAngleElement : TransformElement
     {
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StartAngle")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StartAngle")]
         public int StartAngle { get; set; } = 0;
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_SweepAngle")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_SweepAngle")]
         public int SweepAngle { get; set; } = 260;
     }
 }

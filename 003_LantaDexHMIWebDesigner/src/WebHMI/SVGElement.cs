@@ -11,18 +11,18 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
     /// </summary>
     public class SVGElement : TransformElement
     {
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
         public Media.Brush Background { get; set; }
 		
 		/// <summary>
 		/// DefaultValue only declares a default and does not assign it. A new instance holds null
 		/// here and 0 in ProportionX and ProportionY.
 		/// </summary>
-		[LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_HorizontalFillDirection")]
+		[DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_HorizontalFillDirection")]
         [DefaultValue(typeof(string), "LeftToRight")]
         public string HorizontalPartialFillDirection { get; set; }
 		
-		[LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_VerticalFillDirection")]
+		[DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_VerticalFillDirection")]
         [DefaultValue(typeof(string), "BottomToTop")]
         public string VerticalPartialFillDirection { get; set; }
 
@@ -32,32 +32,32 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [DefaultValue(typeof(Double), "1")]
 		
-		[LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_HorizontalFillRatio")]
+		[DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_HorizontalFillRatio")]
         public double ProportionX { get; set; }
 
         [DefaultValue(typeof(Double), "1")]
-		[LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_VerticalFillRatio")]
+		[DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_VerticalFillRatio")]
         public double ProportionY { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeDashArray")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeDashArray")]
         public string StrokeDashArray { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeLineCap")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeLineCap")]
         public string StrokeLineCap { get; set; }
 
         /// <summary>
         /// Dash offset and stroke width accept whole numbers only.
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeDashOffset")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeDashOffset")]
         public int StrokeDashOffset { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeLineJoin")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeLineJoin")]
         public string StrokeLineJoin { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
         public int StrokeThickness { get; set; }
      
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeColor")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeColor")]
         public string Stroke { get; set; }
     }
 }

@@ -23,14 +23,14 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public double ScaleX { get; set; }
         [DefaultValue(typeof(double), "1")]
         public double ScaleY { get; set; }
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_RotationAngle")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_RotationAngle")]
         public double RotateAngle { get; set; }
         public double SkewAngleX { get; set; }
         public double SkewAngleY { get; set; }
         public double TranslationX { get; set; }
         public double TranslationY { get; set; }
 
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FindAnimation", "ScriptDes_WebHMIElement_FindAnimation1")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FindAnimation", "ScriptDes_WebHMIElement_FindAnimation1")]
         public void FindAnimation(string name) {
         }
         

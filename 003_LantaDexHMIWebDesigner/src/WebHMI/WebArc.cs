@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Windows.Media;
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;

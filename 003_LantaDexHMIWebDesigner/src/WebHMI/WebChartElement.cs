@@ -9,7 +9,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
     /// </summary>
     public class WebChartElement : WebHMIElement
     {
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Theme")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Theme")]
         public string Theme { get; set; }
     }
 }

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using System;
 using System.Drawing;
 using System.Linq;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.HMI.Windows.HMIControls;
 using System.Windows;
 using SCADA.RTDB.Model;

@@ -147,7 +147,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                         dashBord.MinorTicksColor = src.Scale.SmallTickStroke.ToString();
                         // Lower-cased enum name. RetrievePointPointerPosition turns this text back
                         // into a position on the return trip.
-                        dashBord.LabelsPosition = src.Scale.ValuePosition.ToString().ToLower();
+                        dashBord.LabelsPosition = src.Scale.PointPointerPosition.ToString().ToLower();
                         dashBord.FontColor = src.Scale.Labelstroke.ToString();
                         dashBord.BoarderWidth = src.Scale.RimStrokeWidth;
                         dashBord.MajorUnit = src.Scale.ScaleInterval;
@@ -184,7 +184,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             instance.IsShowToolBar = false;
             // Only the raw expression is restored; Express, with its ".Value" suffix, is not read
             // here.
-            instance.CircleVarExpValue = ExpressLook;
+            instance.VarValueExpression = new HMIVarExpression(ExpressLook);
 
             // With no Dashboard, Scale is not assigned and keeps whatever HMICircleGauge sets by
             // default.

@@ -3,7 +3,7 @@ using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using SCADA.HMI.Windows.HMIControls;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -23,8 +23,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// 背景色
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
-        [JsonConverter(typeof(CustomBGConverter<Brush>))]
-        public Brush Background
+        [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]
+        public Media.Brush Background
         {
             get;
             set;

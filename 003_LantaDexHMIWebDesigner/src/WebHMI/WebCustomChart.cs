@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.Charts;
-using DiaView.ChartsComponent;
+using LantaDex.ChartsComponent;
 using LantaDex.HMI.Charts.Extension.Model;
 using LantaDex.HMI.Charts.Extension.Series;
 using System.Windows.Media;

@@ -3,7 +3,7 @@ using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using SCADA.HMI.Windows.HMIControls;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
@@ -23,8 +23,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// 背景色
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
-        [JsonConverter(typeof(CustomBGConverter<Brush>))]
-        public Brush Background
+        [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]
+        public Media.Brush Background
         {
             get;
             set;
@@ -237,7 +237,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             // DateTime.Parse uses the current culture and throws FormatException on unreadable
             // text. The dash-separated strings written by the mapper parse back.
             if (!string.IsNullOrEmpty(BeginDate)) hmiDatePicker.DiaplayDateStart = DateTime.Parse(BeginDate);
-            if (!string.IsNullOrEmpty(EndDate)) hmiDatePicker.DisplayDateEnd = EndDate;
+            if (!string.IsNullOrEmpty(EndDate)) hmiDatePicker.DiaplayDateEnd = DateTime.Parse(EndDate);
 
             hmiDatePicker.FontSize = FontSize;
             // Only an exact lowercase "italic" gives Italic. Any other value gives Normal.

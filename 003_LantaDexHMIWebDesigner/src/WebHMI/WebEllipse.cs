@@ -43,7 +43,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// 笔刷粗细
         /// </summary>
         [DefaultValue(1d)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
         public Double StrokeThickness { set; get; }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// <summary>
         /// 填充方式
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
         [Newtonsoft.Json.JsonConverter(typeof(Helpers.CustomBGConverter<WebHMI.Media.Brush>))]
         public Media.Brush Background { set; get; }
 

@@ -1,4 +1,3 @@
-using LantaDex.HMI.Core.Interfaces;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
 {

@@ -1,5 +1,4 @@
 using AutoMapper;
-using LantaDex.HMI.Core.HMI.Interfaces;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using Newtonsoft.Json;
 using System;
@@ -22,7 +21,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string KEY { get; set; }
 
         [JsonProperty(Order = 99)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Name")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Name")]
         public string Name { get; set; }
 
         /// <summary>
@@ -30,23 +29,23 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [JsonProperty(Order = 98)]
         [DefaultValue(typeof(bool), "true")]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Show")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Show")]
         public bool IsShow { get; set; } = true;
 
         [JsonProperty(Order = 97)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Left")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Left")]
         public double Left { get; set; }
 
         [JsonProperty(Order = 96)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Top")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Top")]
         public double Top { get; set; }
 
         [JsonProperty(Order = 95)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Width")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Width")]
         public double Width { get; set; }
 
         [JsonProperty(Order = 94)]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Height")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Height")]
         public double Height { get; set; }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         [JsonProperty(Order = 93)]
         [DefaultValue(typeof(double), "1")]
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Opacity")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Opacity")]
         public double Opacity { get; set; } = 1;
 
         [JsonProperty(Order = 92)]

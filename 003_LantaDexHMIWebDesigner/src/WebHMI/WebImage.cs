@@ -7,7 +7,7 @@ using System.Windows;
 using LantaDex.HMI.WebDesigner.Helpers;
 using System.ComponentModel;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using System.Drawing;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
@@ -74,7 +74,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             
         }
 
-        public override HMIElement ConvertToHMIElement()
+        public HMIElement ConvertToHMIElement()
         {
             HMIImage image = new HMIImage();
             SetHMIElementAttrs(image);

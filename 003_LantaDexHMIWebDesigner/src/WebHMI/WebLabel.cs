@@ -1,5 +1,5 @@
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;

@@ -44,7 +44,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// <summary>
         /// 笔刷粗细
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_StrokeWidth")]
         [DefaultValue(1d)]
         public Int32 StrokeThickness { set; get; }
 
@@ -53,25 +53,25 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// <summary>
         /// 线参数
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_X1")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_X1")]
         public Int32 X1 { set; get; }
 
         /// <summary>
         /// 起始Y坐标
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Y1")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Y1")]
         public Int32 Y1 { set; get; }
 
         /// <summary>
         /// 结束X坐标
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_X2")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_X2")]
         public Int32 X2 { set; get; }
 
         /// <summary>
         /// 结束Y坐标
         /// </summary>
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Y2")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Y2")]
         public Int32 Y2 { set; get; }
 
         #region 扩展方法

@@ -8,11 +8,9 @@ using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
-using LantaDex.HMI.WebDesigner.WebHMI.Shapes;
 using Newtonsoft.Json;
 using SCADA.RTDB.Framework;
 using System.Text.RegularExpressions;
-using LantaDex.HMI.WebDesigner.WebHMI.Other;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
 {

@@ -9,7 +9,7 @@ using System.Windows;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using Newtonsoft.Json;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using AutoMapper;
 using Newtonsoft.Json;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using SCADA.HMI.Windows.HMIShapes;
@@ -50,8 +50,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string VerticalPartialFillDirection { get; set; }
 
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
-        [JsonConverter(typeof(CustomBGConverter<Brush>))]
-        public Brush Background { get; set; }
+        [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]
+        public Media.Brush Background { get; set; }
 
         /// <summary>
         /// Each entry is one vertex written as "x,y", for example "10,20".

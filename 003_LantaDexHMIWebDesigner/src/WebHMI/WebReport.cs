@@ -1,13 +1,12 @@
 using System.Data;
 using System.Windows.Controls;
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Report;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
-using LantaDex.HMI.WebDesigner.WebHMI.ShapeHelpers;
 using SCADA.RTDB.Framework;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI

@@ -3,7 +3,7 @@
 //  功能描述：HMI圆角矩形框元素
 // --------------------------------------------------------------------------------------------------------------
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;

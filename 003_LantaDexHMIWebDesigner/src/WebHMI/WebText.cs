@@ -11,9 +11,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
     /// </summary>
     public class WebText : TransformElement
     {
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontSize")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_FontSize")]
         public int FontSize { get; set; } = 14;
-        [LantaDex.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Text")]
+        [DIAView.Common.Script.ScriptVisible("ScriptDes_WebHMIElement_Text")]
         public string Text { get; set; }
         public string FontFamily { get; set; }
         public string Foreground { get; set; } = "#000000";

@@ -136,7 +136,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     .ForMember(p => p.Events, opt => opt.Ignore())
                     .ForMember(p => p.Animations, opt => opt.Ignore())
                     .ForMember(d => d.Caption, opt => opt.MapFrom(src => src.Header))
-                    .ForMember(d => d.RefreshInterval, opt => opt.MapFrom(src => src.RefreshTime.Seconds))
+                    .ForMember(d => d.RefreshInterval, opt => opt.MapFrom(src => src.RefreshTime.TotalSeconds))
                     .ForMember(d => d.IsValChange, opt => opt.MapFrom(src => src.ChangeDataUpdate))
                     .ForMember(d => d.BackGroundColor, opt => opt.MapFrom(src => src.Background))
                     .ForMember(d => d.Legend, opt => opt.MapFrom(src => src.IsShowLegend))

@@ -1,4 +1,4 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd
 {

@@ -1,10 +1,9 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.RTDB.Framework;
 using SCADA.HMI.Windows;
 using System.Windows;
-using LantaDex.Common;
+using DIAView.Common;
 using LantaDex.HMI.Core;
-using SCADA.RTDB.Framework.RunTimeDB;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd
 {

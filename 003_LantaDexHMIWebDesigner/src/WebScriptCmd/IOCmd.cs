@@ -1,6 +1,5 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.Core;
-using LantaDex.Common.ApproviedNames;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd
 {

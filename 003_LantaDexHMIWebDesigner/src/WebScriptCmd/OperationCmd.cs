@@ -1,8 +1,8 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.RTDB.Framework;
 using SCADA.HMI.Windows;
 using System.Windows;
-using LantaDex.Common;
+using DIAView.Common;
 using LantaDex.HMI.Core;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd

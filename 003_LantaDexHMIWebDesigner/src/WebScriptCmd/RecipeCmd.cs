@@ -1,8 +1,7 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using System.Windows;
 using System.Windows.Controls;
 using SCADA.RTDB.Framework;
-using LantaDex.Common.ApproviedNames;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd
 {

@@ -1,13 +1,9 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.RTDB.Framework;
 using SCADA.HMI.Windows;
 using System.Windows;
-using LantaDex.Common;
+using DIAView.Common;
 using LantaDex.HMI.Core;
-using SCADA.HMI.Windows.Report;
-using SCADA.HMI.Windows.Model;
-using LantaDex.Common.ApproviedNames;
-using SCADA.HMI.ExtendUIControls;
 using System.Windows.Interop;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd

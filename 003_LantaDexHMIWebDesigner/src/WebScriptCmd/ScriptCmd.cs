@@ -1,13 +1,12 @@
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.RTDB.Framework;
 using SCADA.HMI.Windows;
 using System.Windows;
 using LantaDex.HMI.Core;
-using LantaDex.Common;
+using DIAView.Common;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Newtonsoft.Json;
-using LantaDex.Common.SCADAInterface;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptCmd
 {

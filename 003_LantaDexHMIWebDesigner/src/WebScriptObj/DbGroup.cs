@@ -1,5 +1,5 @@
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Script;
+using DIAView.Common.Helpers;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptObj
 {

@@ -1,5 +1,5 @@
 using System;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 
 namespace LantaDex.HMI.WebDesigner.WebScriptObj
 {

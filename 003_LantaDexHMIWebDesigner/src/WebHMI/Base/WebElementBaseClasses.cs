@@ -1,4 +1,3 @@
-using LantaDex.HMI.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 using LantaDex.HMI.Core;
