@@ -15,11 +15,11 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
     /// <summary>
     /// 历史数据记录器，服务端应用
     /// </summary>
-    public class HistGroupStorageApplet : IServiceApplet
+    public class HistGroupStorageApplet : IServiceApplet, Core.HMI.DataInterface.IHistGroupsStorageApplet
     {
         private HistGroupsStorageService _histGroupsStorageService;
         private HistGroupsStorageCommand _histGroupsStorageCommand;
-        private readonly ProjectService _projectService = ProjectService.GetInstance();
+        private readonly Service.ProjectService _projectService = Service.ProjectService.GetInstance();
         private List<string> _histGroupNames;
         /// <summary>
         /// Groups are loaded before registration, so "HistRecord" is registered with a filled
