@@ -519,7 +519,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             {
                 ele.Path = (string)pathToken;
             }
-            var isVisibleToken = jToken.SelectToken("Show");
+            var isVisibleToken = jToken.SelectToken("IsVisible");
             if (isVisibleToken != null && isVisibleToken.Type == JTokenType.Boolean)
             {
                 ele.IsVisible = (bool)isVisibleToken;
@@ -1837,7 +1837,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             // path is overwritten.
             var newFile = new
             {
-                KEY = "LantaDex.UI.HMIWindow",
+                KEY = "LantaDex.WebHMI.HMIWindow",
                 Name = _name,
                 Width = 1920,
                 Height = 1080,

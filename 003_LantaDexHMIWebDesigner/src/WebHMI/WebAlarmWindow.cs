@@ -521,13 +521,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// the desktop model.
         /// </summary>
         [DefaultValue(true)]
-        public bool IsShowHistoryTabItem { get; set; }
+        public bool IsShowHistoryTabItem { get; set; } = true;
         /// <summary>
         /// This is filled by name from the source like IsShowHistoryTabItem. ConvertToHMIElement
         /// reads IsShowRealTime instead.
         /// </summary>
         [DefaultValue(true)]
-        public bool IsShowRelTableItem { get; set; }
+        public bool IsShowRelTableItem { get; set; } = true;
         public string ToolTip { get; set; }
         public int ZIndex { get; set; }
         /// <summary>
@@ -542,10 +542,10 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         [DefaultValue("#FFF5F5F5")]
         public string BackGroundColor { get; set; }
         /// <summary>
-        /// This starts false unless set; the forward map copies it from AutoLoadRealTimeAlarm.
+        /// The forward map copies it from AutoLoadRealTimeAlarm.
         /// </summary>
         [DefaultValue(true)]
-        public bool IsAutoLoad { get; set; }
+        public bool IsAutoLoad { get; set; } = true;
         public ColumnList HistoryColumn { get; set; }
         public ColumnList RealTimeColumn { get; set; }
         public FilterList HistroyFilter { get; set; }

@@ -47,13 +47,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         public string FontStyle { get; set; } = "normal";
 
-        /// <summary>
-        /// DefaultValue only informs serializers and designers; a new instance still starts with
-        /// false.
-        /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         public static WebButton CreateMapperInstance(object instance)
         {

@@ -46,7 +46,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
         [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]

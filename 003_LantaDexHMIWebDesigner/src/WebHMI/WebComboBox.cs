@@ -102,7 +102,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         {
             get;
             set;
-        }
+        } = true;
 
         /// <summary>
         /// 是否只读

@@ -79,7 +79,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         {
             get;
             set;
-        }
+        } = true;
 
         public string BeginDate
         {

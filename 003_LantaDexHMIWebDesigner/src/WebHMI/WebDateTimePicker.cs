@@ -67,7 +67,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
         /// <summary>
         /// 最大值
         /// </summary>

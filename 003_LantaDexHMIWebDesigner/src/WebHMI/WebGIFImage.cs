@@ -20,6 +20,6 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
     }
 }

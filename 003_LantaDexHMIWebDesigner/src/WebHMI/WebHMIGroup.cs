@@ -97,7 +97,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     case "HMILine":
                         var childLine = WebLine.CreateMapperInstance(e);
                         // The suffix appended to preKEY must give the same key that
-                        // ConvertToHMIElement tests, here "DIAView.WebHMI.Line". If the two drift
+                        // ConvertToHMIElement tests, here "LantaDex.WebHMI.Line". If the two drift
                         // apart, the child is dropped on the way back.
                         childLine.KEY = childLine.preKEY + "Line";
                         webElements.Add(childLine);
@@ -166,7 +166,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                         // Recursion: a nested group converts its own children the same way.
                         var childGroup = CreateMapperInstance(e);
                         // The suffix is "HMIGroup", not "Group", to match
-                        // "DIAView.WebHMI.HMIGroup" on the way back.
+                        // "LantaDex.WebHMI.HMIGroup" on the way back.
                         childGroup.KEY = childGroup.preKEY + "HMIGroup";
                         webElements.Add(childGroup);
                         break;
@@ -220,72 +220,72 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 // object's class throws InvalidCastException at the cast.
                 switch (child.KEY)
                 {
-                    case "DIAView.WebHMI.Line":
+                    case "LantaDex.WebHMI.Line":
                         var line = (WebLine)child;
                         var cLine = line.ConvertToHMIElement();
                         portableElement.Children.Add(cLine);
                         break;
-                    case "DIAView.WebHMI.Rect":
+                    case "LantaDex.WebHMI.Rect":
                         var rect = (WebRect)child;
                         var cRect = rect.ConvertToHMIElement();
                         portableElement.Children.Add(cRect);
                         break;
-                    case "DIAView.WebHMI.RoundRectangle":
+                    case "LantaDex.WebHMI.RoundRectangle":
                         var roundRectangle = (WebRoundRectangle)child;
                         var cRoundRectangle = roundRectangle.ConvertToHMIElement();
                         portableElement.Children.Add(cRoundRectangle);
                         break;
-                    case "DIAView.WebHMI.Ellipse":
+                    case "LantaDex.WebHMI.Ellipse":
                         var ellipse = (WebEllipse)child;
                         var cEllipse = ellipse.ConvertToHMIElement();
                         portableElement.Children.Add(cEllipse);
                         break;
-                    case "DIAView.WebHMI.PolyLine":
+                    case "LantaDex.WebHMI.PolyLine":
                         var polyLine = (WebPolyLine)child;
                         var cPolyLine = polyLine.ConvertToHMIElement();
                         portableElement.Children.Add(cPolyLine);
                         break;
-                    case "DIAView.WebHMI.Polygon":
+                    case "LantaDex.WebHMI.Polygon":
                         var polygon = (WebPolygon)child;
                         var cPolygon = polygon.ConvertToHMIElement();
                         portableElement.Children.Add(cPolygon);
                         break;
-                    case "DIAView.WebHMI.BezierCurve":
+                    case "LantaDex.WebHMI.BezierCurve":
                         var bezierCurve = (WebBezierCurve)child;
                         var cBezierCurve = bezierCurve.ConvertToHMIElement();
                         portableElement.Children.Add(cBezierCurve);
                         break;
-                    case "DIAView.WebHMI.ClosedCurve":
+                    case "LantaDex.WebHMI.ClosedCurve":
                         var closedCurve = (WebClosedCurve)child;
                         var cClosedCurve = closedCurve.ConvertToHMIElement();
                         portableElement.Children.Add(cClosedCurve);
                         break;
-                    case "DIAView.WebHMI.Arc":
+                    case "LantaDex.WebHMI.Arc":
                         var arc = (WebArc)child;
                         var cArc = arc.ConvertToHMIElement();
                         portableElement.Children.Add(cArc);
                         break;
-                    case "DIAView.WebHMI.Pie":
+                    case "LantaDex.WebHMI.Pie":
                         var pie = (WebPie)child;
                         var cPie = pie.ConvertToHMIElement();
                         portableElement.Children.Add(cPie);
                         break;
-                    case "DIAView.WebHMI.Arch":
+                    case "LantaDex.WebHMI.Arch":
                         var arch = (WebArch)child;
                         var carch = arch.ConvertToHMIElement();
                         portableElement.Children.Add(carch);
                         break;
-                    case "DIAView.WebHMI.Pipe":
+                    case "LantaDex.WebHMI.Pipe":
                         var pipe = (WebPipe)child;
                         var cPipe = pipe.ConvertToHMIElement();
                         portableElement.Children.Add(cPipe);
                         break;
-                    case "DIAView.WebHMI.Text":
+                    case "LantaDex.WebHMI.Text":
                         var text = (WebText)child;
                         var cText = text.ConvertToHMIElement();
                         portableElement.Children.Add(cText);
                         break;
-                    case "DIAView.WebHMI.HMIGroup":
+                    case "LantaDex.WebHMI.HMIGroup":
                         var group = (WebHMIGroup)child;
                         var cGroup = group.ConvertToHMIElement();
                         portableElement.Children.Add(cGroup);

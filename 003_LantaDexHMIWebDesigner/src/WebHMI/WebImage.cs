@@ -19,7 +19,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string SwitchingPath { get; set; }
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         public static WebImage CreateMapperInstance(object instance, string type)
         {

@@ -68,7 +68,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         /// <summary>
         /// 转换为Web端格式

@@ -28,23 +28,19 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         public bool IsValChange { get; set; }
 
-        /// <summary>
-        /// DefaultValue is metadata only and does not initialise a property. Only ChartMode,
-        /// RefreshInterval and Legend have initializers; the rest start at false, null or 0.
-        /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnConfig")]
         [DefaultValue(true)]
-        public bool IsShowBtnConfig { get; set; }
+        public bool IsShowBtnConfig { get; set; } = true;
 
         [DefaultValue(true)]
-        public bool IsShowBtnCrossLine { get; set; }
+        public bool IsShowBtnCrossLine { get; set; } = true;
 
         [DefaultValue("#FFFFFFFF")]
         public string BackGroundColor { get; set; }
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnExport")]
         [DefaultValue(true)]
-        public bool IsShowBtnExport { get; set; }
+        public bool IsShowBtnExport { get; set; } = true;
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnLeftMost")]
         public bool IsShowBtnLeftMost { get; set; }
@@ -56,10 +52,10 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnSave")]
         [DefaultValue(true)]
-        public bool IsShowBtnSave { get; set; }
+        public bool IsShowBtnSave { get; set; } = true;
 
         [DefaultValue(true)]
-        public bool IsShowCbTime { get; set; }
+        public bool IsShowCbTime { get; set; } = true;
 
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnSearch")]
@@ -69,7 +65,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public bool IsShowStatusBar { get; set; }
 
        [DefaultValue(true)]
-        public bool IsShowToolBar { get; set; }
+        public bool IsShowToolBar { get; set; } = true;
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsShowBtnRightMost")]
         public bool IsShowBtnRightMost { get; set; }
@@ -112,7 +108,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string ToolTip { get; set; }
 
         [DefaultValue(true)]
-        public bool IsShowSetTime { get; set; }
+        public bool IsShowSetTime { get; set; } = true;
 
         public int ZIndex { get; set; }
 
