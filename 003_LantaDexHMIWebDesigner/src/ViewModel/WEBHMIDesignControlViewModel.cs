@@ -1556,10 +1556,10 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
                         }
                     }
                 }
-                fileStream.Close();
-                book.Close();
-                fileStream.Dispose();
             }
+            fileStream.Close();
+            book.Close();
+            fileStream.Dispose();
             return JsonConvert.SerializeObject(sheets);
         }
 
@@ -1595,9 +1595,9 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             bool bReturn = false;
             rowSpan = 0;
             colSpan = 0;
-            IRow oRow = sheet.GetRow(rowNum);
+            IRow oRow = sheet.GetRow(rowNum - 1);
             if (oRow == null) return bReturn;
-            ICell oCell = oRow.GetCell(colNum);
+            ICell oCell = oRow.GetCell(colNum - 1);
             if (oCell == null) return bReturn;
             if (rowNum < 1 || colNum < 1) return bReturn;
             // Merged regions in NPOI are 0-based, so the 1-based arguments are shifted back before
