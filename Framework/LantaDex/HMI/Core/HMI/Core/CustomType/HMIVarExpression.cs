@@ -24,6 +24,14 @@ namespace LantaDex.HMI.Core.HMI.Core.CustomType
         /// The expression text.
         /// </summary>
         public string Expression { get; set; }
+
+        /// <summary>
+        /// The expression as scripts write it.
+        /// </summary>
+        public string ScriptExpression
+        {
+            get { return Expression; }
+        }
         
         /// <summary>
         /// The expression text.
