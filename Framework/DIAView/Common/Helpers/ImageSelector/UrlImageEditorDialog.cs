@@ -1,0 +1,71 @@
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+
+namespace DIAView.Common.Helpers.ImageSelector
+{
+    /// <summary>
+    /// Chooses an image: a file picked from the disk or a path or address typed in.
+    /// </summary>
+    public class UrlImageEditorDialog : Window
+    {
+        private readonly TextBox _path = new TextBox { Margin = new Thickness(5), MinWidth = 300 };
+
+        /// <summary>
+        /// Opens on the given image; isImage tells whether it is set; isWebPath gives the value with
+        /// forward slashes, as web pages write paths; allowConvertToResource lets the image become a resource.
+        /// </summary>
+        public UrlImageEditorDialog(string imagePath, bool isImage, bool isWebPath, bool allowConvertToResource)
+        {
+            IsWebPath = isWebPath;
+            AllowConvertToResource = allowConvertToResource;
+            Title = "Image";
+            SizeToContent = SizeToContent.WidthAndHeight;
+            WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            _path.Text = isImage ? imagePath ?? string.Empty : string.Empty;
+
+            var browse = new Button { Content = "...", Width = 30, Margin = new Thickness(5) };
+            browse.Click += (sender, e) =>
+            {
+                var dialog = new OpenFileDialog { Filter = "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif;*.ico|All files|*.*" };
+                if (dialog.ShowDialog(this) == true)
+                {
+                    _path.Text = dialog.FileName;
+                }
+            };
+            var ok = new Button { Content = "OK", Width = 75, Margin = new Thickness(5), IsDefault = true };
+            ok.Click += (sender, e) => DialogResult = true;
+            var cancel = new Button { Content = "Cancel", Width = 75, Margin = new Thickness(5), IsCancel = true };
+
+            var row = new StackPanel { Orientation = Orientation.Horizontal };
+            row.Children.Add(_path);
+            row.Children.Add(browse);
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            buttons.Children.Add(ok);
+            buttons.Children.Add(cancel);
+            var panel = new StackPanel();
+            panel.Children.Add(row);
+            panel.Children.Add(buttons);
+            Content = panel;
+        }
+
+        /// <summary>
+        /// Whether the value is written with forward slashes.
+        /// </summary>
+        public bool IsWebPath { get; }
+
+        /// <summary>
+        /// Whether the image may become a resource.
+        /// </summary>
+        public bool AllowConvertToResource { get; }
+
+        /// <summary>
+        /// The image chosen.
+        /// </summary>
+        public string GetValue()
+        {
+            var path = _path.Text.Trim();
+            return IsWebPath ? path.Replace("\\", "/") : path;
+        }
+    }
+}
