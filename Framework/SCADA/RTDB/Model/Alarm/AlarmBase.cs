@@ -20,6 +20,15 @@ namespace SCADA.RTDB.Model.Alarm
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The kind of the alarm by its class name (AnalogAlarm, DigitalAlarm).
+        /// </summary>
+        [JsonIgnore]
+        public string TypeName
+        {
+            get { return GetType().Name; }
+        }
+
         public string Description { get; set; } = string.Empty;
 
         /// <summary>
