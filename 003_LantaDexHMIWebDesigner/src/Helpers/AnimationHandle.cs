@@ -1,6 +1,5 @@
 using LantaDex.HMI.Core.HMI.Animation;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
-using SCADA.HMI.Windows.CustomShapes;
 using SCADA.HMI.Windows.HMIAnimations;
 using SCADA.HMI.Windows.HMIAnimations.Helpers;
 using Newtonsoft.Json;

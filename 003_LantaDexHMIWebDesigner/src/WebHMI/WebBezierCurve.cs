@@ -2,7 +2,6 @@ using AutoMapper;
 using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
-using DiaView.IOS.DTO;
 using Newtonsoft.Json;
 using SCADA.HMI.Windows;
 using SCADA.HMI.Windows.BaseDataStruct;

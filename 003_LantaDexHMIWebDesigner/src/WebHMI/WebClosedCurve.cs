@@ -3,7 +3,6 @@ using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
-using DiaView.IOS.DTO;
 using Newtonsoft.Json;
 using SCADA.HMI.Windows;
 using SCADA.HMI.Windows.BaseDataStruct;
@@ -13,7 +12,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using UIDesigner.Helper;
 using Brush = LantaDex.HMI.WebDesigner.WebHMI.Media.Brush;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI

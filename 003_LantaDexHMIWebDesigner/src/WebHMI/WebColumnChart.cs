@@ -4,7 +4,6 @@ using LantaDex.HMI.Charts.Extension.Model;
 using LantaDex.HMI.Charts.Extension.Series;
 using LantaDex.HMI.Charts.Model;
 using LantaDex.HMI.WebDesigner.Helpers;
-using SCADA.HMI.Windows.Map;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

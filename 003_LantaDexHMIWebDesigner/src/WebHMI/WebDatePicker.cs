@@ -1,4 +1,3 @@
-using LantaDex.CodeEditWindow.TagInputWindow;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;

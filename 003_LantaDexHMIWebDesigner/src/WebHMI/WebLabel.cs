@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Drawing.Text;
 using System.Windows;
 using System.Linq;
-using SCADA.HMI.Windows.HMIBase;
 using SCADA.HMI.Windows.HMIControls;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI

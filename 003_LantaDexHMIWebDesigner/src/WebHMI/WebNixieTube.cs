@@ -4,8 +4,6 @@ using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using Newtonsoft.Json;
-using SCADA.HMI.ExtendUIControls.Digital.Implement.SingleDigital;
-using SCADA.HMI.Windows.HMIBase;
 using SCADA.HMI.Windows.HMIControls;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI

@@ -5,8 +5,6 @@ using Newtonsoft.Json;
 using SCADA.HMI.Windows.BaseDataStruct;
 using SCADA.HMI.Windows.HMIShapes;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.Attributes;
-using SCADA.RTDB.Model.ProtoModels.Attributes;
 using System.ComponentModel;
 using System.Windows.Media;
 using LantaDex.HMI.WebDesigner.Helpers;

@@ -8,7 +8,6 @@ using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using Newtonsoft.Json;
-using SCADA.HMI.Windows.Assist;
 using SCADA.HMI.Windows.HMIShapes;
 using System.ComponentModel;
 
