@@ -788,13 +788,14 @@ namespace DiaView.Compiler
                     var member = ExpectIdentifier();
                     if (first)
                     {
-                        if (hostObject != null && _option.CheckHostObjectMember)
+                        if (hostObject != null)
                         {
                             member = FindMember(hostObject, hostName, memberToken);
                         }
                         if (!isLocal && _option.ObjectMemberOutputPrefix != null)
                         {
-                            var prefix = _option.ObjectMemberOutputPrefix(new MemberAccessNode(head, memberToken));
+                            var objectName = new Token { Kind = head.Kind, Val = name, Line = head.Line };
+                            var prefix = _option.ObjectMemberOutputPrefix(new MemberAccessNode(objectName, memberToken));
                             if (!string.IsNullOrEmpty(prefix))
                             {
                                 code = prefix + "." + code;
@@ -836,6 +837,9 @@ namespace DiaView.Compiler
             return args;
         }
 
+        /// <summary>
+        /// The member of a host object as it is spelled there; a missing one is an error when members are checked.
+        /// </summary>
         private string FindMember(object hostObject, string hostName, Token memberToken)
         {
             var type = hostObject.GetType();
@@ -844,7 +848,11 @@ namespace DiaView.Compiler
                     && string.Equals(m.Name, memberToken.Val, StringComparison.OrdinalIgnoreCase));
             if (member == null)
             {
-                throw new CompileException(memberToken.Line, "'" + hostName + "' has no member '" + memberToken.Val + "'");
+                if (_option.CheckHostObjectMember)
+                {
+                    throw new CompileException(memberToken.Line, "'" + hostName + "' has no member '" + memberToken.Val + "'");
+                }
+                return memberToken.Val;
             }
             return member.Name;
         }
