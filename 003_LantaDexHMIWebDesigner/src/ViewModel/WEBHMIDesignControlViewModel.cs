@@ -10,14 +10,14 @@ using System.Windows;
 using System.Xml;
 using CefSharp;
 using CefSharp.WinForms;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Helpers.ImageSelector;
-using LantaDex.Common.Interface;
-using LantaDex.Common.Project;
-using LantaDex.Common.Script;
-using LantaDex.CodeEditWindow;
+using DIAView.Common.Helpers;
+using DIAView.Common.Helpers.ImageSelector;
+using DIAView.Common.Interface;
+using DIAView.Common.Project;
+using DIAView.Common.Script;
+using DiaView.CodeEditWindow;
 using LantaDex.HMI.Charts.HtLineChart.HistoryVariablePath;
-using LantaDex.HMI.Charts.ViewModel;
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.Model;
 using LantaDex.HMI.WebDesigner.Resources;
@@ -30,7 +30,7 @@ using LantaDex.HMI.WebDesigner.WebHMI.Extend;
 using LantaDex.HMI.WebDesigner.WebScriptCmd;
 using LantaDex.HMI.WebDesigner.WebScriptObj;
 using LantaDex.ReportComponent.SerializeTemplate;
-using LantaDex.MainFrame.Interface;
+using DiaView.MainFrame.Interface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NPOI.HSSF.UserModel;
@@ -38,6 +38,7 @@ using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.Variable;
 using Delta.Windows.ControlCommon;
 using DataFormats = System.Windows.Forms.DataFormats;
 
@@ -519,7 +520,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             {
                 ele.Path = (string)pathToken;
             }
-            var isVisibleToken = jToken.SelectToken("Show");
+            var isVisibleToken = jToken.SelectToken("IsVisible");
             if (isVisibleToken != null && isVisibleToken.Type == JTokenType.Boolean)
             {
                 ele.IsVisible = (bool)isVisibleToken;
@@ -766,7 +767,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
      
         private string WindowSelector(string windowList,WindowSelectorTypes selectorTypes)
         {
-            var view = new WebWindowEditor(windowList) { Owner = System.Windows.Application.Current.MainWindow, };
+            var view = new View.Actions.WebWindowOpenEditView(windowList) { Owner = System.Windows.Application.Current.MainWindow, };
 
             switch (selectorTypes)
             {
@@ -1556,10 +1557,10 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
                         }
                     }
                 }
-                fileStream.Close();
-                book.Close();
-                fileStream.Dispose();
             }
+            fileStream.Close();
+            book.Close();
+            fileStream.Dispose();
             return JsonConvert.SerializeObject(sheets);
         }
 
@@ -1595,9 +1596,9 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             bool bReturn = false;
             rowSpan = 0;
             colSpan = 0;
-            IRow oRow = sheet.GetRow(rowNum);
+            IRow oRow = sheet.GetRow(rowNum - 1);
             if (oRow == null) return bReturn;
-            ICell oCell = oRow.GetCell(colNum);
+            ICell oCell = oRow.GetCell(colNum - 1);
             if (oCell == null) return bReturn;
             if (rowNum < 1 || colNum < 1) return bReturn;
             // Merged regions in NPOI are 0-based, so the 1-based arguments are shifted back before
@@ -1837,7 +1838,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
             // path is overwritten.
             var newFile = new
             {
-                KEY = "LantaDex.UI.HMIWindow",
+                KEY = "LantaDex.WebHMI.HMIWindow",
                 Name = _name,
                 Width = 1920,
                 Height = 1080,

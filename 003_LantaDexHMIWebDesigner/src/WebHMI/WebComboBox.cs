@@ -1,9 +1,8 @@
-using LantaDex.CodeEditWindow.TagInputWindow;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using SCADA.HMI.Windows.HMIControls;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -23,8 +22,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// 背景色
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
-        [JsonConverter(typeof(CustomBGConverter<Brush>))]
-        public Brush Background
+        [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]
+        public Media.Brush Background
         {
             get;
             set;
@@ -102,7 +101,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         {
             get;
             set;
-        }
+        } = true;
 
         /// <summary>
         /// 是否只读

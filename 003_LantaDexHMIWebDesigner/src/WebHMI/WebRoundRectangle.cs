@@ -3,12 +3,11 @@
 //  功能描述：HMI圆角矩形框元素
 // --------------------------------------------------------------------------------------------------------------
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using Newtonsoft.Json;
-using SCADA.HMI.Windows.Assist;
 using SCADA.HMI.Windows.HMIShapes;
 using SCADA.RTDB.Model;
 using System.ComponentModel;
