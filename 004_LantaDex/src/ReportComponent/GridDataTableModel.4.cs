@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using LantaDex.ReportComponent.DataBinding;
-using LantaDex.ReportComponent.Grid;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.Helper;
 using LantaDex.ReportComponent.Interfaces;

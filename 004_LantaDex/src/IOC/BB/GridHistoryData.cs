@@ -1,6 +1,7 @@
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
 using LantaDex.IOC.BB.Helper;
+using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.Helper;
 using LantaDex.ReportComponent.PdfCvs;

@@ -1,4 +1,3 @@
-using LantaDex.IOC.Base.Model.VModel;
 using LantaDex.RTDB.DB.Entity.SEG;
 using System.ComponentModel;
 

@@ -1,4 +1,3 @@
-using LantaDex.ReportComponent.Grid;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Graphics;
 using LantaDex.ReportComponent.SerializeTemplate;

@@ -1,7 +1,6 @@
 using LantaDex.HMI.Core.Common;
 using LantaDex.IOC.BB.Helper;
 using LantaDex.ReportComponent.ExcelExtension;
-using LantaDex.ReportComponent.Grid;
 using LantaDex.ReportComponent.Graphics;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;

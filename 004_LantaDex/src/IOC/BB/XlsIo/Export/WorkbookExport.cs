@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Model = NPOI.SS.UserModel;
 using System;
 using System.Windows.Media;
 using NPOI.SS.Util;
@@ -9,6 +8,7 @@ using NPOI.XSSF.UserModel;
 
 namespace LantaDex.IOC.BB.XlsIo.Export
 {
+    using Model = NPOI.SS.UserModel;
     /// <summary>
     /// 工作簿导出
     /// </summary>

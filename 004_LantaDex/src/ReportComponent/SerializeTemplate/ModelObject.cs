@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace LantaDex.ReportComponent.SerializeTemplate
+{
+    /// <summary>
+    /// The saved settings of one sheet of a report template: size, frozen panes, PDF layout, the
+    /// marked cells (functions, variables, images) and the wizard or sub-report it came from.
+    /// </summary>
+    [Serializable]
+    public class ModelObject
+    {
+        public ModelObject()
+        {
+            Cells = new List<CellInfo>();
+            RowHeight = new List<RowHeightInfo>();
+            ColumnWidth = new List<ColumnWidthInfo>();
+            SubReportTemplates = new List<ModelObject>();
+            Rulers = new List<string>();
+            GridModel = string.Empty;
+            PdfColumnCount = -1;
+            SheetId = Guid.NewGuid().ToString();
+        }
+
+        /// <summary>Id of the sheet, kept across renames.</summary>
+        public string SheetId { get; set; }
+
+        /// <summary>Name of the sheet.</summary>
+        public string SheetName { get; set; }
+
+        /// <summary>Name of the sub-report when this is one.</summary>
+        public string SubReportName { get; set; }
+
+        /// <summary>Bit flags of the data sources the sheet binds (see QueryDataBehavior).</summary>
+        public int Type { get; set; }
+
+        /// <summary>Row count of the grid, header row included.</summary>
+        public int RowCount { get; set; }
+
+        /// <summary>Column count of the grid, header column included.</summary>
+        public int ColumCount { get; set; }
+
+        /// <summary>First row (1-based) of the data area.</summary>
+        public int FirstDataIndex { get; set; }
+
+        /// <summary>Last row (1-based) of the data area.</summary>
+        public int LastDataIndex { get; set; }
+
+        /// <summary>Frozen rows.</summary>
+        public int FrozeRows { get; set; }
+
+        /// <summary>Frozen columns.</summary>
+        public int FrozeColumns { get; set; }
+
+        /// <summary>True hides the row and column headers.</summary>
+        public bool IsShowRCHeader { get; set; }
+
+        /// <summary>True when the sheet is protected (read only).</summary>
+        public bool IsProtectSheet { get; set; }
+
+        /// <summary>PDF page width.</summary>
+        public float PdfSizeWidth { get; set; }
+
+        /// <summary>PDF page height.</summary>
+        public float PdfSizeHeight { get; set; }
+
+        /// <summary>PDF page margin.</summary>
+        public float PdfSizeMargin { get; set; }
+
+        /// <summary>Columns printed to PDF; -1 when no PDF layout was saved.</summary>
+        public int PdfColumnCount { get; set; }
+
+        /// <summary>True draws the cell borders in PDF.</summary>
+        public bool IsShowPdfBorder { get; set; }
+
+        /// <summary>True shows the interval units instead of the rulers on the toolbar.</summary>
+        public bool IsShowFlag { get; set; }
+
+        /// <summary>The interval rulers offered on the toolbar.</summary>
+        public List<string> Rulers { get; set; }
+
+        /// <summary>The grid of an old template as text; empty once upgraded.</summary>
+        public string GridModel { get; set; }
+
+        /// <summary>The marked cells of the sheet.</summary>
+        public List<CellInfo> Cells { get; set; }
+
+        /// <summary>Saved row heights.</summary>
+        public List<RowHeightInfo> RowHeight { get; set; }
+
+        /// <summary>Saved column widths.</summary>
+        public List<ColumnWidthInfo> ColumnWidth { get; set; }
+
+        /// <summary>The sub-reports placed on the sheet.</summary>
+        public List<ModelObject> SubReportTemplates { get; set; }
+    }
+}
