@@ -71,5 +71,33 @@ namespace LantaDex.ReportComponent.GridControl
             get { return Top; }
             set { All = value; }
         }
+
+        /// <summary>Thickness of the top line, as text.</summary>
+        public string TopThickness
+        {
+            get { return GetValue<string>(CellBordersInfoStore.TopThicknessProperty); }
+            set { SetValue(CellBordersInfoStore.TopThicknessProperty, value); }
+        }
+
+        /// <summary>Thickness of the left line, as text.</summary>
+        public string LeftThickness
+        {
+            get { return GetValue<string>(CellBordersInfoStore.LeftThicknessProperty); }
+            set { SetValue(CellBordersInfoStore.LeftThicknessProperty, value); }
+        }
+
+        /// <summary>Thickness of the bottom line, as text.</summary>
+        public string BottomThickness
+        {
+            get { return GetValue<string>(CellBordersInfoStore.BottomThicknessProperty); }
+            set { SetValue(CellBordersInfoStore.BottomThicknessProperty, value); }
+        }
+
+        /// <summary>Thickness of the right line, as text.</summary>
+        public string RightThickness
+        {
+            get { return GetValue<string>(CellBordersInfoStore.RightThicknessProperty); }
+            set { SetValue(CellBordersInfoStore.RightThicknessProperty, value); }
+        }
     }
 }

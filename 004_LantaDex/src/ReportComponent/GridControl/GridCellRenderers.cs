@@ -111,7 +111,7 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 return false;
             }
-            style.Text = controlText;
+            GridControl.Model.ApplyCellText(style, controlText);
             return true;
         }
 

@@ -9,7 +9,7 @@ namespace LantaDex.ReportComponent.GridControl
     /// The grid control: shows a GridModel. It keeps the model, the current cell and the
     /// selection, and raises the grid events; the drawing is left to WPF's control template.
     /// </summary>
-    public class GridControlBase : Control
+    public partial class GridControlBase : Control
     {
         private GridModel model;
 

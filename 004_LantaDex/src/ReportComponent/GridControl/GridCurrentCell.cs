@@ -85,6 +85,8 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 rendererBase.Attach(grid, rowIndex, columnIndex);
             }
+            grid.RaiseCurrentCellChanged();
+            grid.RaiseCurrentCellActivated();
             return true;
         }
 
@@ -121,6 +123,10 @@ namespace LantaDex.ReportComponent.GridControl
             if (renderer == null)
             {
                 MoveTo(RowIndex, ColumnIndex);
+            }
+            if (!grid.RaiseCurrentCellStartEditing())
+            {
+                return false;
             }
             IsEditing = true;
             return true;

@@ -33,6 +33,7 @@ namespace LantaDex.ReportComponent.GridControl
             Options = new GridModelOptions();
             GraphicModel = new GridGraphicModel();
             SelectedRanges = new GridRangeInfoList();
+            VolatileCellStyles = new Dictionary<RowColumnIndex, GridStyleInfo>();
             tableStyle = new GridStyleInfo(new GridTableStyleIdentity(this), new GridStyleInfoStore());
             EnableFormulaCalculations = true;
             PdfColumnCount = -1;
@@ -63,6 +64,16 @@ namespace LantaDex.ReportComponent.GridControl
 
         /// <summary>Raised when cells must be drawn again.</summary>
         public event GridRangeEventHandler CellsInvalidated;
+
+        /// <summary>Raised when a merged range was split.</summary>
+        public event GridRangeNotifyHandler OnNotifyUnMergeCell;
+
+        /// <summary>Raised when a row was fitted to its wrapped text (row, new height).</summary>
+        public event DoubleClickWrap OnDoubleClickWrap;
+
+        /// <summary>Raised when typed text is about to be written to a cell; a handler that
+        /// writes the value itself sets Handled.</summary>
+        public event GridCellTextEventHandler ParseCommonFormats;
 
         #endregion
 
@@ -276,6 +287,285 @@ namespace LantaDex.ReportComponent.GridControl
                 }
             }
             InvalidateCell(range);
+        }
+
+        /// <summary>Header rows (row 0).</summary>
+        public int HeaderRows
+        {
+            get { return 1; }
+        }
+
+        /// <summary>Header columns (column 0).</summary>
+        public int HeaderColumns
+        {
+            get { return 1; }
+        }
+
+        /// <summary>Styles read for drawing; cleared when the drawing must read them again.</summary>
+        public Dictionary<RowColumnIndex, GridStyleInfo> VolatileCellStyles { get; private set; }
+
+        /// <summary>
+        /// Writes typed text into a cell: the ParseCommonFormats handlers may write it as they
+        /// read it, else the text becomes the value.
+        /// </summary>
+        public void ApplyCellText(GridStyleInfo style, string text)
+        {
+            GridCellTextEventArgs e = new GridCellTextEventArgs(style, text);
+            GridCellTextEventHandler handler = ParseCommonFormats;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+            if (!e.Handled)
+            {
+                style.Text = text;
+            }
+        }
+
+        /// <summary>
+        /// Turns wrapping of the cells of the range on or off.
+        /// </summary>
+        public void SetWrapText(GridRangeInfo range, bool wrap)
+        {
+            GridRangeInfo cells = range.ExpandRange(RowCount - 1, ColumnCount - 1);
+            for (int r = cells.Top; r <= cells.Bottom; r++)
+            {
+                for (int c = cells.Left; c <= cells.Right; c++)
+                {
+                    GridStyleInfo style = this[r, c];
+                    style.TextWrapping = wrap ? System.Windows.TextWrapping.Wrap : System.Windows.TextWrapping.NoWrap;
+                    if (wrap)
+                    {
+                        style.TextTrimming = System.Windows.TextTrimming.None;
+                    }
+                }
+            }
+            InvalidateCell(range);
+        }
+
+        /// <summary>
+        /// Sets the heights of the rows of the range to fit their text: the lines of the tallest
+        /// cell times its line height. NoShrinkSize lets rows only grow.
+        /// </summary>
+        public void ResizeRowsToFit(GridRangeInfo range, GridResizeToFitOptions options)
+        {
+            GridRangeInfo cells = range.ExpandRange(RowCount - 1, ColumnCount - 1);
+            for (int r = Math.Max(cells.Top, (options & GridResizeToFitOptions.IncludeHeaders) != 0 ? 0 : 1); r <= cells.Bottom && r < RowCount; r++)
+            {
+                double height = 0;
+                for (int c = 1; c < ColumnCount; c++)
+                {
+                    if (Data[r, c] == null)
+                    {
+                        continue;
+                    }
+                    GridStyleInfo style = this[r, c];
+                    if ((options & GridResizeToFitOptions.ResizeCoveredCells) == 0 && CoveredCells.GetCoveredCell(r, c) != null
+                        && CoveredCells.GetCoveredCell(r, c).Range.Height > 1)
+                    {
+                        continue;
+                    }
+                    height = Math.Max(height, MeasureTextHeight(style, ColumnWidths[c]));
+                }
+                if (height <= 0)
+                {
+                    continue;
+                }
+                if ((options & GridResizeToFitOptions.NoShrinkSize) != 0 && height <= RowHeights[r])
+                {
+                    continue;
+                }
+                RowHeights[r] = height;
+                DoubleClickWrap handler = OnDoubleClickWrap;
+                if (handler != null)
+                {
+                    handler(r, height);
+                }
+            }
+            InvalidateCell(range);
+        }
+
+        /// <summary>
+        /// The height the text of a cell needs at the given width: line height 1.4 times the
+        /// font size, wrapped lines counted by an average character width of half the font size.
+        /// </summary>
+        private static double MeasureTextHeight(GridStyleInfo style, double width)
+        {
+            string text = style.FormattedText;
+            if (string.IsNullOrEmpty(text))
+            {
+                return 0;
+            }
+            double fontSize = style.Font.FontSize;
+            double charWidth = fontSize / 2;
+            int charsPerLine = Math.Max(1, (int)((width - 4) / charWidth));
+            int lines = 0;
+            foreach (string line in text.Split('\n'))
+            {
+                lines += style.TextWrapping == System.Windows.TextWrapping.Wrap ? Math.Max(1, (line.Length + charsPerLine - 1) / charsPerLine) : 1;
+            }
+            return Math.Ceiling(lines * fontSize * 1.4 + 4);
+        }
+
+        /// <summary>
+        /// Splits the merged ranges of the range and tells OnNotifyUnMergeCell of each.
+        /// </summary>
+        public void UnMergeCells(GridRangeInfo range)
+        {
+            foreach (CoveredCellInfo info in CoveredCells.ToArray())
+            {
+                if (range.IntersectsWith(info.Range))
+                {
+                    CoveredCells.Remove(info);
+                    GridRangeNotifyHandler handler = OnNotifyUnMergeCell;
+                    if (handler != null)
+                    {
+                        handler(info.Range);
+                    }
+                }
+            }
+            InvalidateCell(range);
+        }
+
+        /// <summary>
+        /// Moves count columns at from so that they start at target; the columns between move
+        /// over.
+        /// </summary>
+        public void MoveColumns(int from, int count, int target)
+        {
+            if (count <= 0 || from == target)
+            {
+                return;
+            }
+            List<int> order = new List<int>();
+            for (int c = 0; c < ColumnCount; c++)
+            {
+                order.Add(c);
+            }
+            List<int> moved = order.GetRange(from, count);
+            order.RemoveRange(from, count);
+            int insertAt = target > from ? Math.Min(target - count, order.Count) : target;
+            order.InsertRange(Math.Max(0, insertAt), moved);
+            GridModelData data = new GridModelData();
+            Dictionary<int, double> widths = new Dictionary<int, double>();
+            foreach (KeyValuePair<int, int> key in Data.Keys)
+            {
+                data[key.Key, order.IndexOf(key.Value)] = Data[key.Key, key.Value];
+            }
+            for (int c = 0; c < order.Count; c++)
+            {
+                widths[c] = ColumnWidths[order[c]];
+            }
+            Data = data;
+            foreach (KeyValuePair<int, double> width in widths)
+            {
+                ColumnWidths[width.Key] = width.Value;
+            }
+            InvalidateCell(GridRangeInfo.Table());
+        }
+
+        /// <summary>The grid control showing the model.</summary>
+        public GridControlBase ActiveGridView { get; set; }
+
+        /// <summary>
+        /// Makes this model show the content of another: the cells, sizes, merges, pictures,
+        /// undo stack and settings are taken over (shared, not copied).
+        /// </summary>
+        public void Apply(GridModel other)
+        {
+            if (other == null || other == this)
+            {
+                return;
+            }
+            Data = other.Data;
+            RowHeights = other.RowHeights;
+            ColumnWidths = other.ColumnWidths;
+            CoveredCells = other.CoveredCells;
+            GraphicModel = other.GraphicModel;
+            SelectedRanges = other.SelectedRanges;
+            CommandStack = other.CommandStack;
+            tableStyle.Store.Clear();
+            other.TableStyle.Store.CopyTo(tableStyle.Store);
+            FrozenRows = other.FrozenRows;
+            FrozenColumns = other.FrozenColumns;
+            SheetName = other.SheetName;
+            PdfSize = other.PdfSize;
+            PdfMargin = other.PdfMargin;
+            PdfColumnCount = other.PdfColumnCount;
+            PdfRange = other.PdfRange;
+            IshowPdfBorder = other.IshowPdfBorder;
+            PrintRange = other.PrintRange;
+            InvalidateVisual();
+        }
+
+        /// <summary>
+        /// The selection as one range: the ranges selected, else the current cell, else Empty.
+        /// </summary>
+        public GridRangeInfo SelectedCells
+        {
+            get
+            {
+                GridRangeInfo result = GridRangeInfo.Empty;
+                foreach (GridRangeInfo range in SelectedRanges)
+                {
+                    if (range.IsTable || range.IsRows || range.IsCols)
+                    {
+                        return range;
+                    }
+                    result = result.UnionRange(range);
+                }
+                if (result.IsEmpty && ActiveGridView != null && ActiveGridView.CurrentCell.HasCurrentCell)
+                {
+                    result = GridRangeInfo.Cell(ActiveGridView.CurrentCell.RowIndex, ActiveGridView.CurrentCell.ColumnIndex);
+                }
+                return result;
+            }
+        }
+
+        /// <summary>Copies, cuts and pastes the selection.</summary>
+        public GridModelCutPaste CutPaste
+        {
+            get
+            {
+                if (cutPaste == null)
+                {
+                    cutPaste = new GridModelCutPaste(this);
+                }
+                return cutPaste;
+            }
+        }
+
+        private GridModelCutPaste cutPaste;
+
+        /// <summary>True when changes are recorded for undo.</summary>
+        public bool ShouldRecordUndo
+        {
+            get { return CommandStack.ShouldGenerateUndoInfo; }
+        }
+
+        /// <summary>
+        /// Asks the views to draw the range again.
+        /// </summary>
+        public void InvalidateNotify(GridRangeInfo range)
+        {
+            InvalidateCell(range);
+        }
+
+        /// <summary>
+        /// Lets go of the event handlers.
+        /// </summary>
+        public void Dispose()
+        {
+            QueryCellInfo = null;
+            CommittedCellInfo = null;
+            RowsInserted = null;
+            RowsRemoved = null;
+            ColumnsInserted = null;
+            ColumnsRemoved = null;
+            CellsInvalidated = null;
+            OnNotifyUnMergeCell = null;
+            OnDoubleClickWrap = null;
+            ParseCommonFormats = null;
         }
 
         /// <summary>True ignores the read-only flag of cells when editing.</summary>

@@ -102,4 +102,29 @@ namespace LantaDex.ReportComponent.GridControl
     }
 
     public delegate void GridRangeEventHandler(object sender, GridRangeEventArgs e);
+
+    public delegate void GridRangeNotifyHandler(GridRangeInfo range);
+
+    /// <summary>
+    /// Text about to be written to a cell.
+    /// </summary>
+    public class GridCellTextEventArgs : EventArgs
+    {
+        public GridCellTextEventArgs(GridStyleInfo style, string text)
+        {
+            Style = style;
+            Text = text;
+        }
+
+        /// <summary>The cell's style.</summary>
+        public GridStyleInfo Style { get; private set; }
+
+        /// <summary>The text typed.</summary>
+        public string Text { get; set; }
+
+        /// <summary>True when a handler wrote the value itself.</summary>
+        public bool Handled { get; set; }
+    }
+
+    public delegate void GridCellTextEventHandler(object sender, GridCellTextEventArgs e);
 }

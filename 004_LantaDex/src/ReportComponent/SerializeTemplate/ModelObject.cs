@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using LantaDex.IOC.BB.Model;
 
 namespace LantaDex.ReportComponent.SerializeTemplate
 {
@@ -9,6 +10,8 @@ namespace LantaDex.ReportComponent.SerializeTemplate
     /// marked cells (functions, variables, images) and the wizard or sub-report it came from.
     /// </summary>
     [Serializable]
+    [XmlInclude(typeof(OeeReportModel))]
+    [XmlInclude(typeof(BasicGuideModel))]
     public class ModelObject
     {
         public ModelObject()
@@ -91,6 +94,18 @@ namespace LantaDex.ReportComponent.SerializeTemplate
 
         /// <summary>Saved column widths.</summary>
         public List<ColumnWidthInfo> ColumnWidth { get; set; }
+
+        /// <summary>True when a cell of the sheet reads real-time values.</summary>
+        public bool IsRealTime { get; set; }
+
+        /// <summary>Row of the sub-report's top-left cell on its sheet, 1-based.</summary>
+        public int OriginCellRow { get; set; }
+
+        /// <summary>Column of the sub-report's top-left cell on its sheet, 1-based.</summary>
+        public int OriginCellColumn { get; set; }
+
+        /// <summary>What a wizard wrote onto the sheet (OeeReportModel, BasicGuideModel), or null.</summary>
+        public object ReportWizardModel { get; set; }
 
         /// <summary>The sub-reports placed on the sheet.</summary>
         public List<ModelObject> SubReportTemplates { get; set; }
