@@ -3,10 +3,10 @@ using System.Data;
 using System.IO;
 using System.Printing;
 using System.Reflection;
-using LantaDex.Common;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Log;
-using LantaDex.Common.Script;
+using DIAView.Common;
+using DIAView.Common.Helpers;
+using DIAView.Common.Log;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.Common;
 using LantaDex.HMI.ClientService.Interface;
 using LantaDex.HMI.ClientService.Loggers;
@@ -20,7 +20,7 @@ namespace LantaDex.HMI.ClientService.Report
     /// Loads the report template names and the report script implementation at start, then exposes
     /// ReportCommand to scripts.
     /// </summary>
-    public class ReportApplet : IServiceApplet
+    public class ReportApplet : IServiceApplet, Core.HMI.DataInterface.IReportApplet
     {
         #region Private variables
         private readonly ProjectService _projectService = ProjectService.GetInstance();

@@ -29,8 +29,8 @@ using LantaDex.HMI.ClientService.UserScript;
 using LantaDex.HMI.ClientService.VarRecord;
 using LantaDex.HMI.ClientService.Variable;
 using LantaDex.HMI.Core.Common;
-using LantaDex.Common.Log;
-using LantaDex.Common.Script;
+using DIAView.Common.Log;
+using DIAView.Common.Script;
 using LantaDex.HMI.ClientService.StructVariable;
 using LantaDex.HMI.ClientService.Helper;
 using LantaDex.HMI.Core.Core;
@@ -69,7 +69,8 @@ namespace LantaDex.HMI.ClientService.Service
         /// <summary>
         ///维护一个重新连接服务器窗口的实例
         /// </summary>
-        private ReConnectWindow _reConnectWindow;
+        // A ReConnectWindow, held as object so that this class loads where WPF is absent.
+        private object _reConnectWindow;
 
         /// <summary>
         /// RecipeApplet is built with VariableApplet, so the variable applet must be created first.
@@ -850,8 +851,9 @@ namespace LantaDex.HMI.ClientService.Service
                 // blocks, so CloseReconnectWindow can close it from elsewhere.
                 if (_reConnectWindow == null)
                 {
-                    _reConnectWindow = new ReConnectWindow() { Owner = System.Windows.Application.Current.MainWindow };
-                    _reConnectWindow.ShowDialog();
+                    var reConnectWindow = new ReConnectWindow() { Owner = System.Windows.Application.Current.MainWindow };
+                    _reConnectWindow = reConnectWindow;
+                    reConnectWindow.ShowDialog();
                 }
             }
             catch (Exception exception)
@@ -867,7 +869,7 @@ namespace LantaDex.HMI.ClientService.Service
         {
             if (_reConnectWindow != null)
             {
-                _reConnectWindow.Close();
+                ((ReConnectWindow)_reConnectWindow).Close();
                 // The field is cleared so a later ShowReConnectWindow can open a new window.
                 _reConnectWindow = null;
             }

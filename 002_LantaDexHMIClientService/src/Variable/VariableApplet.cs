@@ -19,6 +19,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using PropertyTree = DIAView.Common.DataMember.PropertyTree;
+using ProjectService = LantaDex.HMI.ClientService.Service.ProjectService;
 
 namespace LantaDex.HMI.ClientService.Variable
 {
@@ -26,7 +28,7 @@ namespace LantaDex.HMI.ClientService.Variable
     /// Loads the project's tag tree into VariableMaps, keyed by dotted absolute path and matched
     /// ignoring case. It also serves value reads, subscriptions and writes against those entries.
     /// </summary>
-    public class VariableApplet : IServiceApplet, ISynchronousVariable
+    public class VariableApplet : IServiceApplet, ISynchronousVariable, Core.HMI.DataInterface.IVariableApplet
     {
         private readonly ProjectService _projectService = ProjectService.GetInstance();
         public VariableGroup RootGroup { get; private set; }
