@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 
-namespace Delta.Windows.ControlCommon
+namespace DIAView.Common.Helpers
 {
     /// <summary>
     /// The shared behaviour of the configuration grids: row numbers in the row headers, refresh, sorting and

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 
-namespace Delta.Windows.ControlCommon
+namespace DIAView.Common.Helpers
 {
     /// <summary>
     /// A collection whose changes are applied at once but told to the bound views only on <see cref="Flush"/>:
