@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using SCADA.RTDB.Framework;
+
+namespace SCADA.RTDB.Model.WebHMI
+{
+    /// <summary>
+    /// A window of the web HMI: its name and its file, relative to the project's WebGraphicPages folder.
+    /// </summary>
+    public class WebHMIPage
+    {
+        public WebHMIPage()
+        {
+        }
+
+        public WebHMIPage(string name, string path)
+        {
+            Name = name;
+            Path = path;
+        }
+
+        public string Name { get; set; }
+
+        public string Path { get; set; }
+    }
+
+    public class WebHMIPageCollection : List<WebHMIPage>
+    {
+        public void Add(string name, string path)
+        {
+            Add(new WebHMIPage(name, path));
+        }
+
+        public bool Remove(string path)
+        {
+            return RemoveAll(p => string.Equals(p.Path, path, StringComparison.OrdinalIgnoreCase)) > 0;
+        }
+    }
+
+    public class WebHMIAppletConfigurationElement
+    {
+        public WebHMIPageCollection GraphicPages { get; set; } = new WebHMIPageCollection();
+
+        public WebHMIPageCollection StartPages { get; set; } = new WebHMIPageCollection();
+
+        /// <summary>
+        /// The runtime serves the web HMI.
+        /// </summary>
+        public bool IsStartWebServer { get; set; }
+    }
+
+    public class WebHMIAppletConfiguration
+    {
+        public WebHMIAppletConfigurationElement WebHMIAppletConfigurationElement { get; set; } = new WebHMIAppletConfigurationElement();
+
+        [JsonIgnore]
+        public string ProjectDirectory { get; internal set; }
+    }
+
+    /// <summary>
+    /// The web HMI of a project.
+    /// </summary>
+    public class WebHMIApplet : ServerApplet
+    {
+        public WebHMIAppletConfiguration WebHmiAppletConfiguration { get; set; } = new WebHMIAppletConfiguration();
+
+        protected internal override void OnLoaded()
+        {
+            WebHmiAppletConfiguration.ProjectDirectory = ProjectContext?.Project.GetProjectDirectory();
+        }
+    }
+}
