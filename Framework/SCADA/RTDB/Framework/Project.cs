@@ -20,7 +20,29 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The applet types, by the name the project keeps them under.
         /// </summary>
-        public static readonly Dictionary<string, Type> AppletTypes = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+        public static readonly Dictionary<string, Type> AppletTypes = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "Variable", typeof(SCADA.RTDB.Model.Variable.VariableApplet) },
+            { "StructVariableType", typeof(SCADA.RTDB.Model.StructVariable.StructVariableTypeApplet) },
+            { "Alarm", typeof(SCADA.RTDB.Model.Alarm.AlarmApplet) },
+            { "AlarmHandle", typeof(SCADA.RTDB.Model.AlarmHandle.AlarmHandleApplet) },
+            { "Operation", typeof(SCADA.RTDB.Model.Operation.OperationApplet) },
+            { "History", typeof(SCADA.RTDB.Model.History.HistoryApplet) },
+            { "HistoryVariable", typeof(SCADA.RTDB.Model.HistoryVariable.HistoryVariableApplet) },
+            { "HistGroupsStorage", typeof(SCADA.RTDB.Model.HistGroupsStorage.HistGroupsStorageApplet) },
+            { "VarRecord", typeof(LantaDex.RTDB.HDA.Applet.HistoryApplet) },
+            { "Database", typeof(SCADA.RTDB.Model.Database.DbApplet) },
+            { "Recipe", typeof(SCADA.RTDB.Model.Recipe.RecipeApplet) },
+            { "GlobalScript", typeof(SCADA.RTDB.Model.GlobalScript.GlobalScriptApplet) },
+            { "UserScript", typeof(SCADA.RTDB.Model.UserScript.UserScriptApplet) },
+            { "User", typeof(SCADA.RTDB.Model.User.UserApplet) },
+            { "HMI", typeof(SCADA.RTDB.Model.HMI.HMIApplet) },
+            { "WebHMI", typeof(SCADA.RTDB.Model.WebHMI.WebHMIApplet) },
+            { "RemotingServer", typeof(SCADA.RTDB.Model.Remoting.RemotingServerApplet) },
+            { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
+            { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
+            { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) }
+        };
 
         private Project(string projectFile)
         {
@@ -49,7 +71,7 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The applets, by name.
         /// </summary>
-        public Dictionary<string, ServerApplet> ServerApplets { get; } = new Dictionary<string, ServerApplet>();
+        public ServerAppletCollection ServerApplets { get; } = new ServerAppletCollection();
 
         public string GetProjectDirectory()
         {
@@ -240,6 +262,22 @@ namespace SCADA.RTDB.Framework
                 new XmlSerializer(typeof(ProjectSetting)).Serialize(writer, setting, namespaces);
             }
             return builder.ToString();
+        }
+    }
+
+    /// <summary>
+    /// The applets of a project by name; an applet the project lacks reads as null.
+    /// </summary>
+    public class ServerAppletCollection : Dictionary<string, ServerApplet>
+    {
+        public new ServerApplet this[string name]
+        {
+            get
+            {
+                ServerApplet applet;
+                return TryGetValue(name, out applet) ? applet : null;
+            }
+            set { base[name] = value; }
         }
     }
 }

@@ -37,6 +37,15 @@ namespace SCADA.RTDB.Framework
         }
 
         /// <summary>
+        /// What stores the applet (its <see cref="AppletRepository.Save"/> writes it).
+        /// </summary>
+        [JsonIgnore]
+        public AppletRepository Repository
+        {
+            get { return new AppletRepository(this); }
+        }
+
+        /// <summary>
         /// Writes the applet to its file.
         /// </summary>
         public virtual void OnSave()
@@ -87,5 +96,26 @@ namespace SCADA.RTDB.Framework
             Formatting = Formatting.Indented,
             ContractResolver = new DefaultContractResolver()
         };
+    }
+
+    /// <summary>
+    /// The store of an applet.
+    /// </summary>
+    public class AppletRepository
+    {
+        private readonly ServerApplet _applet;
+
+        public AppletRepository(ServerApplet applet)
+        {
+            _applet = applet;
+        }
+
+        /// <summary>
+        /// Writes the applet to its file.
+        /// </summary>
+        public void Save()
+        {
+            _applet.OnSave();
+        }
     }
 }
