@@ -15,7 +15,7 @@ namespace SCADA.RTDB.Framework
     /// An open project: its settings and its applets. The .project file (XML, encrypted with the project-file
     /// key) holds the settings and the list of applets; each applet is kept in its own file (<see cref="ServerApplet"/>).
     /// </summary>
-    public class Project
+    public class Project : DIAView.Common.Interface.IProject
     {
         /// <summary>
         /// The applet types, by the name the project keeps them under.
@@ -77,6 +77,19 @@ namespace SCADA.RTDB.Framework
         {
             return ProjectSetting.ProjectDirectory;
         }
+
+        /// <summary>
+        /// The project's applet of that name; null when it has none.
+        /// </summary>
+        public object GetServerApplet(string name)
+        {
+            return ServerApplets[name];
+        }
+
+        /// <summary>
+        /// The objects the project's scripts can use.
+        /// </summary>
+        public DIAView.Common.Script.UserProgramInterface ProgramInterface { get; } = new DIAView.Common.Script.UserProgramInterface();
 
         public string GetProjectId()
         {

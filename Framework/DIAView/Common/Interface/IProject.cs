@@ -1,0 +1,43 @@
+namespace DIAView.Common.Interface
+{
+    /// <summary>
+    /// The open project as the screens see it.
+    /// </summary>
+    public interface IProject
+    {
+        string GetProjectDirectory();
+
+        /// <summary>
+        /// The project's applet of that name; null when it has none.
+        /// </summary>
+        object GetServerApplet(string name);
+
+        /// <summary>
+        /// Writes the project file.
+        /// </summary>
+        void SaveProjectConfiguration();
+
+        /// <summary>
+        /// The objects scripts of the project can use.
+        /// </summary>
+        DIAView.Common.Script.UserProgramInterface ProgramInterface { get; }
+    }
+
+    /// <summary>
+    /// The I/O configuration of the open project.
+    /// </summary>
+    public interface IIOCommand
+    {
+    }
+
+    /// <summary>
+    /// The I/O devices configured in the designer.
+    /// </summary>
+    public interface IIoDevCommand
+    {
+        /// <summary>
+        /// Writes every changed device.
+        /// </summary>
+        void SaveAll();
+    }
+}
