@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using LantaDex.RTDB.Config.GlobalScript.ViewModel;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using DataGrid = System.Windows.Controls.DataGrid;
 using Grid = System.Windows.Controls.Grid;
 using MessageBox = System.Windows.MessageBox;

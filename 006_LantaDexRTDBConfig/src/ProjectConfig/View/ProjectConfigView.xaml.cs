@@ -201,11 +201,11 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
             GlobalStyleConfig.KeyBoardSzieCmb.SelectedIndex = 0;
             GlobalStyleConfig.KeyBoardStyleCmb.SelectedIndex = 0;
             GlobalStyleConfig.MouseStyleComboBox.SelectedIndex = 0;
-            GlobalStyleConfig.ScrollBarBackgroundCtr.Brush = new System.Windows.Media.SolidColorBrush(LantaDex.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarBackground);
-            GlobalStyleConfig.ScrollBarThumbBackgroundCtr.Brush = new System.Windows.Media.SolidColorBrush(LantaDex.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarThumbBackground);
+            GlobalStyleConfig.ScrollBarBackgroundCtr.Brush = new System.Windows.Media.SolidColorBrush(DIAView.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarBackground);
+            GlobalStyleConfig.ScrollBarThumbBackgroundCtr.Brush = new System.Windows.Media.SolidColorBrush(DIAView.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarThumbBackground);
             GlobalStyleConfig.ScrollBarWidthCmb.SelectedIndex = 0;
             GlobalStyleConfig.HMICalendarSizeCmb.SelectedIndex = 1;
-            GlobalStyleConfig.ScrollBarThumbMinValueTxt.Text = LantaDex.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarThumbMinValue.ToString();
+            GlobalStyleConfig.ScrollBarThumbMinValueTxt.Text = DIAView.Common.GlobalStyleParameters.GlobalStyleScrollBarParameters.DefaultScrollBarThumbMinValue.ToString();
             GlobalStyleConfig.ScrollBarThumbMinValueTxt.Focus();
         }
     }

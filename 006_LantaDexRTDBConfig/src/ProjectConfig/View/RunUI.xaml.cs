@@ -84,7 +84,7 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
             // leaves the field unchanged.
             var result = imagepath;
 
-            var nDialog = new LantaDex.Common.Helpers.ImageSelector.UrlImageEditorDialog(imagepath, true, false, true)
+            var nDialog = new DIAView.Common.Helpers.ImageSelector.UrlImageEditorDialog(imagepath, true, false, true)
             {
                 Owner = Application.Current.MainWindow,
                 IsNeedIco = isNeedIco

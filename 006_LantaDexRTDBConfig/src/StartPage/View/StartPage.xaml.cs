@@ -412,7 +412,7 @@ namespace LantaDex.RTDB.Config.StartPage.View
 
             // The dialog's two options are read when the action runs, after the dialog has closed.
             Action action = () => ProjectRecordList.DeleteProjectRecordFiles(p.ProjectPath, deleteProjectRecord.DeleteOnlyList, deleteProjectRecord.DeleteWithFiles);
-            BusyIndicator.BusyIndicatorWindow(action, DIAView.Common.Resources.Resource.ProjectDeleting);
+            DIAView.Common.BusyWindow.BusyIndicator.BusyIndicatorWindow(action, DIAView.Common.Resources.Resource.ProjectDeleting);
         }
 
         /// <summary>
@@ -437,7 +437,7 @@ namespace LantaDex.RTDB.Config.StartPage.View
                 string ProjectFullPath = System.IO.Path.Combine(ProjectFolder, createProjectView.ProjectName + ".project");//fullpath
                 ProjectRecordList.CreateProjectRecord(ProjectFolder, ProjectFullPath, createProjectView.ProjectDescription, createProjectView.EnvironmentVersion);
             };
-            BusyIndicator.BusyIndicatorWindow(action, DIAView.Common.Resources.Resource.ProjectCreating);
+            DIAView.Common.BusyWindow.BusyIndicator.BusyIndicatorWindow(action, DIAView.Common.Resources.Resource.ProjectCreating);
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Linq;
 using LantaDex.RTDB.Config.UserScripts.ViewModel;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 
 namespace LantaDex.RTDB.Config.UserScripts.View
 {

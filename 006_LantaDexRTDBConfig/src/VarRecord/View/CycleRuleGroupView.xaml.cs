@@ -6,7 +6,7 @@ using System.Windows.Input;
 using LantaDex.RTDB.Config.VarRecord.Command;
 using LantaDex.RTDB.Config.VarRecord.ViewModel;
 using Resource = LantaDex.RTDB.Config.Resources.Resource;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using LantaDex.RTDB.Config.Common;

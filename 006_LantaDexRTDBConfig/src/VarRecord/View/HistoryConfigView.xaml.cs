@@ -1,10 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Forms;
-using LantaDex.Common.DataMember;
+using DIAView.Common.DataMember;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.VarRecord.ViewModel;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.View;
 using Resource = LantaDex.RTDB.Config.Resources.Resource;
 using LantaDex.RTDB.DatabaseAccess.Model;

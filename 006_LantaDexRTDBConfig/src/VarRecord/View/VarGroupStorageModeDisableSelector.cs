@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using LantaDex.Common.DataMember;
+using DIAView.Common.DataMember;
 using LantaDex.RTDB.Config.VarRecord.ViewModel;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.Common;

@@ -5,7 +5,7 @@ using LantaDex.RTDB.Config.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Obledex.Windows.ControlCommon;
+using Delta.Windows.ControlCommon;
 
 namespace LantaDex.RTDB.Config.VarRecord.ViewModel
 {

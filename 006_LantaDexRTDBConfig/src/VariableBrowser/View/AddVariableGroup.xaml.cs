@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.Variable;
 

@@ -7,7 +7,7 @@ using LantaDex.CodeObjectTreeView;
 using LantaDex.RTDB.Config.Alarm.ViewModel;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.RTDB.Model.Alarm;
 
 namespace LantaDex.RTDB.Config.VariableBrowser.View

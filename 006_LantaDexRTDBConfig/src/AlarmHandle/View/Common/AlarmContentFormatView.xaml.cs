@@ -2,7 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.AlarmHandle;

@@ -12,7 +12,7 @@ using SCADA.RTDB.Model.AlarmHandle;
 using ComboBoxItem = System.Windows.Controls.ComboBoxItem;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Input;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.SoundAlarm

@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm;
 using LantaDex.RTDB.Config.Common;

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using LantaDex.RTDB.Config.Resources;
 using Delta.Windows.ControlCommon;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using SCADA.RTDB.Model.AlarmHandle;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.EmailAlarm

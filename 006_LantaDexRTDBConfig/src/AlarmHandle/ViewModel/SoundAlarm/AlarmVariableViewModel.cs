@@ -1,6 +1,6 @@
 using LantaDex.RTDB.Config.AlarmHandle.View.Common;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
-using LantaDex.RTDB.Framework;
+using SCADA.RTDB.Framework;
 using Delta.Windows.ControlCommon;
 using SCADA.ClientDataAccess;
 using SCADA.RTDB.Model;

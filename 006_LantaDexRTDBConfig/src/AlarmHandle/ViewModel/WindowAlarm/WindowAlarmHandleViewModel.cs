@@ -1,6 +1,6 @@
 using Delta.Windows.ControlCommon;
-using LantaDex.Common.Helpers;
-using LantaDex.Common.Project;
+using DIAView.Common.Helpers;
+using DIAView.Common.Project;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model;
 using SCADA.RTDB.Model.AlarmHandle;
@@ -54,8 +54,8 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.WindowAlarm
             }
         }
         public ObservableCollection<string> AllWindows { get; set; }
-        public LantaDex.Common.Mvvm.RelayCommand AddItemCommand { get; set; }
-        public LantaDex.Common.Mvvm.RelayCommand DeleteItemCommand { get; set; }
+        public DIAView.Common.Mvvm.RelayCommand AddItemCommand { get; set; }
+        public DIAView.Common.Mvvm.RelayCommand DeleteItemCommand { get; set; }
         public AlarmHandleApplet Applet { get; set; }
 
         private ObservableCollection<string> GetAllWindows()
