@@ -18,12 +18,12 @@ namespace SCADA.RTDB.Model.StructVariable
 
         public string Description { get; set; } = string.Empty;
 
-        /// <summary>
-        /// "AnalogVariable", "DigitalVariable" or "TextVariable".
-        /// </summary>
-        public string VariableType { get; set; } = Variable.Variable.AnalogVariableKind;
+        public VarType VariableType { get; set; } = VarType.Analog;
 
-        public object InitValue { get; set; }
+        /// <summary>
+        /// The start value, as text (invariant culture for numbers).
+        /// </summary>
+        public string InitValue { get; set; } = string.Empty;
 
         public double MinValue { get; set; }
 
@@ -47,16 +47,18 @@ namespace SCADA.RTDB.Model.StructVariable
             VariableBase variable;
             switch (VariableType)
             {
-                case Variable.Variable.DigitalVariableKind:
-                    variable = new DigitalVariable(Name) { InitValue = Convert.ToBoolean(InitValue ?? false) };
+                case VarType.Digital:
+                    bool flag;
+                    variable = new DigitalVariable(Name) { InitValue = bool.TryParse(InitValue, out flag) && flag };
                     break;
-                case Variable.Variable.TextVariableKind:
-                    variable = new TextVariable(Name) { InitValue = Convert.ToString(InitValue) ?? string.Empty };
+                case VarType.Text:
+                    variable = new TextVariable(Name) { InitValue = InitValue ?? string.Empty };
                     break;
                 default:
+                    double number;
                     variable = new AnalogVariable(Name)
                     {
-                        InitValue = Convert.ToDouble(InitValue ?? 0d),
+                        InitValue = double.TryParse(InitValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0d,
                         MinValue = MinValue,
                         MaxValue = MaxValue,
                         DeadBand = DeadBand,

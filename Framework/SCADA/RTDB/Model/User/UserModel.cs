@@ -40,7 +40,25 @@ namespace SCADA.RTDB.Model.User
         /// </summary>
         public int AutoLogoffTime { get; set; }
 
-        public string CardNumber { get; set; } = string.Empty;
+        /// <summary>
+        /// The number of the user's ID card (card sign-in).
+        /// </summary>
+        public string CardNo { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The user's number (face and card sign-in are keyed by it; 0: none).
+        /// </summary>
+        public int UniqueIdentifier { get; set; }
+
+        /// <summary>
+        /// The user's ID photo, relative to the project (empty: none).
+        /// </summary>
+        public string IdPhotoPath { get; set; } = string.Empty;
+
+        /// <summary>
+        /// When the password must be changed.
+        /// </summary>
+        public DateTime PasswordExpireDt { get; set; } = DateTime.MaxValue;
     }
 
     /// <summary>

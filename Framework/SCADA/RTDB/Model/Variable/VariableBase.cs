@@ -15,6 +15,16 @@ namespace SCADA.RTDB.Model.Variable
     }
 
     /// <summary>
+    /// The value type of a structure member.
+    /// </summary>
+    public enum VarType
+    {
+        Analog,
+        Digital,
+        Text
+    }
+
+    /// <summary>
     /// A variable of the real-time database.
     /// </summary>
     public abstract class VariableBase : INamedObject
