@@ -24,6 +24,13 @@ namespace Delta.Windows.Tools.Controls
     }
 
     /// <summary>
+    /// A check box of the ribbon.
+    /// </summary>
+    public class RibbonCheckBox : CheckBox
+    {
+    }
+
+    /// <summary>
     /// A menu entry of the ribbon.
     /// </summary>
     public class RibbonMenuItem : MenuItem
