@@ -6,26 +6,8 @@ namespace SCADA.HMI.Windows.HMIWindows
     /// <summary>
     /// An HMI window: the page that holds the elements.
     /// </summary>
-    public class HMIWindow : HMIElement
+    public class HMIWindow : HMIPanel
     {
-        /// <summary>
-        /// Creates an empty window.
-        /// </summary>
-        public HMIWindow()
-        {
-            Children = new HMIElementCollection(this);
-        }
-        
-        /// <summary>
-        /// The elements of the window.
-        /// </summary>
-        public HMIElementCollection Children { get; }
-
-        /// <summary>
-        /// The scripts of the window.
-        /// </summary>
-        public HMIWindowScriptCollection ChildScript { get; set; } = new HMIWindowScriptCollection();
-
         /// <summary>
         /// Whether the background is BackgroundImage instead of Background.
         /// </summary>
