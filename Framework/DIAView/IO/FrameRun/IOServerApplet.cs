@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using SCADA.RTDB.Framework;
+
+namespace DIAView.IO.FrameRun
+{
+    /// <summary>
+    /// The IO part of a project: the devices the server talks to and their data items.
+    /// </summary>
+    public class IOServerApplet : ServerApplet
+    {
+        /// <summary>
+        /// The devices.
+        /// </summary>
+        public IODevicesRoot IODevicesRoot { get; set; } = new IODevicesRoot();
+
+        /// <summary>
+        /// Links each data item back to its device once read.
+        /// </summary>
+        protected internal override void OnLoaded()
+        {
+            foreach (var device in IODevicesRoot.Devices)
+            {
+                foreach (var item in device.IoDataItems)
+                {
+                    item.ParentIoDevice = device;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The devices of the IO part.
+    /// </summary>
+    public class IODevicesRoot
+    {
+        /// <summary>
+        /// The devices.
+        /// </summary>
+        public List<IODevice> Devices { get; set; } = new List<IODevice>();
+    }
+
+    /// <summary>
+    /// A device (a PLC, a card...) and the data items read from it.
+    /// </summary>
+    public class IODevice
+    {
+        /// <summary>
+        /// The device's name.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The data items (tags) of the device.
+        /// </summary>
+        public List<IODataItem> IoDataItems { get; set; } = new List<IODataItem>();
+    }
+
+    /// <summary>
+    /// A data item (tag) of a device.
+    /// </summary>
+    public class IODataItem
+    {
+        /// <summary>
+        /// The item's name.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The device the item belongs to.
+        /// </summary>
+        [JsonIgnore]
+        public IODevice ParentIoDevice { get; set; }
+    }
+}
