@@ -51,6 +51,14 @@ namespace SCADA.RTDB.Model
         }
 
         /// <summary>
+        /// The names of the children, in order.
+        /// </summary>
+        public System.Collections.Generic.List<string> GetNameList()
+        {
+            return this.Select(i => i.Name).ToList();
+        }
+
+        /// <summary>
         /// True when a child has that name.
         /// </summary>
         public bool ContainsKey(string name)

@@ -111,6 +111,14 @@ namespace DIAView.Common.CrossReferenceModel.Model
             _owner = owner;
         }
 
+        /// <summary>
+        /// The child of that name; null when there is none.
+        /// </summary>
+        public CrossRefModel this[string name]
+        {
+            get { return Find(c => c != null && c.Name == name); }
+        }
+
         public new void Add(CrossRefModel item)
         {
             if (item != null)
