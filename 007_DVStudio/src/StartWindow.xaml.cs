@@ -1,5 +1,4 @@
 using System.Windows;
-using LantaDex.HMI.Core.Helper;
 
 namespace DVStudio
 {

@@ -1,7 +1,7 @@
 namespace DVStudio.ViewModel.Wizard
 {
     using Delta.Windows.ControlCommon;
-    using SCADA.HMI.Windows.Common;
+    using DVStudio.WindowSearchAndReplace.WindowControl.Command;
     using System;
     using System.Collections.Generic;
 

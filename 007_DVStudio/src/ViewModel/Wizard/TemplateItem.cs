@@ -1,7 +1,6 @@
 using DVStudio.Resources;
 using DVStudio.View.Wizard;
 using Newtonsoft.Json;
-using SCADA.HMI.Windows.Common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

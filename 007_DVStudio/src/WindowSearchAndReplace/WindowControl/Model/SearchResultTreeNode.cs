@@ -1,11 +1,6 @@
 using DIAView.Common.Project;
-using SCADA.HMI.Design.MainFrame;
 using SCADA.HMI.Windows;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.IO.FrameKernal;
-using SCADA.RTDB.Model.IO.IOPoint;
-using SCADA.RTDB.Model.Scripts;
-using SCADA.RTDB.Model.System;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -1,5 +1,5 @@
 using DIAView.Common.Project;
-using DIAView.Common.UI;
+using DVStudio.WindowSearchAndReplace.WindowControl.Command;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.User;
