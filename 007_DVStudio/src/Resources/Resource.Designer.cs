@@ -3003,5 +3003,59 @@ namespace DVStudio.Resources
                 return ResourceManager.GetString("WinExtractMultiLanguage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade the licence key.
+        /// </summary>
+        public static string DongleKeyUpgradeTitle {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade file:.
+        /// </summary>
+        public static string DongleKeyUpgradeFile {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade.
+        /// </summary>
+        public static string DongleKeyUpgradeButton {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeButton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Licence upgrade files (*.upg)|*.upg|All files (*.*)|*.*.
+        /// </summary>
+        public static string DongleKeyUpgradeFilter {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The licence key was upgraded..
+        /// </summary>
+        public static string DongleKeyUpgradeDone {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeDone", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The licence key could not be upgraded: no licence key was found..
+        /// </summary>
+        public static string DongleKeyUpgradeFailed {
+            get {
+                return ResourceManager.GetString("DongleKeyUpgradeFailed", resourceCulture);
+            }
+        }
     }
 }
