@@ -1,4 +1,5 @@
 using LantaDex.HMI.Core.HMI.Core;
+using SCADA.HMI.Windows.HMIWindows.WindowFunction;
 
 namespace SCADA.HMI.Windows.HMIWindows
 {
@@ -24,5 +25,15 @@ namespace SCADA.HMI.Windows.HMIWindows
         /// The scripts of the panel.
         /// </summary>
         public HMIWindowScriptCollection ChildScript { get; set; } = new HMIWindowScriptCollection();
+
+        /// <summary>
+        /// The scripts run by shortcut keys.
+        /// </summary>
+        public HMIWindowShortcutScriptCollection ChildShortcutScript { get; set; } = new HMIWindowShortcutScriptCollection();
+
+        /// <summary>
+        /// The functions the panel's scripts can call.
+        /// </summary>
+        public HMIWindowFunctionCollection WindowFunctions { get; set; } = new HMIWindowFunctionCollection();
     }
 }
