@@ -1,0 +1,39 @@
+using LantaDex.HMI.Core.HMI.Core;
+using SCADA.HMI.Windows.HMIWindows.WindowFunction;
+
+namespace SCADA.HMI.Windows.HMIWindows
+{
+    /// <summary>
+    /// A page that holds elements and scripts: the base of windows and faceplate templates.
+    /// </summary>
+    public class HMIPanel : HMIElement
+    {
+        /// <summary>
+        /// Creates an empty panel.
+        /// </summary>
+        public HMIPanel()
+        {
+            Children = new HMIElementCollection(this);
+        }
+
+        /// <summary>
+        /// The elements of the panel.
+        /// </summary>
+        public HMIElementCollection Children { get; }
+
+        /// <summary>
+        /// The scripts of the panel.
+        /// </summary>
+        public HMIWindowScriptCollection ChildScript { get; set; } = new HMIWindowScriptCollection();
+
+        /// <summary>
+        /// The scripts run by shortcut keys.
+        /// </summary>
+        public HMIWindowShortcutScriptCollection ChildShortcutScript { get; set; } = new HMIWindowShortcutScriptCollection();
+
+        /// <summary>
+        /// The functions the panel's scripts can call.
+        /// </summary>
+        public HMIWindowFunctionCollection WindowFunctions { get; set; } = new HMIWindowFunctionCollection();
+    }
+}
