@@ -77,6 +77,7 @@ namespace SCADA.SafeLock
         {
             return false;
         }
+
         /// <summary>
         /// Writes an upgrade file to the dongle: always NoDongle here, nothing is written.
         /// </summary>
