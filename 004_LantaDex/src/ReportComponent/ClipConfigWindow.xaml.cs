@@ -1,4 +1,3 @@
-using LantaDex.ReportComponent.ReportTemplateModel;
 
 using System.Windows;
 using System.Windows.Controls;

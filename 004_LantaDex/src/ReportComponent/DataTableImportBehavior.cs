@@ -11,7 +11,6 @@ using LantaDex.IOC.BB.XlsIo.Import;
 using LantaDex.IOC.BB.CellDataFormat;
 using LantaDex.ReportComponent.SerializeTemplate;
 using System.Data;
-using LantaDex.ReportComponent.SqlQuery;
 using LantaDex.ReportComponent.XlsIo;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Helper;

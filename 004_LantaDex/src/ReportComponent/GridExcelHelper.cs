@@ -150,7 +150,7 @@ namespace LantaDex.ReportComponent
         /// </summary>
         /// <param name="strText"></param>
         /// <returns></returns>
-        public static GridRangeInfo ConvertExcelRangeToGridRangeNpOi(string strText)
+        public static GridRangeInfo ConvertExcelRangeToGridRangeNpOi(this string strText)
         {
             Match regMatch = new Regex(@"[$]?(?<fcol>[A-Z]+)[$]?(?<frow>[0-9]*):[$]?(?<lcol>[A-Z]+)[$]?(?<lrow>[0-9]*)").Match(strText);
             if (regMatch.Success)

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
-using LantaDex.ReportComponent.ReportTemplateModel;
 
 using System.Windows;
 using System.Windows.Controls;
-using LantaDex.HMI.Core.Utility;
 
 namespace LantaDex.ReportComponent
 {

@@ -23,11 +23,10 @@ using NPOI.OpenXmlFormats.Dml.WordProcessing;
 using System.Reflection.Emit;
 using System.Xml.XPath;
 using LantaDex.HMI.Core.Common;
-using LantaDex.ReportComponent.Helpers;
 using LantaDex.ReportComponent.GridFormulas;
 using System.Data.Common;
 using System.Resources;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using System.Security.Cryptography;
 
 namespace LantaDex.ReportComponent

@@ -655,7 +655,7 @@ namespace LantaDex.ReportComponent.Commands
         /// <param name="inputbook">source excel file</param>
         /// <param name="version">Excel2007/97to2003 </param>
         /// <returns></returns>
-        public static IWorkbook ConvertXlsToXlsx(IWorkbook inputbook, ExcelVersion version)
+        public static IWorkbook ConvertXlsToXlsx(this IWorkbook inputbook, ExcelVersion version)
         {
             // Excel2007 produces xlsx, and every other version value produces xls.
             IWorkbook book = null;

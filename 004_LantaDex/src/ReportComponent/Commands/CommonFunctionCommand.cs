@@ -1,5 +1,4 @@
 using LantaDex.ReportComponent.Helper;
-using LantaDex.ReportComponent.EditingCommands;
 using System.Windows.Controls;
 
 namespace LantaDex.ReportComponent.Commands

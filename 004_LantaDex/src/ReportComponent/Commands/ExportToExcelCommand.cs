@@ -27,7 +27,7 @@ namespace LantaDex.ReportComponent.Commands
 		{
 			var dlg = new SaveFileDialog();
 			bool isAddMD5 = false;
-			dlg.Title = LantaDex.Common.Resources.Resource.ExportDlg_Title;
+			dlg.Title = DIAView.Common.Resources.Resource.ExportDlg_Title;
             // FilterIndex is 1-based: 1 is .xls, 2 is .xlsx and 3 is .pdf.
             dlg.Filter = "Excel 97 - 2003 Files(*.xls)|*.xls|Excel Files(*.xlsx)|*.xlsx|Adobe File(*.pdf)|*.pdf";
 			dlg.FilterIndex = 1;
@@ -42,9 +42,9 @@ namespace LantaDex.ReportComponent.Commands
 				}
 				isAddMD5 = arg.IsAddMD5;
 			}
-			LantaDex.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
 			var dialogResult = dlg.ShowDialog();
-			LantaDex.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
 			if (dialogResult == true)
             {
                 string saveFileName = dlg.FileName;

@@ -6,9 +6,7 @@ using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Views;
 using LantaDex.ReportComponent.GridControl;
 
-using LantaDex.ReportComponent.Reports;
 using LantaDex.ReportComponent.Helper;
-using LantaDex.Common.Modal;
 using System;
 using NPOI.SS.UserModel;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.IO;
 using Microsoft.Win32;
 using System.Windows.Controls;
 using System.Text;
-using LantaDex.ReportComponent.Properties;
 
 namespace LantaDex.ReportComponent.Commands
 {
@@ -21,9 +20,9 @@ namespace LantaDex.ReportComponent.Commands
             dlg.Filter = "Excel 97 - 2003 Files(*.xls)|*.xls|Excel Files(*.xlsx)|*.xlsx|Report Template File(*.stl)|*.stl|CSV(*.csv)|*.csv";
             dlg.Title = GetResource("System_Common_Import");
 
-			LantaDex.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
 			var dialogResult = dlg.ShowDialog();
-			LantaDex.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
 			if (dialogResult == true)
             {
                 try

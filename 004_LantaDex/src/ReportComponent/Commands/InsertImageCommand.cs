@@ -33,9 +33,9 @@ namespace LantaDex.ReportComponent.Commands
             var dlg = new OpenFileDialog();
             dlg.Title = GetResource("System_Common_Open");
             dlg.Filter = "Supported Image Types (*.jpg, *.gif, *.bmp)|*.jpg;*.gif;*.bmp|JPEG Image|*.jpg|GIF Image|*.gif|BITMAP Image|*.bmp";
-            LantaDex.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
+            DIAView.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
             var dialogResult = dlg.ShowDialog();
-            LantaDex.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
+            DIAView.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
             if (dialogResult == true)
             {
                 var aa = new GraphicCellSpanInfo(cu.RowIndex, cu.ColumnIndex, 300d, 500d);

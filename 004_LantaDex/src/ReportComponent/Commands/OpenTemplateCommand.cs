@@ -20,9 +20,9 @@ namespace LantaDex.ReportComponent.Commands
             dlg.Filter = "Report Data Template File(*.stl)|*.stl|All Files(*.*)|*.*";
             dlg.Title = GetResource("System_Common_Open");
 
-			LantaDex.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.BeginForSaveLanguage();
 			var dialogResult = dlg.ShowDialog();
-			LantaDex.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
+			DIAView.Common.Helpers.MessageBoxManager.EndForSaveLanguage();
 			if (dialogResult == true)
             {
                 try

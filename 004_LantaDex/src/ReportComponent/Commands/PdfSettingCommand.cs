@@ -1,6 +1,5 @@
 using LantaDex.HMI.Core.Common;
 using LantaDex.ReportComponent.GridControl;
-using LantaDex.ReportComponent.Utils;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Views;
 using LantaDex.ReportComponent.XlsIo;

@@ -4,17 +4,14 @@ using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridPrint;
 using LantaDex.ReportComponent.XlsIo;
-using LantaDex.ReportComponent.Utils;
 using System.Windows.Controls;
 using System.Printing;
 using System.Windows;
 using NPOI.SS.UserModel;
-using LantaDex.ReportComponent.CellModels;
 using System.IO;
 using DIAView.Common.Helpers;
 using LantaDex.HMI.Core.Common;
 using LantaDex.IOC.BB.Helper;
-using LantaDex.ReportComponent.Settings;
 
 namespace LantaDex.ReportComponent.Commands
 {

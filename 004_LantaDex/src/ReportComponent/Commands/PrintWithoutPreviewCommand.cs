@@ -5,17 +5,14 @@ using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridPrint;
 using LantaDex.ReportComponent.XlsIo;
-using LantaDex.ReportComponent.Utils;
 using System.Windows.Controls;
 using System.Printing;
 using System.Windows;
 using NPOI.SS.UserModel;
 using LantaDex.IOC.BB.Resources;
-using LantaDex.ReportComponent.CellModels;
 using LantaDex.HMI.Core.Common;
 using DIAView.Common.Helpers;
 using System.Globalization;
-using LantaDex.ReportComponent.Settings;
 using LantaDex.IOC.BB.Helper;
 
 namespace LantaDex.ReportComponent.Commands

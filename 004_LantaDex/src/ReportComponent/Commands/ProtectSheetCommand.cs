@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
 using System.Text;
-using LantaDex.ReportComponent.Dialogs;
 using LantaDex.ReportComponent.GridControl;
-using LantaDex.ReportComponent.CellModels;
 using LantaDex.ReportComponent.Interfaces;
 using NPOI.SS.UserModel;
-using LantaDex.ReportComponent.Utils;
 using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands

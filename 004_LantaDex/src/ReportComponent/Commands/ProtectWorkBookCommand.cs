@@ -1,6 +1,5 @@
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl;
-using LantaDex.ReportComponent.Dialogs;
 using System.Windows;
 
 namespace LantaDex.ReportComponent.Commands

@@ -1,5 +1,4 @@
 using LantaDex.IOC.BB.Helper;
-using LantaDex.ReportComponent.Formulas;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.XlsIo;

@@ -1,4 +1,3 @@
-using LantaDex.ReportComponent.Dialogs;
 using LantaDex.ReportComponent.ViewModel;
 using NPOI.SS.Util;
 

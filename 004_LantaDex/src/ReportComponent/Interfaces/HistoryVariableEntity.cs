@@ -1,15 +1,5 @@
-using LantaDex.IOC.Base.Interfaces;
-using LantaDex.IOC.Base.Model;
-using LantaDex.IOC.Base.Model.VModel;
 using LantaDex.RTDB.DB.Entity;
 using LantaDex.RTDB.DB.Entity.SEG;
-using LantaDex.RTDB.DBAccess;
-using LantaDex.RTDB.Model;
-using SCADA.RTDB.Framework.DataAccess;
-using SCADA.RTDB.Model.Model;
-using SCADA.RTDB.Model.Model.DW;
-using SCADA.RTDB.Model.Model.RT;
-using SCADA.RTDB.Service;
 using System.ComponentModel;
 using System.Windows;
 

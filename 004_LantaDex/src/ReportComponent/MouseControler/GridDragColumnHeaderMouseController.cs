@@ -5,8 +5,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using LantaDex.ReportComponent.GridControl;
-using LantaDex.ReportComponent.GridDrawing;
-using LantaDex.ReportComponent.Forms;
 using LantaDex.ReportComponent.Interfaces;
 
 namespace LantaDex.ReportComponent.MouseControler

@@ -1,5 +1,6 @@
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Graphics;
+using LantaDex.ReportComponent.XlsIo;
 using LantaDex.ReportComponent.SerializeTemplate;
 using System;
 using System.Collections.Generic;

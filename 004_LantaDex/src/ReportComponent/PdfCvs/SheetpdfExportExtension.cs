@@ -2,6 +2,7 @@ using LantaDex.HMI.Core.Common;
 using LantaDex.IOC.BB.Helper;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.Graphics;
+using LantaDex.ReportComponent.XlsIo;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using System;
@@ -18,7 +19,7 @@ namespace LantaDex.ReportComponent.PdfCvs
     /// Converts NPOI sheets into PDF grids, one grid cell per sheet cell. Column widths, row
     /// heights, styles, merges and pictures are carried over.
     /// </summary>
-    public class SheetPdfExportExtension
+    public static class SheetPdfExportExtension
     {
         #region 正职使用的方法
         /// <summary>
@@ -26,7 +27,7 @@ namespace LantaDex.ReportComponent.PdfCvs
         /// applied only when the text has CJK characters. Pictures widen their anchor column rather
         /// than span columns.
         /// </summary>
-        public static void GridCellToPdfWithoutTemplate(IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
+        public static void GridCellToPdfWithoutTemplate(this IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
             string fileName )
         {
             Regex regex = new Regex("[\u4e00-\u9fa5]+");//跟Excel一样，pdf单文本元素中文与英文字体要分别独立；这里先判断，这样提高速度
@@ -1122,7 +1123,7 @@ namespace LantaDex.ReportComponent.PdfCvs
         /// Draws one sheet with every cell styled on its own: font, alignment, borders and fill,
         /// rather than a shared style.
         /// </summary>
-        public static void GridCellToPdf(IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
+        public static void GridCellToPdf(this IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
             string fileName)
         {
             PdfDocument pdf = new PdfDocument();

@@ -3,18 +3,13 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
-using ReportElements;
-using ReportElements.Commands;
 using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.Interfaces;
 using LantaDex.ReportComponent.Commands;
-using ReportElements.Enums;
-using ReportElements.KnownColorTable;
 using System.Printing;
 using System.Windows.Controls;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.IOC.BB.Commands;
-using LantaDex.ReportComponent.View;
 
 namespace LantaDex.ReportComponent.ViewModel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using LantaDex.HMI.Core.Common;
-using LantaDex.HMI.Core.Views;
 using System.Globalization;
 using System.Windows.Controls;
 using LantaDex.ReportComponent.ViewModel;

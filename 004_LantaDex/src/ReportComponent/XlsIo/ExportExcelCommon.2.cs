@@ -12,7 +12,6 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using LantaDex.IOC.BB.CellDataFormat;
-using LantaDex.IOC.BB.HistoryData;
 using IWorkbook = NPOI.SS.UserModel.IWorkbook;
 
 namespace LantaDex.ReportComponent.XlsIo

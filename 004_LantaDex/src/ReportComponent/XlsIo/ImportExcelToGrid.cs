@@ -1,9 +1,6 @@
 using LantaDex.IOC.BB.CellDataFormat;
 using LantaDex.IOC.BB.XlsIo.Import;
 using LantaDex.ReportComponent.Commands;
-using LantaDex.ReportComponent.ComponentCommands;
-using LantaDex.ReportComponent.Element.Support;
-using LantaDex.ReportComponent.Element.TableStyle;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.GridControl.GraphicCell;
 using LantaDex.ReportComponent.Model;

@@ -1,6 +1,5 @@
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridFormulas;
-using LantaDex.ReportComponent.Models;
 using NPOI.SS.UserModel;
 using System;
 using System.Windows;

@@ -16,7 +16,6 @@ using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridControl.GraphicCell;
 using LantaDex.ReportComponent.GridFormulas;
-using LantaDex.ReportComponent.GridControl.Interfaces;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.Interfaces;
 using DIAView.Common.Helpers;

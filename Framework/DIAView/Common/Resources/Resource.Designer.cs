@@ -114,5 +114,23 @@ namespace DIAView.Common.Resources
                 return ResourceManager.GetString("SizeError", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Export.
+        /// </summary>
+        public static string ExportDlg_Title {
+            get {
+                return ResourceManager.GetString("ExportDlg_Title", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Save as.
+        /// </summary>
+        public static string SaveAsDlg_Title {
+            get {
+                return ResourceManager.GetString("SaveAsDlg_Title", resourceCulture);
+            }
+        }
     }
 }

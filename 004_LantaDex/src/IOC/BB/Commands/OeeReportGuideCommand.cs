@@ -6,6 +6,7 @@ using LantaDex.IOC.BB.Views;
 using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.Graphics;
+using LantaDex.ReportComponent.XlsIo;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.Interfaces;
 using LantaDex.ReportComponent.SerializeTemplate;

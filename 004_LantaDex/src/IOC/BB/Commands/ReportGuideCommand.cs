@@ -6,13 +6,13 @@ using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.Graphics;
+using LantaDex.ReportComponent.XlsIo;
 using LantaDex.ReportComponent.Interfaces;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Views;
 using System.Windows;
 using LantaDex.IOC.BB.Views;
-using LantaDex.HMI.Core.Services;
 using LantaDex.IOC.BB.Resources;
 
 namespace LantaDex.IOC.BB.Commands

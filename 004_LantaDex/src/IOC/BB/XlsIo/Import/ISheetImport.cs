@@ -6,6 +6,7 @@ using System;
 using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.Graphics;
+using LantaDex.ReportComponent.XlsIo;
 
 namespace LantaDex.IOC.BB.XlsIo.Import
 {
