@@ -17,6 +17,11 @@ namespace SCADA.HMI.Windows.HMIWindows
         }
 
         /// <summary>
+        /// The panel's id, kept when the panel is renamed or copied over.
+        /// </summary>
+        public string Id { get; set; } = System.Guid.NewGuid().ToString();
+
+        /// <summary>
         /// The elements of the panel.
         /// </summary>
         public HMIElementCollection Children { get; }

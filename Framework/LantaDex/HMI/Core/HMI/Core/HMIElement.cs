@@ -39,6 +39,11 @@ namespace LantaDex.HMI.Core.HMI.Core
         public bool IsShow { get; set; } = true;
 
         /// <summary>
+        /// The element's path in its window (window, groups and name joined by dots).
+        /// </summary>
+        public string NamePath { get; set; }
+
+        /// <summary>
         /// The security areas allowed to use the element, comma separated.
         /// </summary>
         public string SecurityAreasString { get; set; }
