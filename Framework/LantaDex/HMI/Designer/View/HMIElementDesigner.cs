@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Xml;
+using LantaDex.HMI.Core.HMI.Core;
+using LantaDex.HMI.Designer.Common;
+using LantaDex.HMI.Designer.Copy;
+using LantaDex.HMI.Designer.ViewModel;
+using LantaDex.HMI.Designer.Xaml;
+using SCADA.HMI.Windows.HMIControls;
+using SCADA.HMI.Windows.HMIShapes;
+using SCADA.HMI.Windows.HMIWindows;
+
+namespace LantaDex.HMI.Designer.View
+{
+    /// <summary>
+    /// The editor of a window or faceplate: it shows the panel on a zoomable canvas, selects the element
+    /// clicked, places the toolbox element or gallery group the tools name, and copies, pastes, deletes,
+    /// undoes and saves.
+    /// </summary>
+    public class HMIElementDesigner : UserControl
+    {
+        /// <summary>
+        /// The selected element (or the panel itself).
+        /// </summary>
+        public static readonly DependencyProperty SelectedObjectProperty =
+            DependencyProperty.Register("SelectedObject", typeof(object), typeof(HMIElementDesigner),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedObjectChanged));
+
+        /// <summary>
+        /// The zoom, as the text of the ribbon's zoom box ("100%").
+        /// </summary>
+        public static readonly DependencyProperty ZoomRatioValueProperty =
+            DependencyProperty.Register("ZoomRatioValue", typeof(string), typeof(HMIElementDesigner),
+                new FrameworkPropertyMetadata("100%", FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnZoomRatioValueChanged));
+
+        /// <summary>
+        /// The element the toolbox tools create.
+        /// </summary>
+        private static readonly Dictionary<ToolEnum, Type> ToolTypes = new Dictionary<ToolEnum, Type>
+        {
+            { ToolEnum.BasicLine, typeof(HMILine) }, { ToolEnum.BasicRect, typeof(HMIRectangle) },
+            { ToolEnum.BasicRoundedRect, typeof(HMIRoundRectangle) }, { ToolEnum.BasicEllipse, typeof(HMIEllipse) },
+            { ToolEnum.BasicFoldLine, typeof(HMIPolyLine) }, { ToolEnum.BasicPolygon, typeof(HMIPolygon) },
+            { ToolEnum.BasicArc, typeof(HMIArc) }, { ToolEnum.BasicArch, typeof(HMIArch) }, { ToolEnum.BasicPie, typeof(HMIPie) },
+            { ToolEnum.BasicBezierCurve, typeof(HMIBezierCurve) }, { ToolEnum.BasicClosedCurve, typeof(HMIClosedCurve) },
+            { ToolEnum.BasicLabel, typeof(HMIText) }, { ToolEnum.BasicPipe, typeof(HMIPipe) },
+            { ToolEnum.WindowButton, typeof(HMIButton) }, { ToolEnum.WindowLabel, typeof(HMILabel) },
+            { ToolEnum.WindowTextBox, typeof(HMITextBox) }, { ToolEnum.WindowPasswordBox, typeof(HMIPasswordBox) },
+            { ToolEnum.WindowCheckBox, typeof(HMICheckBox) }, { ToolEnum.WindowComboBox, typeof(HMIComboBox) },
+            { ToolEnum.WindowDatePicker, typeof(HMIDatePicker) }, { ToolEnum.WindowDateTimePicker, typeof(HMIDateTimePicker) },
+            { ToolEnum.WindowDigital, typeof(HMIDigital) }, { ToolEnum.WindowImage, typeof(HMIImage) },
+            { ToolEnum.WindowGifImage, typeof(HMIGifImage) }
+        };
+
+        private readonly ContentPresenter _panelHost = new ContentPresenter();
+        private readonly ScaleTransform _zoom = new ScaleTransform(1, 1);
+        private readonly Grid _surface = new Grid();
+        private readonly ScrollViewer _scrollViewer = new ScrollViewer
+        {
+            HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
+            VerticalScrollBarVisibility = ScrollBarVisibility.Auto
+        };
+
+        public HMIElementDesigner()
+        {
+            AdornerLayer = new DesignAdornerLayer();
+            _surface.LayoutTransform = _zoom;
+            _surface.HorizontalAlignment = HorizontalAlignment.Left;
+            _surface.VerticalAlignment = VerticalAlignment.Top;
+            _surface.Children.Add(_panelHost);
+            _surface.Children.Add(AdornerLayer);
+            _scrollViewer.Content = _surface;
+            Content = _scrollViewer;
+            Focusable = true;
+            IsZoom = true;
+            AdornerLayer.MouseLeftButtonDown += OnCanvasMouseLeftButtonDown;
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Copy, (s, e) => Copy(), (s, e) => e.CanExecute = SelectedObject is HMIElement && !(SelectedObject is HMIPanel)));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, (s, e) => { Copy(); Delete(); }, (s, e) => e.CanExecute = SelectedObject is HMIElement && !(SelectedObject is HMIPanel)));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, (s, e) => Paste(), (s, e) => e.CanExecute = ViewModel != null && ViewModel.CanPaste()));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Delete, (s, e) => Delete(), (s, e) => e.CanExecute = SelectedObject is HMIElement && !(SelectedObject is HMIPanel)));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Undo, (s, e) => ViewModel.Undo(), (s, e) => e.CanExecute = ViewModel != null && ViewModel.CanUndo));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Redo, (s, e) => ViewModel.Redo(), (s, e) => e.CanExecute = ViewModel != null && ViewModel.CanRedo));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Save, (s, e) => SaveXaml()));
+        }
+
+        /// <summary>
+        /// Raised with the newly selected object.
+        /// </summary>
+        public event Action<object> SelectedObjectChangedEvent;
+
+        /// <summary>
+        /// The layer over the canvas.
+        /// </summary>
+        public DesignAdornerLayer AdornerLayer { get; private set; }
+
+        /// <summary>
+        /// The state of the edited panel.
+        /// </summary>
+        public HMIDesignerViewModel ViewModel { get; private set; }
+
+        /// <summary>
+        /// The .xaml file the panel is saved to.
+        /// </summary>
+        public string SaveXamlPath { get; set; }
+
+        /// <summary>
+        /// The folder of the project the panel belongs to.
+        /// </summary>
+        public string ProjectPath { get; protected set; }
+
+        /// <summary>
+        /// Whether the zoom can be changed.
+        /// </summary>
+        public bool IsZoom { get; set; }
+
+        /// <summary>
+        /// Whether dragging pans the canvas.
+        /// </summary>
+        public bool CanPan
+        {
+            get { return DesignDefaultMode.CanPan; }
+            set { DesignDefaultMode.CanPan = value; }
+        }
+
+        /// <summary>
+        /// The selected element (or the panel itself).
+        /// </summary>
+        public object SelectedObject
+        {
+            get { return GetValue(SelectedObjectProperty); }
+            set { SetValue(SelectedObjectProperty, value); }
+        }
+
+        /// <summary>
+        /// The zoom, as the text of the ribbon's zoom box ("100%").
+        /// </summary>
+        public string ZoomRatioValue
+        {
+            get { return (string)GetValue(ZoomRatioValueProperty); }
+            set { SetValue(ZoomRatioValueProperty, value); }
+        }
+
+        /// <summary>
+        /// Shows a panel for editing.
+        /// </summary>
+        protected void Show(HMIPanel panel, string projectPath, string saveXamlPath)
+        {
+            ProjectPath = projectPath;
+            SaveXamlPath = saveXamlPath;
+            ViewModel = new HMIDesignerViewModel(panel);
+            _panelHost.Content = panel;
+            SelectedObject = panel;
+        }
+
+        /// <summary>
+        /// Saves the panel to SaveXamlPath; true when written.
+        /// </summary>
+        public virtual bool SaveXaml()
+        {
+            if (ViewModel == null || !SaveAsXaml.Save(SaveXamlPath, ViewModel.DesignedPanel))
+            {
+                return false;
+            }
+            ViewModel.IsChanged = false;
+            return true;
+        }
+
+        /// <summary>
+        /// Leaves the panel (the designer shows nothing afterwards).
+        /// </summary>
+        public virtual void Close()
+        {
+            _panelHost.Content = null;
+            SelectedObject = null;
+        }
+
+        /// <summary>
+        /// Selects the element of that name (the panel when none has it).
+        /// </summary>
+        public void SelectElementName(string name)
+        {
+            SelectedObject = FindElement(e => e.Name == name) ?? (object)ViewModel?.DesignedPanel;
+        }
+
+        /// <summary>
+        /// Selects the element of that name path (the panel when none has it).
+        /// </summary>
+        public void SelectElementNamePath(string namePath)
+        {
+            SelectedObject = FindElement(e => e.NamePath == namePath) ?? (object)ViewModel?.DesignedPanel;
+        }
+
+        /// <summary>
+        /// Renames the start of the elements' name paths (after the window was renamed).
+        /// </summary>
+        public void ReplaceNamePath(string oldNamePath, string newNamePath)
+        {
+            foreach (var element in AllElements())
+            {
+                if (element.NamePath != null && (element.NamePath == oldNamePath || element.NamePath.StartsWith(oldNamePath + ".")))
+                {
+                    element.NamePath = newNamePath + element.NamePath.Substring(oldNamePath.Length);
+                }
+            }
+            ViewModel.IsChanged = true;
+        }
+
+        /// <summary>
+        /// Scrolls the element into view and selects it.
+        /// </summary>
+        public void ScrollToElement(HMIElement element)
+        {
+            if (element == null)
+            {
+                return;
+            }
+            element.BringIntoView();
+            SelectedObject = element;
+        }
+
+        /// <summary>
+        /// Copies the selected element to the clipboard.
+        /// </summary>
+        public void Copy()
+        {
+            var element = SelectedObject as HMIElement;
+            if (element == null || element is HMIPanel)
+            {
+                return;
+            }
+            var data = new CopyPasteObject { ProjectPath = ProjectPath };
+            data.Objects.Add(XamlWriter.Save(element));
+            HMICopyPasteHelper.SetClipboardData(data);
+        }
+
+        /// <summary>
+        /// Pastes the clipboard's elements into the panel, offset so they don't cover their sources.
+        /// </summary>
+        public void Paste()
+        {
+            var data = HMICopyPasteHelper.GetClipboardData();
+            if (data == null || ViewModel == null)
+            {
+                return;
+            }
+            var pasted = new List<HMIElement>();
+            foreach (var xaml in data.Objects.OfType<string>())
+            {
+                HMIElement element;
+                using (var reader = new StringReader(xaml))
+                {
+                    element = XamlReader.Load(XmlReader.Create(reader)) as HMIElement;
+                }
+                if (element == null)
+                {
+                    continue;
+                }
+                element.Name = UniqueName(element.Name);
+                element.Left += 10;
+                element.Top += 10;
+                Add(element);
+                pasted.Add(element);
+            }
+            if (pasted.Count > 0)
+            {
+                SelectedObject = pasted[pasted.Count - 1];
+                ViewModel.OnPasted(pasted);
+            }
+        }
+
+        /// <summary>
+        /// Removes the selected element.
+        /// </summary>
+        public void Delete()
+        {
+            var element = SelectedObject as HMIElement;
+            if (element == null || element is HMIPanel || ViewModel == null)
+            {
+                return;
+            }
+            int index = ViewModel.DesignedPanel.Children.IndexOf(element);
+            if (index < 0)
+            {
+                return;
+            }
+            ViewModel.DesignedPanel.Children.RemoveAt(index);
+            ViewModel.HMIElementRemoved(element, index);
+            SelectedObject = ViewModel.DesignedPanel;
+        }
+
+        /// <summary>
+        /// Adds an element to the panel as an undoable step.
+        /// </summary>
+        protected void Add(HMIElement element)
+        {
+            ViewModel.DesignedPanel.Children.Add(element);
+            ViewModel.HMIElementAdded(element);
+        }
+
+        private void OnCanvasMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Focus();
+            if (ViewModel == null)
+            {
+                return;
+            }
+            var point = e.GetPosition(ViewModel.DesignedPanel);
+            var tool = DesignDefaultMode.DesignerEnum;
+            HMIElement placed = null;
+            Type type;
+            if (tool == ToolEnum.GROUP && !string.IsNullOrEmpty(DesignDefaultMode.GroupInfo))
+            {
+                using (var reader = new StringReader(DesignDefaultMode.GroupInfo))
+                {
+                    placed = XamlReader.Load(XmlReader.Create(reader)) as HMIElement;
+                }
+            }
+            else if (ToolTypes.TryGetValue(tool, out type))
+            {
+                placed = (HMIElement)Activator.CreateInstance(type);
+                placed.Width = 100;
+                placed.Height = 40;
+            }
+            if (placed != null)
+            {
+                placed.Name = UniqueName(string.IsNullOrEmpty(placed.Name) ? DefaultName(placed) : placed.Name);
+                placed.Left = point.X;
+                placed.Top = point.Y;
+                Add(placed);
+                SelectedObject = placed;
+                AdornerLayer.OnModeChanged();
+                return;
+            }
+            var hit = ViewModel.DesignedPanel.InputHitTest(point) as DependencyObject;
+            SelectedObject = TopElementAt(hit) ?? (object)ViewModel.DesignedPanel;
+        }
+
+        private static string DefaultName(HMIElement element)
+        {
+            string name = element.GetType().Name;
+            return name.StartsWith("HMI") ? name.Substring(3) : name;
+        }
+
+        private HMIElement TopElementAt(DependencyObject hit)
+        {
+            HMIElement found = null;
+            while (hit != null && hit != ViewModel.DesignedPanel)
+            {
+                var element = hit as HMIElement;
+                if (element != null && ViewModel.DesignedPanel.Children.Contains(element))
+                {
+                    found = element;
+                }
+                hit = VisualTreeHelper.GetParent(hit);
+            }
+            return found;
+        }
+
+        private string UniqueName(string baseName)
+        {
+            baseName = string.IsNullOrEmpty(baseName) ? "Element" : baseName.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+            var names = new HashSet<string>(AllElements().Select(e => e.Name));
+            for (int i = 1; ; i++)
+            {
+                if (!names.Contains(baseName + i))
+                {
+                    return baseName + i;
+                }
+            }
+        }
+
+        private IEnumerable<HMIElement> AllElements()
+        {
+            return ViewModel == null ? Enumerable.Empty<HMIElement>() : ViewModel.DesignedPanel.Children;
+        }
+
+        private HMIElement FindElement(Func<HMIElement, bool> match)
+        {
+            return AllElements().FirstOrDefault(match);
+        }
+
+        private static void OnSelectedObjectChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var designer = (HMIElementDesigner)d;
+            var element = e.NewValue as FrameworkElement;
+            designer.AdornerLayer.ShowFrame(element is HMIPanel ? null : element, designer._surface);
+            designer.SelectedObjectChangedEvent?.Invoke(e.NewValue);
+        }
+
+        private static void OnZoomRatioValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var designer = (HMIElementDesigner)d;
+            double percent;
+            string text = (e.NewValue as string ?? string.Empty).Trim().TrimEnd('%');
+            if (designer.IsZoom && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out percent) && percent > 0)
+            {
+                designer._zoom.ScaleX = designer._zoom.ScaleY = percent / 100.0;
+            }
+        }
+    }
+}
