@@ -2,7 +2,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Media;
 using LantaDex.HMI.MainControl;
-using LantaDex.HMI.ShapeLib.View;
 
 namespace LantaDex.HMI.ShapeLib.Model
 {
