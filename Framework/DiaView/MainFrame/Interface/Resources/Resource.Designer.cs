@@ -44,33 +44,6 @@ namespace DiaView.MainFrame.Interface.Resources
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Search and replace.
-        /// </summary>
-        public static string SearchAndReplace {
-            get {
-                return ResourceManager.GetString("SearchAndReplace", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Replace the found references?.
-        /// </summary>
-        public static string WhetherToReplace {
-            get {
-                return ResourceManager.GetString("WhetherToReplace", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to {0} references were replaced..
-        /// </summary>
-        public static string SearchReplace_ReplaceCount {
-            get {
-                return ResourceManager.GetString("SearchReplace_ReplaceCount", resourceCulture);
-            }
-        }
-
-        /// <summary>
         ///   Looks up a localized string similar to The name must hold 1 to 200 characters..
         /// </summary>
         public static string ReName_ErrorMsg1 {
