@@ -1,5 +1,5 @@
 using AutoMapper;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using LantaDex.HMI.WebDesigner.Helpers;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Drawing.Text;
 using System.Windows;
 using System.Linq;
-using SCADA.HMI.Windows.HMIBase;
 using SCADA.HMI.Windows.HMIControls;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
@@ -68,7 +67,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         /// <summary>
         /// 转换为Web端格式
