@@ -13,7 +13,6 @@ using DiaView.MainFrame.Interface;
 using DVStudio.View;
 using Microsoft.Win32;
 using SCADA.HMI.Windows.HMIFaceplate;
-using Resources = DVStudio.Resources.Resource;
 using SCADA.HMI.Windows.HMIFaceplate.Data;
 using DIAView.Common.Helpers;
 using DIAView.Common.Interface;
@@ -26,6 +25,7 @@ using LantaDex.HMI.Core.HMI.Core;
 
 namespace DVStudio.ViewModel
 {
+    using Resources = DVStudio.Resources.Resource;
     /// <summary>
     /// Folder node for custom panels. The root loads the saved panel tree and builds folders and
     /// panels from it. Non-root nodes are renamable, deletable folders whose path lies under their

@@ -147,7 +147,7 @@ namespace DVStudio.ViewModel
                     }
                     
                     this.ShapeLibObject.GroupBarObj.IsEnabled = true;
-                    this.ShapeLibObject.Reload();
+                    this.ShapeLibObject.Reload(false);
 
                     if (this.ToolBoxControlObj != null)
                     {

@@ -651,7 +651,7 @@ namespace DVStudio.ViewModel
         }
 
         #endregion
-        void PropertyGridBoxObject_MultiPropertyChanged(object sender, ValueChangedEventArgs args)
+        void PropertyGridBoxObject_MultiPropertyChanged(object sender, DiaView.PropertyGrid.Events.ValueChangedEventArgs args)
         {
             // Ignores null args, changes for which BeforeRedoProcessResult returns false, and
             // changes raised while the property view is still initialising, so filling the grid is
