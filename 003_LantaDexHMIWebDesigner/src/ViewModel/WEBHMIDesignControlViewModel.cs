@@ -346,7 +346,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
                 switch (objPair.Key)
                 {
                     case "IO":
-                        var ioModelObj = objPair.Value as LantaDex.IO.FrameRun.IOModel;
+                        var ioModelObj = objPair.Value as DIAView.IO.FrameRun.IOModel;
                         if (ioModelObj == null)
                             continue;
                         // The collection is replaced on every call, so devices removed from the

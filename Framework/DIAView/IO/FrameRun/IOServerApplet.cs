@@ -12,7 +12,7 @@ namespace DIAView.IO.FrameRun
         /// <summary>
         /// The devices.
         /// </summary>
-        public IODevicesRoot IODevicesRoot { get; set; } = new IODevicesRoot();
+        public IOModel IODevicesRoot { get; set; } = new IOModel();
 
         /// <summary>
         /// Links each data item back to its device once read.
@@ -30,9 +30,9 @@ namespace DIAView.IO.FrameRun
     }
 
     /// <summary>
-    /// The devices of the IO part.
+    /// The devices of the IO part (the runtime object "IO" of a project).
     /// </summary>
-    public class IODevicesRoot
+    public class IOModel
     {
         /// <summary>
         /// The devices.
