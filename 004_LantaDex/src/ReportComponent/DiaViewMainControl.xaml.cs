@@ -1306,7 +1306,7 @@ namespace LantaDex.ReportComponent
             Formulacell.Text = "=";
             popup.IsOpen = false;
             IsClickFxButton = true;
-            DiaViewCommonFunction aa = new DiaViewCommonFunction(this);
+            LantaDexCommonFunction aa = new LantaDexCommonFunction(this);
             if (true == aa.ShowDialog())
             {
                 ActiveGrid.CurrentCell.BeginEdit();

@@ -16,6 +16,7 @@ using LantaDex.ReportComponent.Behavior;
 using NPOI.SS.Util;
 using LantaDex.IOC.BB.Utility;
 using LantaDex.ReportComponent.Commands;
+using LantaDex.IOC.BB;
 using LantaDex.IOC.BB.Model;
 using System.Drawing.Imaging;
 using LantaDex.ReportComponent.Helper;
@@ -1381,7 +1382,7 @@ namespace LantaDex.ReportComponent
                     // null, the next line throws, and no OEE change is saved.
                     var model = modelObjects.Find(w => w.SheetName == strName);
                     //判断是否是Report
-                    if ((model.Type & (int)SheetTypeCustom.OEEReport) == (int)SheetTypeCustom.OEEReport)
+                    if ((model.Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                     {
                         var report = model.ReportWizardModel as OeeReportModel;
                         report.TotalPlanWorkTime = oee.Value.TotalPlanWorkTime;

@@ -1,5 +1,6 @@
 using LantaDex.HMI.Core.Common;
 using LantaDex.ReportComponent.ViewModel;
+using LantaDex.ReportComponent.XlsIo;
 using System.Windows.Interactivity;
 
 namespace LantaDex.ReportComponent.Behavior

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using LantaDex.ReportComponent.PdfCvs;
 using PdfSharp.Drawing;
 
 namespace LantaDex.ReportComponent.Graphics

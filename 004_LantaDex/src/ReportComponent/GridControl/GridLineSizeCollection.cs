@@ -8,7 +8,7 @@ namespace LantaDex.ReportComponent.GridControl
     /// and the hidden lines. Line 0 is the header.
     /// </summary>
     [Serializable]
-    public class GridLineSizeCollection
+    public class GridLineSizeCollection : IPaddedEditableLineSizeHost
     {
         private readonly Dictionary<int, double> sizes = new Dictionary<int, double>();
         private readonly Dictionary<int, double> charCounts = new Dictionary<int, double>();
@@ -272,5 +272,26 @@ namespace LantaDex.ReportComponent.GridControl
                 dictionary[pair.Key + delta] = pair.Value;
             }
         }
+    }
+
+    /// <summary>
+    /// Lines whose sizes can be read and set by index.
+    /// </summary>
+    public interface IEditableLineSizeHost
+    {
+        /// <summary>The size of a line.</summary>
+        double this[int index] { get; set; }
+
+        /// <summary>Number of lines.</summary>
+        int LineCount { get; set; }
+    }
+
+    /// <summary>
+    /// Editable lines with a default size.
+    /// </summary>
+    public interface IPaddedEditableLineSizeHost : IEditableLineSizeHost
+    {
+        /// <summary>Size of a line not set on its own.</summary>
+        double DefaultLineSize { get; set; }
     }
 }

@@ -99,11 +99,11 @@ namespace LantaDex.ReportComponent.GridControl
             set { ColumnWidths.LineCount = value; }
         }
 
-        /// <summary>Rows kept in view while scrolling, the header excluded.</summary>
-        public int FrozenRows { get; set; }
+        /// <summary>Rows kept in view while scrolling, the header row included (1: none frozen).</summary>
+        public int FrozenRows { get; set; } = 1;
 
-        /// <summary>Columns kept in view while scrolling, the header excluded.</summary>
-        public int FrozenColumns { get; set; }
+        /// <summary>Columns kept in view while scrolling, the header column included (1: none frozen).</summary>
+        public int FrozenColumns { get; set; } = 1;
 
         /// <summary>Merged ranges.</summary>
         public GridCoveredCellInfoCollection CoveredCells { get; private set; }
@@ -708,6 +708,14 @@ namespace LantaDex.ReportComponent.GridControl
         public void InvalidateVisual()
         {
             InvalidateCell(GridRangeInfo.Table());
+        }
+
+        /// <summary>
+        /// Asks the views to draw every cell again; the flag (redraw at once) changes nothing here.
+        /// </summary>
+        public void InvalidateVisual(bool immediate)
+        {
+            InvalidateVisual();
         }
 
         #endregion

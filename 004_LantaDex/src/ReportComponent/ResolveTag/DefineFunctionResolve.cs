@@ -1,5 +1,6 @@
 using LantaDex.ReportComponent.Model;
 using LantaDex.ReportComponent.SerializeTemplate;
+using LantaDex.RTDB.DB.Entity.SEG;
 using System.Data;
 
 namespace LantaDex.ReportComponent.ResolveTag

@@ -2,6 +2,7 @@ using LantaDex.IOC.BB.CellDataFormat;
 using LantaDex.IOC.BB.XlsIo.Import;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.ExcelExtension;
+using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridControl.GraphicCell;
 using LantaDex.ReportComponent.Model;
 using LantaDex.ReportComponent.SerializeTemplate;

@@ -349,7 +349,7 @@ namespace LantaDex.ReportComponent.XlsIo
         private void SetOeeReportCell(GridModel grid, ModelObject model)
         {
             // Type is a bit set, so an OEE sheet may carry other flags as well.
-            if ((model.Type & (int)SheetType.OEE_REPORT) == (int)SheetType.OEE_REPORT)
+            if ((model.Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
             {
                 // The locked width is 10 columns, plus one per planned or unplanned item with
                 // HasPlan, plus one per enabled rate. For example, two planned items, one

@@ -1,6 +1,7 @@
 using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.Resources;
 using DIAView.Common.Helpers;
+using DIAView.Common.Mvvm;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.RTDB.Config.HistGroupsStorage.ViewModel;
 using SCADA.RTDB.Framework;

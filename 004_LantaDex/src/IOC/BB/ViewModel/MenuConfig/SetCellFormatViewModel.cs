@@ -65,7 +65,7 @@ namespace LantaDex.IOC.BB.ViewModel.MenuConfig
         {
             get
             {
-                return DIAView.Common.Util.EnumUtil.GetValues<CellFormatEnum>(typeof(CellFormatEnum), "DiaView.IOC.BB");
+                return DIAView.Common.Util.EnumUtil.GetValues<CellFormatEnum>(typeof(CellFormatEnum), "LantaDex.ReportComponent");
             }
         }
 
