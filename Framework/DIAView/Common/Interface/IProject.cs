@@ -21,6 +21,16 @@ namespace DIAView.Common.Interface
         /// The objects scripts of the project can use.
         /// </summary>
         DIAView.Common.Script.UserProgramInterface ProgramInterface { get; }
+
+        /// <summary>
+        /// The project's objects that scripts reach by name (Var, Alarm, DbAccess, ...).
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, object> Objects { get; }
+
+        /// <summary>
+        /// The script command objects of the project, by name.
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, object> Commands { get; }
     }
 
     /// <summary>
@@ -37,6 +47,28 @@ namespace DIAView.Common.Interface
     {
         /// <summary>
         /// Writes every changed device.
+        /// </summary>
+        void SaveAll();
+    }
+
+    /// <summary>
+    /// The alarms configured in the designer.
+    /// </summary>
+    public interface IAlarmDevCommand
+    {
+        /// <summary>
+        /// Writes every changed alarm.
+        /// </summary>
+        void SaveAll();
+    }
+
+    /// <summary>
+    /// The variables configured in the designer.
+    /// </summary>
+    public interface IVariableDevCommand
+    {
+        /// <summary>
+        /// Writes every changed variable.
         /// </summary>
         void SaveAll();
     }

@@ -91,6 +91,38 @@ namespace SCADA.RTDB.Framework
         /// </summary>
         public DIAView.Common.Script.UserProgramInterface ProgramInterface { get; } = new DIAView.Common.Script.UserProgramInterface();
 
+        /// <summary>
+        /// The project's objects that scripts reach by name: the root groups of its variables, alarms and databases.
+        /// </summary>
+        public IDictionary<string, object> Objects
+        {
+            get
+            {
+                var objects = new Dictionary<string, object>();
+                var variables = ServerApplets["Variable"] as SCADA.RTDB.Model.Variable.VariableApplet;
+                if (variables != null)
+                {
+                    objects["Var"] = variables.RootGroup;
+                }
+                var alarms = ServerApplets["Alarm"] as SCADA.RTDB.Model.Alarm.AlarmApplet;
+                if (alarms != null)
+                {
+                    objects["Alarm"] = alarms.RootGroup;
+                }
+                var databases = ServerApplets["Database"] as SCADA.RTDB.Model.Database.DbApplet;
+                if (databases != null)
+                {
+                    objects["DbAccess"] = databases.RootGroup;
+                }
+                return objects;
+            }
+        }
+
+        /// <summary>
+        /// The script command objects of the project, by name; filled by whoever provides them.
+        /// </summary>
+        public IDictionary<string, object> Commands { get; } = new Dictionary<string, object>();
+
         public string GetProjectId()
         {
             return ProjectSetting.ProjectId;
