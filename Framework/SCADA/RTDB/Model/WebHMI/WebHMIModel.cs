@@ -69,5 +69,34 @@ namespace SCADA.RTDB.Model.WebHMI
         {
             WebHmiAppletConfiguration.ProjectDirectory = ProjectContext?.Project.GetProjectDirectory();
         }
+
+        /// <summary>
+        /// The web pages by name, each with its full path.
+        /// </summary>
+        public Dictionary<string, string> GetWebGraphicPages()
+        {
+            return ToDictionary(WebHmiAppletConfiguration.WebHMIAppletConfigurationElement.GraphicPages);
+        }
+
+        /// <summary>
+        /// The start pages by name, each with its full path.
+        /// </summary>
+        public Dictionary<string, string> GetStartPages()
+        {
+            return ToDictionary(WebHmiAppletConfiguration.WebHMIAppletConfigurationElement.StartPages);
+        }
+
+        private Dictionary<string, string> ToDictionary(WebHMIPageCollection pages)
+        {
+            var result = new Dictionary<string, string>();
+            var directory = WebHmiAppletConfiguration.ProjectDirectory;
+            foreach (var page in pages)
+            {
+                result[page.Name] = string.IsNullOrEmpty(directory) || System.IO.Path.IsPathRooted(page.Path)
+                    ? page.Path
+                    : System.IO.Path.Combine(directory, page.Path);
+            }
+            return result;
+        }
     }
 }
