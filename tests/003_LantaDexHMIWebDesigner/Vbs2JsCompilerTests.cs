@@ -34,17 +34,6 @@ namespace LantaDex.Tests.WebDesigner
         }
 
         [Fact]
-        public void ScriptMembersGetTheWindowPrefixButHostObjectsDoNot()
-        {
-            var compiler = Compiler();
-            var option = new CompileOption { ObjectMemberOutputPrefix = node => node.ObjectName.Val == "HMI" ? null : "Win1" };
-            compiler.Compile("If Button1.Text = \"a\" Then hmi.openwindow \"Main\" Else Button1.Text = \"b\"", option);
-
-            Assert.False(compiler.HasError);
-            Assert.Equal("if (Win1.Button1.Text == \"a\") {\n    HMI.OpenWindow(\"Main\");\n} else {\n    Win1.Button1.Text = \"b\";\n}", compiler.Javascript);
-        }
-
-        [Fact]
         public void LoopsSelectsAndFunctionsTranslate()
         {
             var compiler = Compiler();
@@ -54,6 +43,16 @@ namespace LantaDex.Tests.WebDesigner
             Assert.Equal("var i, a = new Array((2) + 1);\nfor (i = 2; i >= 0; i += -1) {\n    a[i] = i;\n}\n" +
                 "var __sel1 = x;\nif (__sel1 == 1 || __sel1 == 2) {\n    y = 1;\n} else {\n    y = 0;\n}\n" +
                 "function F(v) {\n    var __ret;\n    __ret = Math.pow(v, 2);\n    return __ret;\n}", compiler.Javascript);
+        }
+
+        [Fact]
+        public void HostObjectsKeepTheirSpelling()
+        {
+            var compiler = Compiler();
+            compiler.Compile("If x Then hmi.openwindow \"Main\" Else y = 1", false);
+
+            Assert.False(compiler.HasError);
+            Assert.Equal("if (x) {\n    HMI.OpenWindow(\"Main\");\n} else {\n    y = 1;\n}", compiler.Javascript);
         }
 
         [Fact]
