@@ -15,7 +15,7 @@ namespace LantaDex.HMI.ClientService.History
     /// routed by the record command name. A reply that is missing or of the wrong container type
     /// comes back as null, not as an empty table.
     /// </summary>
-    public class HistoryApplet : IServiceApplet
+    public class HistoryApplet : IServiceApplet, Core.HMI.DataInterface.IHistoryApplet
     {  
         /// <summary>
         /// Set only in Start, so any query made before Start sends a null command name. It is

@@ -20,5 +20,7 @@ namespace LantaDex.HMI.Core.HMI.DataInterface
         public IRecipeFileApplet IRecipeFileApplet { get; set; }
 
         public IReportApplet IReportApplet { get; set; }
+
+        public IHistoryApplet IHistoryApplet { get; set; }
     }
 }

@@ -16,5 +16,11 @@ namespace LantaDex.HMI.Core.HMI.DataInterface
 
         /// <summary>1 when the variable is recorded linearly, else 0.</summary>
         int GetVarType(string varPath);
+
+        /// <summary>The rule names of a record, comma-separated, or null.</summary>
+        string GetAllRulesbyVar(string varPath);
+
+        /// <summary>The cycle rule of the name, or null.</summary>
+        ICycleRule GetCycleRule(string cycleName);
     }
 }
