@@ -31,6 +31,32 @@ namespace LantaDex.HMI.ClientService.Common
             return HmiManager.GetInstance().DataManager.IHistGroupsStorageApplet.GetHistGroupsStoragDtList();
         }
 
+        /// <summary>
+        /// The history storage groups keeping only the items whose expression is a variable of the
+        /// type "All", "Double", "Boolean" or "String" (another type keeps none).
+        /// </summary>
+        public List<DataTable> GetHistoryVariableGroups(string type)
+        {
+            var groups = GetHistoryVariableGroups();
+            var variableApplet = HmiManager.GetInstance().DataManager.IVariableApplet;
+            if (groups == null) return null;
+            System.Predicate<string> predicate = p => type == "All";
+            if (type == "Double") predicate = variableApplet.IsAnalogVariable;
+            else if (type == "Boolean") predicate = variableApplet.IsDigitalVariable;
+            else if (type == "String") predicate = variableApplet.IsTextVariable;
+            var result = new List<DataTable>();
+            foreach (var group in groups)
+            {
+                var filtered = group.Clone();
+                foreach (DataRow row in group.Rows)
+                {
+                    if (predicate(row["Expression"].ToString())) filtered.ImportRow(row);
+                }
+                result.Add(filtered);
+            }
+            return result;
+        }
+
         public Dictionary<string, string> GetHistoryVarsForProject()
         {
             var result = new Dictionary<string, string>();

@@ -18,6 +18,9 @@ namespace LantaDex.HMI.Core.Core
         /// <summary>The history storage groups, one table each.</summary>
         List<DataTable> GetHistoryVariableGroups();
 
+        /// <summary>The history storage groups with only the variables of the type "All", "Double", "Boolean" or "String".</summary>
+        List<DataTable> GetHistoryVariableGroups(string type);
+
         /// <summary>History variables by name, with their paths.</summary>
         Dictionary<string, string> GetHistoryVarsForProject();
 
