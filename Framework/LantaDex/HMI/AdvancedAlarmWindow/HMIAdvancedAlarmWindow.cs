@@ -17,6 +17,16 @@ namespace LantaDex.HMI.AdvancedAlarmWindow
         }
 
         /// <summary>
+        /// The size of the toolbar icons.
+        /// </summary>
+        public enum AlarmIcoSizeType
+        {
+            Large,
+            Small,
+            Minimum
+        }
+
+        /// <summary>
         /// The tab shown first.
         /// </summary>
         public AlarmTabEnum StartTab { get; set; }
