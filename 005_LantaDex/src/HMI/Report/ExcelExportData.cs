@@ -48,7 +48,8 @@ namespace LantaDex.HMI.Report
             // A template with no sheets opens nothing and writes no file.
             if (mo == null || mo.Count == 0) return;
 
-            int sheetIndex = 0;
+            // Advanced at the top of each pass, so a skipped sheet still moves to the next index.
+            int sheetIndex = -1;
             var exp = new GridHistoryData();
 
             exp.OpenExcelTemplate(excelTempate, filename);
@@ -57,6 +58,7 @@ namespace LantaDex.HMI.Report
 
             foreach (ModelObject item in mo)
             {
+                sheetIndex++;
                 DIAView.Common.Helpers.QueryTime q = new DIAView.Common.Helpers.QueryTime();
 
                 // A sheet with no query-time entry gets no data.
@@ -117,8 +119,6 @@ namespace LantaDex.HMI.Report
                     DataTable dtable = service.GetTable(q.StartTime, q.EndTime, q.InternelTime, string.Join(",", conditions), q.RuleName, string.Join(",", types.ToArray()));
 
                     exp.OpenDataTemplateForDataTable(sheetIndex, dtable, item);
-
-                    sheetIndex++;
                 }
                 else
                 {

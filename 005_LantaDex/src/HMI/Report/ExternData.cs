@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows;
 using DIAView.Common;
 using LantaDex.HMI.Core.Core;
-using LantaDex.HMI.Core.Utilities;
 using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.Interfaces;
 using HistoryVariableEntity = LantaDex.ReportComponent.Interfaces.HistoryVariableEntity;

@@ -1,4 +1,3 @@
-using LantaDex.HMI.Core.Utilities;
 
 namespace LantaDex.HMI.Report
 {

@@ -1074,8 +1074,8 @@ namespace LantaDex.HMI.Report
             {
                 foreach (string color in fontGroup.Split('|'))
                 {
-                    // A colour is accepted only when ColorUtil.IsIllegalHexadecimal returns true.
-                    if (!ColorUtil.IsIllegalHexadecimal(color))
+                    // A colour is accepted only as hexadecimal digits, e.g. FF0000.
+                    if (ColorUtil.IsIllegalHexadecimal(color))
                     {
                         CoreLogger.Error("Font Color:" + color + " error");
                         return false;
@@ -1087,7 +1087,7 @@ namespace LantaDex.HMI.Report
             {
                 foreach (string color in backgroundGroup.Split('|'))
                 {
-                    if (!ColorUtil.IsIllegalHexadecimal(color))
+                    if (ColorUtil.IsIllegalHexadecimal(color))
                     {
                         CoreLogger.Error("Background Color:" + color + " error");
                         return false;
@@ -1612,7 +1612,7 @@ namespace LantaDex.HMI.Report
                 _workBookTime[sheetIndex].InternelTime,
                 string.Join(",", conditionArray),
                 string.Join(",", typeArray),
-                _workBookTime[_activeWorksheet].RuleName,
+                _workBookTime[sheetIndex].RuleName,
                 IntervalUnit);
         }
 

@@ -2,7 +2,6 @@ using LantaDex.IOC.BB.CellDataFormat;
 using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.Utility;
 using NPOI.HSSF.Util;
-using NPOI.Openxml4Net.OPC;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.Streaming;
@@ -11,7 +10,7 @@ using NPOI.OpenXmlFormats.Dml;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using NPOI.OpenXmlFormats.Dml.WordProcessing;
 
 namespace LantaDex.RENNOTIX.BB
@@ -86,11 +85,11 @@ namespace LantaDex.RENNOTIX.BB
         }
         public static void SetBackgroundColor(ICellStyle cellStyle, ISheet sheet, string colorStr)
         {
-            // Goes on only when ColorUtil.IsIllegalHexadecimal returns true for the string;
-            // otherwise the style is left unchanged.
-            if (!ColorUtil.IsIllegalHexadecimal(colorStr))
+            // Goes on only for hexadecimal digits such as FF0000; otherwise the style is left
+            // unchanged.
+            if (ColorUtil.IsIllegalHexadecimal(colorStr))
                 return;
-            var color = (Color)System.Windows.Media.ColorConverter.ConvertFromString(colorStr);
+            var color = (Color)System.Windows.Media.ColorConverter.ConvertFromString("#" + colorStr);
             short colorIndex;
             // .xls styles need a palette index; other style types get the RGB value directly. A
             // style that is not XSSFCellStyle is left unchanged.
@@ -112,14 +111,14 @@ namespace LantaDex.RENNOTIX.BB
             }
         }
         /// <summary>
-        /// Same check as SetBackgroundColor: unless IsIllegalHexadecimal returns true, the font is
+        /// Same check as SetBackgroundColor: unless the colour is hexadecimal digits, the font is
         /// left unchanged.
         /// </summary>
         public static void SetFontColor(ICellStyle cellStyle, ISheet sheet, string colorStr)
         {
-            if (!ColorUtil.IsIllegalHexadecimal(colorStr))
+            if (ColorUtil.IsIllegalHexadecimal(colorStr))
                 return;
-            var color = (Color)System.Windows.Media.ColorConverter.ConvertFromString(colorStr);
+            var color = (Color)System.Windows.Media.ColorConverter.ConvertFromString("#" + colorStr);
             if (sheet is NPOI.HSSF.UserModel.HSSFSheet)
             {
                 short index = GetXLColor(color, sheet);

@@ -42,7 +42,6 @@ using LantaDex.HMI.Controls.Printer;
 using System.ServiceModel;
 using LantaDex.HMI.DataSources.ClientService;
 using System.Windows.Threading;
-using Telerik.Windows.Controls;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using LantaDex.HMI.Report.Implement.VariablesTrigger.Helper;

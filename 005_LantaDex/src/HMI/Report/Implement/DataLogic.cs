@@ -401,8 +401,8 @@ namespace LantaDex.HMI.Report.Implement
                                 if (_viewAction.DateTimeFormat == "")
                                 {
                                     firstChr = firstChr.Replace(type,
-                                        (DateTime.Now.Year - 1911).ToString() + DateTime.Now.Month.ToString().PadLeft(2) +
-                                        DateTime.Now.Day.ToString().PadLeft(2));
+                                        (DateTime.Now.Year - 1911).ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') +
+                                        DateTime.Now.Day.ToString().PadLeft(2, '0'));
                                 }
                                 else
                                 {

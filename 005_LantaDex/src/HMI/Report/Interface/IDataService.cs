@@ -1,4 +1,4 @@
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.HMI.DataSources.Interface;
 using System.Collections.Generic;
 

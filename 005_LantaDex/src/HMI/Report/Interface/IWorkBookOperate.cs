@@ -1,4 +1,4 @@
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.ReportComponent;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.ViewModel;
 

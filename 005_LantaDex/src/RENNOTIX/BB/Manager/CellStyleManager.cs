@@ -1,5 +1,5 @@
 extern alias ns2;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using LantaDex.ReportComponent.XlsIo;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

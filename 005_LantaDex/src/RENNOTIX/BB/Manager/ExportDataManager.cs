@@ -6,7 +6,6 @@ using System.Windows;
 using System.Threading.Tasks;
 using LantaDex.HMI.Core.Common;
 using LantaDex.IOC.BB.XlsIo.Export.ImageComponent;
-using LantaDex.IOC.TBA.Model;
 using LantaDex.RENNOTIX.BB.XlsIo;
 using LantaDex.RENNOTIX.BB.XlsIo.Export;
 using LantaDex.ReportComponent;
@@ -23,9 +22,7 @@ using System.Windows.Threading;
 using System.IO;
 using NPOI.SS.UserModel;
 
-using AppExp = LantaDex.IOC.BB.Helper.ApplicationExceptionHelper;
 using Logger = DIAView.Common.Log.Logger;
-using LocalResources = LantaDex.RENNOTIX.BB.Properties.Resources;
 using LantaDex.RENNOTIX.BB.Views;
 using LantaDex.RENNOTIX.BB.ViewModels;
 using LantaDex.IOC.BB.Model.ReportData;
@@ -132,8 +129,8 @@ namespace LantaDex.RENNOTIX.BB.Manager
             {
                 var dic = new Dictionary<ReportTemplateType, IFillData>();
                 int types = item.Model.Type;
-                // History, OEE and GUIDE are exclusive: only the first matching flag, in that
-                // order, gets a filler. SUB, SQL, EXTERNALDATA and ExternalChart are each added on
+                // History, OEE and ReportSetup are exclusive: only the first matching flag, in that
+                // order, gets a filler. SubSheet, Sql, EXTERNALDATA and ExternalChart are each added on
                 // top independently.
                 if ((types & (int)ReportTemplateType.History) == (int)ReportTemplateType.History)
                 {
@@ -143,19 +140,19 @@ namespace LantaDex.RENNOTIX.BB.Manager
                 {
                     dic.Add(ReportTemplateType.OEE, new FillOeeData(item));
                 }
-                else if ((types & (int)ReportTemplateType.GUIDE) == (int)ReportTemplateType.GUIDE)
+                else if ((types & (int)ReportTemplateType.ReportSetup) == (int)ReportTemplateType.ReportSetup)
                 {
-                    dic.Add(ReportTemplateType.GUIDE, new FillReportWizardData(item));
+                    dic.Add(ReportTemplateType.ReportSetup, new FillReportWizardData(item));
                 }
 
-                if ((types & (int)ReportTemplateType.SUB) == (int)ReportTemplateType.SUB)
+                if ((types & (int)ReportTemplateType.SubSheet) == (int)ReportTemplateType.SubSheet)
                 {
-                    dic.Add(ReportTemplateType.SUB, new FillSubData(item));
+                    dic.Add(ReportTemplateType.SubSheet, new FillSubData(item));
                 }
 
-                if ((types & (int)ReportTemplateType.SQL) == (int)ReportTemplateType.SQL)
+                if ((types & (int)ReportTemplateType.Sql) == (int)ReportTemplateType.Sql)
                 {
-                    dic.Add(ReportTemplateType.SQL, new FillSqlData(item));
+                    dic.Add(ReportTemplateType.Sql, new FillSqlData(item));
                 }
 
                 if ((types & (int)ReportTemplateType.EXTERNALDATA) == (int)ReportTemplateType.EXTERNALDATA)

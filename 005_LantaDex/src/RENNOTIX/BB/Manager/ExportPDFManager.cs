@@ -1,5 +1,5 @@
 extern alias ns2;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using LantaDex.RENNOTIX.BB.Interface;
 using LantaDex.RENNOTIX.BB.ViewModels;
 using LantaDex.ReportComponent.Helper;

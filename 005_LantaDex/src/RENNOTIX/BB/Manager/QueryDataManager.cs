@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.IOC.BB.Model.SqlConfig;
 
 namespace LantaDex.RENNOTIX.BB.Manager

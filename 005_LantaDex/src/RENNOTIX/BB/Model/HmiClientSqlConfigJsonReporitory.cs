@@ -1,5 +1,5 @@
 using System.Linq;
-using LantaDex.Common.Helpers;
+using DIAView.Common.Helpers;
 using LantaDex.IOC.BB.Helper;
 using LantaDex.IOC.BB.Model.SqlConfig;
 using System;

@@ -31,7 +31,7 @@ namespace LantaDex.RENNOTIX.BB.Query
         /// as string. Returns null for a null or empty source, and the source itself when no
         /// indexes are given.
         /// </summary>
-        protected DataTable GetDateTimeTypeDataTable(DataTable dtSource, int[] indexes)
+        protected DataTable GetDateTimeTypeDataTable(DataTable dtSource, params int[] indexes)
         {
             if (dtSource == null || dtSource.Rows.Count == 0)
                 return null;

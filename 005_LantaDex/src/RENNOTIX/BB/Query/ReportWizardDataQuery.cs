@@ -13,7 +13,6 @@ using LantaDex.IOC.BB;
 using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.XlsIo.Export;
 using LantaDex.IOC.BB.XlsIo.Export.ImageComponent;
-using LantaDex.IOC.TBA.Model;
 using LantaDex.RENNOTIX.BB.Interface;
 using LantaDex.RENNOTIX.BB.Views;
 using LantaDex.RENNOTIX.BB.XlsIo;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using NPOI.SS.UserModel;
 using LantaDex.ReportComponent.ExcelFormat;
 using LantaDex.ReportComponent.ExcelExtension;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using LantaDex.RENNOTIX.BB.XlsIo.Export;
 
 namespace LantaDex.RENNOTIX.BB.XlsIo
