@@ -1,11 +1,76 @@
+using System.Windows;
+using System.Windows.Controls;
 using SCADA.HMI.Windows.HMIControls;
 
 namespace LantaDex.HMI.Core.HMI.Core
 {
     /// <summary>
-    /// Base of the advanced controls (charts, gauges, alarm window, report, browser).
+    /// Base of the advanced controls (charts, gauges, alarm window, report, browser). A control
+    /// that wraps another shows it once loaded; the runtime starts, pauses and stops it with its
+    /// window.
     /// </summary>
     public class HMIAdvancedControl : HMIControl
     {
+        public HMIAdvancedControl()
+        {
+            Loaded += (sender, e) =>
+            {
+                if (Content == null && InternalElement != null)
+                {
+                    Content = InternalElement;
+                }
+            };
+        }
+
+        /// <summary>
+        /// The control this one wraps, or null.
+        /// </summary>
+        protected virtual Control AdvancedControl
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// The element shown inside this control (the wrapped control by default).
+        /// </summary>
+        public virtual FrameworkElement InternalElement
+        {
+            get { return AdvancedControl; }
+        }
+
+        /// <summary>
+        /// The window holding the control opened.
+        /// </summary>
+        public virtual void Start()
+        {
+        }
+
+        /// <summary>
+        /// The window holding the control closes.
+        /// </summary>
+        public virtual void Stop()
+        {
+        }
+
+        /// <summary>
+        /// The window's logic is paused (the window is hidden).
+        /// </summary>
+        public virtual void LogicPause()
+        {
+        }
+
+        /// <summary>
+        /// The window's logic resumes.
+        /// </summary>
+        public virtual void LogicRecover()
+        {
+        }
+
+        /// <summary>
+        /// The runtime's language changed.
+        /// </summary>
+        public virtual void LanguageChanged()
+        {
+        }
     }
 }
