@@ -12,7 +12,6 @@ using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
 using LantaDex.HMI.DataSources.Applet;
 using LantaDex.HMI.DataSources.DataProvider;
-using LantaDex.HMI.DataSources.Model;
 using LantaDex.HMI.Report.Implement;
 using LantaDex.HMI.Report.Interface;
 using LantaDex.IOC.BB.Model;

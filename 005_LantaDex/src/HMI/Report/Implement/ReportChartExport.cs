@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using LantaDex.HMI.Core;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Helper;
-using LantaDex.ReportComponent.ControlInput;
 using System.Data;
 using DIAView.Common.Helpers;
 

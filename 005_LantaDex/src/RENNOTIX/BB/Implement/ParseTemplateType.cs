@@ -97,10 +97,10 @@ namespace LantaDex.RENNOTIX.BB.Implement
                 {
                     return false;
                 }
-                ReportTypeEnum reportType = ReportTypeEnum.VAL;
+                ReportTypeEnum reportType = ReportTypeEnum.No;
                 try
                 {
-                    // Enum.Parse is case-sensitive. A name that fails to parse, or VAL, means the
+                    // Enum.Parse is case-sensitive. A name that fails to parse, or No, means the
                     // sheet is not a wizard.
                     reportType = (ReportTypeEnum)Enum.Parse(typeof(ReportTypeEnum), showText.Substring(0, i));
                 }
@@ -108,7 +108,7 @@ namespace LantaDex.RENNOTIX.BB.Implement
                 {
                     return false;
                 }
-                if (reportType == ReportTypeEnum.VAL)
+                if (reportType == ReportTypeEnum.No)
                 {
                     return false;
                 }

@@ -15,7 +15,6 @@ using LantaDex.IOC.BB.Helper;
 using LantaDex.RENNOTIX.BB.Interface;
 using LantaDex.IOC.BB.XlsIo.Export;
 using LantaDex.ReportComponent.Helper;
-using LantaDex.ReportComponent.Aggregator.Messages.ToInputArea;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.SerializeTemplate;
 using System.Windows.Threading;

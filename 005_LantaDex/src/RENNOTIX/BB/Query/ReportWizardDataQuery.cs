@@ -154,7 +154,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                             values[j] = Math.Round((double)temp[j] / count, 1);
                         }
                         break;
-                    case ValueTypeEnum.Minimum:
+                    case ValueTypeEnum.Min:
                         for (int j = 0; j < values.Length; j++)
                         {
                             values[j] = double.MaxValue;
@@ -177,7 +177,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                             count++;
                         }
                         break;
-                    case ValueTypeEnum.Maximum:
+                    case ValueTypeEnum.Max:
                         for (int j = 0; j < values.Length; j++)
                         {
                             values[j] = double.MinValue;
@@ -202,8 +202,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                             count++;
                         }
                         break;
-                    case ValueTypeEnum.LastValue:
-                    case ValueTypeEnum.NULL:
+                    case ValueTypeEnum.Basic:
                         if (index != rows.Length)
                         {
                             var time = DateTime.Parse(rows[index][0].ToString());
@@ -287,7 +286,7 @@ namespace LantaDex.RENNOTIX.BB.Query
             var dialogResult = win.ShowDialog();
 
             int timeCount = reportItem.TimeCount;
-            if (reportItem.ReportType == ReportTypeEnum.ThreeTimeDaySample)
+            if (reportItem.ReportType == ReportTypeEnum.Month)
             {
                 timeCount = 31;
             }
@@ -323,23 +322,23 @@ namespace LantaDex.RENNOTIX.BB.Query
 
         private TimeSpan GetCurrentTimeSpan(ReportItem item)
         {
-            // Months are approximated as 30 days. TwoHour still uses 1-hour buckets and
-            // ThreeTimeDaySample 1-day buckets. Any other type returns TimeSpan.MaxValue, which
+            // Months are approximated as 30 days. Day still uses 1-hour buckets and Month
+            // 1-day buckets. Any other type returns TimeSpan.MaxValue, which
             // makes the first DateTime.Add in FilterByFetchType throw.
             TimeSpan spanFilter = TimeSpan.MaxValue;
             switch (item.ReportType)
             {
-                case ReportTypeEnum.OneHour:
-                case ReportTypeEnum.TwoHour:
+                case ReportTypeEnum.Class:
+                case ReportTypeEnum.Day:
                     spanFilter = new TimeSpan(1, 0, 0);
                     break;
-                case ReportTypeEnum.OneTimeDaySample:
-                case ReportTypeEnum.ThreeTimeDaySample:
+                case ReportTypeEnum.Week:
+                case ReportTypeEnum.Month:
                     spanFilter = new TimeSpan(1 * 24, 0, 0);
                     break;
-                case ReportTypeEnum.OneTimeMonthSample:
-                case ReportTypeEnum.ThreeTimeMonthSample:
-                case ReportTypeEnum.SixTimeMonthSample:
+                case ReportTypeEnum.Year:
+                case ReportTypeEnum.Quarter:
+                case ReportTypeEnum.HalfYear:
                     spanFilter = new TimeSpan(30 * 24, 0, 0);
                     break;
                 default:

@@ -176,7 +176,7 @@ namespace LantaDex.RENNOTIX.BB.Views
 
             switch (chartType)
             {
-                case SeriesTypeEnum.ColumnSeries:
+                case SeriesTypeEnum.Column:
                     //柱状图
                     foreach (string name in listKeysName)
                     {
@@ -191,7 +191,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.StackingColumnSeries:
+                case SeriesTypeEnum.StackColumn:
                     //堆叠柱状图
                     foreach (string name in listKeysName)
                     {
@@ -206,7 +206,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.StackingColumn100Series:
+                case SeriesTypeEnum.StackColumn100:
                     //百分比堆叠柱状图
                     foreach (string name in listKeysName)
                     {
@@ -221,7 +221,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.BarSeries:
+                case SeriesTypeEnum.Bar:
                     //条形图
                     foreach (string name in listKeysName)
                     {
@@ -236,7 +236,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.StackingBarSeries:
+                case SeriesTypeEnum.StackBar:
                     //堆叠条形图
                     foreach (string name in listKeysName)
                     {
@@ -251,7 +251,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.StackingBar100Series:
+                case SeriesTypeEnum.StackBar100:
                     //百分比堆叠条形图
                     foreach (string name in listKeysName)
                     {
@@ -266,7 +266,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.LineSeries:
+                case SeriesTypeEnum.Line:
                     //线型
                     foreach (string name in listKeysName)
                     {
@@ -281,7 +281,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.SplineSeries:
+                case SeriesTypeEnum.Spline:
                     //曲线图
                     foreach (string name in listKeysName)
                     {
@@ -296,7 +296,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.PieSeries:
+                case SeriesTypeEnum.Pie:
                     //饼图
                     {
                         var listPieData = new List<SeriesModel>();
@@ -328,7 +328,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.AreaSeries:
+                case SeriesTypeEnum.Area:
                     //区域图
                     foreach (string name in listKeysName)
                     {
@@ -343,7 +343,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.StackingArea100Series:
+                case SeriesTypeEnum.Area100:
                     //百分比堆叠区域图
                     foreach (string name in listKeysName)
                     {
@@ -358,7 +358,7 @@ namespace LantaDex.RENNOTIX.BB.Views
                         chart.Series.Add(series);
                     }
                     break;
-                case SeriesTypeEnum.ScatterSeries:
+                case SeriesTypeEnum.Scatter:
                     //散点图
                     foreach (string name in listKeysName)
                     {

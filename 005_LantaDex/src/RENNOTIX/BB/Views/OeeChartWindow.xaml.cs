@@ -44,8 +44,8 @@ namespace LantaDex.RENNOTIX.BB.Views
 		private bool _aver = true;
 		private void AddSeries()
 		{
-			DiaView.ChartsComponent.LineSeries lineSeries = new DiaView.ChartsComponent.LineSeries();
-			lineSeries.LegendIcon = DiaView.ChartsComponent.ChartLegendIcon.Circle;
+			LantaDex.ChartsComponent.LineSeries lineSeries = new LantaDex.ChartsComponent.LineSeries();
+			lineSeries.LegendIcon = LantaDex.ChartsComponent.ChartLegendIcon.Circle;
 			lineSeries.Label = "OEE";
 			lineSeries.Interior = new SolidColorBrush(Colors.Blue);
 			lineSeries.XBindingPath = "Brand";
@@ -83,8 +83,8 @@ namespace LantaDex.RENNOTIX.BB.Views
 
 			if (_aver)
 			{
-				DiaView.ChartsComponent.LineSeries averLineSeries = new DiaView.ChartsComponent.LineSeries();
-				averLineSeries.LegendIcon = DiaView.ChartsComponent.ChartLegendIcon.Circle;
+				LantaDex.ChartsComponent.LineSeries averLineSeries = new LantaDex.ChartsComponent.LineSeries();
+				averLineSeries.LegendIcon = LantaDex.ChartsComponent.ChartLegendIcon.Circle;
 				averLineSeries.Label = "AVERAGE OEE";
 				averLineSeries.Interior = new SolidColorBrush(Colors.Red);
 				averLineSeries.XBindingPath = "Brand";

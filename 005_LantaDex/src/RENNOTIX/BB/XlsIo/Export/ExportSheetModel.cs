@@ -4,7 +4,6 @@ using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.Model.SqlConfig;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.ViewModel;
-using LantaDex.ReportComponent.ViewModel.SqlConfig;
 
 // ReSharper disable once CheckNamespace
 namespace LantaDex.RENNOTIX.BB.XlsIo.Export
