@@ -2,7 +2,6 @@ using DIAView.Common.BusyWindow;
 using DIAView.Common.BusyWindow.Enum;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
-using DIAView.Common.Report;
 using DIAView.Common.Resources;
 using DIAView.Common.Script;
 using LantaDex.HMI.AdvancedAlarmWindow;
@@ -1645,7 +1644,7 @@ namespace LantaDex.HMI.Report
             new ShreadSheetMainFuncs().ExportDirectDataTableForOthers(
                 dt,
                 excelPath,
-                excelVersion == 0 ? DIAView.Common.Report.ExcelVersion.Excel97to2003 : DIAView.Common.Report.ExcelVersion.Excel2007,
+                excelVersion == 0 ? LantaDex.ReportComponent.XlsIo.ExcelVersion.Excel97to2003 : LantaDex.ReportComponent.XlsIo.ExcelVersion.Excel2007,
                 false);
         }
 

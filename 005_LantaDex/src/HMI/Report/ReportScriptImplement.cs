@@ -175,7 +175,7 @@ namespace LantaDex.HMI.Report
 
         public DataSet ImportExcelToDataSet(string filename, int rowHeaderIndex, int startRowIndex, int endRowIndex)
         {
-            DIAView.Common.Report.ShreadSheetMainFuncs shreadSheetMainFuncs = new DIAView.Common.Report.ShreadSheetMainFuncs();
+            ShreadSheetMainFuncs shreadSheetMainFuncs = new ShreadSheetMainFuncs();
             // Indices here are one-based, and any value below 1 returns null. For example, header
             // 1, start 2 and end 10 are passed on as 0, 1 and 9.
             if (rowHeaderIndex < 1 || startRowIndex < 1 || endRowIndex < 1)

@@ -335,7 +335,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
 
                 if (tagVar == "TriggerTime" && workbook != null)
                 {
-                    LantaDex.ReportComponent.ExcelTemplate.ExportUtil.CreateOldCellFormat(cellStyle, workbook, _dateTimeFormat);
+                    LantaDex.RENNOTIX.BB.ExportUtil.CreateOldCellFormat(cellStyle, workbook, _dateTimeFormat);
                 }
                 _tagVariables.Add(new CellTagInfo(cell.RowIndex - 1, cell.ColumnIndex - 1, tagVar, mergeInfo, cellStyle.CellStyle));
             }
