@@ -67,6 +67,12 @@ namespace SCADA.RTDB.Model.HistGroupsStorage
 
         public NamedCollection<HistStorageItem> ChildHistRecordItems { get; }
 
+        /// <summary>The item of that name; null when there is none.</summary>
+        public HistStorageItem this[string name]
+        {
+            get { return ChildHistRecordItems[name]; }
+        }
+
         public HistStorageConditions HistConditions { get; set; } = new HistStorageConditions();
 
         public HistDbConn HistDbConn { get; set; } = new HistDbConn();
@@ -163,6 +169,12 @@ namespace SCADA.RTDB.Model.HistGroupsStorage
         public string Name { get; set; } = "HistGroupsStorage";
 
         public NamedCollection<HistStorageGroup> ChildHistRecordGroupCollection { get; }
+
+        /// <summary>The group of that name; null when there is none.</summary>
+        public HistStorageGroup this[string name]
+        {
+            get { return ChildHistRecordGroupCollection[name]; }
+        }
 
         [JsonIgnore]
         public HistGroupsStorageAppletContext HistGroupsStorageAppletContext
