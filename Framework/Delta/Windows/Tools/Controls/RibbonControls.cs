@@ -14,6 +14,23 @@ namespace Delta.Windows.Tools.Controls
     /// </summary>
     public class RibbonComboBox : ComboBox
     {
+        public RibbonComboBox()
+        {
+            AddHandler(System.Windows.Controls.Primitives.TextBoxBase.TextChangedEvent,
+                new TextChangedEventHandler((s, e) => OnEditTextChanged()));
+        }
+
+        /// <summary>Raised when the text typed into the editable box changes.</summary>
+        public event System.EventHandler EditTextChanged;
+
+        private void OnEditTextChanged()
+        {
+            System.EventHandler handler = EditTextChanged;
+            if (handler != null)
+            {
+                handler(this, System.EventArgs.Empty);
+            }
+        }
     }
 
     /// <summary>
