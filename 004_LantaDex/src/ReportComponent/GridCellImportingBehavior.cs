@@ -191,7 +191,7 @@ namespace LantaDex.ReportComponent
                     }
 
                     ImportExcelToGrid.ImportFromExcelToVirtualGrid(this._model.Control.Workbook,girdModel, excelCell, e.Cell.RowIndex, e.Cell.ColumnIndex);//从excel表格导入到grid虚拟格子
-                    if (girdModel != null && excelCell.CellType == CellType.FORMULA)
+                    if (girdModel != null && excelCell.CellType == CellType.Formula)
                     {
                         string formula = e.Style.Text;
                         // The leading '=' is removed before parsing. The context cell is set to

@@ -1371,6 +1371,11 @@ namespace LantaDex.ReportComponent
   public enum GridSelectionReason
   {
     /// <summary>
+    /// Specifies a Range selected when the current cell moved on by itself.
+    /// </summary>
+    IncreaseCurrentCell,
+
+    /// <summary>
     /// Specifies a Range selected by <see cref="M:LantaDex.ReportComponent.GridControl.GridSelectionList.AddRange(LantaDex.ReportComponent.GridControl.GridRangeInfo,LantaDex.ReportComponent.GridControl.GridSelectionFlags)"/>.
     /// </summary>
     SelectRange,

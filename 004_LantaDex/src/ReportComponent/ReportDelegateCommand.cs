@@ -35,6 +35,12 @@ namespace LantaDex.ReportComponent
                 execute(parameter);
             }
         }
+
+        /// <summary>Runs the command without a parameter.</summary>
+        public void Execute()
+        {
+            Execute(null);
+        }
     }
 
     /// <summary>

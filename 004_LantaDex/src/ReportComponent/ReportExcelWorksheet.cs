@@ -524,7 +524,7 @@ namespace LantaDex.ReportComponent
 							// objects and changing one in place would restyle every cell that uses
 							// it.
 							ICellStyle cellStyle = targetCell.CellStyle;
-							if (CellDataFormat.CellDataFormatter.GetDataFormatType(cellStyle.GetDataFormatString()) != MenuConfig.CellFormatEnum.DateTimeType)
+							if (IOC.BB.CellDataFormat.CellDataFormatter.GetDataFormatType(cellStyle.GetDataFormatString()) != IOC.BB.Model.MenuConfig.CellFormatEnum.DateTimeType)
 							{
 								ICellStyle dateStyle = book.CreateCellStyle();
 								dateStyle.CloneStyleFrom(cellStyle);
@@ -981,7 +981,7 @@ namespace LantaDex.ReportComponent
 			{
 				// Dates are stored as text formatted with the cell's format string, not as date
 				// numbers.
-				cell.SetCellValue(CellDataFormat.CellDataFormatter.Format(dateValue, cell.CellStyle.GetDataFormatString()));
+				cell.SetCellValue(IOC.BB.CellDataFormat.CellDataFormatter.Format(dateValue, cell.CellStyle.GetDataFormatString()));
 			}
 			else
 			{

@@ -74,17 +74,17 @@ namespace LantaDex.ReportComponent
             #region 日期控件大小切换
 
             // Any other size keeps the picker style from the XAML.
-            if (GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Small)
+            if (DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Small)
             {
-                dateTimePicker.Style = GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Small"] as Style;
+                dateTimePicker.Style = DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Small"] as Style;
             }
-            else if (GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Middle)
+            else if (DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Middle)
             {
-                dateTimePicker.Style = GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Middle"] as Style;
+                dateTimePicker.Style = DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Middle"] as Style;
             }
-            else if (GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Large)
+            else if (DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize == DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Large)
             {
-                dateTimePicker.Style = GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Large"] as Style;
+                dateTimePicker.Style = DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.GlobalDateTimeStyleResourceDictionary["DateTimePickerStyle_Large"] as Style;
             }
             #endregion
 
@@ -463,8 +463,8 @@ namespace LantaDex.ReportComponent
                         Index = 1,
                         RuleName = "m1"
                     };
-                    Log.Logger.Debug(time.StartTime.ToLongDateString());
-                    Log.Logger.Debug(time.EndTime.ToLongDateString());
+                    DIAView.Common.Log.Logger.Debug(time.StartTime.ToLongDateString());
+                    DIAView.Common.Log.Logger.Debug(time.EndTime.ToLongDateString());
                     this.MainControl.ToolBarWorkTime.QueryTimes.Add(i, ci);
                 }
                 else

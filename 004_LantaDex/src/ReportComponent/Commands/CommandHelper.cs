@@ -638,7 +638,7 @@ namespace LantaDex.ReportComponent.Commands
             var file = new ReportExcelWorksheet();
             var sheet = view.ActiveModel;
             var sheetIndex = view.TabItems.IndexOf(sheet);
-            DataSet ds = LantaDex.ReportComponent.XlsIo.ImportExcelCommon.OpenExcelToDataSet(view.Workbook, 0, 1);
+            DataSet ds = LantaDex.ReportComponent.XlsIo.ImportExcelCommon.OpenExcelToDataSet(view.Workbook, 0, 1, -1);
             // If the active sheet has no matching table in the data set, nothing is written and no
             // file is created.
             if (ds != null && ds.Tables.Count > 0 && sheetIndex < ds.Tables.Count)
@@ -2132,7 +2132,7 @@ public static ResolveChain OpenTemplateForDirectReplaceData(this DiaViewMainCont
             // A positive model reads sheet 0, any other value passes -1 to the reader. Null is
             // returned when no table comes back.
             int sheetIndex = model > 0 ? 0 : -1;
-            DataSet ds = ImportExcelCommon.OpenExcelToDataSet(view.Workbook, sheetIndex, sheetIndex + 1);
+            DataSet ds = ImportExcelCommon.OpenExcelToDataSet(view.Workbook, sheetIndex, sheetIndex + 1, -1);
             if (ds != null && ds.Tables.Count > 0)
             {
                 return ds;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using NPOI.SS.UserModel;
 
@@ -50,6 +51,52 @@ namespace LantaDex.ReportComponent.ExcelExtension
         public IRow GetRow(int rowIndex)
         {
             return Sheet.GetRow(GetRowIndex(rowIndex));
+        }
+
+        /// <summary>
+        /// Copies the template rows startIndex..endIndex, from column columnIndex on, to just below
+        /// endIndex (the rows after move down), then calls afterCopy.
+        /// </summary>
+        public void CopyContentRows(int columnIndex, int startIndex, int endIndex, Action afterCopy)
+        {
+            int first = GetRowIndex(startIndex);
+            int count = GetRowIndex(endIndex) - first + 1;
+            for (int i = 0; i < count; i++)
+            {
+                int target = first + count + i;
+                if (Sheet.GetRow(first + i) == null)
+                {
+                    Sheet.ShiftRows(target, Math.Max(target, Sheet.LastRowNum), 1);
+                    continue;
+                }
+                IRow row = Sheet.CopyRow(first + i, target);
+                for (int c = 0; c < columnIndex && c < row.LastCellNum; c++)
+                {
+                    ICell cell = row.GetCell(c);
+                    if (cell != null)
+                    {
+                        cell.SetCellType(CellType.Blank);
+                    }
+                }
+            }
+            AddInsertedRows(endIndex, count);
+            if (afterCopy != null)
+            {
+                afterCopy();
+            }
+        }
+
+        /// <summary>
+        /// Empties the cell of the template row (where it now is) in the given column.
+        /// </summary>
+        public void ClearCellContent(int rowIndex, int columnIndex)
+        {
+            IRow row = GetRow(rowIndex);
+            ICell cell = row != null ? row.GetCell(columnIndex) : null;
+            if (cell != null)
+            {
+                cell.SetCellType(CellType.Blank);
+            }
         }
 
         /// <summary>

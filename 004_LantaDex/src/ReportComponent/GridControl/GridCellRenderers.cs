@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Media;
 
 namespace LantaDex.ReportComponent.GridControl
 {
@@ -16,6 +17,9 @@ namespace LantaDex.ReportComponent.GridControl
 
         /// <summary>Moves the caret in the text being edited.</summary>
         void SetCursorPosition(int position);
+
+        /// <summary>Draws the cell's content into its rectangle.</summary>
+        void Render(DrawingContext dc, RenderCellArgs args);
     }
 
     /// <summary>
@@ -83,6 +87,11 @@ namespace LantaDex.ReportComponent.GridControl
         public void SetControlText(string text)
         {
             controlText = text;
+        }
+
+        public virtual void Render(DrawingContext dc, RenderCellArgs args)
+        {
+            GridCellPainter.DrawText(dc, args.CellRect, args.Style, args.Style.GetText(args.Style.CellValue));
         }
 
         public virtual void SetCursorPosition(int position)

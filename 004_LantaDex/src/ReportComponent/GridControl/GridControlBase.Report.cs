@@ -160,11 +160,18 @@ namespace LantaDex.ReportComponent.GridControl
             return Cursors.Arrow;
         }
 
+        /// <summary>True when column headers may be dragged to move columns.</summary>
+        public bool AllowDragColumns { get; set; } = true;
+
         /// <summary>
-        /// True when the handlers of QueryAllowDragColumn allow dragging the column.
+        /// True when dragging is on and the handlers of QueryAllowDragColumn allow dragging the column.
         /// </summary>
         public bool RaiseQueryAllowDragColumn(int column, int insertBeforeColumn, GridQueryDragColumnHeaderReason reason)
         {
+            if (!AllowDragColumns)
+            {
+                return false;
+            }
             DeltaCancelRoutedEventArgs args = new DeltaCancelRoutedEventArgs();
             EventHandler<DeltaCancelRoutedEventArgs> handler = QueryAllowDragColumn;
             if (handler != null)
@@ -358,7 +365,7 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Aligns the text of the selection: the name holds Left, Center or Right.
         /// </summary>
-        public void HorizontalAlignment(ModelObject modelObject, string alignment)
+        public void SetHorizontalAlignment(ModelObject modelObject, string alignment)
         {
             HorizontalAlignment value = ParseHorizontal(alignment);
             ChangeSelection("Align", s => s.HorizontalAlignment = value, modelObject, saved => SavedFont(saved).HorizontalAlignment = value);
@@ -367,7 +374,7 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Aligns the text of the selection vertically: the name holds Top, Middle/Center or Bottom.
         /// </summary>
-        public void VerticalAlignment(ModelObject modelObject, string alignment)
+        public void SetVerticalAlignment(ModelObject modelObject, string alignment)
         {
             VerticalAlignment value = ParseVertical(alignment);
             ChangeSelection("Align", s => s.VerticalAlignment = value, modelObject, saved => SavedFont(saved).VerticalAlignment = value);

@@ -106,6 +106,14 @@ namespace LantaDex.ReportComponent.GridControl
             return style;
         }
 
+        /// <summary>
+        /// The style a cell is drawn with.
+        /// </summary>
+        public GridRenderStyleInfo GetRenderStyleInfo(RowColumnIndex cell)
+        {
+            return GetRenderStyleInfo(cell.RowIndex, cell.ColumnIndex);
+        }
+
         /// <summary>The styles cells are drawn with.</summary>
         public GridRenderStyleInfoCollection RenderStyles { get; private set; }
 

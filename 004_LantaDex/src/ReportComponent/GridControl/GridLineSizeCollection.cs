@@ -127,6 +127,20 @@ namespace LantaDex.ReportComponent.GridControl
         }
 
         /// <summary>True when the line is hidden.</summary>
+        public bool GetHidden(int index, out int repeatValueCount)
+        {
+            bool hidden = GetHidden(index);
+            int next = index + 1;
+            while (next < lineCount && GetHidden(next) == hidden)
+            {
+                next++;
+            }
+            // The number of lines from index on that share its hidden state.
+            repeatValueCount = next - index;
+            return hidden;
+        }
+
+        /// <summary>True when the line is hidden.</summary>
         public bool GetHidden(int index)
         {
             return hidden.Contains(index);
@@ -166,6 +180,15 @@ namespace LantaDex.ReportComponent.GridControl
         {
             double count;
             return charCounts.TryGetValue(index, out count) ? count : 0;
+        }
+
+        /// <summary>Keeps the width in characters of the columns from..to.</summary>
+        public void SetCharCount(int from, int to, double count)
+        {
+            for (int i = from; i <= to; i++)
+            {
+                charCounts[i] = count;
+            }
         }
 
         /// <summary>Keeps the width of a column in characters.</summary>

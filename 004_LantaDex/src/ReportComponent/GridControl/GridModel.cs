@@ -179,6 +179,11 @@ namespace LantaDex.ReportComponent.GridControl
                 }
                 return style;
             }
+            set
+            {
+                RecordCellUndo(rowIndex, columnIndex);
+                CommitCellInfo(rowIndex, columnIndex, value ?? new GridStyleInfo(), null);
+            }
         }
 
         /// <summary>

@@ -27,6 +27,27 @@ namespace LantaDex.ReportComponent.GridControl
             IsHeader = isHeader;
         }
 
+        /// <summary>
+        /// A line at its place on a page or view: its position among the shown lines, the line, its
+        /// size, where it starts, the scroll offset, and whether it is a header or footer line.
+        /// </summary>
+        public VisibleLineInfo(int visibleIndex, int lineIndex, double size, double clippedOrigin, double scrollOffset, bool isHeader, bool isFooter)
+            : this(lineIndex, clippedOrigin, size, isHeader)
+        {
+            VisibleIndex = visibleIndex;
+            ScrollOffset = scrollOffset;
+            IsFooter = isFooter;
+        }
+
+        /// <summary>The position among the shown lines.</summary>
+        public int VisibleIndex { get; private set; }
+
+        /// <summary>How far the line is scrolled.</summary>
+        public double ScrollOffset { get; private set; }
+
+        /// <summary>True for a footer line.</summary>
+        public bool IsFooter { get; private set; }
+
         /// <summary>The line.</summary>
         public int LineIndex { get; private set; }
 

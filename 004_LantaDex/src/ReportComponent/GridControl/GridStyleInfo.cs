@@ -89,6 +89,14 @@ namespace LantaDex.ReportComponent.GridControl
         {
         }
 
+        /// <summary>
+        /// The store holding this style's values.
+        /// </summary>
+        public new GridStyleInfoStore Store
+        {
+            get { return (GridStyleInfoStore)base.Store; }
+        }
+
         protected override StyleInfoStore CreateStore()
         {
             return new GridStyleInfoStore();

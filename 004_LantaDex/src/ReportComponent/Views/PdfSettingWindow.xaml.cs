@@ -1,3 +1,4 @@
+using LantaDex.ReportComponent.PdfCvs;
 using LantaDex.ReportComponent.GridControl;
 using System.Collections.Generic;
 using System.Windows;

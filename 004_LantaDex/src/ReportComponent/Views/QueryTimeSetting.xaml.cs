@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Helper;
 using DIAView.Common.GlobalStyleParameters;
+using DIAView.Common.Helpers;
 
 namespace LantaDex.ReportComponent.Views
 {

@@ -467,8 +467,8 @@ namespace LantaDex.ReportComponent.XlsIo
 
                 for (int g = FirstCellInfo[0].Top; g <= FirstCellInfo[0].Bottom; g++)
                 {
-                    var cells = mode.Cells.FindAll(w => w.RowIndex == g);
-                    SetRowStyle(cells, mode, sheet, data.GetRowData(0));
+                    var rowCells = mode.Cells.FindAll(w => w.RowIndex == g);
+                    SetRowStyle(rowCells, mode, sheet, data.GetRowData(0));
                 }
                 // Group 0 is done, so the loop below starts from group 1; without IsFirst it
                 // starts from group 0.

@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Interactivity;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using FontFamily = System.Windows.Media.FontFamily;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 
 namespace LantaDex.ReportComponent.XlsIo
 {

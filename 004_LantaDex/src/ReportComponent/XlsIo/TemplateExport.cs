@@ -509,7 +509,7 @@ namespace LantaDex.ReportComponent.XlsIo
                         targetValue = targetCellValue.ToString();
                     }
                     //进行填充
-                    var cellValue = targetValue.PadRight(gridModel.ColumnWidths.GetCharCount(j));
+                    var cellValue = targetValue.PadRight((int)gridModel.ColumnWidths.GetCharCount(j));
                     outfile.Write(cellValue);
                 }
                 outfile.WriteLine();

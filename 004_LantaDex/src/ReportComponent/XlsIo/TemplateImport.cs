@@ -9,6 +9,7 @@ using System.Windows.Media.Imaging;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
+using FontFamily = System.Windows.Media.FontFamily;
 using LantaDex.HMI.Core.Common;
 
 using LantaDex.ReportComponent.Helper;

@@ -1,6 +1,6 @@
 using LantaDex.HMI.Core.Core;
 
-namespace LantaDex.IOC.BB.Model.SqlConfig
+namespace LantaDex.IOC.BB.ViewModel.SqlConfig
 {
     /// <summary>
     /// Tells the kind of a database column from its data type name.

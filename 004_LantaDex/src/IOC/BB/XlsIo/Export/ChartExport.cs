@@ -77,7 +77,7 @@ namespace LantaDex.IOC.BB.XlsIo.Export
             }
             catch (Exception ex)
             {
-                Log.Logger.Warn(ex.Message);
+                DIAView.Common.Log.Logger.Warn(ex.Message);
             }
         }
 
@@ -114,7 +114,7 @@ namespace LantaDex.IOC.BB.XlsIo.Export
             }
             catch (Exception ex)
             {
-                Log.Logger.Warn(ex.Message);
+                DIAView.Common.Log.Logger.Warn(ex.Message);
             }
 
         }

@@ -149,7 +149,7 @@ namespace LantaDex.IOC.BB.XlsIo.Export
                             {
                                 // A failing image is logged, and the remaining images are still
                                 // placed.
-                                Log.Logger.Error(ex.Message);
+                                DIAView.Common.Log.Logger.Error(ex.Message);
                             }
 
 
