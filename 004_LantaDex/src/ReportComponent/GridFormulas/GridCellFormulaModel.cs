@@ -611,7 +611,7 @@ namespace LantaDex.ReportComponent.GridFormulas
                 if (index > 0 && formula[index - 1] != 'n')
                 {
                     formulaDiff += index;
-                    sb = sb.Replace(oldColumn, column, formulaDiff - oldColumn.Length, column.Length);
+                    sb = sb.Replace(oldColumn, column, formulaDiff - oldColumn.Length, oldColumn.Length);
                     formula = formula.Substring(index + s.Length);
                     formulaDiff += newIndex.ToString().Length;
                 }

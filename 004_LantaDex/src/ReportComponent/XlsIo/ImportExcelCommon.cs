@@ -91,9 +91,9 @@ namespace LantaDex.ReportComponent.XlsIo
             {
                 // Columns are created only for non-empty headers, so the table can have fewer
                 // columns than the header span.
-                if (!string.IsNullOrEmpty(headerRow.Cells[i].ToString()))
+                if (!string.IsNullOrEmpty(Convert.ToString(headerRow.GetCell(i))))
                 {
-                    var columnName = headerRow.Cells[i].ToString();
+                    var columnName = Convert.ToString(headerRow.GetCell(i));
                     var column = new DataColumn();
 
                     //判斷欄位是否重複
@@ -445,9 +445,9 @@ namespace LantaDex.ReportComponent.XlsIo
                 var column = new DataColumn();
                 column.DataType = typeof(string);
 
-                if (!string.IsNullOrEmpty(headerRow.Cells[i].ToString()))
+                if (!string.IsNullOrEmpty(Convert.ToString(headerRow.GetCell(i))))
                 {
-                    var columnName = headerRow.Cells[i].ToString();
+                    var columnName = Convert.ToString(headerRow.GetCell(i));
 
                     //判斷欄位是否重複
                     if (dataTable.Columns.Contains(columnName))

@@ -181,9 +181,9 @@ namespace LantaDex.IOC.BB.Commands
                         // 'A' + ColumnIndex names the sheet column of the first variable, since
                         // grid column c is sheet column c - 1, and the grid row equals the row
                         // number. ColumnIndex 1 with 3 variables at row 5 gives "=MAX(B5:D5)" for
-                        // "Max". Single letters hold only up to column Z.
-                        char beginIndex = (char)(65 + window.ReportParam.ColumnIndex);
-                        char endIndex = (char)(65 + window.ReportParam.ColumnIndex + window.ReportParam.VariablePaths.Count - 1);
+                        // "Max".
+                        string beginIndex = GridRangeInfo.GetAlphaLabel(1 + window.ReportParam.ColumnIndex);
+                        string endIndex = GridRangeInfo.GetAlphaLabel(1 + window.ReportParam.ColumnIndex + window.ReportParam.VariablePaths.Count - 1);
                         string formula = "=" + window.ReportParam.RowStatistic[k].ToString().ToUpper() + @"(" + beginIndex.ToString() + row.ToString() + ":" + endIndex.ToString() + row.ToString() + @")";
                         AssociatedControl.ActiveGrid.CellAndControlValue(window.ReportParam.RowIndex + i, window.ReportParam.ColumnIndex + window.ReportParam.VariablePaths.Count + 1 + k, formula);
                     }
@@ -195,15 +195,15 @@ namespace LantaDex.IOC.BB.Commands
                 int cindex2 = window.ReportParam.RowIndex + window.ReportParam.TimeCount - 1;
                 for (int i = 0; i < window.ReportParam.ColumnStatistic.Count; i++)
                 {
-                    char beginIndex;
-                    char endIndex;
+                    string beginIndex;
+                    string endIndex;
                     // The statistic name goes in the time column as the row label, below all
                     // row-statistic rows.
                     AssociatedControl.ActiveGrid.CellAndControlValue(window.ReportParam.RowIndex + timeStatsticCount + i, window.ReportParam.ColumnIndex, window.ReportParam.ColumnStatistic[i].ToString());
                     for (int j = 0; j < window.ReportParam.VariablePaths.Count; j++)
                     {
-                        beginIndex = (char)(65 + window.ReportParam.ColumnIndex + j);
-                        endIndex = (char)(65 + window.ReportParam.ColumnIndex + j);
+                        beginIndex = GridRangeInfo.GetAlphaLabel(1 + window.ReportParam.ColumnIndex + j);
+                        endIndex = GridRangeInfo.GetAlphaLabel(1 + window.ReportParam.ColumnIndex + j);
                         string formula = "=" + window.ReportParam.ColumnStatistic[i].ToString().ToUpper() + @"(" + beginIndex.ToString() + cindex1.ToString() + ":" + endIndex.ToString() + cindex2.ToString() + @")";
                         AssociatedControl.ActiveGrid.CellAndControlValue(window.ReportParam.RowIndex + timeStatsticCount + i, window.ReportParam.ColumnIndex + 1 + j, formula);
 
