@@ -1340,6 +1340,33 @@ namespace LantaDex.RTDB.Config.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Invalid group name.
+        /// </summary>
+        public static string InvalidGroupName {
+            get {
+                return ResourceManager.GetString("InvalidGroupName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid name.
+        /// </summary>
+        public static string InvalidName {
+            get {
+                return ResourceManager.GetString("InvalidName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid variable type.
+        /// </summary>
+        public static string InvalidVariableType {
+            get {
+                return ResourceManager.GetString("InvalidVariableType", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Io and variable dictionary statics content l1.
         /// </summary>
         public static string IoAndVariableDictionaryStaticsContent_L1 {
@@ -1642,6 +1669,15 @@ namespace LantaDex.RTDB.Config.Resources
         public static string Month {
             get {
                 return ResourceManager.GetString("Month", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Monthly.
+        /// </summary>
+        public static string Monthly {
+            get {
+                return ResourceManager.GetString("Monthly", resourceCulture);
             }
         }
 
@@ -3190,6 +3226,15 @@ namespace LantaDex.RTDB.Config.Resources
         public static string Week {
             get {
                 return ResourceManager.GetString("Week", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Weekly.
+        /// </summary>
+        public static string Weekly {
+            get {
+                return ResourceManager.GetString("Weekly", resourceCulture);
             }
         }
 

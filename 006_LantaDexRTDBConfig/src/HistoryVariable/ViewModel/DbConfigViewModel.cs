@@ -3,7 +3,6 @@ using LantaDex.RTDB.DatabaseAccess.Model;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.View;
 using SCADA.RTDB.Model.History;
-using MySql.Data.MySqlClient;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.StorageHistoryData;
 using Delta.Windows.ControlCommon;

@@ -9,7 +9,11 @@ namespace LantaDex.RTDB.Config.StartPage.Model
         CreateProject,
         CloseProjectNeedSave,
         CloseProjectWithoutSave,
-        RunProject
+        RunProject,
+        OpenCreateProject,
+        DeleteLatestProject,
+        DeleteAllLatestProject,
+        OpenStartProject
     }
 
     public delegate void OperateProjectEventHandler(object sender, OperateProjectEventArgs e);

@@ -19,6 +19,14 @@ namespace SCADA.RTDB.Framework
         public Project Project { get; }
 
         /// <summary>
+        /// The objects the project's scripts can use.
+        /// </summary>
+        public DIAView.Common.Script.UserProgramInterface ProgramInterface
+        {
+            get { return Project.ProgramInterface; }
+        }
+
+        /// <summary>
         /// The project's applet of that name; null when it has none.
         /// </summary>
         public ServerApplet GetServerApplet(string name)

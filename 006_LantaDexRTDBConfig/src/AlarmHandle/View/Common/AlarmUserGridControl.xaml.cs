@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Security.Principal;
 using SCADA.RTDB.Model;
-using SCADA.SafeLock.Utility;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.Common
 {

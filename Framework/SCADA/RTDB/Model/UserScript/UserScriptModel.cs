@@ -99,6 +99,36 @@ namespace SCADA.RTDB.Model.UserScript
         }
 
         public DateTime StartTime { get; set; } = DateTime.Today;
+
+        /// <summary>
+        /// The script stops running after EndTime when IsEndTime.
+        /// </summary>
+        public bool IsEndTime { get; set; }
+
+        public DateTime EndTime { get; set; } = DateTime.Today.AddDays(1);
+
+        /// <summary>
+        /// The days of the month it runs on (monthly), separated by commas.
+        /// </summary>
+        public string MonthDays { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The days of the week it runs on (weekly, 0 = Sunday), separated by commas.
+        /// </summary>
+        public string WeekDays { get; set; } = string.Empty;
+    }
+
+    /// <summary>
+    /// When a timer script runs (its IntTriggerMode).
+    /// </summary>
+    public enum TimerTriggerMode
+    {
+        Start,
+        Stop,
+        OneShot,
+        Periodic,
+        Weekly,
+        Monthly
     }
 
     /// <summary>
