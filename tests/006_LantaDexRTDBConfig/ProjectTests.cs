@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using ICSharpCode.SharpZipLib.Zip;
+using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.StartPage.Model;
+using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.Variable;
+using Xunit;
+
+namespace LantaDex.Tests.RtdbConfig
+{
+    /// <summary>
+    /// The start page's projects: a project is made, saved, backed up and restored.
+    /// </summary>
+    public class ProjectTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "p006-" + Guid.NewGuid().ToString("N"));
+
+        [Fact]
+        public void VariablesAreSavedToTheProjectFilesAndReadBack()
+        {
+            string file = Path.Combine(_root, "Line1", "Line1.project");
+            var manager = ProjectManager.CreateInstance();
+            var project = manager.LoadProject(file, true);
+            var applet = (VariableApplet)project.ServerApplets["Variable"];
+            var group = new VariableGroup(applet.RootGroup.GenerateChildGroupDefaultUniqueName("Group"));
+            applet.RootGroup.ChildGroups.Add(group);
+            group.ChildVariables.Add(new AnalogVariable("Temp") { MaxValue = 120, DecimalPlaces = 1 });
+            applet.OnSave();
+            manager.ExitProject(true);
+
+            var reloaded = (VariableApplet)manager.LoadProject(file, false).ServerApplets["Variable"];
+            var variable = (AnalogVariable)reloaded.RootGroup.ChildGroups["Group1"].ChildVariables["Temp"];
+            Assert.Equal(120, variable.MaxValue);
+            Assert.Equal("Var.Group1.Temp", variable.AbsolutePath);
+            // The groups reach their applet again, so a screen's save goes to the project.
+            Assert.Same(reloaded, variable.ParentGroup.VariableAppletContext.VariableApplet);
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void BackupLeavesOutCompactDatabasesAndHistoryFilesAndRestoreAddsTheProject()
+        {
+            string folder = Path.Combine(_root, "Plant");
+            string file = Path.Combine(folder, "Plant.project");
+            Project.Create(file, "backup test", 0);
+            File.WriteAllText(Path.Combine(folder, "History.sdf"), "db");
+            Directory.CreateDirectory(Path.Combine(folder, "HDAFiles"));
+            File.WriteAllText(Path.Combine(folder, "HDAFiles", "2024.dat"), "values");
+            string zip = Path.Combine(_root, "Plant.projectzip");
+
+            ZipFiles.ZipFile(folder, zip, null);
+
+            using (var archive = new ZipFile(zip))
+            {
+                var names = archive.Cast<ZipEntry>().Select(e => e.Name).ToList();
+                Assert.Contains(names, n => n.EndsWith("Plant.project"));
+                Assert.DoesNotContain(names, n => n.EndsWith(".sdf"));
+                Assert.DoesNotContain(names, n => n.Contains("HDAFiles"));
+            }
+
+            var records = new ProjectRecordList();
+            string restored = Path.Combine(_root, "Restored");
+            records.RecoveryProject(zip, restored);
+
+            var record = Assert.Single(records.ProjectRecords);
+            Assert.True(File.Exists(record.ProjectPath));
+            Assert.Equal("backup test", record.Description);
+            Assert.Equal("backup test", ScadaServer.GetProjectSetting(record.ProjectPath).Description);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_root))
+            {
+                Directory.Delete(_root, true);
+            }
+        }
+    }
+}
