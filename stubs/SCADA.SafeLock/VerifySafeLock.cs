@@ -77,5 +77,13 @@ namespace SCADA.SafeLock
         {
             return false;
         }
+
+        /// <summary>
+        /// Writes an upgrade file to the dongle: always NoDongle here, nothing is written.
+        /// </summary>
+        public static VerifyResult UpgradeDongle(string upgradeFile)
+        {
+            return VerifyResult.NoDongle;
+        }
     }
 }

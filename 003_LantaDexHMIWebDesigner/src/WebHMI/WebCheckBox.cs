@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using System;
 using System.Drawing;
 using System.Linq;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using SCADA.HMI.Windows.HMIControls;
 using System.Windows;
 using SCADA.RTDB.Model;
@@ -46,7 +46,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         [ScriptVisible("ScriptDes_WebHMIElement_FillBrush")]
         [JsonConverter(typeof(CustomBGConverter<Media.Brush>))]

@@ -1,4 +1,3 @@
-using LantaDex.HMI.Core.Interfaces;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
 {
@@ -16,87 +15,87 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         {
             switch (key)
             {
-                case "DIAView.WebHMI.HMIWindow":
+                case "LantaDex.WebHMI.HMIWindow":
                     return new WebHMIWindow();
-                case "DIAView.WebHMI.HMIGroup":
+                case "LantaDex.WebHMI.HMIGroup":
                     return new WebHMIGroup();
-                case "DIAView.WebHMI.Arc":
+                case "LantaDex.WebHMI.Arc":
                     return new WebArc();
-                case "DIAView.WebHMI.BezierCurve":
+                case "LantaDex.WebHMI.BezierCurve":
                     return new WebBezierCurve();
-                case "DIAView.WebHMI.Arch":
+                case "LantaDex.WebHMI.Arch":
                     return new WebArch();
-                case "DIAView.WebHMI.ClosedCurve":
+                case "LantaDex.WebHMI.ClosedCurve":
                     return new WebClosedCurve();
-                case "DIAView.WebHMI.Ellipse":
+                case "LantaDex.WebHMI.Ellipse":
                     return new WebEllipse();
-                case "DIAView.WebHMI.Line":
+                case "LantaDex.WebHMI.Line":
                     return new WebLine();
-                case "DIAView.WebHMI.Pie":
+                case "LantaDex.WebHMI.Pie":
                     return new WebPie();
-                case "DIAView.WebHMI.Pipe":
+                case "LantaDex.WebHMI.Pipe":
                     return new WebPipe();
-                case "DIAView.WebHMI.Polygon":
+                case "LantaDex.WebHMI.Polygon":
                     return new WebPolygon();
-                case "DIAView.WebHMI.PolyLine":
+                case "LantaDex.WebHMI.PolyLine":
                     return new WebPolyLine();
-                case "DIAView.WebHMI.Rect":
+                case "LantaDex.WebHMI.Rect":
                     return new WebRect();
-                case "DIAView.WebHMI.RoundRectangle":
+                case "LantaDex.WebHMI.RoundRectangle":
                     return new WebRoundRectangle();
-                case "DIAView.WebHMI.Text":
+                case "LantaDex.WebHMI.Text":
                     return new WebText();
-                case "DIAView.WebHMI.Button":
+                case "LantaDex.WebHMI.Button":
                     return new WebButton();
-                case "DIAView.WebHMI.CheckBox":
+                case "LantaDex.WebHMI.CheckBox":
                     return new WebCheckBox();
-                case "DIAView.WebHMI.ComboBox":
+                case "LantaDex.WebHMI.ComboBox":
                     return new WebComboBox();
-                case "DIAView.WebHMI.DatePicker":
+                case "LantaDex.WebHMI.DatePicker":
                     return new WebDatePicker();
-                case "DIAView.WebHMI.DateTimePicker":
+                case "LantaDex.WebHMI.DateTimePicker":
                     return new WebDateTimePicker();
-                case "DIAView.WebHMI.NixieTube":
+                case "LantaDex.WebHMI.NixieTube":
                     return new WebNixieTube();
-                case "DIAView.WebHMI.GIFImage":
+                case "LantaDex.WebHMI.GIFImage":
                     return new WebGIFImage();
-                case "DIAView.WebHMI.Image":
+                case "LantaDex.WebHMI.Image":
                     return new WebImage();
-                case "DIAView.WebHMI.Label":
+                case "LantaDex.WebHMI.Label":
                     return new WebLabel();
-                case "DIAView.WebHMI.Password":
+                case "LantaDex.WebHMI.Password":
                     return new WebPassword();
-                case "DIAView.WebHMI.TextBox":
+                case "LantaDex.WebHMI.TextBox":
                     return new WebTextBox();
-                case "DIAView.WebHMI.PieChart":
+                case "LantaDex.WebHMI.PieChart":
                     return new WebPieChart();
-                case "DIAView.WebHMI.AlarmWindow":
+                case "LantaDex.WebHMI.AlarmWindow":
                     return new WebAlarmWindow();
-                case "DIAView.WebHMI.Report":
+                case "LantaDex.WebHMI.Report":
                     return new WebReport();
-                case "DIAView.WebHMI.TrendChart":
+                case "LantaDex.WebHMI.TrendChart":
                     return new WebTrendChart();
                 // The key and the class name differ here ("CircularGauge" and WebCircleGauge), so
                 // search by key rather than by class name.
-                case "DIAView.WebHMI.CircularGauge":
+                case "LantaDex.WebHMI.CircularGauge":
                     return new WebCircleGauge();
-                case "DIAView.WebHMI.Iframe":
+                case "LantaDex.WebHMI.Iframe":
                     return new WebIframe();
-                case "DIAView.WebHMI.ColumnChart":
+                case "LantaDex.WebHMI.ColumnChart":
                     return new WebColumnChart();
-                case "DIAView.WebHMI.XYChart":
+                case "LantaDex.WebHMI.XYChart":
                     return new WebXYChart();
-                case "DIAView.WebHMI.CustomChart":
+                case "LantaDex.WebHMI.CustomChart":
                     return new WebCustomChart();
                 // Mobile controls use their own keys and classes. They are never returned for the
                 // desktop keys above.
-                case "DIAView.WebHMI.MobileCheckBox":
+                case "LantaDex.WebHMI.MobileCheckBox":
                     return new WebMobileCheckBox();
-                case "DIAView.WebHMI.MobileComboBox":
+                case "LantaDex.WebHMI.MobileComboBox":
                     return new WebMobileComboBox();
-                case "DIAView.WebHMI.MobileDatePicker":
+                case "LantaDex.WebHMI.MobileDatePicker":
                     return new WebMobileDatePicker();
-                case "DIAView.WebHMI.MobileDateTimePicker":
+                case "LantaDex.WebHMI.MobileDateTimePicker":
                     return new WebMobileDateTimePicker();
                 default:
                     return null;

@@ -7,7 +7,7 @@ using System.Windows;
 using LantaDex.HMI.WebDesigner.Helpers;
 using System.ComponentModel;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
-using LantaDex.Common.Script;
+using DIAView.Common.Script;
 using System.Drawing;
 
 namespace LantaDex.HMI.WebDesigner.WebHMI
@@ -19,7 +19,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string SwitchingPath { get; set; }
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         public static WebImage CreateMapperInstance(object instance, string type)
         {
@@ -74,7 +74,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             
         }
 
-        public override HMIElement ConvertToHMIElement()
+        public HMIElement ConvertToHMIElement()
         {
             HMIImage image = new HMIImage();
             SetHMIElementAttrs(image);

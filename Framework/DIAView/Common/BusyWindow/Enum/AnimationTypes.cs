@@ -1,23 +1,25 @@
 namespace DIAView.Common.BusyWindow.Enum
 {
     /// <summary>
-    /// The animations a busy window can show.
+    /// The animations a busy indicator can show.
     /// </summary>
     public enum AnimationTypes
     {
-        DoubleBounce,
-        Ball,
-        StyleThree,
+        A8,
         Arrows,
+        Ball,
         BouncingBalls,
         Box1,
         Circle1,
         CircleAndDots,
         Cogs,
+        DiaView,
+        DoubleBounce,
         DoubleRingAnimation,
         MoveArchimedeanSpiralUp,
         Pulse,
         Snake3Circles,
+        StyleThree,
         SwatchWipe,
         UpDown_Circles_Slide,
         Windmill
