@@ -1,4 +1,4 @@
-// Stand-in for Xceed.Wpf.Toolkit (DateTimePicker_HMI, DateTimeFormat): a text box holding a date and
+// Stand-in for Xceed.Wpf.Toolkit (DateTimePicker_HMI, DateTimeUpDown, DateTimeFormat): a text box holding a date and
 // time, only the members the suite calls, written from its callers.
 using System;
 using System.Globalization;
@@ -14,7 +14,8 @@ namespace Xceed.Wpf.Toolkit
     {
         FullDateTime,
         LongDate,
-        Year_Month_Day
+        Year_Month_Day,
+        Custom
     }
 
     /// <summary>
@@ -28,6 +29,8 @@ namespace Xceed.Wpf.Toolkit
             new PropertyMetadata(DateTimeFormat.FullDateTime, OnFormatChanged));
         public static readonly DependencyProperty CultureInfoProperty = DependencyProperty.Register("CultureInfo", typeof(CultureInfo), typeof(DateTimePicker_HMI),
             new PropertyMetadata(CultureInfo.CurrentCulture, OnFormatChanged));
+        public static readonly DependencyProperty FormatStringProperty = DependencyProperty.Register("FormatString", typeof(string), typeof(DateTimePicker_HMI),
+            new PropertyMetadata(null, OnFormatChanged));
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
             typeof(RoutedPropertyChangedEventHandler<object>), typeof(DateTimePicker_HMI));
 
@@ -49,6 +52,15 @@ namespace Xceed.Wpf.Toolkit
         {
             get { return (DateTimeFormat)GetValue(FormatProperty); }
             set { SetValue(FormatProperty, value); }
+        }
+
+        /// <summary>
+        /// The pattern used when Format is Custom.
+        /// </summary>
+        public string FormatString
+        {
+            get { return (string)GetValue(FormatStringProperty); }
+            set { SetValue(FormatStringProperty, value); }
         }
 
         /// <summary>
@@ -80,6 +92,8 @@ namespace Xceed.Wpf.Toolkit
                         return info.LongDatePattern;
                     case DateTimeFormat.Year_Month_Day:
                         return "yyyy-MM-dd";
+                    case DateTimeFormat.Custom:
+                        return string.IsNullOrEmpty(FormatString) ? info.FullDateTimePattern : FormatString;
                     default:
                         return info.FullDateTimePattern;
                 }
@@ -127,5 +141,12 @@ namespace Xceed.Wpf.Toolkit
             }
             syncing = false;
         }
+    }
+
+    /// <summary>
+    /// A date-time box with up/down spinning in the original; here the same text box as DateTimePicker_HMI.
+    /// </summary>
+    public class DateTimeUpDown : DateTimePicker_HMI
+    {
     }
 }

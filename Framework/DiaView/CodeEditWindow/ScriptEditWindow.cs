@@ -8,7 +8,7 @@ using DIAView.Common.Script;
 namespace DiaView.CodeEditWindow
 {
     /// <summary>
-    /// Edits a VBScript: the text is compiled when saved, and the save is reported only when it compiles.
+    /// Edits a VBScript: a web script is compiled when saved, and its save is reported only when it compiles.
     /// </summary>
     public class ScriptEditWindow : Window
     {
@@ -33,6 +33,13 @@ namespace DiaView.CodeEditWindow
         /// Raised when a script that compiles is saved.
         /// </summary>
         public event TextSaveEventHandle OnTextSaveEvent;
+
+        /// <summary>
+        /// Creates the editor of a server script (not of a web page).
+        /// </summary>
+        public ScriptEditWindow() : this(false, false)
+        {
+        }
 
         /// <summary>
         /// Creates the editor; isWeb marks a script of a web page, isExtendProperty a script of a group's extended property.
@@ -97,27 +104,76 @@ namespace DiaView.CodeEditWindow
         }
 
         /// <summary>
-        /// Shows the script of the named owner; isReadOnly keeps it from being changed.
+        /// The kind of the function edited ("Sub", "Function"), when one is.
         /// </summary>
-        public void Initialize(string ownerName, string functionName, UserProgramInterface programInterface, string script, bool isReadOnly)
+        public string ScriptType { get; private set; }
+
+        /// <summary>
+        /// The module of the function edited, when one is.
+        /// </summary>
+        public string ModuleName { get; private set; }
+
+        /// <summary>
+        /// Finds the other functions the script names.
+        /// </summary>
+        public CodeEditWindow.ISearchObjectData SearchObjectData { get; private set; }
+
+        /// <summary>
+        /// The declaration line of the script ("Sub Name(...)" or "Function Name(...)"); empty when it has none.
+        /// </summary>
+        public string ScriptTextAttribute
+        {
+            get
+            {
+                foreach (var line in ScriptContent.Split('\n'))
+                {
+                    var text = line.Trim();
+                    if (text.StartsWith("Sub ", StringComparison.OrdinalIgnoreCase) || text.StartsWith("Function ", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return text;
+                    }
+                }
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Shows the script of the named owner (isServer marks a script run by the server).
+        /// </summary>
+        public void Initialize(string ownerName, string functionName, UserProgramInterface programInterface, string script, bool isServer)
         {
             OwnerName = ownerName;
             ProgramInterface = programInterface;
             Title = string.IsNullOrEmpty(functionName) ? ownerName : ownerName + "." + functionName;
             _editor.Text = script ?? string.Empty;
-            _editor.IsReadOnly = isReadOnly;
         }
 
         /// <summary>
-        /// Compiles the script and reports the save; a compile error is shown instead.
+        /// Shows a function of a global script module; searchObjectData finds the module's other functions.
+        /// </summary>
+        public void Initialize(string ownerName, string functionName, UserProgramInterface programInterface, string script, bool isServer,
+            string scriptType, string moduleName, CodeEditWindow.ISearchObjectData searchObjectData)
+        {
+            Initialize(ownerName, functionName, programInterface, script, isServer);
+            ScriptType = scriptType;
+            ModuleName = moduleName;
+            SearchObjectData = searchObjectData;
+        }
+
+        /// <summary>
+        /// Reports the save; a web script is compiled first, and a compile error is shown instead.
         /// </summary>
         private void Save()
         {
-            Compiler.Compile(ScriptContent, false);
-            if (Compiler.HasError)
+            // Web scripts are compiled to JavaScript; server scripts run as they are.
+            if (IsWeb)
             {
-                _status.Text = Compiler.ErrorDescription;
-                return;
+                Compiler.Compile(ScriptContent, false);
+                if (Compiler.HasError)
+                {
+                    _status.Text = Compiler.ErrorDescription;
+                    return;
+                }
             }
             _status.Text = string.Empty;
             OnTextSaveEvent?.Invoke(this, EventArgs.Empty);

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace DIAView.Common.Helpers
+{
+    /// <summary>
+    /// A text box whose binding shows its validation errors.
+    /// </summary>
+    public class ValidationBox : TextBox
+    {
+    }
+}
