@@ -14,6 +14,14 @@ namespace DIAView.ElectronicSignature
         AckAlarm,
         SystemExit,
         Audit,
-        RecipeFlow
+        RecipeFlow,
+        /// <summary>
+        /// An operation the project defines itself.
+        /// </summary>
+        自定义,
+        /// <summary>
+        /// Not given (the same as Unknow).
+        /// </summary>
+        未指定 = Unknow
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DiaView.CodeEditCommon;
 using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.HistGroupsStorage;
 using SCADA.RTDB.Model.HistoryVariable;

@@ -9,6 +9,13 @@ namespace DIAView.Common.Helpers
     public class TemplateMarkerAttributes : Attribute
     {
         /// <summary>
+        /// The property is left out of the template.
+        /// </summary>
+        public TemplateMarkerAttributes() : this(null, true)
+        {
+        }
+
+        /// <summary>
         /// The property is part of the template under this marker name.
         /// </summary>
         public TemplateMarkerAttributes(string name) : this(name, false)

@@ -41,7 +41,8 @@ namespace SCADA.RTDB.Framework
             { "RemotingServer", typeof(SCADA.RTDB.Model.Remoting.RemotingServerApplet) },
             { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
-            { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) }
+            { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) },
+            { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) }
         };
 
         private Project(string projectFile)

@@ -237,6 +237,25 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// The multi-language resource this terminal's text names (a resource expression), by its guid. Null
+        /// when the text is not one.
+        /// </summary>
+        public Dictionary<string, List<CrossRefInfo>> SearchResource()
+        {
+            string text = ModelInfo?.Text;
+            string guid = DIAView.Common.Helpers.ResourceHelpers.AnalyzeResourceHelper.GetResourceGuid(text);
+            if (guid == null)
+            {
+                return null;
+            }
+            var info = new ScriptInfo { Value = text, Index = 0, Length = text.Length, LineNum = 1, ColumnNum = 1, CurrentLine = text, TotalRows = 1 };
+            return new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase)
+            {
+                { guid, new List<CrossRefInfo> { new CrossRefInfo(info, this) } }
+            };
+        }
+
+        /// <summary>
         /// True when a text of that kind is one variable path as a whole (not an expression or a script).
         /// </summary>
         public static bool IsWholeTextVariable(CrossRefType? type)

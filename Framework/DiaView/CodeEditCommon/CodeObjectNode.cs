@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 
-namespace DiaView.CodeObjectTreeView
+namespace DiaView.CodeEditCommon
 {
     /// <summary>
     /// A node of the code tree: an object of the project (group, struct variable, system variables) with the
@@ -111,7 +111,7 @@ namespace DiaView.CodeObjectTreeView
             if (HasPlaceholder)
             {
                 ChildrenNode.Clear();
-                NodeUtil.AddChildren(this);
+                CodeObjectTreeView.NodeUtil.AddChildren(this);
             }
             _isExpand = true;
             OnPropertyChanged("IsExpand");
