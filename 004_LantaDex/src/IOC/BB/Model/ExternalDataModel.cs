@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace LantaDex.ReportComponent.ViewModel
+namespace LantaDex.IOC.BB.Model
 {
     /// <summary>
     /// Data a script hands to a sheet: the table, where it goes, and how it looks. The behaviour
