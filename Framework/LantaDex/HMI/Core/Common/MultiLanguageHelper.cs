@@ -1,4 +1,4 @@
-namespace DIAView.Common.Helpers
+namespace LantaDex.HMI.Core.Common
 {
     /// <summary>
     /// Texts of the project that may stand for an entry of its language table.
