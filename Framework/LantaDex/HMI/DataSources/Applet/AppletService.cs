@@ -17,6 +17,7 @@ namespace LantaDex.HMI.DataSources.Applet
     {
         private string _queryUnit = "ms";
         private bool _asc = true;
+        private ICoreData _coreData;
 
         private static DataManager Applets
         {
@@ -24,6 +25,11 @@ namespace LantaDex.HMI.DataSources.Applet
         }
 
         public DIAView.Common.Helpers.IGetData Data { get; set; }
+
+        public ICoreData CoreData
+        {
+            get { return _coreData ?? (_coreData = new CoreData()); }
+        }
 
         /// <summary>
         /// Time precision asked for the history tables (0 ms ... 5 year); the server formats by it.

@@ -13,6 +13,9 @@ namespace LantaDex.HMI.DataSources.Interface
         /// <summary>The live data (project folder, variables) the queries are made for.</summary>
         DIAView.Common.Helpers.IGetData Data { get; set; }
 
+        /// <summary>The project's databases.</summary>
+        ICoreData CoreData { get; }
+
         /// <summary>Unit of the interval of the next history queries ("ms", "s", ...).</summary>
         void SetQueryUnit(string unit);
 

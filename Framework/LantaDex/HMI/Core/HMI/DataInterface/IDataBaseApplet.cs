@@ -15,5 +15,8 @@ namespace LantaDex.HMI.Core.HMI.DataInterface
         List<TableItem> GetDatabaseAccessTables();
 
         List<TableColumnItem> GetTableColumnItems(string dataAccess);
+
+        /// <summary>The rows a query gives on a database access (by its name).</summary>
+        System.Data.DataTable ExecuteDataTable(string name, string sql);
     }
 }
