@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using SCADA.HMI.Windows.HMIControls;
@@ -9,8 +10,13 @@ namespace LantaDex.HMI.Core.HMI.Core
     /// that wraps another shows it once loaded; the runtime starts, pauses and stops it with its
     /// window.
     /// </summary>
-    public class HMIAdvancedControl : HMIControl
+    public class HMIAdvancedControl : HMIControl, INotifyPropertyChanged
     {
+        /// <summary>
+        /// A property of the control changed (for the designer's property grid and bindings).
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
         public HMIAdvancedControl()
         {
             Loaded += (sender, e) =>
@@ -20,6 +26,14 @@ namespace LantaDex.HMI.Core.HMI.Core
                     Content = InternalElement;
                 }
             };
+        }
+
+        /// <summary>
+        /// Raises <see cref="PropertyChanged"/> for the property of the name.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
