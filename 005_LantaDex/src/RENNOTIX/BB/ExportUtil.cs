@@ -12,6 +12,7 @@ using System.Linq;
 using System.Windows.Media;
 using DIAView.Common.Log;
 using NPOI.OpenXmlFormats.Dml.WordProcessing;
+using LantaDex.ReportComponent.XlsIo;
 
 namespace LantaDex.RENNOTIX.BB
 {
@@ -46,7 +47,7 @@ namespace LantaDex.RENNOTIX.BB
                 maxRowAccess += 1;
             }
             Logger.Debug("MaxRowCount:" + maxRowAccess);
-            var wb = new SXSSFWorkbook(maxRowAccess); //keep maxRowAccess rows in memory, exceeding rows will be flushed to disk
+            var wb = new SXSSFWorkbook(new XSSFWorkbook(), maxRowAccess); //keep maxRowAccess rows in memory, exceeding rows will be flushed to disk
             // Styles must be copied before any sheet, because CopyCellStyle looks up destination
             // styles by source index + 1 and those styles must already exist.
             CopyStyles(source, wb);
@@ -67,10 +68,10 @@ namespace LantaDex.RENNOTIX.BB
         public static void CreateOldCellFormat(ICell cyCell, IWorkbook workbook, string dataFormat)
         {
             // A new style is created, not the shared one edited, so other cells using the old
-            // style keep their format. Cells already in YmdHms format are left as they are.
+            // style keep their format. Cells already in a date-time format are left as they are.
             var cellStyleOld = cyCell.CellStyle;
             var dataFormatType = CellDataFormatter.GetDataFormatType(cellStyleOld.GetDataFormatString());
-            if (dataFormatType != MenuConfig.CellFormatEnum.YmdHms)
+            if (dataFormatType != LantaDex.IOC.BB.Model.MenuConfig.CellFormatEnum.DateTimeType)
             {
                 var cellStyleNew = workbook.CreateCellStyle();
                 //Clone old  Style

@@ -37,7 +37,7 @@ namespace LantaDex.RENNOTIX.BB.Manager
             }
             for (int index = 0; index < workbook.NumCellStyles; index++)
             {
-                styleCache.Add(workbook.GetCellStyleAt(index));
+                styleCache.Add(workbook.GetCellStyleAt((short)index));
             }
         }
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Threading.Tasks;
 using LantaDex.HMI.Core.Common;
-using LantaDex.IOC.BB.XlsIo.Export.ImageComponent;
 using LantaDex.RENNOTIX.BB.XlsIo;
 using LantaDex.RENNOTIX.BB.XlsIo.Export;
 using LantaDex.ReportComponent;
@@ -24,7 +23,6 @@ using NPOI.SS.UserModel;
 using Logger = DIAView.Common.Log.Logger;
 using LantaDex.RENNOTIX.BB.Views;
 using LantaDex.RENNOTIX.BB.ViewModels;
-using LantaDex.IOC.BB.Model.ReportData;
 
 using WpfImage = System.Windows.Media.Imaging.BitmapImage;
 using NPOI.HSSF.UserModel;

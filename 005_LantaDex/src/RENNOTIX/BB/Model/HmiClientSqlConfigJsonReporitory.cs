@@ -1,5 +1,4 @@
 using System.Linq;
-using DIAView.Common.Helpers;
 using LantaDex.IOC.BB.Helper;
 using LantaDex.IOC.BB.Model.SqlConfig;
 using System;

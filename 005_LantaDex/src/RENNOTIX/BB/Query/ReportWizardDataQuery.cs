@@ -12,7 +12,6 @@ using LantaDex.HMI.Core.Common;
 using LantaDex.IOC.BB;
 using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.XlsIo.Export;
-using LantaDex.IOC.BB.XlsIo.Export.ImageComponent;
 using LantaDex.RENNOTIX.BB.Interface;
 using LantaDex.RENNOTIX.BB.Views;
 using LantaDex.RENNOTIX.BB.XlsIo;
@@ -22,11 +21,9 @@ using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.IOC.BB.Helper;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.Views;
-using imageEnum = LantaDex.IOC.BB.XlsIo.Export.FillImageConstStatic.ImageLocationEnum;
 using NPOI.SS.UserModel;
 using LantaDex.ReportComponent.ExcelFormat;
 using LantaDex.ReportComponent.ViewModel;
-using LantaDex.ReportComponent.CustomControl.SelectColumnContextMenu;
 
 namespace LantaDex.RENNOTIX.BB.Query
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using LantaDex.RENNOTIX.BB.Interface;
 using NPOI.SS.UserModel;
 using System.Data;
-using LantaDex.ReportComponent.Model;
+using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.ExcelFormat;
 using LantaDex.RENNOTIX.BB.XlsIo.Export;
 
@@ -41,7 +41,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         }
         private List<ComplexFormatter<DataRow>> FillDtToSheet(DataSet ds)
         {
-            LantaDex.Common.Log.Logger.Debug("FillSqlData Start");
+            DIAView.Common.Log.Logger.Debug("FillSqlData Start");
             List<ComplexFormatter<DataRow>> dataList = new List<ComplexFormatter<DataRow>>();
             List<ExportSqlConfig> models = SheetModel.SqlConfigs;
             var sheet = Workbook.GetSheet(SheetModel.SheetName);
@@ -171,7 +171,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                     // CopyToDataTable throws on an empty sequence. The skipNum check ensures at
                     // least one row.
                     subdt = dt.AsEnumerable().Skip(skipNum).Take(takeNum).CopyToDataTable();
-                    LantaDex.Common.Log.Logger.Debug("skip:" + skipNum .ToString() + "-Take:" + takeNum);
+                    DIAView.Common.Log.Logger.Debug("skip:" + skipNum .ToString() + "-Take:" + takeNum);
                     // The name must match the config for FillDtToSheet to place the slice.
                     subdt.TableName = item.Key;
                     subds.Tables.Add(subdt);

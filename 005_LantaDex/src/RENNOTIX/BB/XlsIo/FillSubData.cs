@@ -3,7 +3,6 @@ using LantaDex.RENNOTIX.BB.XlsIo.Export;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.ExcelFormat;
 using LantaDex.ReportComponent.Helper;
-using LantaDex.ReportComponent.Model;
 using LantaDex.ReportComponent.SerializeTemplate;
 using NPOI.SS.UserModel;
 using System;
@@ -40,7 +39,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         }
         private List<ComplexFormatter<DataRow>> FillDtToSheet(DataSet ds)
         {
-            LantaDex.Common.Log.Logger.Debug("FillSubData Start");
+            DIAView.Common.Log.Logger.Debug("FillSubData Start");
             List<ComplexFormatter<DataRow>> dataList = new List<ComplexFormatter<DataRow>>();
             ModelObject model = SheetModel.Model;
 
