@@ -27,6 +27,8 @@ namespace HmiRuntimeExample
             var address = ConfigurationManager.AppSettings["ServerAddress"];
             var port = ConfigurationManager.AppSettings["ServerPort"];
             var password = ConfigurationManager.AppSettings["ServerPassword"];
+            // The runtime runs from its folder, where the client looks for the report library.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             using (ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, int.Parse(port)))
             {
                 // The runtime hears when the connection is lost or back, and when it is to close.
@@ -40,6 +42,7 @@ namespace HmiRuntimeExample
                 if (!LoginManager.GetInstance().Login(address, port, password, out message))
                 {
                     Console.WriteLine("Login failed: " + message);
+                    RuntimeReports.Run(Project.GetInstance(), false);
                     return 1;
                 }
 
@@ -104,7 +107,8 @@ namespace HmiRuntimeExample
                 Thread.Sleep(2000);
                 Console.WriteLine("After loading Mix.Fill: Var.Level = " + variables.GetVariable("Var.Level").Value + ", Var.Pump = " + variables.GetVariable("Var.Pump").Value);
 
-                // Reports (ReportCmd, 005's ReportApplet part) come here: see issue 8.
+                // Reports (ReportCmd): 005's library through the client's ReportApplet.
+                RuntimeReports.Run(project, true);
 
                 project.Stop();
                 project.Dispose();
