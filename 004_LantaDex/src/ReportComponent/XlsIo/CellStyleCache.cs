@@ -15,8 +15,8 @@ namespace LantaDex.ReportComponent.XlsIo
             {
                 var cellStyle = obj as ICellStyle;
                var font = cellStyle.GetFont(wk);
-                // A style matches only if all listed fields and the font are equal; fields not
-                // listed here do not tell styles apart.
+                // A style matches only if all listed fields and the font are equal (no font: the
+                // workbook's default font); fields not listed here do not tell styles apart.
                 if (cellStyle.Alignment == fromStyle.Alignment
                     && cellStyle.BorderBottom == fromStyle.BorderBottom
                     && cellStyle.BorderLeft == fromStyle.BorderLeft
@@ -33,7 +33,7 @@ namespace LantaDex.ReportComponent.XlsIo
 
                     && cellStyle.VerticalAlignment == fromStyle.VerticalAlignment
                     && cellStyle.FillPattern == fromStyle.FillPattern
-                    && font.Equals(fromStyle.Font))
+                    && (fromStyle.Font == null ? font.Index == 0 : font.Equals(fromStyle.Font)))
                 {
                     return cellStyle;
                 }

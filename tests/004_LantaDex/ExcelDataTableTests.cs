@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using System.IO;
+using LantaDex.ReportComponent.XlsIo;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace LantaDex.Tests.ReportComponent
+{
+    /// <summary>
+    /// DataTable to Excel and back, without the grid (ExportExcelCommon, ImportExcelCommon).
+    /// </summary>
+    public class ExcelDataTableTests
+    {
+        [Fact]
+        public void TableExportedToAnXlsWorkbookReadsBackWithItsColumnsAndValues()
+        {
+            DataTable table = new DataTable("Line1");
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Value", typeof(double));
+            table.Rows.Add("Pump", 1.5);
+            table.Rows.Add("Fan", 42d);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(table);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                IWorkbook book = new ExportExcelCommon(ExcelVersion.Xls).GetDataWorkBook(ds);
+                using (FileStream stream = new FileStream(path, FileMode.Create))
+                {
+                    book.Write(stream);
+                }
+
+                DataSet read;
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+                {
+                    read = ImportExcelCommon.OpenExcelToDataSet(new HSSFWorkbook(stream), 0, 1, -1);
+                }
+
+                DataTable back = read.Tables[0];
+                Assert.Equal(new[] { "Name", "Value" }, new[] { back.Columns[0].ColumnName, back.Columns[1].ColumnName });
+                Assert.Equal(2, back.Rows.Count);
+                Assert.Equal("Fan", back.Rows[1]["Name"]);
+                Assert.Equal(42d, Convert.ToDouble(back.Rows[1]["Value"]));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void HeaderStartingInColumnBNamesTheColumnsFromItsOwnCells()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow header = sheet.CreateRow(0);
+            header.CreateCell(1).SetCellValue("Tag");
+            header.CreateCell(2).SetCellValue("Reading");
+            IRow data = sheet.CreateRow(1);
+            data.CreateCell(1).SetCellValue("T1");
+            data.CreateCell(2).SetCellValue(7d);
+
+            DataTable table = ImportExcelCommon.ExportToDataTable(sheet, book, 0, 1, -1);
+
+            Assert.Equal(2, table.Columns.Count);
+            Assert.Equal("Tag", table.Columns[0].ColumnName);
+            Assert.Equal("Reading", table.Columns[1].ColumnName);
+            Assert.Equal("T1", table.Rows[0]["Tag"]);
+        }
+    }
+}

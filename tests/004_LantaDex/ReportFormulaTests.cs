@@ -1,0 +1,61 @@
+using System.Data;
+using LantaDex.ReportComponent.ExcelExtension;
+using LantaDex.ReportComponent.ExcelFormat;
+using LantaDex.ReportComponent.GridFormulas;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace LantaDex.Tests.ReportComponent
+{
+    /// <summary>
+    /// The report's cell functions: the #CALC formulas of a table template and the parsing of
+    /// GetHisData, GetDataAccess and GetNumValue.
+    /// </summary>
+    public class ReportFormulaTests
+    {
+        [Fact]
+        public void CalcFormulaTakesTheRowItIsWrittenToAndNpoiEvaluatesIt()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow row = sheet.CreateRow(4);
+            row.CreateCell(0).SetCellValue(1d);
+            row.CreateCell(1).SetCellValue(2d);
+            row.CreateCell(2).SetCellValue(3d);
+            ICell styleCell = row.CreateCell(5);
+            var formatter = new CellFormulaFromatter<object>(new Parameter { RowIndex = 4, ColumnIndex = 3 }, o => null, styleCell, "#CALC SUM(ACOLUMN:CCOLUMN)");
+
+            formatter.Format(new SheetAdapter(sheet), null);
+
+            ICell cell = sheet.GetRow(4).GetCell(3);
+            Assert.Equal("SUM(A5:C5)", cell.CellFormula);
+            Assert.Equal(6d, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue);
+        }
+
+        [Fact]
+        public void HistoryFunctionsGiveTheirFieldAndReadItFromTheTable()
+        {
+            HistoryFunctionEngine engine = HistoryFunctionEngine.GetInstance();
+            DataTable table = new DataTable();
+            table.Columns.Add("Temp", typeof(double));
+            table.Rows.Add(21.5);
+            engine.DtSource = table;
+
+            Assert.Equal("HistRecord.G.Temp", engine.GetField("GetHisData(\"HistRecord.G.Temp,Value\")"));
+            Assert.Equal("Temp", engine.GetField("GetDataAccess(\"Db1,Temp\")"));
+            Assert.Equal("21.5", engine.ParseDtFunction(0, 0, "GetDataAccess(\"Db1,Temp\")"));
+            Assert.False(engine.IsContainFunc("GetNumValue(\"a\")"));
+        }
+
+        [Fact]
+        public void RealTimeFunctionGivesItsTagOnlyForAKnownName()
+        {
+            RTVFunctionEngine engine = RTVFunctionEngine.GetInstance();
+
+            Assert.True(engine.IsContainFuncs("GetNumValue(\"Dev.Tag\")"));
+            Assert.Equal("Dev.Tag", engine.GetObjectField("GetNumValue(\"Dev.Tag\")"));
+            Assert.Equal("", engine.GetObjectField("GetHisData(\"Dev.Tag\")"));
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using LantaDex.IOC.BB.Commands.Helpers;
+using LantaDex.ReportComponent.XlsIo;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace LantaDex.Tests.ReportComponent
+{
+    /// <summary>
+    /// Rows inserted and deleted in a sheet, and the style cache that keeps a workbook's styles
+    /// from multiplying.
+    /// </summary>
+    public class SheetRowsAndStylesTests
+    {
+        private static ISheet SheetWithRows(int count)
+        {
+            ISheet sheet = new HSSFWorkbook().CreateSheet("S");
+            for (int i = 0; i < count; i++)
+            {
+                sheet.CreateRow(i).CreateCell(0).SetCellValue("r" + i);
+            }
+            return sheet;
+        }
+
+        [Fact]
+        public void InsertedRowsPushTheRowsBelowDownAndDeletingPullsThemBack()
+        {
+            ISheet sheet = SheetWithRows(4);
+
+            InsertDeleteCellsHelper.InsertRows(sheet, 1, 2);
+
+            Assert.Equal("r0", sheet.GetRow(0).GetCell(0).StringCellValue);
+            Assert.Equal("r1", sheet.GetRow(3).GetCell(0).StringCellValue);
+            Assert.Equal("r3", sheet.GetRow(5).GetCell(0).StringCellValue);
+
+            InsertDeleteCellsHelper.DeleteRows(sheet, 1, 2);
+
+            Assert.Equal("r1", sheet.GetRow(1).GetCell(0).StringCellValue);
+            Assert.Equal("r3", sheet.GetRow(3).GetCell(0).StringCellValue);
+        }
+
+        [Fact]
+        public void EqualStyleRequestsShareOneWorkbookStyle()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            CellStyleInstancecs styles = new CellStyleInstancecs(book);
+            int before = book.NumCellStyles;
+
+            var first = styles.CreateCellStyle(new CellStyleClone { BorderTop = BorderStyle.Thin, Alignment = HorizontalAlignment.Center });
+            var second = styles.CreateCellStyle(new CellStyleClone { BorderTop = BorderStyle.Thin, Alignment = HorizontalAlignment.Center });
+            var other = styles.CreateCellStyle(new CellStyleClone { BorderTop = BorderStyle.Thick, Alignment = HorizontalAlignment.Center });
+
+            Assert.Same(first, second);
+            Assert.NotSame(first, other);
+            Assert.Equal(before + 2, book.NumCellStyles);
+        }
+    }
+}
