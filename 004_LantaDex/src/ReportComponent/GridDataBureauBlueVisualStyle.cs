@@ -1,4 +1,3 @@
-using LantaDex.IOC.Base;
 using LantaDex.ReportComponent.GridControl;
 using System.Windows;
 using System.Windows.Media;

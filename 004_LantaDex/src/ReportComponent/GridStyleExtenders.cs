@@ -8,7 +8,7 @@ namespace LantaDex.ReportComponent
     /// Appearance of header cells, value cells and the sort widget. GridDataMetroVisualStyle
     /// implements this together with IGridDataVisualStyle.
     /// </summary>
-    public interface IGridDataNestedVisualStyle
+    public partial interface IGridDataNestedVisualStyle
     {
         CellBordersInfo HeaderCellBorders { get; }
         Brush HeaderInnerBorder { get; }

@@ -3,7 +3,7 @@ using LantaDex.ReportComponent.GridControl;
 namespace LantaDex.ReportComponent
 {
   /// <exclude/>
-  public interface IGridDataNestedVisualStyle
+  public partial interface IGridDataNestedVisualStyle
   {
     /// <summary>
     /// All four borders are get-only, so the implementer alone fixes them.
