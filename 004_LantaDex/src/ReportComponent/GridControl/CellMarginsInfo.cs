@@ -40,6 +40,16 @@ namespace LantaDex.ReportComponent.GridControl
         {
         }
 
+        /// <summary>Margins taken from a thickness.</summary>
+        public CellMarginsInfo(System.Windows.Thickness thickness)
+            : this()
+        {
+            Left = thickness.Left;
+            Top = thickness.Top;
+            Right = thickness.Right;
+            Bottom = thickness.Bottom;
+        }
+
         public CellMarginsInfo(StyleInfoIdentityBase identity, CellMarginsInfoStore store)
             : base(identity, store)
         {

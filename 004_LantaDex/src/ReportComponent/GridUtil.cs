@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Globalization;
 
-namespace LantaDex.ReportComponent.GridControl
+namespace LantaDex.ReportComponent
 {
     /// <summary>
     /// Helpers for the grid.
@@ -11,7 +11,7 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// A value of type T read from its XAML text form (e.g. "#F7D594" for a Color).
         /// </summary>
-        public static T GetXamlConvertedValue<T>(string value)
+        public static T GetXamlConvertedValue<T>(this string value)
         {
             return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromString(null, CultureInfo.InvariantCulture, value);
         }
