@@ -496,6 +496,14 @@ namespace LantaDex.ReportComponent
             NavigatorPage(Page);                                            //换页
             lbox.SelectedIndex = (int)selectCount;                          //设置选中项
         }
+
+        /// <summary>
+        /// Shows the sheet of the index, as choosing it in the sheet list does.
+        /// </summary>
+        public void SetActiveSheetIndex(int sheetIndex)
+        {
+            ListBoxChange(sheetIndex);
+        }
         /// <summary>
         /// 刷新视见区域
         /// </summary>

@@ -17,6 +17,14 @@ namespace LantaDex.ReportComponent
             this.canExecute = canExecute;
         }
 
+        /// <summary>
+        /// A command running a delegate that takes no parameter, always enabled.
+        /// </summary>
+        public ReportDelegateCommand(Action execute)
+            : this(parameter => execute())
+        {
+        }
+
         public event EventHandler CanExecuteChanged
         {
             add { CommandManager.RequerySuggested += value; }

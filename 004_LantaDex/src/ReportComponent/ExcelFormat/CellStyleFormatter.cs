@@ -22,9 +22,9 @@ namespace LantaDex.ReportComponent.ExcelFormat
             string dateTimeFormat, RegexParameter regexParameter) : base(parameter, dgSetValue)
         {
             CopyCell = copyCell;
-            // The style is read once here, so copyCell must be non-null; later changes to CopyCell
+            // The style is read once here (none without a copy cell); later changes to CopyCell
             // do not affect _copyStyle.
-            _copyStyle = copyCell.CellStyle;
+            _copyStyle = copyCell?.CellStyle;
             InheritedStyleRowIndex = inheritedStyleRowIndex;
             _dateTimeFormat = dateTimeFormat;
             _regexParameter = regexParameter;

@@ -290,6 +290,38 @@ namespace LantaDex.ReportComponent.GridControl
             });
         }
 
+        /// <summary>
+        /// Fills the whole columns (or rows) of the selection with the brush, over every cell of the
+        /// sheet; the selection is kept.
+        /// </summary>
+        public void ChangeRowColumnFillColor(ModelObject modelObject, Brush brush, bool isColumn)
+        {
+            GridRangeInfo selection = Model.SelectedCells.ExpandRange(Model.RowCount - 1, Model.ColumnCount - 1);
+            if (selection.IsEmpty)
+            {
+                return;
+            }
+            GridRangeInfo whole = isColumn
+                ? GridRangeInfo.Cells(1, selection.Left, Model.RowCount - 1, selection.Right)
+                : GridRangeInfo.Cells(selection.Top, 1, selection.Bottom, Model.ColumnCount - 1);
+            List<GridRangeInfo> selected = new List<GridRangeInfo>(Model.SelectedRanges);
+            Model.SelectedRanges.Clear();
+            Model.SelectedRanges.Add(whole);
+            ChangeFillColor(modelObject, brush);
+            Model.SelectedRanges.Clear();
+            selected.ForEach(Model.SelectedRanges.Add);
+        }
+
+        /// <summary>
+        /// The selection as { top row, left column, bottom row, right column } (grid indexes);
+        /// zeros when nothing is selected.
+        /// </summary>
+        public int[] GetSelectedCellsRange()
+        {
+            GridRangeInfo range = Model.SelectedCells.ExpandRange(Model.RowCount - 1, Model.ColumnCount - 1);
+            return range.IsEmpty ? new int[4] : new[] { range.Top, range.Left, range.Bottom, range.Right };
+        }
+
         /// <summary>Colours the text of the selection.</summary>
         public void ChangeFontColor(ModelObject modelObject, Brush brush)
         {

@@ -114,6 +114,14 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>Pictures placed on cells.</summary>
         public GridGraphicModel GraphicModel { get; private set; }
 
+        /// <summary>The cells bound to variables (edits written back), created on first use.</summary>
+        public GridBindingCell BindingCell
+        {
+            get { return bindingCell ?? (bindingCell = new GridBindingCell(this)); }
+        }
+
+        private GridBindingCell bindingCell;
+
         #endregion
 
         #region Cells

@@ -70,6 +70,13 @@ namespace LantaDex.ReportComponent.GridControl
     /// <summary>
     /// The distances of the lines of an axis from its start.
     /// </summary>
+    /// <summary>
+    /// The lines of an axis in view.
+    /// </summary>
+    public class VisibleLinesCollection : System.Collections.Generic.List<VisibleLineInfo>
+    {
+    }
+
     public class LineDistances
     {
         private readonly GridLineSizeCollection lines;
@@ -179,6 +186,54 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Start and end of a region: the headers, or the body up to the given extent.
         /// </summary>
+        /// <summary>
+        /// Scrolls the body by one line: the first line shown below the header goes out of view.
+        /// </summary>
+        public void ScrollToNextLine()
+        {
+            GridLineSizeCollection sizes = lines();
+            double header = sizes.GetTotal(0, headerLineCount - 1);
+            VisibleLineInfo top = GetVisibleLineAtPoint(header);
+            if (top != null && !top.IsHeader)
+            {
+                ScrollBar.Maximum = Math.Max(0, sizes.TotalExtent - header);
+                ScrollBar.Value = Math.Min(ScrollBar.Maximum, sizes.GetTotal(0, top.LineIndex) - header);
+            }
+        }
+
+        /// <summary>
+        /// Scrolls the body back by one line, down to the first body line.
+        /// </summary>
+        public void ScrollToPreviousLine()
+        {
+            GridLineSizeCollection sizes = lines();
+            double header = sizes.GetTotal(0, headerLineCount - 1);
+            VisibleLineInfo top = GetVisibleLineAtPoint(header);
+            int index = top == null || top.IsHeader ? headerLineCount : top.LineIndex;
+            // A partly scrolled top line is shown whole first; otherwise the line above it.
+            double target = top != null && top.Origin < header ? sizes.GetTotal(0, index - 1) : sizes.GetTotal(0, index - 2);
+            ScrollBar.Value = Math.Max(0, target - header);
+        }
+
+        /// <summary>
+        /// The lines from the header to the end of the scrolled body, in order (the header lines
+        /// first); hidden lines and lines scrolled out above are left out.
+        /// </summary>
+        public VisibleLinesCollection GetVisibleLines()
+        {
+            VisibleLinesCollection visible = new VisibleLinesCollection();
+            GridLineSizeCollection sizes = lines();
+            for (int i = 0; i < sizes.LineCount; i++)
+            {
+                VisibleLineInfo line = GetVisibleLineAtLineIndex(i);
+                if (line != null)
+                {
+                    visible.Add(line);
+                }
+            }
+            return visible;
+        }
+
         internal void GetRegionBounds(ScrollAxisRegion region, double extent, out double start, out double end)
         {
             double header = lines().GetTotal(0, headerLineCount - 1);

@@ -119,7 +119,7 @@ namespace LantaDex.ReportComponent.PdfCvs
         /// any non-ASCII text, pictures span columns clipped to the first page, and isShowBorder
         /// draws all cell borders.
         /// </summary>
-        public static void ExportExcelToPdf(IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
+        public static void ExportExcelToPdf(this IWorkbook book, ISheet sheet, float pagewidth, float pageheight, float margin, int ccount,
             string fileName, bool isShowBorder = false)
         {
             // Any non-ASCII character here triggers a per-cell font, a wider test than the

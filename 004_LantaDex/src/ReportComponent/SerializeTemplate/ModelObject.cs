@@ -12,7 +12,7 @@ namespace LantaDex.ReportComponent.SerializeTemplate
     [Serializable]
     [XmlInclude(typeof(OeeReportModel))]
     [XmlInclude(typeof(BasicGuideModel))]
-    public class ModelObject
+    public class ModelObject : ICloneable
     {
         public ModelObject()
         {
@@ -109,5 +109,34 @@ namespace LantaDex.ReportComponent.SerializeTemplate
 
         /// <summary>The sub-reports placed on the sheet.</summary>
         public List<ModelObject> SubReportTemplates { get; set; }
+
+        /// <summary>The fields the sheet's history cells query, in cell order (set at run time).</summary>
+        [XmlIgnore]
+        public List<string> Conditions { get; set; }
+
+        /// <summary>The value type of each of <see cref="Conditions"/> (set at run time).</summary>
+        [XmlIgnore]
+        public List<string> Types { get; set; }
+
+        /// <summary>The rows the last query gave the sheet (set at run time).</summary>
+        [XmlIgnore]
+        public int DataRows { get; set; }
+
+        /// <summary>
+        /// A copy to change apart from this one: its cells and sub-reports are copied, and its
+        /// lists are its own.
+        /// </summary>
+        public object Clone()
+        {
+            ModelObject copy = (ModelObject)MemberwiseClone();
+            copy.Cells = Cells?.ConvertAll(c => c.Clone());
+            copy.RowHeight = RowHeight == null ? null : new List<RowHeightInfo>(RowHeight);
+            copy.ColumnWidth = ColumnWidth == null ? null : new List<ColumnWidthInfo>(ColumnWidth);
+            copy.Rulers = Rulers == null ? null : new List<string>(Rulers);
+            copy.Conditions = Conditions == null ? null : new List<string>(Conditions);
+            copy.Types = Types == null ? null : new List<string>(Types);
+            copy.SubReportTemplates = SubReportTemplates?.ConvertAll(m => (ModelObject)m.Clone());
+            return copy;
+        }
     }
 }

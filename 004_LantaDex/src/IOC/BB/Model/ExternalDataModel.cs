@@ -20,6 +20,9 @@ namespace LantaDex.IOC.BB.Model
         /// <summary>True writes the column names above the data.</summary>
         public bool IsShowHeader { get; set; }
 
+        /// <summary>How time columns are written (a .NET date format; empty: as stored).</summary>
+        public string DateTimeFormat { get; set; }
+
         /// <summary>True styles the data rows like a template row.</summary>
         public bool IsInheritedStyle { get; set; }
 
@@ -56,5 +59,7 @@ namespace LantaDex.IOC.BB.Model
     /// </summary>
     public class ExternalDataModelExt : ExternalDataModel
     {
+        /// <summary>Names the data of this entry (its table) in the sheet's set; unique.</summary>
+        public string Id { get; set; } = System.Guid.NewGuid().ToString();
     }
 }

@@ -799,6 +799,15 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to OEE data full.
+        /// </summary>
+        public static string OeeDataFull {
+            get {
+                return ResourceManager.GetString("OeeDataFull", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Time.
         /// </summary>
         public static string Oee_Time {

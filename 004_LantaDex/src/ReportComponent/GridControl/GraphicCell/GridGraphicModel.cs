@@ -95,6 +95,8 @@ namespace LantaDex.ReportComponent.GridControl.GraphicCell
         public object CellValue { get; set; }
 
         public Thickness BorderThickness { get; set; }
+        /// <summary>False when the graphic can't be selected or moved (placed at run time).</summary>
+        public bool Enabled { get; set; } = true;
     }
 
     /// <summary>

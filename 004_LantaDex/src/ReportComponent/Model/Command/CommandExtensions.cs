@@ -1,4 +1,6 @@
+using System.Drawing;
 using LantaDex.ReportComponent.GridControl;
+using LantaDex.ReportComponent.PdfCvs;
 using LantaDex.ReportComponent.SerializeTemplate;
 
 namespace LantaDex.ReportComponent.Model.Command
@@ -66,6 +68,24 @@ namespace LantaDex.ReportComponent.Model.Command
             grid.Model.PdfRange = null;
             grid.Model.PdfColumnCount = -1;
             grid.RenderPdfBorder(null);
+        }
+
+        /// <summary>
+        /// Writes the sheet of the index to a PDF file: its first columnCount columns, on pages of
+        /// the size (points) with the margin, with cell borders when the sheet asks for them.
+        /// </summary>
+        public static void ExportExcelToPdf(DiaViewMainControl control, int sheetIndex, int columnCount, string filePath, SizeF size, float margin)
+        {
+            ModelObject modelObject = control.TabItems[sheetIndex].ModelObject;
+            control.Workbook.ExportExcelToPdf(control.Workbook.GetSheetAt(sheetIndex), size.Width, size.Height, margin, columnCount, filePath, modelObject.IsShowPdfBorder);
+        }
+
+        /// <summary>
+        /// Writes the sheet shown to a PDF file, as <see cref="ExportExcelToPdf"/> does.
+        /// </summary>
+        public static void ExportToPdf(DiaViewMainControl control, int columnCount, string filePath, SizeF size, float margin)
+        {
+            ExportExcelToPdf(control, control.ActiveModel.SheetIndex, columnCount, filePath, size, margin);
         }
     }
 }
