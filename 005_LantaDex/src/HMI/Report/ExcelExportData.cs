@@ -1,4 +1,5 @@
 using LantaDex.HMI.DataSources.Interface;
+using LantaDex.IOC.BB;
 using LantaDex.ReportComponent.Behavior;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridFormulas;

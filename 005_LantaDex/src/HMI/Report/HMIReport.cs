@@ -29,6 +29,8 @@ using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Helper;
+using LantaDex.ReportComponent.Model.Command;
+using LantaDex.ReportComponent.PdfCvs;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Views;

@@ -27,7 +27,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                     DataTable dt = null;
                     if (item.IsSelected)
                     {
-                        string tableDescription = item.SqlConfig.TableDescription;
+                        string tableDescription = item.SqlConfig.DataAccess;
                         string sql = item.SqlConfig.Sql.Replace("\n","");
                         sql = sql.Replace("\r","");
                         CoreLogger.Trace("SQL:" + sql);

@@ -157,7 +157,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo.Export
                     // Without inherited styles the formatter gets no template cell.
                     if (!extData.IsInheritedStyle)
                         targetCell = null;
-                    formatters.Add(new CellStyleFormatter<DataRow>(new Parameter { RowIndex = rowIndex, ColumnIndex = extData.StartColumn - 1 + col }, w => w[col], targetCell, templateRow - 1, currentValue));
+                    formatters.Add(new CellStyleFormatter<DataRow>(new Parameter { RowIndex = rowIndex, ColumnIndex = extData.StartColumn - 1 + col }, w => w[col], targetCell, templateRow - 1, currentValue, null));
                 }
                 var rows = dt.AsEnumerable().ToList();
                 // Rows are capped so that rowIndex + 1 + count stays within 65536, the sheet row
