@@ -22,6 +22,7 @@ namespace HmiRuntimeExample
     /// </summary>
     public static class Program
     {
+        [STAThread]
         public static int Main()
         {
             var address = ConfigurationManager.AppSettings["ServerAddress"];

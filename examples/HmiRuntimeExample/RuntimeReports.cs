@@ -36,7 +36,17 @@ namespace HmiRuntimeExample
             if (!started)
             {
                 // The project's start starts the applet; without it the runtime starts it here.
-                reportApplet.Start();
+                try
+                {
+                    reportApplet.Start();
+                }
+                catch (Exception e)
+                {
+                    // Under Mono: the report script interface names printing types (System.Printing)
+                    // that Mono lacks, so the library's ReportScriptImplement can't be made.
+                    Console.WriteLine("ReportCmd: ReportApplet loaded LantaDex.RENNOTIX.BB.dll but could not create its script object: " + e.GetType().Name + ": " + e.Message);
+                    return;
+                }
             }
 
             if (!project.UserProgramInterface.Contains("ReportCmd"))
@@ -46,6 +56,7 @@ namespace HmiRuntimeExample
             }
 
             Console.WriteLine("ReportCmd: LantaDex.RENNOTIX.BB.dll loaded by ReportApplet");
+            StartApplication();
             var reportCmd = reportApplet.ReportCommand;
 
             // A script exports the day's values by the template, with a screenshot (bytes as text).
@@ -96,6 +107,18 @@ namespace HmiRuntimeExample
             {
                 Thread.Sleep(2000);
                 Console.WriteLine("  read back: Var.Level = " + dataManager.IVariableApplet.GetVariable("Var.Level").Value + ", Var.Pump = " + dataManager.IVariableApplet.GetVariable("Var.Pump").Value);
+            }
+        }
+
+        /// <summary>
+        /// The runtime is a WPF application: the report library reads its texts through the
+        /// application's resources.
+        /// </summary>
+        private static void StartApplication()
+        {
+            if (System.Windows.Application.Current == null)
+            {
+                new System.Windows.Application();
             }
         }
 
