@@ -324,7 +324,7 @@ namespace LantaDex.ReportComponent
             FontStyle = FontStyles.Normal,
             FontWeight = FontWeights.Normal,
             TextDecorations = null,
-            Orientation = FontOrientation.Default
+            Orientation = System.Windows.Controls.Orientation.Horizontal
         };
 
         public Brush HoveringRecordCellBackground

@@ -323,7 +323,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = new FontStyle(),
                     FontWeight = FontWeights.Normal,
 					TextDecorations = null,
-                    Orientation = Orientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

@@ -354,7 +354,7 @@ namespace LantaDex.ReportComponent
                     withBlock.FontStyle = default(FontStyle);
                     withBlock.FontWeight = FontWeights.Normal;
                     withBlock.TextDecorations = null;
-                    withBlock.Orientation = Exporting.ContentDirection.LeftToRight;
+                    withBlock.Orientation = System.Windows.Controls.Orientation.Horizontal;
                     return withBlock;
                 }
             }

@@ -221,7 +221,7 @@ namespace LantaDex.ReportComponent
             {
                 // TextDecorations null means no underline or strike-through. SummaryCaptionFont
                 // and SummaryRowFont return this font, so changing it changes the summaries too.
-                return new GridFontInfo { FontFamily = new FontFamily("Segoe UI"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = Orientation.Horizontal };
+                return new GridFontInfo { FontFamily = new FontFamily("Segoe UI"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal };
             }
         }
 

@@ -356,7 +356,7 @@ namespace LantaDex.ReportComponent
                 gridFontInfo.FontWeight = FontWeights.Normal;
                 // Null text decorations means no underline or strike-through is applied.
                 gridFontInfo.TextDecorations = null;
-                gridFontInfo.Orientation = GridTextOrientation.Horizontal;
+                gridFontInfo.Orientation = System.Windows.Controls.Orientation.Horizontal;
                 return gridFontInfo;
             }
         }

@@ -454,7 +454,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = default(System.Windows.FontStyle),
                     FontWeight = FontWeights.Normal,
                     TextDecorations = null,
-                    Orientation = LantaDex.ReportComponent.GridControl.TextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

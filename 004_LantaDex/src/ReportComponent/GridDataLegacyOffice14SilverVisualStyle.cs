@@ -410,7 +410,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = FontStyles.Normal,
                     FontWeight = FontWeights.Normal,
                     TextDecorations = null,
-                    Orientation = GridControl.GridTextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -483,7 +483,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = GridControl.GridTextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -654,7 +654,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = GridControl.GridTextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

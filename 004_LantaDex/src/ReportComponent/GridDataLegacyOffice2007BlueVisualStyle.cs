@@ -286,7 +286,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = FontStyles.Normal,
                     FontWeight = FontWeights.Normal,
                     TextDecorations = null,
-                    Orientation = TextOrientationType.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -330,7 +330,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = TextOrientationType.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -430,7 +430,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = TextOrientationType.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

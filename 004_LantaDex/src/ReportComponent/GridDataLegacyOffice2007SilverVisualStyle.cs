@@ -351,7 +351,7 @@ namespace LantaDex.ReportComponent
                                FontStretch = default(FontStretch),
                                FontStyle = default(FontStyle),
                                TextDecorations = default(TextDecorationCollection),
-                               Orientation = GridControl.GridTextDirection.LeftRight,
+                               Orientation = System.Windows.Controls.Orientation.Horizontal,
                            };
             }
         }
@@ -432,7 +432,7 @@ namespace LantaDex.ReportComponent
                                FontStyle = default(FontStyle),
                                FontWeight = default(FontWeight),
                                TextDecorations = default(TextDecorationCollection),
-                               Orientation = GridControl.GridTextDirection.LeftRight,
+                               Orientation = System.Windows.Controls.Orientation.Horizontal,
                            };
             }
         }
@@ -591,7 +591,7 @@ namespace LantaDex.ReportComponent
                                FontStretch = default(FontStretch),
                                FontStyle = default(FontStyle),
                                TextDecorations = default(TextDecorationCollection),
-                               Orientation = GridControl.GridTextDirection.LeftRight,
+                               Orientation = System.Windows.Controls.Orientation.Horizontal,
                            };
             }
         }

@@ -297,7 +297,7 @@ public class GridDataLegacySilverVisualStyle : IGridDataVisualStyle, IGridDataNe
                 FontStyle = FontStyles.Normal,
                 FontWeight = FontWeights.Normal,
                 TextDecorations = null,
-                Orientation = GridFormattedText.Horizontal
+                Orientation = System.Windows.Controls.Orientation.Horizontal
             };
         }
     }

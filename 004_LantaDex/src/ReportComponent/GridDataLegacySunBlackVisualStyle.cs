@@ -371,7 +371,7 @@ namespace LantaDex.ReportComponent
                             FontStyle = System.Windows.FontStyles.Normal,
                             FontWeight = System.Windows.FontWeights.Normal,
                             TextDecorations = null,
-                            Orientation = Orientation.Horizontal
+                            Orientation = System.Windows.Controls.Orientation.Horizontal
                         };
             }
 

@@ -283,7 +283,7 @@ namespace LantaDex.ReportComponent
         {
             get 
             {
-                return new GridFontInfo{FontFamily = new FontFamily("Segoe UI"), FontSize = 12.0, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = FontOrientationTypes.Horizontal};
+                return new GridFontInfo{FontFamily = new FontFamily("Segoe UI"), FontSize = 12.0, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal};
             }
         }
 

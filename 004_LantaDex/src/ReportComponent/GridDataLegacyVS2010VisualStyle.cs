@@ -354,7 +354,7 @@ namespace LantaDex.ReportComponent
                 // Calibri at 14 units. WPF substitutes a fallback family when Calibri is not
                 // installed, which changes text widths. SummaryRowFont matches this in every
                 // member except weight.
-                return new ReportComponent.GridControl.GridFontInfo() { FontFamily = new FontFamily("Calibri"), FontSize = 14D, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Regular, TextDecorations = null, Orientation = GridControl.GridFontInfo.TextOrientation.Horizontal };
+                return new ReportComponent.GridControl.GridFontInfo() { FontFamily = new FontFamily("Calibri"), FontSize = 14D, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Regular, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal };
             }
         }
 
@@ -541,7 +541,7 @@ namespace LantaDex.ReportComponent
         {
             get
             {
-                return new ReportComponent.GridControl.GridFontInfo() { FontFamily = new FontFamily("Calibri"), FontSize = 14D, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Bold, TextDecorations = null, Orientation = GridControl.GridFontInfo.TextOrientation.Horizontal };
+                return new ReportComponent.GridControl.GridFontInfo() { FontFamily = new FontFamily("Calibri"), FontSize = 14D, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Bold, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal };
             }
         }
 

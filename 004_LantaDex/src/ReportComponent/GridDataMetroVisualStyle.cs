@@ -53,6 +53,8 @@ namespace LantaDex.ReportComponent
             }
         }
 
+        public Brush InBuiltBlackBrush => new SolidColorBrush(Colors.Black);
+
         public Brush HeaderForegroundBrush
         {
             get
@@ -229,7 +231,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = new FontStyle(),
                     FontWeight = FontWeights.Normal,
                     TextDecorations = null,
-                    Orientation = GridTextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

@@ -294,7 +294,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = FontStyles.Normal,
                     FontWeight = FontWeights.Normal,
                     FontSize = 12,
-                    Orientation = Models.TextOrientation.Normal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -382,7 +382,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     FontSize = 12,
-                    Orientation = Models.TextOrientation.Normal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -473,7 +473,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     FontSize = 12,
-                    Orientation = Models.TextOrientation.Normal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

@@ -411,7 +411,7 @@ namespace LantaDex.ReportComponent
                 {
                     // This instance is shared by value cells and SummaryRowFont. TextDecorations
                     // is null, so no underline or strikethrough is drawn.
-                    this._valueFont = new GridFontInfo() { FontFamily = new FontFamily("Segoe UI"), FontSize = 12d, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = CellTextOrientation.Horizontal };
+                    this._valueFont = new GridFontInfo() { FontFamily = new FontFamily("Segoe UI"), FontSize = 12d, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal };
                 }
 
                 return this._valueFont;
@@ -559,7 +559,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = CellTextOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -740,7 +740,7 @@ namespace LantaDex.ReportComponent
                         FontStretch = FontStretches.Normal,
                         FontStyle = FontStyles.Normal,
                         TextDecorations = null,
-                        Orientation = CellTextOrientation.Horizontal
+                        Orientation = System.Windows.Controls.Orientation.Horizontal
                     };
                 }
 

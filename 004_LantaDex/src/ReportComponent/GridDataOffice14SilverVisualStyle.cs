@@ -391,7 +391,7 @@ namespace LantaDex.ReportComponent
 
             get
             {
-                return (new GridFontInfo(){FontFamily = new FontFamily("Segoe UI"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = ControlOrientation.Horizontal});
+                return (new GridFontInfo(){FontFamily = new FontFamily("Segoe UI"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal});
             }
         }
 
@@ -479,7 +479,7 @@ namespace LantaDex.ReportComponent
                 // No FontWeight is set here. The semibold look comes only from the family name, so
                 // changing the family also changes the weight. GroupHeaderFont returns this same
                 // definition.
-                return (new GridFontInfo(){FontFamily = new FontFamily("Segoe UI Semibold"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, TextDecorations = null, Orientation = ControlOrientation.Horizontal});
+                return (new GridFontInfo(){FontFamily = new FontFamily("Segoe UI Semibold"), FontSize = 12, FontStretch = FontStretches.Normal, FontStyle = FontStyles.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal});
             }
         }
 
@@ -626,7 +626,7 @@ namespace LantaDex.ReportComponent
                     FontStretch = FontStretches.Normal,
                     FontStyle = FontStyles.Normal,
                     TextDecorations = null,
-                    Orientation = ControlOrientation.Horizontal
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

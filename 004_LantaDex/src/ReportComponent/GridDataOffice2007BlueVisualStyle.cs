@@ -357,7 +357,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = default(FontStyle),
                     FontStretch = default(FontStretch),
                     TextDecorations = null,
-                    Orientation = GridTextOrientation.ToRight
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -449,7 +449,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = default(FontStyle),
                     FontStretch = default(FontStretch),
                     TextDecorations = null,
-                    Orientation = GridTextOrientation.ToRight
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }
@@ -603,7 +603,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = default(FontStyle),
                     FontStretch = default(FontStretch),
                     TextDecorations = null,
-                    Orientation = GridTextOrientation.ToRight
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

@@ -393,7 +393,7 @@ namespace LantaDex.ReportComponent
                     FontStyle = System.Windows.FontStyles.Normal,
                     FontWeight = System.Windows.FontWeights.Normal,
                     TextDecorations = null,
-                    Orientation = GridFontOrientation.Standard
+                    Orientation = System.Windows.Controls.Orientation.Horizontal
                    
                 };
             }

@@ -378,7 +378,7 @@ namespace LantaDex.ReportComponent
                     FontStyle=FontStyles.Normal,
                     FontWeight=FontWeights.Normal,
                     TextDecorations=null,
-                    Orientation=GridControl.Orientation.Horizontal
+                    Orientation=System.Windows.Controls.Orientation.Horizontal
                 };
             }
         }

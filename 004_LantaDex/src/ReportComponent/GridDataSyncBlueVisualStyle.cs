@@ -185,7 +185,7 @@ namespace LantaDex.ReportComponent
         }
         public Brush HeaderHoverForegroundBrush => HeaderForegroundBrush;
         public Brush SortWidgetBrush => new SolidColorBrush(GridUtil.GetXamlConvertedValue<Color>("#FFE1F3FC"));
-        public GridFontInfo ValueFont => new GridFontInfo() { FontFamily = new global::System.Windows.Media.FontFamily("Segoe UI"), FontSize = 12, FontStretch = global::System.Windows.FontStretches.Normal, FontStyle = global::System.Windows.FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = GridFontOrientation.Horizontal };
+        public GridFontInfo ValueFont => new GridFontInfo() { FontFamily = new global::System.Windows.Media.FontFamily("Segoe UI"), FontSize = 12, FontStretch = global::System.Windows.FontStretches.Normal, FontStyle = global::System.Windows.FontStyles.Normal, FontWeight = FontWeights.Normal, TextDecorations = null, Orientation = System.Windows.Controls.Orientation.Horizontal };
 
         public Brush HoveringRecordCellBackground
         {

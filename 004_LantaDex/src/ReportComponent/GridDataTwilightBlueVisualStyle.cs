@@ -293,7 +293,7 @@ namespace LantaDex.ReportComponent
                       FontStyle = default(FontStyle),
                       FontWeight = FontWeights.Normal,
                       TextDecorations = null,
-                      Orientation = default(GridTextOrientation)
+                      Orientation = default(System.Windows.Controls.Orientation)
                   };
               }
           }

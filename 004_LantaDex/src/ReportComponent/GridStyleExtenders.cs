@@ -28,7 +28,7 @@ namespace LantaDex.ReportComponent
     /// is get-only, so each implementation decides whether a read returns a new object or a shared
     /// one.
     /// </summary>
-    public interface IGridDataVisualStyle
+    public partial interface IGridDataVisualStyle
     {
         Brush GroupAreaBackgroundBrush { get; }
         Brush GroupAreaForegroundBrush { get; }

@@ -19,6 +19,7 @@ namespace LantaDex.ReportComponent.GridControl
         public static readonly StyleInfoProperty FontStyleProperty = sd.CreateStyleInfoProperty(typeof(FontStyle), "FontStyle");
         public static readonly StyleInfoProperty FontStretchProperty = sd.CreateStyleInfoProperty(typeof(FontStretch), "FontStretch");
         public static readonly StyleInfoProperty TextDecorationsProperty = sd.CreateStyleInfoProperty(typeof(TextDecorationCollection), "TextDecorations");
+        public static readonly StyleInfoProperty OrientationProperty = sd.CreateStyleInfoProperty(typeof(System.Windows.Controls.Orientation), "Orientation");
 
         protected override StaticData StaticDataStore
         {
@@ -119,6 +120,19 @@ namespace LantaDex.ReportComponent.GridControl
         {
             get { return GetValue<TextDecorationCollection>(GridFontInfoStore.TextDecorationsProperty); }
             set { SetValue(GridFontInfoStore.TextDecorationsProperty, value); }
+        }
+
+        /// <summary>The direction the text runs in.</summary>
+        public System.Windows.Controls.Orientation Orientation
+        {
+            get { return GetValue<System.Windows.Controls.Orientation>(GridFontInfoStore.OrientationProperty); }
+            set { SetValue(GridFontInfoStore.OrientationProperty, value); }
+        }
+
+        /// <summary>A new font with no value set, so every property reads its default.</summary>
+        public static GridFontInfo Default
+        {
+            get { return new GridFontInfo(); }
         }
 
         /// <summary>Clears the weight.</summary>
