@@ -16,7 +16,8 @@ namespace LantaDex.ChartsComponent
     public enum ChartLegendIcon
     {
         Rectangle,
-        Circle
+        Circle,
+        SeriesType
     }
 
     /// <summary>

@@ -224,12 +224,12 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Writes a value into a cell and, when it is the current cell, into its editor.
         /// </summary>
-        public void CellAndControlValue(int rowIndex, int columnIndex, string value)
+        public void CellAndControlValue(int rowIndex, int columnIndex, object value)
         {
             CellValue(rowIndex, columnIndex, value);
             if (CurrentCell.HasCurrentCellAt(rowIndex, columnIndex) && CurrentCell.Renderer != null)
             {
-                CurrentCell.Renderer.SetControlText(value);
+                CurrentCell.Renderer.SetControlText(Convert.ToString(value));
             }
         }
 

@@ -8,7 +8,7 @@ using LantaDex.ChartsComponent;
 using LantaDex.IOC.BB.Model;
 using LantaDex.IOC.BB.ViewModel;
 using LantaDex.IOC.BB.Resources;
-using LantaDex.Common;
+using GlobalStyleParameters = DIAView.Common.GlobalStyleParameters;
 using LantaDex.ReportComponent.Interfaces;
 
 namespace LantaDex.ReportComponent.Views
