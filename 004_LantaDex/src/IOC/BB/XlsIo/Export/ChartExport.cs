@@ -314,10 +314,11 @@ namespace LantaDex.IOC.BB.XlsIo.Export
                 var xs1 = DataSources.FromNumericCellRange(sheet, new CellRangeAddress(seriesInfo.XValue.TopRowNum, seriesInfo.XValue.BottomRowNum, seriesInfo.XValue.ColumnNum, seriesInfo.XValue.ColumnNum));
                 var ys1 = DataSources.FromNumericCellRange(sheet, new CellRangeAddress(seriesInfo.YValue.TopRowNum, seriesInfo.YValue.BottomRowNum, seriesInfo.YValue.ColumnNum, seriesInfo.YValue.ColumnNum));
 
-                XSSFScatterChartData<double, double>.Series series1 = (XSSFScatterChartData<double, double>.Series)data1.AddSeries(xs1, ys1);
+                IScatterChartSeries<double, double> series1 = (IScatterChartSeries<double, double>)data1.AddSeries(xs1, ys1);
                 SetSeriesInfo(series1, seriesInfo);
             }
             chart.Plot(data1, bottomAxis, leftAxis);
+            chart.ApplyScatterSeriesStyles(data1);
         }
 
         private void SetAxisMaxMinValue(XSSFValueAxis axis, AxisInfo info)
@@ -331,7 +332,7 @@ namespace LantaDex.IOC.BB.XlsIo.Export
         /// Line and Spline differ only in smoothing. Scatter shows circle markers with no fill. Any
         /// other type gets only the title.
         /// </summary>
-        private void SetSeriesInfo(XSSFScatterChartData<double, double>.Series series, SeriesInfo seriesInfo)
+        private void SetSeriesInfo(IScatterChartSeries<double, double> series, SeriesInfo seriesInfo)
         {
             series.SetTitle(seriesInfo.Name);
             switch (seriesInfo.SeriesType)
