@@ -4,17 +4,12 @@ using LantaDex.ReportComponent.Interfaces;
 namespace LantaDex.ReportComponent.GridControl
 {
     /// <summary>
-    /// The cells of a grid bound to variables: text committed to a bound cell is handed to
-    /// <see cref="VariableBinding"/> with the cell's variable path.
+    /// The cells of a sheet bound to variables: text committed to a bound cell (by the grid model)
+    /// is handed to <see cref="VariableBinding"/> with the cell's variable path.
     /// </summary>
     public class GridBindingCell
     {
         private readonly Dictionary<RowColumnIndex, string> _cells = new Dictionary<RowColumnIndex, string>();
-
-        public GridBindingCell(GridModel model)
-        {
-            model.CommittedCellInfo += Model_CommittedCellInfo;
-        }
 
         /// <summary>Where committed values go; none are handed on while it is null.</summary>
         public IVariableChangeBinding VariableBinding { get; set; }
@@ -33,12 +28,15 @@ namespace LantaDex.ReportComponent.GridControl
             _cells.Clear();
         }
 
-        private void Model_CommittedCellInfo(object sender, GridCommitCellInfoEventArgs e)
+        /// <summary>
+        /// A cell's style was committed to the grid model: a bound cell's text goes to its variable.
+        /// </summary>
+        internal void CellCommitted(int rowIndex, int columnIndex, GridStyleInfo style)
         {
             string variablePath;
-            if (VariableBinding != null && _cells.TryGetValue(e.Cell, out variablePath))
+            if (VariableBinding != null && _cells.TryGetValue(new RowColumnIndex(rowIndex, columnIndex), out variablePath))
             {
-                VariableBinding.NotifyHMIReport(e.Style.Text, variablePath);
+                VariableBinding.NotifyHMIReport(style.Text, variablePath);
             }
         }
     }

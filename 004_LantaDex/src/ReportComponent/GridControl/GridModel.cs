@@ -114,10 +114,13 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>Pictures placed on cells.</summary>
         public GridGraphicModel GraphicModel { get; private set; }
 
-        /// <summary>The cells bound to variables (edits written back), created on first use.</summary>
+        /// <summary>
+        /// The cells bound to variables (edits written back), created on first use; a model showing
+        /// a sheet (<see cref="Apply"/>) shares the sheet's.
+        /// </summary>
         public GridBindingCell BindingCell
         {
-            get { return bindingCell ?? (bindingCell = new GridBindingCell(this)); }
+            get { return bindingCell ?? (bindingCell = new GridBindingCell()); }
         }
 
         private GridBindingCell bindingCell;
@@ -225,6 +228,7 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 handler(this, new GridCommitCellInfoEventArgs(rowIndex, columnIndex, style, sip));
             }
+            bindingCell?.CellCommitted(rowIndex, columnIndex, style);
         }
 
         /// <summary>
@@ -495,6 +499,7 @@ namespace LantaDex.ReportComponent.GridControl
             ColumnWidths = other.ColumnWidths;
             CoveredCells = other.CoveredCells;
             GraphicModel = other.GraphicModel;
+            bindingCell = other.BindingCell;
             SelectedRanges = other.SelectedRanges;
             CommandStack = other.CommandStack;
             tableStyle.Store.Clear();

@@ -75,7 +75,7 @@ namespace LantaDex.HMI.DataSources.Applet
             return Applets.IHistoryApplet?.QueryHistorySystemEvents(startTime, endTime, string.Empty, -1, _asc);
         }
 
-        public DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string filter)
+        public DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string dateTimeFormat)
         {
             var paths = string.IsNullOrEmpty(variablePaths) ? new string[0] : variablePaths.Split(',');
             return Applets.IHistoryApplet?.QueryHistoryOperations(startTime, endTime, paths, -1, _asc);

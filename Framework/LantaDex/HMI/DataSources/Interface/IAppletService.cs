@@ -38,7 +38,7 @@ namespace LantaDex.HMI.DataSources.Interface
         DataTable GetSystemEvent(DateTime startTime, DateTime endTime, string dateTimeFormat);
 
         /// <summary>Operations on the comma-separated variable paths (all for an empty list).</summary>
-        DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string filter);
+        DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string dateTimeFormat);
 
         /// <summary>The project's report template names.</summary>
         string[] GetReportNames();
