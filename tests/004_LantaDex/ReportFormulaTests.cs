@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.ExcelFormat;
@@ -30,7 +31,23 @@ namespace LantaDex.Tests.ReportComponent
 
             ICell cell = sheet.GetRow(4).GetCell(3);
             Assert.Equal("SUM(A5:C5)", cell.CellFormula);
-            Assert.Equal(6d, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue);
+            Assert.Equal(6d, Evaluate(book, cell));
+        }
+
+        // NPOI's evaluation cache indexes an array by an object's hash code, which Mono may give
+        // negative: such an attempt throws, so a fresh evaluator (new cache objects) tries again.
+        private static double Evaluate(IWorkbook book, ICell cell)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue;
+                }
+                catch (IndexOutOfRangeException) when (attempt < 20)
+                {
+                }
+            }
         }
 
         [Fact]
