@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Threading;
 using DIAView.Common.BusyWindow;
 using DIAView.Common.BusyWindow.Enum;
-using DIAView.Common.CrossReferenceModel.DataAccess.Interface;
 
 namespace LantaDex.RTDB.Config.Common
 {

@@ -1,5 +1,4 @@
 using DIAView.Common.BusyWindow;
-using DIAView.Common.CrossReferenceModel.DataAccess.Interface;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
 

@@ -1,6 +1,5 @@
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
-using DIAView.Common.Framework;
 using LantaDex.RTDB.Config.GlobalScript.ViewModel;
 using DIAView.Common.Helpers;
 using SCADA.RTDB.Framework;

@@ -2,8 +2,8 @@ using LantaDex.RTDB.Config.Language.ViewModel;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Common;
 using DIAView.Common.CrossReferenceModel.Model;
-using SCADA.RTDB.Model.Resource;
 using System.Collections.Generic;
+using SCADA.RTDB.Model.Resource;
 
 namespace LantaDex.RTDB.Config.RTDBCrossRef
 {

@@ -5,7 +5,6 @@ using LantaDex.RTDB.Config.Language.ViewModel;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Common;
 using DIAView.Common.CrossReferenceModel.Model;
-using LantaDex.RTDB.Config.Language.Model;
 using LantaDex.RTDB.Config.Resources;
 using System.Windows;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;

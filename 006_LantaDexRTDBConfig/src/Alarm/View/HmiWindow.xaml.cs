@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using LantaDex.RTDB.Config.ProjectConfig.ViewModel;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.HMI.HMIApplet_Master.HMIAppletConfiguration.HMIAppletConfigurationElement_Master;
 using SCADA.RTDB.Model.HMI;
 using System.Windows.Input;
 

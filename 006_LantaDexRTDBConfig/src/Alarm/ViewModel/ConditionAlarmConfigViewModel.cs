@@ -1,5 +1,4 @@
 using Delta.Windows.ControlCommon;
-using LantaDex.RTDB.Config.Alarm.Helper;
 namespace LantaDex.RTDB.Config.Alarm.ViewModel
 {
     public class ConditionAlarmConfigViewModel : NotificationObject

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using LantaDex.RTDB.Config.AlarmHandle.Resource;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.EmailAlarm;
-using LantaDex.RTDB.Config.UC;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View
 {

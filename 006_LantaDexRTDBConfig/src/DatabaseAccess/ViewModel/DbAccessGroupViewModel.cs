@@ -4,7 +4,6 @@ using System.Linq;
 using LantaDex.RTDB.Config.Resources;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
-using DIAView.Common.MessageBox;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Model.Database;
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using DIAView.Common.Helpers;
-using LantaDex.RTDB.Config.GlobalScript.Commons;
 using LantaDex.RTDB.Config.GlobalScript.ViewModel;
-using SCADA.RTDB.Model.GlobalScript.Analyz;
 using System.Windows.Controls;
 
 namespace LantaDex.RTDB.Config.GlobalScript.View

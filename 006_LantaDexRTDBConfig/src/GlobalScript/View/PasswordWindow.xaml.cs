@@ -1,4 +1,3 @@
-using LantaDex.RTDB.Config.GlobalScript.Commons;
 using SCADA.RTDB.Model.GlobalScript;
 using System.Windows;
 using DIAView.Common.Helpers;

@@ -6,7 +6,6 @@ using LantaDex.RTDB.Config.CrossReferenceView.View;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;
 using LantaDex.RTDB.Config.Resources;
-using ScriptEngine;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.GlobalScript;
 using System;

@@ -4,7 +4,6 @@ using System.Linq;
 using LantaDex.RTDB.Config.RTDBCrossRef;
 using DIAView.Common.CrossReferenceModel.Model;
 using System.Collections.ObjectModel;
-using SCADA.RTDB.Model.Variables;
 using LantaDex.RTDB.Config.CrossReferenceView.View;
 using SCADA.RTDB.Model;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;

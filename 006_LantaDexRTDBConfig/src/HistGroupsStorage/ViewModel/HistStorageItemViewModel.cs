@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Model.HistGroupsStorage;
 using SCADA.RTDB.Model.HistGroupsStorage.HistDbStorage;
-using SCADA.RTDB.Model.MetaData;
 using DIAView.Common.Excel.Configuration;
 using DIAView.Common.Helpers;
 using DIAView.Common.CrossReferenceModel.Interface;

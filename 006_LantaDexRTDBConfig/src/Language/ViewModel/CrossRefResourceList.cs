@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using SCADA.RTDB.Model.Resource;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 using DIAView.Common.CrossReferenceModel.Model;
 using LantaDex.RTDB.Config.RTDBCrossRef;
 using DIAView.Common.Helpers.ResourceHelpers;
-using DIAView.Common.Language;
 using DIAView.Common.CrossReferenceModel;
+using SCADA.RTDB.Model.Resource;
 
 namespace LantaDex.RTDB.Config.Language.ViewModel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using SCADA.RTDB.Model.Resource;
 using System.Media;
 using System.Windows;
 using DIAView.Common.Log;
@@ -9,6 +8,7 @@ using DIAView.Common.Helpers.ResourceHelpers;
 using LantaDex.RTDB.Config.Language.View;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.Common;
+using SCADA.RTDB.Model.Resource;
 
 namespace LantaDex.RTDB.Config.Language.ViewModel
 {

@@ -12,7 +12,6 @@ using DIAView.Common.Helpers.ResourceHelpers;
 using DIAView.Common.Log;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.Resource;
-using SCADA.RTDB.Storage;
 
 namespace LantaDex.RTDB.Config.Language.ViewModel
 {

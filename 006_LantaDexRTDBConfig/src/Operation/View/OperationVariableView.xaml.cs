@@ -2,7 +2,6 @@ using DIAView.Common.BusyWindow;
 using DIAView.Common.BusyWindow.Enum;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
-using DiaView.DatabaseCommon.Command;
 using LantaDex.RTDB.Config.Operation.ViewModel;
 using LantaDex.RTDB.Config.Resources;
 using Microsoft.Win32;

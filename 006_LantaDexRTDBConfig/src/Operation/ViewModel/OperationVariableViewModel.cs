@@ -9,7 +9,6 @@ namespace LantaDex.RTDB.Config.Operation.ViewModel
     using DIAView.Common.Excel.Configuration;
     using DIAView.Common.Helpers;
     using DIAView.ElectronicSignature;
-    using LantaDex.RTDB.IoSetter.ViewModel;
     using LantaDex.RTDB.Config.Common;
     using LantaDex.RTDB.Config.Resources;
     using SCADA.RTDB.Model.Operation;

@@ -7,8 +7,6 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
     using LantaDex.RTDB.Config.Resources;
     using LantaDex.RTDB.DatabaseAccess.Model;
     using SCADA.RTDB.Framework;
-    using SCADA.RTDB.Model.HMI.HMIStyle;
-    using SCADA.RTDB.Model.WebHMI.WebHmiStyle;
 
     #endregion
 

@@ -10,6 +10,7 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
         NetworkUi,
         WebApiUi,
         WebHmiUi,
-        GlobalStyleUI
+        GlobalStyleUI,
+        Other
     }
 }

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using LantaDex.RTDB.Config.ProjectConfig.Model;
 using LantaDex.RTDB.Config.ProjectConfig.ViewModel;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.HMI;
 using SCADA.RTDB.Model.WebHMI;
-using SCADA.RTDB.Model.WebSvrCfg;
 using SCADA.RTDB.Model.RtspVideo;
-using Resource = LantaDex.RTDB.Config.ProjectConfig.Resources.Resource;
 using SCADA.RTDB.Model.Remoting;
 
 namespace LantaDex.RTDB.Config.ProjectConfig.View

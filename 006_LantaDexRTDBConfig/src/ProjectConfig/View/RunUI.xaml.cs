@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using LantaDex.RTDB.Config.Common;
@@ -65,6 +66,20 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
 
         private void RunUI_OnLoaded(object sender, RoutedEventArgs e)
         {
+            // The check boxes and image paths show the project's settings and write back to them.
+            var viewModel = DataContext as ViewModel.ProjectConfigViewModel;
+            if (viewModel == null) return;
+            foreach (var box in gdStandardSet.Children.OfType<CheckBox>())
+            {
+                bool value;
+                box.IsChecked = viewModel.RunUiOptions.TryGetValue(box.Name, out value) && value;
+                box.Checked += (s, args) => viewModel.RunUiOptions[box.Name] = true;
+                box.Unchecked += (s, args) => viewModel.RunUiOptions[box.Name] = false;
+            }
+            LoadingImage.Text = viewModel.LoadingImagePath;
+            RuntimeImage.Text = viewModel.RuntimeImagePath;
+            LoadingImage.TextChanged += (s, args) => viewModel.LoadingImagePath = LoadingImage.Text;
+            RuntimeImage.TextChanged += (s, args) => viewModel.RuntimeImagePath = RuntimeImage.Text;
         }
 
         private void LoadingImagePath_Click(object sender, RoutedEventArgs e)

@@ -1,5 +1,3 @@
-using LantaDex.RTDB.Config.Feature.ViewObjects;
-using LantaDex.RTDB.Config.View;
 using LantaDex.RTDB.Config;
 using System;
 using System.Windows;

@@ -4,10 +4,10 @@ using System.Linq;
 using SCADA.RTDB.Model.Recipe;
 using System.Windows.Input;
 using Delta.Windows.ControlCommon;
+using DIAView.Common.Mvvm;
 using System.Windows.Controls;
 using LantaDex.RTDB.Config.Recipe.View;
 using System.Windows;
-using DIAView.Common.Mvvm;
 
 namespace LantaDex.RTDB.Config.Recipe.ViewModel
 {

@@ -14,13 +14,7 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
     using DIAView.Common.CrossReferenceModel;
     using DIAView.Common.CrossReferenceModel.Interface;
     using DIAView.Common.CrossReferenceModel.Model;
-    using DIAView.Common.DataFile;
-    using DIAView.Common.EventAggregator;
     using DIAView.Common.Helpers;
-    using DIAView.Common.LogService;
-    using DIAView.Common.ProgressWindow;
-    using DIAView.Common.SystemLog.Helpers;
-    using DIAView.Common.ViewModel;
     using LantaDex.RTDB.Config.Recipe.View;
     using LantaDex.RTDB.Config.Resources;
     using LantaDex.RTDB.Config.Variable.ViewModel;

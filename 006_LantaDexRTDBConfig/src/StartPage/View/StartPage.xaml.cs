@@ -17,7 +17,6 @@ using DIAView.Common.BusyWindow.Enum;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Framework.Configuration;
 using FileNotFoundException = SCADA.RTDB.Framework.FileNotFoundException;
 using MessageBox = System.Windows.MessageBox;
 using Microsoft.Win32;

@@ -4,11 +4,9 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using Delta.Windows.ControlCommon;
 using LantaDex.RTDB.Config.Resources;
-using SCADA.RTDB.Framework.Utils;
 using SCADA.RTDB.Model;
-using SCADA.RTDB.Model.Enums;
 using SCADA.RTDB.Model.User;
-using SCADA.RTDB.Storage.Interfaces;
+using SCADA.RTDB.Model.Enums;
 
 namespace LantaDex.RTDB.Config.UserAuthority.ViewModel
 {

@@ -14,7 +14,6 @@ using LantaDex.RTDB.Config.Variable.ViewModel;
 using System.Windows;
 using SCADA.RTDB.Model.Alarm;
 using LantaDex.RTDB.Config.Alarm.ViewModel;
-using DIAView.Common.CrossReferenceModel.CrossRefine.Manager;
 using SCADA.RTDB.Model.Database;
 using LantaDex.RTDB.Config.DatabaseAccess.ViewModel;
 using CommonInstance = LantaDex.RTDB.Config.Common.CommonInstance;

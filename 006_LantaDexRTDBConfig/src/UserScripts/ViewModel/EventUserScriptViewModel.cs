@@ -4,7 +4,6 @@ using Delta.Windows.ControlCommon;
 using DIAView.Common.CrossReferenceModel.Interface;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.Helpers;
-using DiaView.CodeEditWindow.CodeEditCommon;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.UserScript;
 using System;

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using LantaDex.RTDB.Config.VarRecord.Command;
 using LantaDex.RTDB.Config.VarRecord.ViewModel;
 using Resource = LantaDex.RTDB.Config.Resources.Resource;
 using DIAView.Common.Helpers;

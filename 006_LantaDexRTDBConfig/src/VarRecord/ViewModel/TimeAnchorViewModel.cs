@@ -1,20 +1,13 @@
 using System;
 using System.Windows;
-using DiaView.ExpressComplier;
 using LantaDex.RTDB.DatabaseAccess;
 using LantaDex.RTDB.DatabaseUI;
-using LantaDex.RTDB.DatabaseUI.View;
-using DiaView.Common;
 using Delta.Windows.ControlCommon;
 using System.Collections.Concurrent;
-using LantaDex.RTDB.Config.View;
 using LantaDex.RTDB.Config.VarRecord;
 using Microsoft.VisualBasic;
 using LantaDex.RTDB.HDA;
-using Delta.Windows.ControlCommon.Command;
 using System.Xml.Serialization;
-using LantaDex.RTDB.Config.UI;
-using LantaDex.RTDB.Config.Cond;
 
 namespace LantaDex.RTDB.Config.VarRecord.ViewModel
 {

@@ -15,8 +15,6 @@ using LantaDex.RTDB.Config.HistoryVariable.ViewModel;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.Variable.ViewModel.SeniorViewModel;
-using LantaDex.RTDB.Config.View.Common;
-using DiaView.RTDBAccess.Xml.Io;
 using Xceed.Wpf.Toolkit;
 using SCADA.RTDB.Model.Alarm;
 using UserControl = System.Windows.Controls.UserControl;

@@ -3,7 +3,6 @@ using DIAView.Common.Helpers;
 using DIAView.Common.Interface;
 using Delta.Windows.ControlCommon;
 using LantaDex.RTDB.DatabaseAccess;
-using LantaDex.RTDB.DatabaseUI.Dialog;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.StructVariable;
 using SCADA.RTDB.Model.Variable;
@@ -12,10 +11,7 @@ using System.Linq;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows;
-using LantaDex.RTDB.Config.Helper;
 using LantaDex.RTDB.Config.Resources;
-using DIAView.Common.Tools;
-using LantaDex.RTDB.Config.Enum;
 
 namespace LantaDex.RTDB.Config.Variable.ViewModel
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using LantaDex.RTDB.Config.Struct.View;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
 using SCADA.RTDB.Framework;

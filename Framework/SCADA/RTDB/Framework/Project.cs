@@ -42,7 +42,8 @@ namespace SCADA.RTDB.Framework
             { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
             { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) },
-            { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) }
+            { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) },
+            { "ESign", typeof(SCADA.RTDB.Model.ElectronicSign.ESignApplet) }
         };
 
         private Project(string projectFile)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Xml.Serialization;
 
@@ -48,6 +49,16 @@ namespace SCADA.RTDB.Framework
 
         [XmlAttribute]
         public bool IsRunInbackground { get; set; }
+
+        /// <summary>
+        /// The image the runtime shows while it loads (a file of the project's Image folder).
+        /// </summary>
+        public string LoadingImagePath { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The runtime window's options (auto fit, full screen, keys forbidden...), by name; unset ones are off.
+        /// </summary>
+        public Dictionary<string, bool> RunUiOptions { get; set; } = new Dictionary<string, bool>();
 
         /// <summary>
         /// The icon of the runtime, relative to the project's Image folder.

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm;
-using LantaDex.RTDB.Config.AlarmHandle.ViewModel.TimerTask;
 using SCADA.RTDB.Model.AlarmHandle;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.SoundAlarm

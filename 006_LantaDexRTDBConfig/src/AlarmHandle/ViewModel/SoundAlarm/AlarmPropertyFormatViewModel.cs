@@ -1,7 +1,5 @@
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
-using Delta.Utilities;
 using Delta.Windows.ControlCommon;
-using LantaDex.RTDB.Config.Shell;
 using SCADA.RTDB.Model;
 using SCADA.RTDB.Model.AlarmHandle;
 

@@ -1,11 +1,9 @@
-using LantaDex.RTDB.Config.ExtendedTool;
 using LantaDex.RTDB.Config.Resources;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Model;
 using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.AlarmHandle;
 using System.Collections.Generic;
-using SCADA.ClientDataAccess;
 using SCADA.RTDB.Framework;
 namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
 {

@@ -2,7 +2,6 @@ using LantaDex.RTDB.Config.AlarmHandle.View.Common;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
 using SCADA.RTDB.Framework;
 using Delta.Windows.ControlCommon;
-using SCADA.ClientDataAccess;
 using SCADA.RTDB.Model;
 using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.AlarmHandle;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using LantaDex.RTDB.Config.AlarmHandle.View.Common;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
-using LantaDex.RTDB.Config.Helper;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Model.AlarmHandle;
 

@@ -12,8 +12,6 @@ using Delta.Windows.ControlCommon;
 using DIAView.Common.DataMember;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
-using DIAView.Common.View;
-using DiaView.Ioc.Models;
 using LantaDex.RTDB.Config.Remoting.Mqtt.Service;
 using SCADA.RTDB.Model.Remoting.MQTT;
 

@@ -8,7 +8,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using DIAView.Common.DataMember;
-using DIAView.Common.View;
+using DIAView.Common.Helpers;
+using Delta.Windows.ControlCommon;
 using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel

@@ -1,6 +1,6 @@
 using DIAView.Common;
 using DIAView.Common.NormalTag;
-using DIAView.Common.View;
+using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.Remoting.Mqtt.Service;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.Variable.ViewModel;

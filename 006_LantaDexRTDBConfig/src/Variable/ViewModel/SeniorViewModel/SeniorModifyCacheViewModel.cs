@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using SCADA.RTDB.Framework.Model;
 using LantaDex.RTDB.Config.Alarm.ViewModel;
 using LantaDex.RTDB.Config.HistoryVariable.ViewModel;
 using LantaDex.RTDB.Config.Operation.ViewModel;

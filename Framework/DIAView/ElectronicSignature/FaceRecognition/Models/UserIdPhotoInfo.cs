@@ -5,5 +5,21 @@ namespace DIAView.ElectronicSignature.FaceRecognition.Models
     /// </summary>
     public class UserIdPhotoInfo
     {
+        /// <summary>
+        /// The user's unique id (the photo folder is named after it).
+        /// </summary>
+        public int UniqueIdentifier { get; set; }
+
+        public string UserName { get; set; }
+
+        /// <summary>
+        /// The photo's file name; empty when the user has none.
+        /// </summary>
+        public string IdPhotoPath { get; set; }
+
+        /// <summary>
+        /// Whether the photo was taken away.
+        /// </summary>
+        public bool IsDeleted { get; set; }
     }
 }

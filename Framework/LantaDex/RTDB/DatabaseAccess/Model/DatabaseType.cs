@@ -11,6 +11,7 @@ namespace LantaDex.RTDB.DatabaseAccess.Model
         MySQL = 3, MySql = MySQL,
         Oracle = 4,
         Firebird = 5,
-        CustomDatabase = 6
+        CustomDatabase = 6,
+        Postgres = 7, PostgreSQL = Postgres
     }
 }

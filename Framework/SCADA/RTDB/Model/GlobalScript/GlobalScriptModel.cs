@@ -40,7 +40,7 @@ namespace SCADA.RTDB.Model.GlobalScript
     }
 
     /// <summary>
-    /// A module of global scripts, kept in its own file (&lt;Name&gt;.gs in the project's GlobalScripts folder).
+    /// A module of global scripts, kept in its own file (&lt;Name&gt;.gs in the project's Data\GlobalScripts folder).
     /// </summary>
     public class ScriptModule : INamedObject
     {
@@ -112,7 +112,7 @@ namespace SCADA.RTDB.Model.GlobalScript
         [JsonIgnore]
         public string Directory
         {
-            get { return Applet?.ProjectContext == null ? null : Path.Combine(Applet.ProjectContext.Project.GetProjectDirectory(), "GlobalScripts"); }
+            get { return Applet?.ProjectContext == null ? null : Path.Combine(Applet.ProjectContext.Project.GetProjectDirectory(), "Data", "GlobalScripts"); }
         }
 
         public event EventHandler<ModelItemEventArgs> ItemAdded;

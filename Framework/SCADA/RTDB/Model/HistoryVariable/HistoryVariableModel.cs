@@ -5,12 +5,13 @@ using SCADA.RTDB.Framework;
 namespace SCADA.RTDB.Model.HistoryVariable
 {
     /// <summary>
-    /// How a history variable is recorded.
+    /// How a history variable is recorded: not at all, on change, or periodically.
     /// </summary>
-    public enum RecordMode
+    public enum VariableRecordItemStorageMode
     {
-        Change = 0, DataChange = Change,
-        Time = 1, TimeSampling = Time
+        None,
+        Changed,
+        Periodicity
     }
 
     /// <summary>
@@ -24,7 +25,7 @@ namespace SCADA.RTDB.Model.HistoryVariable
 
         public string VariablePath { get; set; } = string.Empty;
 
-        public RecordMode StorageMode { get; set; }
+        public VariableRecordItemStorageMode StorageMode { get; set; } = VariableRecordItemStorageMode.Changed;
 
         public double DeadBand { get; set; }
 

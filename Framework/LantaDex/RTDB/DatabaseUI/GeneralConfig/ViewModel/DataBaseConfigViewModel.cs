@@ -226,7 +226,8 @@ namespace LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel
                 new ViewModelBase(DatabaseType.SQLCE, "SQL Server Compact", "System.Data.SqlServerCe.4.0", string.Empty),
                 new ViewModelBase(DatabaseType.MySQL, "MySQL", "MySql.Data.MySqlClient", "127.0.0.1"),
                 new ViewModelBase(DatabaseType.Oracle, "Oracle", "Oracle.DataAccess.Client", "127.0.0.1"),
-                new ViewModelBase(DatabaseType.Firebird, "Firebird", "FirebirdSql.Data.FirebirdClient", string.Empty)
+                new ViewModelBase(DatabaseType.Firebird, "Firebird", "FirebirdSql.Data.FirebirdClient", string.Empty),
+                new ViewModelBase(DatabaseType.Postgres, "PostgreSQL", "Npgsql", "127.0.0.1")
             })
             {
                 ViewModels.Add(vm.DatabaseType, vm);
