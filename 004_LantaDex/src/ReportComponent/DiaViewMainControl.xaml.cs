@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Collections.ObjectModel;
-using LantaDex.ReportComponent.GridDrawing;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.Behavior;
@@ -26,7 +25,6 @@ using NPOI.SS.UserModel;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.HMI.ClientService;
 using LantaDex.HMI.ClientService.SystemVariable;
-using LantaDex.ReportComponent.Infrastructure;
 using LantaDex.ReportComponent.Interfaces;
 using LantaDex.IOC.BB.Commands.MenuConfig;
 using System.Windows.Input;
@@ -1308,7 +1306,7 @@ namespace LantaDex.ReportComponent
             Formulacell.Text = "=";
             popup.IsOpen = false;
             IsClickFxButton = true;
-            DiaViewCommonFunction aa = new DiaViewCommonFunction(this);
+            LantaDexCommonFunction aa = new LantaDexCommonFunction(this);
             if (true == aa.ShowDialog())
             {
                 ActiveGrid.CurrentCell.BeginEdit();

@@ -16,6 +16,7 @@ using LantaDex.ReportComponent.Behavior;
 using NPOI.SS.Util;
 using LantaDex.IOC.BB.Utility;
 using LantaDex.ReportComponent.Commands;
+using LantaDex.IOC.BB;
 using LantaDex.IOC.BB.Model;
 using System.Drawing.Imaging;
 using LantaDex.ReportComponent.Helper;
@@ -23,11 +24,10 @@ using NPOI.OpenXmlFormats.Dml.WordProcessing;
 using System.Reflection.Emit;
 using System.Xml.XPath;
 using LantaDex.HMI.Core.Common;
-using LantaDex.ReportComponent.Helpers;
 using LantaDex.ReportComponent.GridFormulas;
 using System.Data.Common;
 using System.Resources;
-using LantaDex.Common.Log;
+using DIAView.Common.Log;
 using System.Security.Cryptography;
 
 namespace LantaDex.ReportComponent
@@ -1382,7 +1382,7 @@ namespace LantaDex.ReportComponent
                     // null, the next line throws, and no OEE change is saved.
                     var model = modelObjects.Find(w => w.SheetName == strName);
                     //判断是否是Report
-                    if ((model.Type & (int)SheetTypeCustom.OEEReport) == (int)SheetTypeCustom.OEEReport)
+                    if ((model.Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                     {
                         var report = model.ReportWizardModel as OeeReportModel;
                         report.TotalPlanWorkTime = oee.Value.TotalPlanWorkTime;
