@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using ScriptEngine;
 
 namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
 {

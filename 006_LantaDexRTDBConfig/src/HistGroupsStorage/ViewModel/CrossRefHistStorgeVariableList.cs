@@ -222,7 +222,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.ViewModel
                 return;
             }
 
-            RefReplace refReplace = new RefReplace();
+            var refReplace = new CrossReferenceView.ViewModel.RefReplace();
             Dictionary<string, string> replaceKeyValue = new Dictionary<string, string>();
 
             //变量组有变量被引用才开始动作

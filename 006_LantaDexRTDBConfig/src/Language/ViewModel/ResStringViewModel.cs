@@ -23,7 +23,7 @@ namespace LantaDex.RTDB.Config.Language.ViewModel
                                     SCADA.RTDB.Model.Resource.ResourceGroup resourceGroup)
         {
             ResourceManagerment = resourceManagerment;
-            Type = ResourceHelpers.ResourceType.String;
+            Type = DIAView.Common.Helpers.ResourceHelpers.ResourceType.String;
             ResourceGroup = resourceGroup;
             Init();
         }

@@ -94,7 +94,7 @@ namespace LantaDex.RTDB.Config.Language.ViewModel
                             // type String. Without parentheses, the type stays String.
                             var comments = node.Comment.Split('(', ')');
                             var guid = comments[0];
-                            ResourceHelpers.ResourceType type = ResourceHelpers.ResourceType.String;
+                            DIAView.Common.Helpers.ResourceHelpers.ResourceType type = DIAView.Common.Helpers.ResourceHelpers.ResourceType.String;
                             if (comments.Length > 1)
                             {
                                 Enum.TryParse(comments[1], out type);

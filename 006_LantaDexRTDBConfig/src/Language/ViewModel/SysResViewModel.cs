@@ -23,7 +23,7 @@ namespace LantaDex.RTDB.Config.Language.ViewModel
         internal SysResViewModel(ResourceManagerment resourceManagerment, ResourceGroup resourceGroup)
         {
             ResourceManagerment = resourceManagerment;
-            Type = ResourceHelpers.ResourceType.String;
+            Type = DIAView.Common.Helpers.ResourceHelpers.ResourceType.String;
             IsSysResource = true;
             ResourceGroup = resourceGroup;
             Init();

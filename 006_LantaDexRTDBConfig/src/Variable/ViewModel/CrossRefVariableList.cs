@@ -552,7 +552,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                 {
                     return;
                 }
-                var refReplace = new RefReplace();
+                var refReplace = new CrossReferenceView.ViewModel.RefReplace();
                 var map = new Dictionary<string, string>();
                 // Uses the list cached by QueryRenameStructElemnetName, whose ParentObjPath values
                 // still hold the old paths.
@@ -591,7 +591,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                     return;
                 }
 
-                var refReplace = new RefReplace();
+                var refReplace = new CrossReferenceView.ViewModel.RefReplace();
                 var map = new Dictionary<string, string>();
                 foreach (var item in _cacheRefObjList.Where(item => item.CrossRefInfos != null))
                 {
@@ -632,7 +632,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                     return;
                 }
 
-                var refReplace = new RefReplace();
+                var refReplace = new CrossReferenceView.ViewModel.RefReplace();
                 var map = new Dictionary<string, string>();
                 foreach (var item in _cacheRefObjList.Where(item => item.CrossRefInfos != null))
                 {

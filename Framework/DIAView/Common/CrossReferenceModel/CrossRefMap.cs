@@ -286,6 +286,14 @@ namespace DIAView.Common.CrossReferenceModel
         }
 
         /// <summary>
+        /// The tree kept for that key; built again when isEditing (its owner changed since) or when there is none.
+        /// </summary>
+        public CrossRefModel GetCrossRefIndex(string category, string key, Func<CrossRefModel> build, bool isEditing)
+        {
+            return isEditing ? UpdateCrossIndex(category, key, build) : GetCrossRefIndex(category, key, build);
+        }
+
+        /// <summary>
         /// Builds the tree of that key again and keeps it.
         /// </summary>
         public CrossRefModel UpdateCrossIndex(string category, string key, Func<CrossRefModel> build)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -73,6 +74,17 @@ namespace DIAView.Common.Helpers
         {
             Buffer.Clear();
             base.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        /// <summary>
+        /// Runs the action on each item.
+        /// </summary>
+        public void ForEach(Action<T> action)
+        {
+            foreach (var item in this.ToList())
+            {
+                action(item);
+            }
         }
     }
 }

@@ -237,6 +237,17 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// The text of this terminal when it is a script or an expression; null otherwise.
+        /// </summary>
+        public string GetScriptOrExpression()
+        {
+            var type = ModelInfo?.TypeInfo?.CrossRefType ?? Model.CrossRefType.None;
+            const CrossRefType scriptKinds = CrossRefType.Expression | CrossRefType.EXPRESSION | CrossRefType.ExpressionMultiLanguageProperty
+                | CrossRefType.Script | CrossRefType.ScriptText | CrossRefType.EnbededScript | CrossRefType.WindowScript;
+            return (type & scriptKinds) != 0 ? ModelInfo.Text : null;
+        }
+
+        /// <summary>
         /// The multi-language resource this terminal's text names (a resource expression), by its guid. Null
         /// when the text is not one.
         /// </summary>
