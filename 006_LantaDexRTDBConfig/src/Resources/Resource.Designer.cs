@@ -1196,6 +1196,15 @@ namespace LantaDex.RTDB.Config.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Image fileter.
+        /// </summary>
+        public static string ImageFileter {
+            get {
+                return ResourceManager.GetString("ImageFileter", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Import.
         /// </summary>
         public static string Import {
@@ -3280,6 +3289,15 @@ namespace LantaDex.RTDB.Config.Resources
         public static string Yes_ImportVariable {
             get {
                 return ResourceManager.GetString("Yes_ImportVariable", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to You should first edit expression.
+        /// </summary>
+        public static string YouShouldFirstEditExpression {
+            get {
+                return ResourceManager.GetString("YouShouldFirstEditExpression", resourceCulture);
             }
         }
 

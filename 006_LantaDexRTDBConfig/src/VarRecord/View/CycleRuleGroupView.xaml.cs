@@ -52,7 +52,7 @@ namespace LantaDex.RTDB.Config.VarRecord.View
 
         private void Datagrid_OnSorting(object sender, DataGridSortingEventArgs e)
         {
-            CrDatagrid.Sorting(e);
+            DataGridCustomStyles.Sorting(CrDatagrid, e);
         }
 
         private void AddItem_OnCanExecute(object sender, CanExecuteRoutedEventArgs e)

@@ -101,7 +101,7 @@ namespace LantaDex.RTDB.Config.VarRecord.View
                 this.DataBaseConfigView.DataBaseConfigViewModel.CurrentDbType);
                 if (!NameValidationHelper.IsValidDbNameCustom(model.DatabaseName,64))
                 {
-                    string message = Resources.Resource.DataBaseNameInvalid + Environment.NewLine + Resources.Resource.ValidDbName;
+                    string message = LantaDex.RTDB.Config.Resources.Resource.DataBaseNameInvalid + Environment.NewLine + LantaDex.RTDB.Config.Resources.Resource.ValidDbName;
                     System.Windows.MessageBox.Show(message, Resource.Tips, MessageBoxButton.OK);
                     return;
                 }

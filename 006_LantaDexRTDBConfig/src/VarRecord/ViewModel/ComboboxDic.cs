@@ -35,15 +35,15 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
             {
                 return _storageModeDic ?? (_storageModeDic = new Dictionary<string, string>
                 {
-                    {Convert.ToString(DataMember.StorageMode.Change), Resource.Changed},
-                    {Convert.ToString(DataMember.StorageMode.CyclicTime), Resource.Periodicity}
+                    {Convert.ToString(DIAView.Common.DataMember.StorageMode.Change), Resource.Changed},
+                    {Convert.ToString(DIAView.Common.DataMember.StorageMode.CyclicTime), Resource.Periodicity}
                 });
             }
         }
 
         public static string DefaultStorageModeKey
         {
-            get { return Convert.ToString(DataMember.StorageMode.CyclicTime); }
+            get { return Convert.ToString(DIAView.Common.DataMember.StorageMode.CyclicTime); }
         }
 
         public static Dictionary<string, string> DataTypeDic
@@ -53,12 +53,12 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
                 return _dataTypeDic ??
                        (_dataTypeDic = new Dictionary<string, string>
                        {
-                           {Convert.ToString(DataMember.DataType.Actual), Resource.ActualValue},
-                           {Convert.ToString(DataMember.DataType.Sum), Resource.Sum},
-                           {Convert.ToString(DataMember.DataType.Average), Resource.Average},
-                           {Convert.ToString(DataMember.DataType.Min), Resource.MinValue},
-                           {Convert.ToString(DataMember.DataType.Max), Resource.MaxValue},
-                           {Convert.ToString(DataMember.DataType.Delta), Resource.Delta}
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Actual), Resource.ActualValue},
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Sum), Resource.Sum},
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Average), Resource.Average},
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Min), Resource.MinValue},
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Max), Resource.MaxValue},
+                           {Convert.ToString(DIAView.Common.DataMember.DataType.Delta), Resource.Delta}
                        });
             }
         }

@@ -45,7 +45,7 @@ namespace LantaDex.RTDB.Config.Variable.View
             // The import runs on a thread-pool thread. The modal busy window below blocks this
             // constructor until EndCallBack closes it, so Close runs after the work is done.
             methodWorkerAsync.BeginInvoke(EndCallBack, null);
-            OpenBusyIndicator(true, Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
+            OpenBusyIndicator(true, LantaDex.RTDB.Config.Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
             Close();
         }
 
@@ -73,18 +73,18 @@ namespace LantaDex.RTDB.Config.Variable.View
                 }
             };
             methodWorkerAsync.BeginInvoke(EndCallBack, null);
-            OpenBusyIndicator(true, Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
+            OpenBusyIndicator(true, LantaDex.RTDB.Config.Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
             // The busy window has closed by this point, so err holds the full pre-check result.
             if (!string.IsNullOrEmpty(err.ToString()))
             {
-                string str = string.Format(Resources.Resource.ImportErrorInfo,
-                    "\r\n", Resources.Resource.No_ImportVariable, "\r\n", Resources.Resource.Yes_ImportVariable, variableGroupViewModel.PreErrorVariableViewModels.Count,
+                string str = string.Format(LantaDex.RTDB.Config.Resources.Resource.ImportErrorInfo,
+                    "\r\n", LantaDex.RTDB.Config.Resources.Resource.No_ImportVariable, "\r\n", LantaDex.RTDB.Config.Resources.Resource.Yes_ImportVariable, variableGroupViewModel.PreErrorVariableViewModels.Count,
                     "\r\n", err.ToString());
                 if (variableGroupViewModel.PreErrorVariableViewModels.Count > 5)
                 {
                     str += "\r\n...";
                 }
-                MessageBoxResult result = MessageBox.Show(str, Resources.Resource.ImportTips, MessageBoxButton.YesNo, MessageBoxImage.Warning);
+                MessageBoxResult result = MessageBox.Show(str, LantaDex.RTDB.Config.Resources.Resource.ImportTips, MessageBoxButton.YesNo, MessageBoxImage.Warning);
 
                 // Only Yes goes on to import. Even then, only the list returned by the pre-check
                 // is imported, not the original list.
@@ -102,7 +102,7 @@ namespace LantaDex.RTDB.Config.Variable.View
                     }
                 };
                 methodWorkerAsync.BeginInvoke(EndCallBack, null);
-                OpenBusyIndicator(true, Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
+                OpenBusyIndicator(true, LantaDex.RTDB.Config.Resources.Resource.ImportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
             }
             Close();
         }
@@ -127,7 +127,7 @@ namespace LantaDex.RTDB.Config.Variable.View
                 }
             };
             methodWorkerAsync.BeginInvoke(EndCallBack, null);
-            OpenBusyIndicator(true, Resources.Resource.ExportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
+            OpenBusyIndicator(true, LantaDex.RTDB.Config.Resources.Resource.ExportVariable, AnimationTypes.MoveArchimedeanSpiralUp);
             Close();
         }
 

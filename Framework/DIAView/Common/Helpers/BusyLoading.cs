@@ -34,5 +34,24 @@ namespace DIAView.Common.Helpers
             window.Show();
             return () => window.Dispatcher.Invoke(new Action(window.Close));
         }
+
+        /// <summary>
+        /// Runs the action off the UI thread while a window with the message shows over the owner; returns when it ends.
+        /// </summary>
+        public static void Open(string message, Window owner, Action action)
+        {
+            var window = new Window
+            {
+                Content = message,
+                Owner = owner,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                WindowStyle = WindowStyle.None,
+                ResizeMode = ResizeMode.NoResize,
+                ShowInTaskbar = false,
+                WindowStartupLocation = owner == null ? WindowStartupLocation.CenterScreen : WindowStartupLocation.CenterOwner
+            };
+            System.Threading.Tasks.Task.Run(action).ContinueWith(t => window.Dispatcher.BeginInvoke(new Action(window.Close)));
+            window.ShowDialog();
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace DIAView.Common.Helpers
         /// <summary>
         /// Writes each realized row's number (from 1) in its header.
         /// </summary>
-        public static void RefreshDataGridRowNumbers(DataGrid dataGrid)
+        public static void RefreshDataGridRowNumbers(this DataGrid dataGrid)
         {
             if (dataGrid == null)
             {
@@ -36,7 +36,7 @@ namespace DIAView.Common.Helpers
         /// <summary>
         /// Rebuilds the grid's rows from its items, then numbers them.
         /// </summary>
-        public static void Refresh(DataGrid dataGrid)
+        public static void Refresh(this DataGrid dataGrid)
         {
             if (dataGrid == null)
             {

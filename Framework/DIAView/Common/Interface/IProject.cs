@@ -49,6 +49,16 @@ namespace DIAView.Common.Interface
         /// Writes every changed device.
         /// </summary>
         void SaveAll();
+
+        /// <summary>
+        /// The number of I/O points of the project's devices.
+        /// </summary>
+        int GetAllIOPoints();
+
+        /// <summary>
+        /// The number of those points that count against the licence.
+        /// </summary>
+        int GetChargeIOPoints();
     }
 
     /// <summary>

@@ -13,25 +13,29 @@ namespace DIAView.Common.NormalTag
     }
 
     /// <summary>
-    /// A tag of a tag tree (e.g. the tags of an I/O device).
+    /// A node of a tag tree (a group or a tag).
     /// </summary>
-    public class SimpleTagNode
+    public class NodeBase
     {
         public string Name { get; set; }
+    }
 
+    /// <summary>
+    /// A tag of a tag tree (e.g. the tags of an I/O device).
+    /// </summary>
+    public class SimpleTagNode : NodeBase
+    {
         public TagValueType ValueType { get; set; }
     }
 
     /// <summary>
     /// A group of a tag tree: its groups and tags, in order.
     /// </summary>
-    public class SimpleTagGroupNode
+    public class SimpleTagGroupNode : NodeBase
     {
-        public string Name { get; set; }
-
         /// <summary>
         /// The child groups (<see cref="SimpleTagGroupNode"/>) and tags (<see cref="SimpleTagNode"/>).
         /// </summary>
-        public List<object> Nodes { get; set; } = new List<object>();
+        public List<NodeBase> Nodes { get; set; } = new List<NodeBase>();
     }
 }

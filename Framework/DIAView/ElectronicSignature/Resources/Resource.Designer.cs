@@ -7,14 +7,14 @@ namespace DIAView.ElectronicSignature.Resources
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     public class Resource {
-        
+
         private static global::System.Resources.ResourceManager resourceMan;
-        
+
         private static global::System.Globalization.CultureInfo resourceCulture;
-        
+
         internal Resource() {
         }
-        
+
         /// <summary>
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
@@ -28,7 +28,7 @@ namespace DIAView.ElectronicSignature.Resources
                 return resourceMan;
             }
         }
-        
+
         /// <summary>
         ///   Overrides the current thread's CurrentUICulture property for all
         ///   resource lookups using this strongly typed resource class.
@@ -42,7 +42,25 @@ namespace DIAView.ElectronicSignature.Resources
                 resourceCulture = value;
             }
         }
-        
+
+        /// <summary>
+        ///   Looks up a localized string similar to Confirm need save.
+        /// </summary>
+        public static string Confirm_NeedSave {
+            get {
+                return ResourceManager.GetString("Confirm_NeedSave", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Lable info.
+        /// </summary>
+        public static string Lable_Info {
+            get {
+                return ResourceManager.GetString("Lable_Info", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string similar to The file {0} does not exist..
         /// </summary>
@@ -51,7 +69,7 @@ namespace DIAView.ElectronicSignature.Resources
                 return ResourceManager.GetString("Message_FileNotExists", resourceCulture);
             }
         }
-        
+
         /// <summary>
         ///   Looks up a localized string similar to Recipe write.
         /// </summary>

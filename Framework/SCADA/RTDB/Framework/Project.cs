@@ -134,6 +134,14 @@ namespace SCADA.RTDB.Framework
         /// Adds a new, empty applet of the type registered under that name, unless the project has one.
         /// The other arguments (file, and the runtime's start options) are kept by the runtime, not here.
         /// </summary>
+        public ServerApplet AddApplet(string name, string file)
+        {
+            return AddApplet(name, file, false, false, false);
+        }
+
+        /// <summary>
+        /// Adds a new, empty applet of the type registered under that name, unless the project has one.
+        /// </summary>
         public ServerApplet AddApplet(string name, string file, bool isStart, bool isRemote, bool isSystem)
         {
             ServerApplet applet;

@@ -11,7 +11,7 @@ namespace DIAView.Common.CrossReferenceModel.Common
         /// <summary>
         /// Adds the value to the list kept under the key (making the list when there is none).
         /// </summary>
-        public static void AddKeyValue<TKey, TValue>(IDictionary<TKey, List<TValue>> dic, TKey key, TValue value)
+        public static void AddKeyValue<TKey, TValue>(this IDictionary<TKey, List<TValue>> dic, TKey key, TValue value)
         {
             List<TValue> list;
             if (!dic.TryGetValue(key, out list))

@@ -288,6 +288,51 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// One tree holding the given terminals and the nodes above them (copies of those nodes; the terminals
+        /// keep their ModelInfo). Null when there are none.
+        /// </summary>
+        public static CrossRefModel CloneTree(List<CrossRefModel> terminals)
+        {
+            CrossRefModel root = null;
+            var copies = new Dictionary<CrossRefModel, CrossRefModel>();
+            foreach (var terminal in terminals)
+            {
+                var chain = new List<CrossRefModel>();
+                for (var node = terminal; node != null; node = node.Parent)
+                {
+                    chain.Insert(0, node);
+                }
+                CrossRefModel parentCopy = null;
+                foreach (var node in chain)
+                {
+                    CrossRefModel copy;
+                    if (!copies.TryGetValue(node, out copy))
+                    {
+                        copy = new CrossRefModel(node.Name) { ModelInfo = node.ModelInfo, State = node.State, NodeMap = node.NodeMap };
+                        copies.Add(node, copy);
+                        if (parentCopy == null)
+                        {
+                            if (root == null)
+                            {
+                                root = copy;
+                            }
+                            else if (root != copy)
+                            {
+                                continue;
+                            }
+                        }
+                        else
+                        {
+                            parentCopy.Children.Add(copy);
+                        }
+                    }
+                    parentCopy = copy;
+                }
+            }
+            return root;
+        }
+
+        /// <summary>
         /// A deep copy of the tree below node (the copy has no parent).
         /// </summary>
         public static CrossRefModel CloneTree(CrossRefModel node)

@@ -14,5 +14,16 @@ namespace DIAView.Common.Helpers.ImageSelector
         {
             return !string.IsNullOrEmpty(path) && !Path.IsPathRooted(path) && !path.Contains("://");
         }
+
+        /// <summary>
+        /// The image of the file, read into memory so that the file stays free.
+        /// </summary>
+        public static System.Drawing.Image ToImage(string path)
+        {
+            using (var stream = new MemoryStream(File.ReadAllBytes(path)))
+            {
+                return new System.Drawing.Bitmap(System.Drawing.Image.FromStream(stream));
+            }
+        }
     }
 }

@@ -9,6 +9,8 @@ namespace DIAView.Common.Helpers.ImageSelector
     /// </summary>
     public class UrlImageEditorDialog : Window
     {
+        private bool _allowConvertToResource;
+
         private readonly TextBox _path = new TextBox { Margin = new Thickness(5), MinWidth = 300 };
 
         /// <summary>
@@ -18,7 +20,7 @@ namespace DIAView.Common.Helpers.ImageSelector
         public UrlImageEditorDialog(string imagePath, bool isImage, bool isWebPath, bool allowConvertToResource)
         {
             IsWebPath = isWebPath;
-            AllowConvertToResource = allowConvertToResource;
+            _allowConvertToResource = allowConvertToResource;
             Title = "Image";
             SizeToContent = SizeToContent.WidthAndHeight;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
@@ -27,7 +29,7 @@ namespace DIAView.Common.Helpers.ImageSelector
             var browse = new Button { Content = "...", Width = 30, Margin = new Thickness(5) };
             browse.Click += (sender, e) =>
             {
-                var dialog = new OpenFileDialog { Filter = "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif;*.ico|All files|*.*" };
+                var dialog = new OpenFileDialog { Filter = IsNeedIco ? "Icons|*.ico" : "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif;*.ico|All files|*.*" };
                 if (dialog.ShowDialog(this) == true)
                 {
                     _path.Text = dialog.FileName;
@@ -57,7 +59,10 @@ namespace DIAView.Common.Helpers.ImageSelector
         /// <summary>
         /// Whether the image may become a resource.
         /// </summary>
-        public bool AllowConvertToResource { get; }
+        public bool AllowConvertToResource
+        {
+            get { return _allowConvertToResource; }
+        }
 
         /// <summary>
         /// The image chosen.
@@ -66,6 +71,27 @@ namespace DIAView.Common.Helpers.ImageSelector
         {
             var path = _path.Text.Trim();
             return IsWebPath ? path.Replace("\\", "/") : path;
+        }
+
+        /// <summary>
+        /// Whether only icon files may be chosen.
+        /// </summary>
+        public bool IsNeedIco { get; set; }
+
+        /// <summary>
+        /// The image chosen (as GetValue gives it).
+        /// </summary>
+        public string Url
+        {
+            get { return GetValue(); }
+        }
+
+        /// <summary>
+        /// Takes away the choice of turning the image into a resource.
+        /// </summary>
+        public void ClearConvertToResButtonClick()
+        {
+            _allowConvertToResource = false;
         }
     }
 }

@@ -44,13 +44,21 @@ namespace LantaDex.RTDB.HDA.Model
         /// </summary>
         public long GetIntervalTime()
         {
-            switch (TimeBase)
+            return GetIntervalTime(TimeFactor, TimeBase);
+        }
+
+        /// <summary>
+        /// The period in milliseconds of timeFactor units of timeBase.
+        /// </summary>
+        public long GetIntervalTime(int timeFactor, TimeBase timeBase)
+        {
+            switch (timeBase)
             {
-                case TimeBase.Millisecond: return TimeFactor;
-                case TimeBase.Sec: return TimeFactor * 1000L;
-                case TimeBase.Min: return TimeFactor * 60000L;
-                case TimeBase.Hour: return TimeFactor * 3600000L;
-                default: return TimeFactor * 86400000L;
+                case TimeBase.Millisecond: return timeFactor;
+                case TimeBase.Sec: return timeFactor * 1000L;
+                case TimeBase.Min: return timeFactor * 60000L;
+                case TimeBase.Hour: return timeFactor * 3600000L;
+                default: return timeFactor * 86400000L;
             }
         }
     }

@@ -39,6 +39,13 @@ namespace SCADA.RTDB.Model.AlarmHandle
     }
 
     /// <summary>
+    /// A text of the user's own in an alarm message (its Content is written as it is).
+    /// </summary>
+    public class UserCustomAlarmFormat : AlarmPropertyFormat
+    {
+    }
+
+    /// <summary>
     /// What an alarm message holds and how its time is written.
     /// </summary>
     public class AlarmContentFormat

@@ -56,9 +56,10 @@ namespace SCADA.RTDB.Model.AlarmHandle
     /// </summary>
     public enum TimeFormatType
     {
-        HHmmss,
-        HHmmssfff,
-        hhmmsstt
+        /// <summary>Short time (hours and minutes).</summary>
+        短时间数据,
+        /// <summary>Long time (with seconds).</summary>
+        长时间数据
     }
 
     /// <summary>
@@ -66,8 +67,11 @@ namespace SCADA.RTDB.Model.AlarmHandle
     /// </summary>
     public enum DateFormatType
     {
-        yyyyMMdd,
-        MMddyyyy,
-        ddMMyyyy
+        /// <summary>Short date (digits).</summary>
+        短数据,
+        /// <summary>Long date.</summary>
+        长数据,
+        /// <summary>Date with the month written in words.</summary>
+        带月汉字数据
     }
 }

@@ -60,6 +60,11 @@ namespace SCADA.RTDB.Model.GlobalScript
         public string Description { get; set; } = string.Empty;
 
         /// <summary>
+        /// When the module was last changed (yyyy-MM-dd).
+        /// </summary>
+        public string ModificationTime { get; set; } = string.Empty;
+
+        /// <summary>
         /// The stored password (<see cref="PwdHelper"/>); a password typed by the user is stored as its hash.
         /// </summary>
         public string Password

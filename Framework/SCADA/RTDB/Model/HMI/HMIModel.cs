@@ -83,6 +83,24 @@ namespace SCADA.RTDB.Model.HMI
     {
         public HMIAppletConfiguration HmiAppletConfiguration { get; set; } = new HMIAppletConfiguration();
 
+        /// <summary>
+        /// The names of the project's windows, as UpdateGraphicPages last read them.
+        /// </summary>
+        [JsonIgnore]
+        public System.Collections.ObjectModel.ObservableCollection<string> AllGraphicPages { get; } = new System.Collections.ObjectModel.ObservableCollection<string>();
+
+        /// <summary>
+        /// Reads the names of the project's windows again.
+        /// </summary>
+        public void UpdateGraphicPages()
+        {
+            AllGraphicPages.Clear();
+            foreach (var page in HmiAppletConfiguration.HMIAppletConfigurationElement.GraphicPages)
+            {
+                AllGraphicPages.Add(page.Name);
+            }
+        }
+
         protected internal override void OnLoaded()
         {
             HmiAppletConfiguration.HMIAppletConfigurationElement.ProjectDirectory = ProjectContext?.Project.GetProjectDirectory();

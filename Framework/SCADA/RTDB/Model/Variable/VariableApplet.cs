@@ -1,3 +1,6 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System;
 using SCADA.RTDB.Framework;
 
 namespace SCADA.RTDB.Model.Variable
@@ -13,6 +16,55 @@ namespace SCADA.RTDB.Model.Variable
         }
 
         public VariableGroup RootGroup { get; set; } = new VariableGroup("Var");
+
+        /// <summary>
+        /// Every variable of the project, by absolute path (case ignored); made when asked.
+        /// </summary>
+        [JsonIgnore]
+        public Dictionary<string, VariableBase> VariableMaps
+        {
+            get
+            {
+                var maps = new Dictionary<string, VariableBase>(StringComparer.OrdinalIgnoreCase);
+                foreach (var variable in AllVariables(RootGroup))
+                {
+                    maps[variable.AbsolutePath] = variable;
+                }
+                return maps;
+            }
+        }
+
+        /// <summary>
+        /// Every variable of the project, by its unique identifier; made when asked.
+        /// </summary>
+        [JsonIgnore]
+        public Dictionary<int, VariableBase> VariableMapsFromId
+        {
+            get
+            {
+                var maps = new Dictionary<int, VariableBase>();
+                foreach (var variable in AllVariables(RootGroup))
+                {
+                    maps[variable.UniqueIdentifier] = variable;
+                }
+                return maps;
+            }
+        }
+
+        private static IEnumerable<VariableBase> AllVariables(VariableGroup group)
+        {
+            foreach (var variable in group.ChildVariables)
+            {
+                yield return variable;
+            }
+            foreach (var child in group.ChildGroups)
+            {
+                foreach (var variable in AllVariables(child))
+                {
+                    yield return variable;
+                }
+            }
+        }
 
         public VariableParam VariableParam { get; set; } = new VariableParam();
 

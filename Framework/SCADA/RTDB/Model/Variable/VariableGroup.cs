@@ -112,6 +112,35 @@ namespace SCADA.RTDB.Model.Variable
         }
 
         /// <summary>
+        /// The group of that absolute path ("Var.G1.G2", this group's path first); null when there is none.
+        /// </summary>
+        public VariableGroup FindGroup(string fullPath)
+        {
+            if (string.IsNullOrEmpty(fullPath))
+            {
+                return null;
+            }
+            if (string.Equals(fullPath, AbsolutePath, StringComparison.OrdinalIgnoreCase))
+            {
+                return this;
+            }
+            if (!fullPath.StartsWith(AbsolutePath + ".", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+            VariableGroup group = this;
+            foreach (var name in fullPath.Substring(AbsolutePath.Length + 1).Split('.'))
+            {
+                group = group.ChildGroups[name];
+                if (group == null)
+                {
+                    return null;
+                }
+            }
+            return group;
+        }
+
+        /// <summary>
         /// The structure variables of that type in this group (and, with recursive, below it).
         /// </summary>
         public List<StructVariable.StructVariable> FindStrucVars(string structTypeId, bool recursive = true)
