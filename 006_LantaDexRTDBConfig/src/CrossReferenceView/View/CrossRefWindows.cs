@@ -48,6 +48,11 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
     public class RefReplaceWindow : Window
     {
         /// <summary>
+        /// Run on OK before the references are replaced (e.g. the rename of the object itself).
+        /// </summary>
+        public Action BeforeExecute { get; set; }
+
+        /// <summary>
         /// Shows the references of oldText; newText null only shows them.
         /// </summary>
         public RefReplaceWindow(List<CrossRefInfo> crossRefInfos, string oldText, string newText, string message)
@@ -63,6 +68,7 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
             Content = CrossRefWindowLayout.Frame(new TextBlock { Text = message, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 0, 0, 5) }, content,
                 CrossRefWindowLayout.Buttons(this, () =>
                 {
+                    BeforeExecute?.Invoke();
                     if (newText != null)
                     {
                         var chosen = root.GetCrossRefInfos();
@@ -82,13 +88,15 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
     /// </summary>
     public class ReplaceObjectWindow : Window
     {
+        private readonly ComboBox _source;
+
         public ReplaceObjectWindow(ICrossRefReplace crossRefReplace)
         {
             Width = 600;
             Height = 450;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             var objects = crossRefReplace.GetObjectRefDic();
-            var source = new ComboBox { ItemsSource = objects.Keys.ToList(), Margin = new Thickness(0, 0, 0, 5) };
+            var source = _source = new ComboBox { ItemsSource = objects.Keys.ToList(), Margin = new Thickness(0, 0, 0, 5) };
             var target = new TextBox { Margin = new Thickness(0, 0, 5, 5) };
             var browse = new Button { Content = "...", MinWidth = 30, Margin = new Thickness(0, 0, 0, 5), IsEnabled = crossRefReplace.CanBrowse() };
             browse.Click += (sender, e) => target.Text = crossRefReplace.OpenBrowserGetResult(target.Text) ?? target.Text;
@@ -124,6 +132,15 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
                 }
                 DialogResult = true;
             }));
+        }
+
+        /// <summary>
+        /// Starts on the object of that path (the choice is fixed when isFixed).
+        /// </summary>
+        public void Init(string path, bool isFixed)
+        {
+            _source.SelectedItem = (_source.ItemsSource as System.Collections.Generic.IEnumerable<string>)?.FirstOrDefault(k => string.Equals(k, path, StringComparison.InvariantCultureIgnoreCase));
+            _source.IsEnabled = !isFixed || _source.SelectedItem == null;
         }
     }
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Delta.Windows.ControlCommon;
 using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;

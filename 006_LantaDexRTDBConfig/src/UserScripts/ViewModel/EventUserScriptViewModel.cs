@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
+using DiaView.CodeEditWindow.CodeEditCommon;
 
 #endregion using directives
 

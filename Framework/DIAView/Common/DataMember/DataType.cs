@@ -7,6 +7,12 @@ namespace DIAView.Common.DataMember
     {
         Double,
         Boolean,
-        String
+        String,
+        Actual,
+        Sum,
+        Average,
+        Min,
+        Max,
+        Delta
     }
 }

@@ -112,6 +112,26 @@ namespace DIAView.ElectronicSignature.FaceRecognition
         }
 
         /// <summary>
+        /// Takes away the photo folders of users not in userIds (users that were deleted).
+        /// </summary>
+        public static void ClearUserPhotoDir(string projectDirectory, List<int> userIds)
+        {
+            var baseDir = GetUserIdPhotoBaseDir(projectDirectory);
+            if (!Directory.Exists(baseDir))
+            {
+                return;
+            }
+            foreach (var dir in Directory.GetDirectories(baseDir))
+            {
+                int id;
+                if (int.TryParse(Path.GetFileName(dir), out id) && !userIds.Contains(id))
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// Takes away the ID photos of the user.
         /// </summary>
         public static void ClearUserPhotoFile(string projectDirectory, int uniqueIdentifier)

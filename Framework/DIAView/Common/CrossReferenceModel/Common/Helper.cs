@@ -41,6 +41,14 @@ namespace DIAView.Common.CrossReferenceModel.Common
         }
 
         /// <summary>
+        /// Whether a text of that kind is a variable path as a whole.
+        /// </summary>
+        public static bool IsVariable(Model.CrossRefType? type)
+        {
+            return Model.CrossRefModel.IsWholeTextVariable(type);
+        }
+
+        /// <summary>
         /// True when the text is a dotted name that may be a variable path.
         /// </summary>
         public static bool IsVariable(string text)

@@ -237,6 +237,53 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// The security areas this terminal names (its text, comma separated, when it is a security area
+        /// setting), by name. Null when it names none.
+        /// </summary>
+        public Dictionary<string, List<CrossRefInfo>> SearchSecurityArea()
+        {
+            var type = ModelInfo?.TypeInfo?.CrossRefType ?? Model.CrossRefType.None;
+            string text = ModelInfo?.Text;
+            if ((type & Model.CrossRefType.SecurityArea) == 0 || string.IsNullOrWhiteSpace(text))
+            {
+                return null;
+            }
+            var result = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
+            int index = 0;
+            foreach (var part in text.Split(','))
+            {
+                var name = part.Trim();
+                if (name.Length > 0)
+                {
+                    var info = new ScriptInfo { Value = name, Index = text.IndexOf(name, index, StringComparison.Ordinal), Length = name.Length, LineNum = 1, CurrentLine = text, TotalRows = 1 };
+                    info.ColumnNum = info.Index + 1;
+                    Common.Helper.AddKeyValue(result, name, new CrossRefInfo(info, this));
+                }
+                index += part.Length + 1;
+            }
+            return result.Count == 0 ? null : result;
+        }
+
+        /// <summary>
+        /// The history storage items ("HistRecord.Group.Item") this terminal's text names, by path. Null when it
+        /// names none.
+        /// </summary>
+        public Dictionary<string, List<CrossRefInfo>> SearchAllHistStorgeVariables()
+        {
+            var all = SearchAllVariables();
+            if (all == null)
+            {
+                return null;
+            }
+            var result = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
+            foreach (var pair in all.Where(p => p.Key.StartsWith("HistRecord.", StringComparison.OrdinalIgnoreCase)))
+            {
+                result.Add(pair.Key, pair.Value);
+            }
+            return result.Count == 0 ? null : result;
+        }
+
+        /// <summary>
         /// The text of this terminal when it is a script or an expression; null otherwise.
         /// </summary>
         public string GetScriptOrExpression()

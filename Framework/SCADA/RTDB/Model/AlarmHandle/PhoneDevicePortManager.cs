@@ -50,6 +50,19 @@ namespace SCADA.RTDB.Model.AlarmHandle
             Run(new[] { "AT\r", "AT+CMGF=1\r", "AT+CMGS=\"" + phoneNumber + "\"\r", message + "\u001a" });
         }
 
+        /// <summary>
+        /// Sends a text message to the phone number through that message centre (SMS service centre number).
+        /// </summary>
+        public void SendMessage(string phoneNumber, string message, string messageCenter)
+        {
+            if (string.IsNullOrEmpty(messageCenter))
+            {
+                SendMessage(phoneNumber, message);
+                return;
+            }
+            Run(new[] { "AT\r", "AT+CSCA=\"" + messageCenter + "\"\r", "AT+CMGF=1\r", "AT+CMGS=\"" + phoneNumber + "\"\r", message + "\u001a" });
+        }
+
         private void Run(string[] commands)
         {
             bool opened = Open();

@@ -11,7 +11,8 @@ namespace SCADA.RTDB.Model.History
         UnLimited,
         MemoryOnly,
         DatabaseOnly,
-        Hybrid
+        Hybrid,
+        Mode
     }
 
     /// <summary>

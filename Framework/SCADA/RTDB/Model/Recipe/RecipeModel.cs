@@ -30,9 +30,26 @@ namespace SCADA.RTDB.Model.Recipe
         public string VariablePath { get; set; } = string.Empty;
 
         /// <summary>
+        /// The variable of VariablePath in the open project; null when there is none.
+        /// </summary>
+        [JsonIgnore]
+        public SCADA.RTDB.Model.Variable.VariableBase Variable
+        {
+            get
+            {
+                var applet = SCADA.RTDB.Framework.ProjectManager.CreateInstance().CurrentProject?.ServerApplets["Variable"] as SCADA.RTDB.Model.Variable.VariableApplet;
+                if (applet == null || string.IsNullOrEmpty(VariablePath) || !VariablePath.StartsWith(applet.RootGroup.AbsolutePath + ".", StringComparison.OrdinalIgnoreCase))
+                {
+                    return null;
+                }
+                return applet.RootGroup.FindVariable(VariablePath.Substring(applet.RootGroup.AbsolutePath.Length + 1));
+            }
+        }
+
+        /// <summary>
         /// "AnalogVariable", "DigitalVariable" or "TextVariable".
         /// </summary>
-        public string RecipeElementType { get; set; } = Variable.Variable.AnalogVariableKind;
+        public string RecipeElementType { get; set; } = SCADA.RTDB.Model.Variable.Variable.AnalogVariableKind;
 
         public double? MinValue { get; set; }
 
@@ -220,7 +237,7 @@ namespace SCADA.RTDB.Model.Recipe
                 return null;
             }
             string type = Convert.ToString(dr[1]).Trim();
-            if (type != Variable.Variable.AnalogVariableKind && type != Variable.Variable.DigitalVariableKind && type != Variable.Variable.TextVariableKind)
+            if (type != SCADA.RTDB.Model.Variable.Variable.AnalogVariableKind && type != SCADA.RTDB.Model.Variable.Variable.DigitalVariableKind && type != SCADA.RTDB.Model.Variable.Variable.TextVariableKind)
             {
                 errorList?.Add("Invalid type of " + name + ": " + type);
                 return null;
@@ -231,7 +248,7 @@ namespace SCADA.RTDB.Model.Recipe
                 VariablePath = Convert.ToString(dr[2]).Trim(),
                 Description = Convert.ToString(dr[5]).Trim()
             };
-            if (type == Variable.Variable.AnalogVariableKind)
+            if (type == SCADA.RTDB.Model.Variable.Variable.AnalogVariableKind)
             {
                 double min, max;
                 string minText = Convert.ToString(dr[3]).Trim(), maxText = Convert.ToString(dr[4]).Trim();
@@ -252,9 +269,9 @@ namespace SCADA.RTDB.Model.Recipe
         {
             switch (element.RecipeElementType)
             {
-                case Variable.Variable.DigitalVariableKind:
+                case SCADA.RTDB.Model.Variable.Variable.DigitalVariableKind:
                     return false;
-                case Variable.Variable.TextVariableKind:
+                case SCADA.RTDB.Model.Variable.Variable.TextVariableKind:
                     return string.Empty;
                 default:
                     return element.MinValue ?? 0d;
@@ -266,10 +283,10 @@ namespace SCADA.RTDB.Model.Recipe
             value = null;
             switch (element.RecipeElementType)
             {
-                case Variable.Variable.TextVariableKind:
+                case SCADA.RTDB.Model.Variable.Variable.TextVariableKind:
                     value = text;
                     return true;
-                case Variable.Variable.DigitalVariableKind:
+                case SCADA.RTDB.Model.Variable.Variable.DigitalVariableKind:
                     bool flag;
                     if (text == "1" || text == "0")
                     {

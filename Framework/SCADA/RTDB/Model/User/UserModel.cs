@@ -113,7 +113,7 @@ namespace SCADA.RTDB.Model.User
         /// <summary>
         /// Minutes a locked user stays locked.
         /// </summary>
-        public int LockUserTime { get; set; }
+        public double LockUserTime { get; set; }
     }
 
     /// <summary>

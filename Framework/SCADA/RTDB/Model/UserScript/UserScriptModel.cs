@@ -75,7 +75,7 @@ namespace SCADA.RTDB.Model.UserScript
         /// <summary>
         /// Milliseconds between two runs (timer), or while the condition holds (event).
         /// </summary>
-        public int Interval { get; set; } = 1000;
+        public int? Interval { get; set; } = 1000;
 
         /// <summary>
         /// When the script runs (the numbers of the script kind's trigger modes).
