@@ -17,6 +17,7 @@ using LantaDex.RTDB.Config.VariableBrowser.Helper;
 using DIAView.Common.Helpers;
 using DIAView.Common.Script;
 using LantaDex.RTDB.Config.Resources;
+using LantaDex.RTDB.Config.Struct.View;
 
 
 namespace LantaDex.RTDB.Config.VariableBrowser.View

@@ -15,6 +15,7 @@ using LantaDex.RTDB.Config.VariableBrowser.View;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.AlarmHandle;
+using LantaDex.RTDB.DatabaseUI.Common.View;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.WindowAlarm 
 {

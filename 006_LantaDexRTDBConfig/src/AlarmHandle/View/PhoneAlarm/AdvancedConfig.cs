@@ -1,0 +1,37 @@
+using System;
+using System.IO.Ports;
+using System.Windows.Controls;
+using LantaDex.RTDB.Config.Common;
+using SCADA.RTDB.Model.AlarmHandle;
+
+namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
+{
+    /// <summary>
+    /// The serial port of the phone modem; OK saves it with the alarm handling.
+    /// </summary>
+    public class AdvancedConfig : FormDialog
+    {
+        public AdvancedConfig(AlarmHandleApplet applet) : base("Phone modem")
+        {
+            var config = applet.AlarmHandleGroup.PhoneAlarmHandle.PhoneDevice.AdvancedConfig;
+            var port = AddRow("Port", new ComboBox { IsEditable = true, ItemsSource = SerialPort.GetPortNames(), Text = config.PortName });
+            var baud = AddRow("Baud rate", new ComboBox { IsEditable = true, ItemsSource = new[] { 2400, 4800, 9600, 19200, 38400, 57600, 115200 }, Text = config.BaudRate.ToString() });
+            var dataBits = AddRow("Data bits", new ComboBox { ItemsSource = new[] { 7, 8 }, SelectedItem = config.DataBits });
+            var parity = AddRow("Parity", new ComboBox { ItemsSource = Enum.GetValues(typeof(Parity)), SelectedItem = config.Parity });
+            var stopBits = AddRow("Stop bits", new ComboBox { ItemsSource = Enum.GetValues(typeof(StopBits)), SelectedItem = config.StopBits });
+            var handshake = AddRow("Handshake", new ComboBox { ItemsSource = Enum.GetValues(typeof(Handshake)), SelectedItem = config.Handshake });
+            Accept = () =>
+            {
+                int rate;
+                config.PortName = port.Text;
+                if (int.TryParse(baud.Text, out rate)) config.BaudRate = rate;
+                if (dataBits.SelectedItem is int) config.DataBits = (int)dataBits.SelectedItem;
+                if (parity.SelectedItem is Parity) config.Parity = (Parity)parity.SelectedItem;
+                if (stopBits.SelectedItem is StopBits) config.StopBits = (StopBits)stopBits.SelectedItem;
+                if (handshake.SelectedItem is Handshake) config.Handshake = (Handshake)handshake.SelectedItem;
+                applet.OnSave();
+                return true;
+            };
+        }
+    }
+}
