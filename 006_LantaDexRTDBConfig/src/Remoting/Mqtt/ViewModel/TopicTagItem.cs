@@ -315,7 +315,7 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel
         /// </summary>
         internal void OpenVariableBrowser()
         {
-            VariableBrowser browser = new VariableBrowser(Common.CommonInstance.Project.ProgramInterface, "Var");
+            var browser = new VariableBrowser.View.VariableBrowser(Common.CommonInstance.Project.ProgramInterface, "Var");
             browser.Owner = Application.Current.MainWindow;
             if (!string.IsNullOrEmpty(VariablePath))
             {

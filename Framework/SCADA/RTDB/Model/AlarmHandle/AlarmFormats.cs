@@ -108,6 +108,13 @@ namespace SCADA.RTDB.Model.AlarmHandle
     /// </summary>
     public class AudioFileCollection : List<AudioFile>
     {
+        /// <summary>
+        /// The file of that name; null when there is none.
+        /// </summary>
+        public AudioFile this[string fileName]
+        {
+            get { return Find(f => string.Equals(f.FileName, fileName, System.StringComparison.OrdinalIgnoreCase)); }
+        }
     }
 
     /// <summary>

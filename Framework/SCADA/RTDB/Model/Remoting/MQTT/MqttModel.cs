@@ -24,7 +24,7 @@ namespace SCADA.RTDB.Model.Remoting.MQTT
 
     public enum ClientCertificateType
     {
-        None,
+        None, NoEncryption = None,
         SelfSigned,
         CASigned
     }
@@ -34,11 +34,11 @@ namespace SCADA.RTDB.Model.Remoting.MQTT
     /// </summary>
     public enum RecordMode
     {
-        Change,
-        Cycle
+        Change, DataChange = Change,
+        Cycle, Time = Cycle, TimeSampling = Cycle
     }
 
-    public class UserCredential
+    public class MqttClientCredentials
     {
         public string UserName { get; set; } = string.Empty;
 
@@ -62,6 +62,11 @@ namespace SCADA.RTDB.Model.Remoting.MQTT
     public class SslTslOption
     {
         public bool Enable { get; set; }
+
+        /// <summary>
+        /// The TLS version ("TLS1.2"...); empty for the system's choice.
+        /// </summary>
+        public string SSLTSLProtocol { get; set; } = string.Empty;
 
         public ClientCertificateType CertificateType { get; set; }
 
@@ -88,7 +93,12 @@ namespace SCADA.RTDB.Model.Remoting.MQTT
 
         public bool CleanSession { get; set; } = true;
 
-        public UserCredential UserCredential { get; set; } = new UserCredential();
+        /// <summary>
+        /// The MQTT version ("3.1.1" or "3.1").
+        /// </summary>
+        public string MqttVersion { get; set; } = "3.1.1";
+
+        public MqttClientCredentials UserCredential { get; set; } = new MqttClientCredentials();
 
         public SslTslOption SslTslOption { get; set; } = new SslTslOption();
     }
@@ -121,7 +131,7 @@ namespace SCADA.RTDB.Model.Remoting.MQTT
     {
         public string TagName { get; set; }
 
-        public string VariableId { get; set; }
+        public int VariableId { get; set; }
 
         public bool Enable { get; set; } = true;
 
