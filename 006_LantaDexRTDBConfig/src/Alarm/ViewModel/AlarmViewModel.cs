@@ -314,7 +314,7 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
             get { return _alarmFlag; }
             set
             {
-                // Changing the flags raises both AlarmType and Configure, because the summary
+                // Changing the flags raises both AlarmFlag and Configure, because the summary
                 // depends on them. Setting Source, Off or OffToOn on an analog or missing alarm
                 // switches the wrapped alarm to an unnamed DigitalAlarm. Unlike the getter's
                 // switch, this one does not reset the texts.
@@ -322,7 +322,7 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
                 {
                     _alarmFlag = value;
                     IsChanged();
-                    RaisePropertyChanged("AlarmType");
+                    RaisePropertyChanged("AlarmFlag");
                     RaisePropertyChanged("Configure");
 
                     if (Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Source)) ||

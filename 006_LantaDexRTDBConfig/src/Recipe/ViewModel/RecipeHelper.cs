@@ -668,6 +668,7 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
 					{
 
 						DataTable dt = recipe.SaveToDataTable();
+						if (dt == null) continue;
 
 						foreach (DataColumn dc in dt.Columns)
 						{

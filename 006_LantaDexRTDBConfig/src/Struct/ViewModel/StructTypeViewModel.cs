@@ -41,7 +41,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
                 if (value != null)
                 {
                     _structVariableType = value;
-                    RaisePropertyChanged("VariablerGroup");
+                    RaisePropertyChanged("StructVariableType");
                 }
             }
         }

@@ -93,7 +93,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common
             set
             {
                 _customer = value;
-                RaisePropertyChanged("CustomerInfo");
+                RaisePropertyChanged("Customer");
             }
         }
         /// <summary>
