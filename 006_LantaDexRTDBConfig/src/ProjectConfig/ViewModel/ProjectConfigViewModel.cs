@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.WebApi;
@@ -20,7 +21,10 @@ namespace LantaDex.RTDB.Config.ProjectConfig.ViewModel
                 return;
             }
             var setting = Project.ProjectSetting;
-            RunUiOptions = new Dictionary<string, bool>(setting.RunUiOptions ?? new Dictionary<string, bool>());
+            foreach (var option in setting.RunUiOptions ?? new List<string>())
+            {
+                RunUiOptions[option] = true;
+            }
             LoadingImagePath = setting.LoadingImagePath;
             RuntimeImagePath = setting.RuntimeImagePath;
             WebConfigParameter = new WebConfigParameter(setting.WebIP, setting.WebPort, setting.IsSupportWebHttps);
@@ -54,7 +58,7 @@ namespace LantaDex.RTDB.Config.ProjectConfig.ViewModel
         public void ExcuteConfirmTabItemRunUiPage()
         {
             var setting = Project.ProjectSetting;
-            setting.RunUiOptions = new Dictionary<string, bool>(RunUiOptions);
+            setting.RunUiOptions = RunUiOptions.Where(o => o.Value).Select(o => o.Key).ToList();
             setting.LoadingImagePath = LoadingImagePath ?? string.Empty;
             setting.RuntimeImagePath = RuntimeImagePath ?? string.Empty;
         }

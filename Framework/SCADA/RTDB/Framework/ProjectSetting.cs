@@ -56,9 +56,9 @@ namespace SCADA.RTDB.Framework
         public string LoadingImagePath { get; set; } = string.Empty;
 
         /// <summary>
-        /// The runtime window's options (auto fit, full screen, keys forbidden...), by name; unset ones are off.
+        /// The runtime window's options that are on (auto fit, full screen, keys forbidden...), by name.
         /// </summary>
-        public Dictionary<string, bool> RunUiOptions { get; set; } = new Dictionary<string, bool>();
+        public List<string> RunUiOptions { get; set; } = new List<string>();
 
         /// <summary>
         /// The icon of the runtime, relative to the project's Image folder.
