@@ -1,4 +1,3 @@
-using LantaDex.IOC.Base;
 using LantaDex.ReportComponent.GridControl;
 using System.Windows;
 using System.Windows.Media;
@@ -325,7 +324,7 @@ namespace LantaDex.ReportComponent
             FontStyle = FontStyles.Normal,
             FontWeight = FontWeights.Normal,
             TextDecorations = null,
-            Orientation = FontOrientation.Default
+            Orientation = System.Windows.Controls.Orientation.Horizontal
         };
 
         public Brush HoveringRecordCellBackground

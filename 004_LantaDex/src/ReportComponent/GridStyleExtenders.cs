@@ -8,7 +8,7 @@ namespace LantaDex.ReportComponent
     /// Appearance of header cells, value cells and the sort widget. GridDataMetroVisualStyle
     /// implements this together with IGridDataVisualStyle.
     /// </summary>
-    public interface IGridDataNestedVisualStyle
+    public partial interface IGridDataNestedVisualStyle
     {
         CellBordersInfo HeaderCellBorders { get; }
         Brush HeaderInnerBorder { get; }
@@ -28,7 +28,7 @@ namespace LantaDex.ReportComponent
     /// is get-only, so each implementation decides whether a read returns a new object or a shared
     /// one.
     /// </summary>
-    public interface IGridDataVisualStyle
+    public partial interface IGridDataVisualStyle
     {
         Brush GroupAreaBackgroundBrush { get; }
         Brush GroupAreaForegroundBrush { get; }

@@ -160,11 +160,18 @@ namespace LantaDex.ReportComponent.GridControl
             return Cursors.Arrow;
         }
 
+        /// <summary>True when column headers may be dragged to move columns.</summary>
+        public bool AllowDragColumns { get; set; } = true;
+
         /// <summary>
-        /// True when the handlers of QueryAllowDragColumn allow dragging the column.
+        /// True when dragging is on and the handlers of QueryAllowDragColumn allow dragging the column.
         /// </summary>
         public bool RaiseQueryAllowDragColumn(int column, int insertBeforeColumn, GridQueryDragColumnHeaderReason reason)
         {
+            if (!AllowDragColumns)
+            {
+                return false;
+            }
             DeltaCancelRoutedEventArgs args = new DeltaCancelRoutedEventArgs();
             EventHandler<DeltaCancelRoutedEventArgs> handler = QueryAllowDragColumn;
             if (handler != null)
@@ -217,12 +224,12 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Writes a value into a cell and, when it is the current cell, into its editor.
         /// </summary>
-        public void CellAndControlValue(int rowIndex, int columnIndex, string value)
+        public void CellAndControlValue(int rowIndex, int columnIndex, object value)
         {
             CellValue(rowIndex, columnIndex, value);
             if (CurrentCell.HasCurrentCellAt(rowIndex, columnIndex) && CurrentCell.Renderer != null)
             {
-                CurrentCell.Renderer.SetControlText(value);
+                CurrentCell.Renderer.SetControlText(Convert.ToString(value));
             }
         }
 
@@ -281,6 +288,38 @@ namespace LantaDex.ReportComponent.GridControl
                     saved.ForegroundColorB = solid.Color.B;
                 }
             });
+        }
+
+        /// <summary>
+        /// Fills the whole columns (or rows) of the selection with the brush, over every cell of the
+        /// sheet; the selection is kept.
+        /// </summary>
+        public void ChangeRowColumnFillColor(ModelObject modelObject, Brush brush, bool isColumn)
+        {
+            GridRangeInfo selection = Model.SelectedCells.ExpandRange(Model.RowCount - 1, Model.ColumnCount - 1);
+            if (selection.IsEmpty)
+            {
+                return;
+            }
+            GridRangeInfo whole = isColumn
+                ? GridRangeInfo.Cells(1, selection.Left, Model.RowCount - 1, selection.Right)
+                : GridRangeInfo.Cells(selection.Top, 1, selection.Bottom, Model.ColumnCount - 1);
+            List<GridRangeInfo> selected = new List<GridRangeInfo>(Model.SelectedRanges);
+            Model.SelectedRanges.Clear();
+            Model.SelectedRanges.Add(whole);
+            ChangeFillColor(modelObject, brush);
+            Model.SelectedRanges.Clear();
+            selected.ForEach(Model.SelectedRanges.Add);
+        }
+
+        /// <summary>
+        /// The selection as { top row, left column, bottom row, right column } (grid indexes);
+        /// zeros when nothing is selected.
+        /// </summary>
+        public int[] GetSelectedCellsRange()
+        {
+            GridRangeInfo range = Model.SelectedCells.ExpandRange(Model.RowCount - 1, Model.ColumnCount - 1);
+            return range.IsEmpty ? new int[4] : new[] { range.Top, range.Left, range.Bottom, range.Right };
         }
 
         /// <summary>Colours the text of the selection.</summary>
@@ -358,7 +397,7 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Aligns the text of the selection: the name holds Left, Center or Right.
         /// </summary>
-        public void HorizontalAlignment(ModelObject modelObject, string alignment)
+        public void SetHorizontalAlignment(ModelObject modelObject, string alignment)
         {
             HorizontalAlignment value = ParseHorizontal(alignment);
             ChangeSelection("Align", s => s.HorizontalAlignment = value, modelObject, saved => SavedFont(saved).HorizontalAlignment = value);
@@ -367,7 +406,7 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Aligns the text of the selection vertically: the name holds Top, Middle/Center or Bottom.
         /// </summary>
-        public void VerticalAlignment(ModelObject modelObject, string alignment)
+        public void SetVerticalAlignment(ModelObject modelObject, string alignment)
         {
             VerticalAlignment value = ParseVertical(alignment);
             ChangeSelection("Align", s => s.VerticalAlignment = value, modelObject, saved => SavedFont(saved).VerticalAlignment = value);

@@ -114,6 +114,17 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>Pictures placed on cells.</summary>
         public GridGraphicModel GraphicModel { get; private set; }
 
+        /// <summary>
+        /// The cells bound to variables (edits written back), created on first use; a model showing
+        /// a sheet (<see cref="Apply"/>) shares the sheet's.
+        /// </summary>
+        public GridBindingCell BindingCell
+        {
+            get { return bindingCell ?? (bindingCell = new GridBindingCell()); }
+        }
+
+        private GridBindingCell bindingCell;
+
         #endregion
 
         #region Cells
@@ -179,6 +190,11 @@ namespace LantaDex.ReportComponent.GridControl
                 }
                 return style;
             }
+            set
+            {
+                RecordCellUndo(rowIndex, columnIndex);
+                CommitCellInfo(rowIndex, columnIndex, value ?? new GridStyleInfo(), null);
+            }
         }
 
         /// <summary>
@@ -212,6 +228,7 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 handler(this, new GridCommitCellInfoEventArgs(rowIndex, columnIndex, style, sip));
             }
+            bindingCell?.CellCommitted(rowIndex, columnIndex, style);
         }
 
         /// <summary>
@@ -482,6 +499,7 @@ namespace LantaDex.ReportComponent.GridControl
             ColumnWidths = other.ColumnWidths;
             CoveredCells = other.CoveredCells;
             GraphicModel = other.GraphicModel;
+            bindingCell = other.BindingCell;
             SelectedRanges = other.SelectedRanges;
             CommandStack = other.CommandStack;
             tableStyle.Store.Clear();

@@ -27,6 +27,27 @@ namespace LantaDex.ReportComponent.GridControl
             IsHeader = isHeader;
         }
 
+        /// <summary>
+        /// A line at its place on a page or view: its position among the shown lines, the line, its
+        /// size, where it starts, the scroll offset, and whether it is a header or footer line.
+        /// </summary>
+        public VisibleLineInfo(int visibleIndex, int lineIndex, double size, double clippedOrigin, double scrollOffset, bool isHeader, bool isFooter)
+            : this(lineIndex, clippedOrigin, size, isHeader)
+        {
+            VisibleIndex = visibleIndex;
+            ScrollOffset = scrollOffset;
+            IsFooter = isFooter;
+        }
+
+        /// <summary>The position among the shown lines.</summary>
+        public int VisibleIndex { get; private set; }
+
+        /// <summary>How far the line is scrolled.</summary>
+        public double ScrollOffset { get; private set; }
+
+        /// <summary>True for a footer line.</summary>
+        public bool IsFooter { get; private set; }
+
         /// <summary>The line.</summary>
         public int LineIndex { get; private set; }
 
@@ -49,6 +70,13 @@ namespace LantaDex.ReportComponent.GridControl
     /// <summary>
     /// The distances of the lines of an axis from its start.
     /// </summary>
+    /// <summary>
+    /// The lines of an axis in view.
+    /// </summary>
+    public class VisibleLinesCollection : System.Collections.Generic.List<VisibleLineInfo>
+    {
+    }
+
     public class LineDistances
     {
         private readonly GridLineSizeCollection lines;
@@ -158,6 +186,54 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>
         /// Start and end of a region: the headers, or the body up to the given extent.
         /// </summary>
+        /// <summary>
+        /// Scrolls the body by one line: the first line shown below the header goes out of view.
+        /// </summary>
+        public void ScrollToNextLine()
+        {
+            GridLineSizeCollection sizes = lines();
+            double header = sizes.GetTotal(0, headerLineCount - 1);
+            VisibleLineInfo top = GetVisibleLineAtPoint(header);
+            if (top != null && !top.IsHeader)
+            {
+                ScrollBar.Maximum = Math.Max(0, sizes.TotalExtent - header);
+                ScrollBar.Value = Math.Min(ScrollBar.Maximum, sizes.GetTotal(0, top.LineIndex) - header);
+            }
+        }
+
+        /// <summary>
+        /// Scrolls the body back by one line, down to the first body line.
+        /// </summary>
+        public void ScrollToPreviousLine()
+        {
+            GridLineSizeCollection sizes = lines();
+            double header = sizes.GetTotal(0, headerLineCount - 1);
+            VisibleLineInfo top = GetVisibleLineAtPoint(header);
+            int index = top == null || top.IsHeader ? headerLineCount : top.LineIndex;
+            // A partly scrolled top line is shown whole first; otherwise the line above it.
+            double target = top != null && top.Origin < header ? sizes.GetTotal(0, index - 1) : sizes.GetTotal(0, index - 2);
+            ScrollBar.Value = Math.Max(0, target - header);
+        }
+
+        /// <summary>
+        /// The lines from the header to the end of the scrolled body, in order (the header lines
+        /// first); hidden lines and lines scrolled out above are left out.
+        /// </summary>
+        public VisibleLinesCollection GetVisibleLines()
+        {
+            VisibleLinesCollection visible = new VisibleLinesCollection();
+            GridLineSizeCollection sizes = lines();
+            for (int i = 0; i < sizes.LineCount; i++)
+            {
+                VisibleLineInfo line = GetVisibleLineAtLineIndex(i);
+                if (line != null)
+                {
+                    visible.Add(line);
+                }
+            }
+            return visible;
+        }
+
         internal void GetRegionBounds(ScrollAxisRegion region, double extent, out double start, out double end)
         {
             double header = lines().GetTotal(0, headerLineCount - 1);
