@@ -4,7 +4,6 @@ using System.Linq;
 using LantaDex.RTDB.Config.RTDBCrossRef;
 using DIAView.Common.CrossReferenceModel.Model;
 using System.Collections.ObjectModel;
-using SCADA.RTDB.Model.Variables;
 using LantaDex.RTDB.Config.CrossReferenceView.View;
 using SCADA.RTDB.Model;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;
@@ -223,7 +222,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.ViewModel
                 return;
             }
 
-            RefReplace refReplace = new RefReplace();
+            var refReplace = new CrossReferenceView.ViewModel.RefReplace();
             Dictionary<string, string> replaceKeyValue = new Dictionary<string, string>();
 
             //变量组有变量被引用才开始动作

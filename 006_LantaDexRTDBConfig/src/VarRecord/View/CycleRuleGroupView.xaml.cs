@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using LantaDex.RTDB.Config.VarRecord.Command;
 using LantaDex.RTDB.Config.VarRecord.ViewModel;
 using Resource = LantaDex.RTDB.Config.Resources.Resource;
 using DIAView.Common.Helpers;
@@ -53,7 +52,7 @@ namespace LantaDex.RTDB.Config.VarRecord.View
 
         private void Datagrid_OnSorting(object sender, DataGridSortingEventArgs e)
         {
-            CrDatagrid.Sorting(e);
+            DataGridCustomStyles.Sorting(CrDatagrid, e);
         }
 
         private void AddItem_OnCanExecute(object sender, CanExecuteRoutedEventArgs e)

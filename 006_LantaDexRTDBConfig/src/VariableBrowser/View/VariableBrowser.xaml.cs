@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using LantaDex.RTDB.Config.Struct.View;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
 using SCADA.RTDB.Framework;
@@ -18,6 +17,7 @@ using LantaDex.RTDB.Config.VariableBrowser.Helper;
 using DIAView.Common.Helpers;
 using DIAView.Common.Script;
 using LantaDex.RTDB.Config.Resources;
+using LantaDex.RTDB.Config.Struct.View;
 
 
 namespace LantaDex.RTDB.Config.VariableBrowser.View

@@ -237,6 +237,64 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// The security areas this terminal names (its text, comma separated, when it is a security area
+        /// setting), by name. Null when it names none.
+        /// </summary>
+        public Dictionary<string, List<CrossRefInfo>> SearchSecurityArea()
+        {
+            var type = ModelInfo?.TypeInfo?.CrossRefType ?? Model.CrossRefType.None;
+            string text = ModelInfo?.Text;
+            if ((type & Model.CrossRefType.SecurityArea) == 0 || string.IsNullOrWhiteSpace(text))
+            {
+                return null;
+            }
+            var result = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
+            int index = 0;
+            foreach (var part in text.Split(','))
+            {
+                var name = part.Trim();
+                if (name.Length > 0)
+                {
+                    var info = new ScriptInfo { Value = name, Index = text.IndexOf(name, index, StringComparison.Ordinal), Length = name.Length, LineNum = 1, CurrentLine = text, TotalRows = 1 };
+                    info.ColumnNum = info.Index + 1;
+                    Common.Helper.AddKeyValue(result, name, new CrossRefInfo(info, this));
+                }
+                index += part.Length + 1;
+            }
+            return result.Count == 0 ? null : result;
+        }
+
+        /// <summary>
+        /// The history storage items ("HistRecord.Group.Item") this terminal's text names, by path. Null when it
+        /// names none.
+        /// </summary>
+        public Dictionary<string, List<CrossRefInfo>> SearchAllHistStorgeVariables()
+        {
+            var all = SearchAllVariables();
+            if (all == null)
+            {
+                return null;
+            }
+            var result = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
+            foreach (var pair in all.Where(p => p.Key.StartsWith("HistRecord.", StringComparison.OrdinalIgnoreCase)))
+            {
+                result.Add(pair.Key, pair.Value);
+            }
+            return result.Count == 0 ? null : result;
+        }
+
+        /// <summary>
+        /// The text of this terminal when it is a script or an expression; null otherwise.
+        /// </summary>
+        public string GetScriptOrExpression()
+        {
+            var type = ModelInfo?.TypeInfo?.CrossRefType ?? Model.CrossRefType.None;
+            const CrossRefType scriptKinds = CrossRefType.Expression | CrossRefType.EXPRESSION | CrossRefType.ExpressionMultiLanguageProperty
+                | CrossRefType.Script | CrossRefType.ScriptText | CrossRefType.EnbededScript | CrossRefType.WindowScript;
+            return (type & scriptKinds) != 0 ? ModelInfo.Text : null;
+        }
+
+        /// <summary>
         /// The multi-language resource this terminal's text names (a resource expression), by its guid. Null
         /// when the text is not one.
         /// </summary>
@@ -274,6 +332,51 @@ namespace DIAView.Common.CrossReferenceModel.Model
                 default:
                     return false;
             }
+        }
+
+        /// <summary>
+        /// One tree holding the given terminals and the nodes above them (copies of those nodes; the terminals
+        /// keep their ModelInfo). Null when there are none.
+        /// </summary>
+        public static CrossRefModel CloneTree(List<CrossRefModel> terminals)
+        {
+            CrossRefModel root = null;
+            var copies = new Dictionary<CrossRefModel, CrossRefModel>();
+            foreach (var terminal in terminals)
+            {
+                var chain = new List<CrossRefModel>();
+                for (var node = terminal; node != null; node = node.Parent)
+                {
+                    chain.Insert(0, node);
+                }
+                CrossRefModel parentCopy = null;
+                foreach (var node in chain)
+                {
+                    CrossRefModel copy;
+                    if (!copies.TryGetValue(node, out copy))
+                    {
+                        copy = new CrossRefModel(node.Name) { ModelInfo = node.ModelInfo, State = node.State, NodeMap = node.NodeMap };
+                        copies.Add(node, copy);
+                        if (parentCopy == null)
+                        {
+                            if (root == null)
+                            {
+                                root = copy;
+                            }
+                            else if (root != copy)
+                            {
+                                continue;
+                            }
+                        }
+                        else
+                        {
+                            parentCopy.Children.Add(copy);
+                        }
+                    }
+                    parentCopy = copy;
+                }
+            }
+            return root;
         }
 
         /// <summary>
