@@ -38,6 +38,7 @@ namespace SCADA.RTDB.Framework
             { "User", typeof(SCADA.RTDB.Model.User.UserApplet) },
             { "HMI", typeof(SCADA.RTDB.Model.HMI.HMIApplet) },
             { "WebHMI", typeof(SCADA.RTDB.Model.WebHMI.WebHMIApplet) },
+            { "Report", typeof(SCADA.RTDB.Model.Report.ReportApplet) },
             { "RemotingServer", typeof(SCADA.RTDB.Model.Remoting.RemotingServerApplet) },
             { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },

@@ -43,6 +43,21 @@ namespace Delta.Windows.Tools.Controls
         }
 
         /// <summary>
+        /// The small icon shown on the button.
+        /// </summary>
+        public System.Windows.Media.ImageSource SmallIcon
+        {
+            get { return _smallIcon; }
+            set
+            {
+                _smallIcon = value;
+                Header = new System.Windows.Controls.Image { Source = value, Width = 16, Height = 16 };
+            }
+        }
+
+        private System.Windows.Media.ImageSource _smallIcon;
+
+        /// <summary>
         /// Raised when the button part is clicked.
         /// </summary>
         public event RoutedEventHandler Click

@@ -39,11 +39,28 @@ namespace SCADA.RTDB.Model.HMI
         }
 
         /// <summary>
-        /// Removes the window of that path; false when there is none.
+        /// Removes the windows of that path or name (callers give either); false when there is none.
         /// </summary>
-        public bool Remove(string path)
+        public bool Remove(string pathOrName)
         {
-            return RemoveAll(p => string.Equals(p.Path, path, StringComparison.OrdinalIgnoreCase)) > 0;
+            return RemoveAll(p => string.Equals(p.Path, pathOrName, StringComparison.OrdinalIgnoreCase)
+                                  || string.Equals(p.Name, pathOrName, StringComparison.OrdinalIgnoreCase)) > 0;
+        }
+
+        /// <summary>
+        /// Inserts a window at that position.
+        /// </summary>
+        public void Insert(int index, string name, string path)
+        {
+            Insert(index, new HMIPage(name, path));
+        }
+
+        /// <summary>
+        /// The window at that position.
+        /// </summary>
+        public HMIPage GetHMIPage(int index)
+        {
+            return this[index];
         }
     }
 

@@ -32,9 +32,29 @@ namespace SCADA.RTDB.Model.WebHMI
             Add(new WebHMIPage(name, path));
         }
 
-        public bool Remove(string path)
+        /// <summary>
+        /// Removes the windows of that path or name (callers give either); false when there is none.
+        /// </summary>
+        public bool Remove(string pathOrName)
         {
-            return RemoveAll(p => string.Equals(p.Path, path, StringComparison.OrdinalIgnoreCase)) > 0;
+            return RemoveAll(p => string.Equals(p.Path, pathOrName, StringComparison.OrdinalIgnoreCase)
+                                  || string.Equals(p.Name, pathOrName, StringComparison.OrdinalIgnoreCase)) > 0;
+        }
+
+        /// <summary>
+        /// Inserts a window at that position.
+        /// </summary>
+        public void Insert(int index, string name, string path)
+        {
+            Insert(index, new WebHMIPage(name, path));
+        }
+
+        /// <summary>
+        /// The window at that position.
+        /// </summary>
+        public WebHMIPage GetHMIPage(int index)
+        {
+            return this[index];
         }
     }
 
