@@ -112,6 +112,13 @@ namespace DIAView.Common.CrossReferenceModel.Model
         }
 
         /// <summary>
+        /// A list of nodes of no parent (the nodes keep theirs).
+        /// </summary>
+        public CrossRefModelCollection()
+        {
+        }
+
+        /// <summary>
         /// The child of that name; null when there is none.
         /// </summary>
         public CrossRefModel this[string name]
@@ -121,7 +128,7 @@ namespace DIAView.Common.CrossReferenceModel.Model
 
         public new void Add(CrossRefModel item)
         {
-            if (item != null)
+            if (item != null && _owner != null)
             {
                 item.Parent = _owner;
             }
@@ -138,7 +145,7 @@ namespace DIAView.Common.CrossReferenceModel.Model
 
         public new void Insert(int index, CrossRefModel item)
         {
-            if (item != null)
+            if (item != null && _owner != null)
             {
                 item.Parent = _owner;
             }
@@ -170,9 +177,9 @@ namespace DIAView.Common.CrossReferenceModel.Model
         public CrossRefModel Parent { get; set; }
 
         /// <summary>
-        /// A mark the searches leave on a node (free for callers).
+        /// Marks the searches leave on a node (the id of a panel's custom slot...), by key.
         /// </summary>
-        public int State { get; set; }
+        public Dictionary<string, object> State { get; set; } = new Dictionary<string, object>();
 
         /// <summary>
         /// The provider whose tree this node heads (set on the heads of <see cref="CrossRefMap.Search"/>).
@@ -454,6 +461,28 @@ namespace DIAView.Common.CrossReferenceModel.Model
 
         public bool IsCaseSensitive { get; set; }
 
+        /// <summary>
+        /// Only whole words were matched.
+        /// </summary>
+        public bool CanMatchFullWord { get; set; }
+
+        /// <summary>
+        /// What kind of name is replaced.
+        /// </summary>
+        public ReplaceSearchType SearchType { get; set; }
+
         public int ReplacedErrorCount { get; set; }
+    }
+
+    /// <summary>
+    /// The kinds of names a replace changes.
+    /// </summary>
+    public enum ReplaceSearchType
+    {
+        Variable,
+        IO,
+        Function,
+        Control,
+        SecurityArea
     }
 }

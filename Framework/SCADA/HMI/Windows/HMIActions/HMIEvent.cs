@@ -5,7 +5,7 @@ namespace SCADA.HMI.Windows.HMIActions
     /// <summary>
     /// A script run on an event of the element.
     /// </summary>
-    public class HMIEvent : HMIAction
+    public class HMIEvent : HMIExpressionAction
     {
         /// <summary>
         /// The event that runs the script.
@@ -16,5 +16,13 @@ namespace SCADA.HMI.Windows.HMIActions
         /// The script text.
         /// </summary>
         public string Script { get; set; }
+
+        /// <summary>
+        /// The event's shown name.
+        /// </summary>
+        public string DisplayName
+        {
+            get { return HMIActionManager.GetDisplayName(EventName); }
+        }
     }
 }

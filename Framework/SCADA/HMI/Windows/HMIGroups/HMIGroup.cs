@@ -5,7 +5,7 @@ namespace SCADA.HMI.Windows.HMIGroups
     /// <summary>
     /// A group of elements.
     /// </summary>
-    public class HMIGroup : HMIElement
+    public class HMIGroup : HMIElement, ISupportExtendProperty
     {
         /// <summary>
         /// Creates an empty group.
@@ -24,5 +24,10 @@ namespace SCADA.HMI.Windows.HMIGroups
         /// The extended properties of the group.
         /// </summary>
         public HMIExtendPropertyCollection ExtendProperties { get; set; } = new HMIExtendPropertyCollection();
+
+        /// <summary>
+        /// The animations of the extended properties.
+        /// </summary>
+        public LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection();
     }
 }

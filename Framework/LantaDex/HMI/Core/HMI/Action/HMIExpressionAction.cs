@@ -5,5 +5,9 @@ namespace LantaDex.HMI.Core.HMI.Action
     /// </summary>
     public abstract class HMIExpressionAction : HMIAction
     {
+        /// <summary>
+        /// The expression the action runs.
+        /// </summary>
+        public string Expression { get; set; }
     }
 }

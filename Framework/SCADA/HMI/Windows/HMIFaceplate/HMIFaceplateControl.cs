@@ -1,0 +1,64 @@
+using LantaDex.HMI.Core.HMI.Action;
+using LantaDex.HMI.Core.HMI.Animation;
+using LantaDex.HMI.Core.HMI.Core;
+using SCADA.HMI.Windows.HMIGroups;
+
+namespace SCADA.HMI.Windows.HMIFaceplate
+{
+    /// <summary>
+    /// An instance of a panel template placed in a window: which template (id and name), and what
+    /// it fills in the template's slots (extended properties, custom animations and variables,
+    /// custom events).
+    /// </summary>
+    public class HMIFaceplateControl : HMIElement, ISupportExtendProperty
+    {
+        public string FaceplateId { get; set; }
+
+        public string FaceplateName { get; set; }
+
+        public HMIExtendPropertyCollection ExtendProperties { get; set; } = new HMIExtendPropertyCollection();
+
+        public HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new HMIAnimationCollection();
+
+        /// <summary>
+        /// <see cref="Animation.HMICustomInstanceAnimation"/>s.
+        /// </summary>
+        public HMIAnimationCollection CustomAnimations { get; set; } = new HMIAnimationCollection();
+
+        /// <summary>
+        /// <see cref="Animation.HMICustomVariableAnimation"/>s.
+        /// </summary>
+        public HMIAnimationCollection CustomVariableAnimations { get; set; } = new HMIAnimationCollection();
+
+        /// <summary>
+        /// <see cref="CustomInstanceEvent"/>s.
+        /// </summary>
+        public HMIActionCollection ExtendEvents { get; set; } = new HMIActionCollection();
+
+        /// <summary>
+        /// Points the instance at another template (a copy of its own).
+        /// </summary>
+        public void ReplaceFaceplateId(string id)
+        {
+            FaceplateId = id;
+        }
+    }
+
+    /// <summary>
+    /// An instance's action for a custom event of its template.
+    /// </summary>
+    public class CustomInstanceEvent : HMIExpressionAction
+    {
+        public string Id { get; set; } = System.Guid.NewGuid().ToString("N");
+
+        /// <summary>
+        /// The template's event.
+        /// </summary>
+        public CustomEvent CustomEvent { get; set; } = new CustomEvent();
+
+        /// <summary>
+        /// The action run when the event is raised.
+        /// </summary>
+        public HMIExpressionAction InstanceAction { get; set; }
+    }
+}
