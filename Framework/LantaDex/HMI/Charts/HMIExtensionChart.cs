@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;
@@ -52,5 +53,35 @@ namespace LantaDex.HMI.Charts
         /// The series.
         /// </summary>
         public List<SeriesModel> SeriesList { get; set; } = new List<SeriesModel>();
+
+        /// <summary>
+        /// The expression of the maximum line.
+        /// </summary>
+        public string MaxLineVarExp { get; set; }
+
+        /// <summary>
+        /// The expression of the minimum line.
+        /// </summary>
+        public string MinLineVarExp { get; set; }
+
+        /// <summary>
+        /// The maximum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MaxLineVarExpression
+        {
+            get { return new HMIVarExpression(MaxLineVarExp); }
+            set { MaxLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The minimum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MinLineVarExpression
+        {
+            get { return new HMIVarExpression(MinLineVarExp); }
+            set { MinLineVarExp = value == null ? null : value.Expression; }
+        }
     }
 }

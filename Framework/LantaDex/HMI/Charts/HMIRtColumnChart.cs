@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using System;
 using System.Windows.Media;
 using LantaDex.HMI.Charts.Extension.Model;
@@ -55,5 +56,44 @@ namespace LantaDex.HMI.Charts
         /// The series.
         /// </summary>
         public SeriesModelCollection SeriesModelCollection { get; set; } = new SeriesModelCollection();
+
+        /// <summary>
+        /// The expression of the maximum line.
+        /// </summary>
+        public string MaxLineVarExp { get; set; }
+
+        /// <summary>
+        /// The expression of the minimum line.
+        /// </summary>
+        public string MinLineVarExp { get; set; }
+
+        /// <summary>
+        /// The maximum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MaxLineVarExpression
+        {
+            get { return new HMIVarExpression(MaxLineVarExp); }
+            set { MaxLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The minimum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MinLineVarExpression
+        {
+            get { return new HMIVarExpression(MinLineVarExp); }
+            set { MinLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The series (another name of the collection).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public System.Collections.Generic.List<ColumnItemSeriesModel> SeriesList
+        {
+            get { return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<ColumnItemSeriesModel>(SeriesModelCollection)); }
+        }
     }
 }

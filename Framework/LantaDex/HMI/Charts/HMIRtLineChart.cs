@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using System;
 using System.Windows.Media;
 using LantaDex.HMI.Charts.Axis;
@@ -70,5 +71,34 @@ namespace LantaDex.HMI.Charts
         /// The series.
         /// </summary>
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
+
+        /// <summary>
+        /// The maximum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MaxLineVarExpression
+        {
+            get { return new HMIVarExpression(MaxLineVarExp); }
+            set { MaxLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The minimum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MinLineVarExpression
+        {
+            get { return new HMIVarExpression(MinLineVarExp); }
+            set { MinLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The series (another name of the collection).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMISeriesCollection SeriesList
+        {
+            get { return SeriesCollection; }
+        }
     }
 }

@@ -34,5 +34,14 @@ namespace LantaDex.HMI.Charts
         /// The categories.
         /// </summary>
         public ObservableCollection<HMIPieCategory> Items { get; set; } = new ObservableCollection<HMIPieCategory>();
+
+        /// <summary>
+        /// The sectors (another name of the items).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public ObservableCollection<HMIPieCategory> CategoryCollection
+        {
+            get { return Items; }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using System;
 using System.Windows.Media;
 using LantaDex.HMI.Charts.Axis;
@@ -60,5 +61,71 @@ namespace LantaDex.HMI.Charts
         /// The series.
         /// </summary>
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
+
+        /// <summary>
+        /// The expression of the maximum line.
+        /// </summary>
+        public string MaxLineVarExp { get; set; }
+
+        /// <summary>
+        /// The expression of the minimum line.
+        /// </summary>
+        public string MinLineVarExp { get; set; }
+
+        /// <summary>
+        /// The maximum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MaxLineVarExpression
+        {
+            get { return new HMIVarExpression(MaxLineVarExp); }
+            set { MaxLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The minimum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MinLineVarExpression
+        {
+            get { return new HMIVarExpression(MinLineVarExp); }
+            set { MinLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The horizontal axis.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMINumericalAxis XAxis
+        {
+            get { return XyChartNumXAxis; }
+        }
+
+        /// <summary>
+        /// The vertical axis.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMINumericalAxis YAxis
+        {
+            get { return XyChartNumYAxis; }
+        }
+
+        /// <summary>
+        /// The series drawn.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public System.Collections.Generic.List<HMIXySeries> SeriesList
+        {
+            get { return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<HMIXySeries>(SeriesCollection)); }
+        }
+
+        /// <summary>
+        /// The series settings that are not drawn series.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public System.Collections.Generic.List<HMIXySeriesConfig> SeriesListConfig
+        {
+            get { return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<HMIXySeriesConfig>(SeriesCollection), s => !(s is HMIXySeries))); }
+        }
     }
 }

@@ -30,6 +30,15 @@ namespace LantaDex.HMI.Gauges
         public HMIVarExpression VarValueExpression { get; set; } = new HMIVarExpression();
 
         /// <summary>
+        /// The text of the value expression.
+        /// </summary>
+        public string CircleVarExpValue
+        {
+            get { return VarValueExpression == null ? null : VarValueExpression.Expression; }
+            set { VarValueExpression = new HMIVarExpression(value); }
+        }
+
+        /// <summary>
         /// Whether the tool bar is shown.
         /// </summary>
         public bool IsShowToolBar { get; set; }

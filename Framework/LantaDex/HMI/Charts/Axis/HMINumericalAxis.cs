@@ -34,5 +34,38 @@ namespace LantaDex.HMI.Charts.Axis
         /// Whether the axis is drawn.
         /// </summary>
         public bool IsVisible { get; set; } = true;
+
+        /// <summary>
+        /// The expression of the maximum.
+        /// </summary>
+        public string VarExpMax { get; set; }
+
+        /// <summary>
+        /// The expression of the minimum.
+        /// </summary>
+        public string VarExpMin { get; set; }
+
+        /// <summary>
+        /// The expressions of the range; null when neither is set.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIMaxMinExpression MaxMinExpression
+        {
+            get
+            {
+                return string.IsNullOrEmpty(VarExpMax) && string.IsNullOrEmpty(VarExpMin) ? null
+                    : new HMIMaxMinExpression { MaxinumVariablePath = VarExpMax, MininumVariablePath = VarExpMin };
+            }
+        }
+    }
+
+    /// <summary>
+    /// The expressions of an axis' range.
+    /// </summary>
+    public class HMIMaxMinExpression
+    {
+        public string MaxinumVariablePath { get; set; }
+
+        public string MininumVariablePath { get; set; }
     }
 }

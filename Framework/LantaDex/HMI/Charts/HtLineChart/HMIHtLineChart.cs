@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 using System.Windows.Media;
 using LantaDex.HMI.Charts.Axis;
 using LantaDex.HMI.Charts.Series;
@@ -59,5 +60,34 @@ namespace LantaDex.HMI.Charts.HtLineChart
         /// The series.
         /// </summary>
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
+
+        /// <summary>
+        /// The maximum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MaxLineVarExpression
+        {
+            get { return new HMIVarExpression(MaxLineVarExp); }
+            set { MaxLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The minimum line's expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression MinLineVarExpression
+        {
+            get { return new HMIVarExpression(MinLineVarExp); }
+            set { MinLineVarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The series (another name of the collection).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public System.Collections.Generic.List<HMIHtLineChartSeries> SeriesList
+        {
+            get { return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<HMIHtLineChartSeries>(SeriesCollection)); }
+        }
     }
 }

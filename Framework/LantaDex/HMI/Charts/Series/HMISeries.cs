@@ -32,5 +32,10 @@ namespace LantaDex.HMI.Charts.Series
         /// How the series is drawn.
         /// </summary>
         public ChartSeriesType ChartSeriesType { get; set; } = ChartSeriesType.FastLine;
+
+        /// <summary>
+        /// The series' own vertical axis.
+        /// </summary>
+        public LantaDex.HMI.Charts.Axis.HMINumericalAxisExtend FixAxisConfig { get; set; } = new LantaDex.HMI.Charts.Axis.HMINumericalAxisExtend();
     }
 }

@@ -1,3 +1,4 @@
+using LantaDex.HMI.Core.HMI.Core.CustomType;
 namespace LantaDex.HMI.Charts.Series
 {
     /// <summary>
@@ -14,5 +15,25 @@ namespace LantaDex.HMI.Charts.Series
         /// When a new point is taken.
         /// </summary>
         public ChangedDataUpdateType ChangeDataUpdate { get; set; }
+
+        /// <summary>
+        /// The X expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression VarExpression
+        {
+            get { return new HMIVarExpression(VarExp); }
+            set { VarExp = value == null ? null : value.Expression; }
+        }
+
+        /// <summary>
+        /// The Y expression, as an expression object.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIVarExpression VarExpressionY
+        {
+            get { return new HMIVarExpression(VarExpY); }
+            set { VarExpY = value == null ? null : value.Expression; }
+        }
     }
 }

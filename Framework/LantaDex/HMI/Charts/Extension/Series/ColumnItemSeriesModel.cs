@@ -12,5 +12,14 @@ namespace LantaDex.HMI.Charts.Extension.Series
         /// The categories.
         /// </summary>
         public ObservableCollection<HMIPieCategory> Items { get; set; } = new ObservableCollection<HMIPieCategory>();
+
+        /// <summary>
+        /// The columns (another name of the items).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public ObservableCollection<HMIPieCategory> VariableItems
+        {
+            get { return Items; }
+        }
     }
 }

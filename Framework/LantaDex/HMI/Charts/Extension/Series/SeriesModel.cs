@@ -27,5 +27,10 @@ namespace LantaDex.HMI.Charts.Extension.Series
         /// Whether the series is drawn.
         /// </summary>
         public bool IsVisible { get; set; } = true;
+
+        /// <summary>
+        /// The series' own vertical axis.
+        /// </summary>
+        public LantaDex.HMI.Charts.Extension.Model.ExtensionAxis YResetAxisConfig { get; set; } = new LantaDex.HMI.Charts.Extension.Model.ExtensionAxis { AxisConfig = new LantaDex.HMI.Charts.Extension.Model.NumericalAxisModel() };
     }
 }
