@@ -27,6 +27,16 @@ namespace SCADA.HMI.Windows.HMIWindows
         public HMIElementCollection Children { get; }
 
         /// <summary>
+        /// The panel's name, as the property grid edits it.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public HMIName NameValue
+        {
+            get { return new HMIName(Name); }
+            set { Name = value == null ? null : value.Name; }
+        }
+
+        /// <summary>
         /// The scripts of the panel.
         /// </summary>
         public HMIWindowScriptCollection ChildScript { get; set; } = new HMIWindowScriptCollection();
