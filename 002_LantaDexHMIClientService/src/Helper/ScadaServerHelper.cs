@@ -121,6 +121,47 @@ namespace LantaDex.HMI.ClientService.Helper
             }
         }
 
+        /// <summary>
+        /// Stops the OPC UA server that runs beside the program (a process of its folder whose
+        /// name holds "OPCUA"), so that a restarted server can take its port.
+        /// </summary>
+        public static void CloseOPCUAServer()
+        {
+            var path = Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName;
+            foreach (var process in Process.GetProcesses())
+            {
+                try
+                {
+                    if (process.ProcessName.IndexOf("OPCUA", StringComparison.OrdinalIgnoreCase) >= 0
+                        && string.Equals(Path.GetDirectoryName(process.MainModule.FileName), path, StringComparison.OrdinalIgnoreCase))
+                    {
+                        process.Kill();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.Info("OPC UA server not stopped: " + ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Polls up to times times, interval ms apart, until a process of that name exists (exist
+        /// true) or none does (exist false); whether that state was reached.
+        /// </summary>
+        public static bool WaitProcessesByName(int times, int interval, string name, bool exist = true)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                if ((Process.GetProcessesByName(name).Length > 0) == exist)
+                {
+                    return true;
+                }
+                Thread.Sleep(interval);
+            }
+            return false;
+        }
+
         public static bool OneClickLogin()
         {
             // Returns false only when the executable is missing beside the assembly. A running

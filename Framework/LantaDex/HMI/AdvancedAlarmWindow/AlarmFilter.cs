@@ -6,6 +6,11 @@ namespace LantaDex.HMI.AdvancedAlarmWindow
     public class AlarmFilter
     {
         /// <summary>
+        /// The filter's text (the alarm groups it shows, "Alarm.Group1...").
+        /// </summary>
+        public string FilterName { get; set; }
+
+        /// <summary>
         /// Low-low alarms.
         /// </summary>
         public bool DoubleLow { get; set; } = true;

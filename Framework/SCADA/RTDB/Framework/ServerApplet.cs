@@ -14,6 +14,15 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The name the project keeps the applet under (ServerApplets[Name]).
         /// </summary>
+        /// <summary>
+        /// The applet's view of its project (its folder).
+        /// </summary>
+        [JsonIgnore]
+        public Configuration.GlobalConfiguration AppletConfiguration
+        {
+            get { return new Configuration.GlobalConfiguration { ProjectDirectory = ProjectContext == null ? null : ProjectContext.Project.GetProjectDirectory() }; }
+        }
+
         [JsonIgnore]
         public string Name { get; internal set; }
 

@@ -62,6 +62,14 @@ namespace SCADA.RTDB.Model.HMI
         {
             return this[index];
         }
+
+        /// <summary>
+        /// The window of that name; null when there is none.
+        /// </summary>
+        public HMIPage GetHMIPage(string name)
+        {
+            return Find(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
     }
 
     /// <summary>
@@ -77,6 +85,11 @@ namespace SCADA.RTDB.Model.HMI
         /// Windows are opened only by users with the right to them.
         /// </summary>
         public bool IsEnWinPerProtection { get; set; }
+
+        /// <summary>
+        /// The size of the calendar and time pickers.
+        /// </summary>
+        public DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType CalendarTimeSize { get; set; } = DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Middle;
 
         [JsonIgnore]
         public string ProjectDirectory { get; internal set; }
@@ -105,6 +118,53 @@ namespace SCADA.RTDB.Model.HMI
         /// </summary>
         [JsonIgnore]
         public System.Collections.ObjectModel.ObservableCollection<string> AllGraphicPages { get; } = new System.Collections.ObjectModel.ObservableCollection<string>();
+
+        /// <summary>
+        /// The windows and the start windows.
+        /// </summary>
+        [JsonIgnore]
+        public HMIAppletConfigurationElement GetHmiAppletConfiguration
+        {
+            get { return HmiAppletConfiguration.HMIAppletConfigurationElement; }
+        }
+
+        /// <summary>
+        /// The windows by name, each with its full path.
+        /// </summary>
+        public Dictionary<string, string> GetGraphicPages()
+        {
+            return ToDictionary(HmiAppletConfiguration.HMIAppletConfigurationElement.GraphicPages);
+        }
+
+        /// <summary>
+        /// The start windows by name, each with its full path.
+        /// </summary>
+        public Dictionary<string, string> GetStartPages()
+        {
+            return ToDictionary(HmiAppletConfiguration.HMIAppletConfigurationElement.StartPages);
+        }
+
+        /// <summary>
+        /// Applies the project's global styles (the pickers' size).
+        /// </summary>
+        public void InitGlobalStyle()
+        {
+            DIAView.Common.GlobalStyleParameters.GlobalStyleCalendarAndTimeParameters.CalendarTimeSize =
+                HmiAppletConfiguration.HMIAppletConfigurationElement.CalendarTimeSize;
+        }
+
+        private Dictionary<string, string> ToDictionary(HMIPageCollection pages)
+        {
+            var result = new Dictionary<string, string>();
+            var directory = HmiAppletConfiguration.ProjectDirectory;
+            foreach (var page in pages)
+            {
+                result[page.Name] = string.IsNullOrEmpty(directory) || System.IO.Path.IsPathRooted(page.Path)
+                    ? page.Path
+                    : System.IO.Path.Combine(directory, page.Path);
+            }
+            return result;
+        }
 
         /// <summary>
         /// Reads the names of the project's windows again.

@@ -56,6 +56,14 @@ namespace SCADA.RTDB.Model.WebHMI
         {
             return this[index];
         }
+
+        /// <summary>
+        /// The window of that name; null when there is none.
+        /// </summary>
+        public WebHMIPage GetHMIPage(string name)
+        {
+            return Find(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
     }
 
     public class WebHMIAppletConfigurationElement
@@ -88,6 +96,15 @@ namespace SCADA.RTDB.Model.WebHMI
         protected internal override void OnLoaded()
         {
             WebHmiAppletConfiguration.ProjectDirectory = ProjectContext?.Project.GetProjectDirectory();
+        }
+
+        /// <summary>
+        /// The web pages and the start pages.
+        /// </summary>
+        [JsonIgnore]
+        public WebHMIAppletConfigurationElement GetWebHmiAppletConfiguration
+        {
+            get { return WebHmiAppletConfiguration.WebHMIAppletConfigurationElement; }
         }
 
         /// <summary>

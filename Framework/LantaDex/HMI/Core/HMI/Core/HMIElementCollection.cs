@@ -16,6 +16,39 @@ namespace LantaDex.HMI.Core.HMI.Core
         {
             _owner = owner;
         }
+
+        /// <summary>
+        /// Raised after an element was added, removed or replaced.
+        /// </summary>
+        public event System.EventHandler Changed;
+
+        /// <summary>
+        /// The element of that name among these; null when there is none.
+        /// </summary>
+        public HMIElement this[string name]
+        {
+            get
+            {
+                foreach (var item in this)
+                {
+                    if (item.Name == name)
+                    {
+                        return item;
+                    }
+                }
+                return null;
+            }
+        }
+
+        protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            base.OnCollectionChanged(e);
+            var handler = Changed;
+            if (handler != null)
+            {
+                handler(this, System.EventArgs.Empty);
+            }
+        }
         
         /// <summary>
         /// Adds an element and makes the owner its parent.
