@@ -52,6 +52,12 @@ namespace LantaDex.RTDB.Config.Resources
             }
         }
 
+        public static string ExtractSuccess {
+            get {
+                return ResourceManager.GetString("ExtractSuccess", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string similar to Actual value.
         /// </summary>

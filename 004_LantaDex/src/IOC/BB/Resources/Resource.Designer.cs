@@ -50,6 +50,36 @@ namespace LantaDex.IOC.BB.Resources
                 return ResourceManager.GetString("CellFormat_Set", resourceCulture);
             }
         }
+
+        public static string IOC_BB_WrapTextDes {
+            get {
+                return ResourceManager.GetString("IOC_BB_WrapTextDes", resourceCulture);
+            }
+        }
+
+        public static string IOC_BB_WrapText {
+            get {
+                return ResourceManager.GetString("IOC_BB_WrapText", resourceCulture);
+            }
+        }
+
+        public static string IOC_BB_UnderlineToolTip1 {
+            get {
+                return ResourceManager.GetString("IOC_BB_UnderlineToolTip1", resourceCulture);
+            }
+        }
+
+        public static string IOC_BB_ItalicToolTip1 {
+            get {
+                return ResourceManager.GetString("IOC_BB_ItalicToolTip1", resourceCulture);
+            }
+        }
+
+        public static string IOC_BB_BoldToolTip1 {
+            get {
+                return ResourceManager.GetString("IOC_BB_BoldToolTip1", resourceCulture);
+            }
+        }
         
         /// <summary>
         ///   Looks up a localized string similar to Area 100.

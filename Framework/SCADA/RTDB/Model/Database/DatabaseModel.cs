@@ -112,10 +112,71 @@ namespace SCADA.RTDB.Model.Database
         /// <summary>
         /// The provider of the connection.
         /// </summary>
+        /// <summary>
+        /// The kind of database, as its name is shown ("SQL Server", "SQL Server Compact", "Oracle", "MySql").
+        /// </summary>
         [JsonIgnore]
-        public DbProviderFactory Provider
+        public string Provider
+        {
+            get
+            {
+                switch (DbConn.DatabaseType)
+                {
+                    case LantaDex.RTDB.DatabaseAccess.Model.DatabaseType.SQLCE:
+                        return "SQL Server Compact";
+                    case LantaDex.RTDB.DatabaseAccess.Model.DatabaseType.Oracle:
+                        return "Oracle";
+                    case LantaDex.RTDB.DatabaseAccess.Model.DatabaseType.MySQL:
+                        return "MySql";
+                    case LantaDex.RTDB.DatabaseAccess.Model.DatabaseType.SQLite:
+                        return "SQLite";
+                    default:
+                        return "SQL Server";
+                }
+            }
+        }
+
+        private DbProviderFactory Factory
         {
             get { return DbProviderFactories.GetFactory(DbConn.ProviderName); }
+        }
+
+        /// <summary>
+        /// Runs the query; null (the error given to onError) when it fails.
+        /// </summary>
+        public DataTable ExecuteDataTable(string sql, Action<string> onError)
+        {
+            try
+            {
+                return ExecuteDataTable(sql, new object[0]);
+            }
+            catch (Exception ex)
+            {
+                if (onError != null)
+                {
+                    onError(ex.Message);
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Runs the query for one value; null (the error given to onError) when it fails.
+        /// </summary>
+        public object ExecuteScalar(string sql, Action<string> onError)
+        {
+            try
+            {
+                return ExecuteScalar(sql, new object[0]);
+            }
+            catch (Exception ex)
+            {
+                if (onError != null)
+                {
+                    onError(ex.Message);
+                }
+                return null;
+            }
         }
 
         /// <summary>
@@ -125,7 +186,7 @@ namespace SCADA.RTDB.Model.Database
         {
             using (var connection = Open())
             using (var command = CreateCommand(connection, sql, values))
-            using (var adapter = Provider.CreateDataAdapter())
+            using (var adapter = Factory.CreateDataAdapter())
             {
                 adapter.SelectCommand = command;
                 var table = new DataTable();
@@ -148,7 +209,7 @@ namespace SCADA.RTDB.Model.Database
 
         private DbConnection Open()
         {
-            var connection = Provider.CreateConnection();
+            var connection = Factory.CreateConnection();
             connection.ConnectionString = DbConn.ConnectionString;
             connection.Open();
             return connection;
@@ -184,6 +245,14 @@ namespace SCADA.RTDB.Model.Database
         public string Name { get; set; } = "DbAccess";
 
         public NamedCollection<DbItem> ChildDbItems { get; }
+
+        /// <summary>
+        /// The database item of that name; null when there is none.
+        /// </summary>
+        public DbItem this[string name]
+        {
+            get { return ChildDbItems[name]; }
+        }
 
         [JsonIgnore]
         public DbAppletContext DbAppletContext

@@ -104,6 +104,14 @@ namespace SCADA.RTDB.Model.GlobalScript
         public NamedCollection<ScriptModule> Modules { get; }
 
         /// <summary>
+        /// The module of that name; null when there is none.
+        /// </summary>
+        public ScriptModule this[string name]
+        {
+            get { return Modules[name]; }
+        }
+
+        /// <summary>
         /// The names of the modules, in order.
         /// </summary>
         public List<string> ModuleNames { get; set; } = new List<string>();

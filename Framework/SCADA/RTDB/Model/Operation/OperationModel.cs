@@ -61,6 +61,14 @@ namespace SCADA.RTDB.Model.Operation
 
         public NamedCollection<OperationGroup> ChildOperationGroups { get; }
 
+        /// <summary>
+        /// The group of that name; null when there is none.
+        /// </summary>
+        public OperationGroup this[string name]
+        {
+            get { return ChildOperationGroups[name]; }
+        }
+
         public NamedCollection<OperationVariable> ChildOperationVariables { get; }
 
         [JsonIgnore]

@@ -327,6 +327,14 @@ namespace SCADA.RTDB.Model.Recipe
 
         public NamedCollection<Recipe> ChildRecipes { get; }
 
+        /// <summary>
+        /// The recipe of that name; null when there is none.
+        /// </summary>
+        public Recipe this[string name]
+        {
+            get { return ChildRecipes[name]; }
+        }
+
         [JsonIgnore]
         public RecipeAppletContext RecipeAppletContext { get; internal set; }
     }
