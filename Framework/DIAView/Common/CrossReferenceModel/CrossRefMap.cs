@@ -77,9 +77,10 @@ namespace DIAView.Common.CrossReferenceModel
         /// <summary>
         /// Takes the name of another project (the parts read the open project).
         /// </summary>
-        public static void SwitchProject(string projectName)
+        public static void SwitchProject(string projectName = null)
         {
-            Project.ProjectName = projectName;
+            var project = SCADA.RTDB.Framework.ProjectManager.CreateInstance().CurrentProject;
+            Project.ProjectName = projectName ?? (project == null ? "Project" : project.Name);
         }
 
         /// <summary>
@@ -206,7 +207,7 @@ namespace DIAView.Common.CrossReferenceModel
             return node;
         }
 
-        private static string ReplaceOne(string text, ScriptInfo info, string newName)
+        internal static string ReplaceOne(string text, ScriptInfo info, string newName)
         {
             if (info == null || info.Length <= 0 || info.Index < 0 || info.Index + info.Length > text.Length
                 || !string.Equals(text.Substring(info.Index, info.Length), info.Value, StringComparison.OrdinalIgnoreCase))
