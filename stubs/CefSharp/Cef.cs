@@ -25,6 +25,14 @@ namespace CefSharp
             IsInitialized = true;
             return true;
         }
+
+        /// <summary>
+        /// Ends the engine (once, before the process exits).
+        /// </summary>
+        public static void Shutdown()
+        {
+            IsInitialized = false;
+        }
     }
 
     /// <summary>

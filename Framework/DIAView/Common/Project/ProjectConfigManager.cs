@@ -94,5 +94,17 @@ namespace DIAView.Common.Project
         {
             return ProjectConfigManager.GetInstance<T>();
         }
+
+        /// <summary>
+        /// The network settings of the project of that file (whether its runtime is a remote
+        /// client, and the server's address and port); nulls when the file holds no project.
+        /// </summary>
+        public static void ReadNetworkAttribute(out bool? isRemoteClient, out string remoteIP, out int? remotePort, string projectPath)
+        {
+            var setting = System.IO.File.Exists(projectPath) ? ScadaServer.GetProjectSetting(projectPath) : null;
+            isRemoteClient = setting == null ? (bool?)null : setting.IsRemoteClient;
+            remoteIP = setting == null ? null : setting.RemoteIP;
+            remotePort = setting == null ? (int?)null : setting.RemotePort;
+        }
     }
 }

@@ -74,5 +74,20 @@ namespace SCADA.RTDB.Framework
 
         [XmlAttribute]
         public bool IsSupportWebHttps { get; set; }
+
+        /// <summary>
+        /// The runtime of this project is a client of a remote server.
+        /// </summary>
+        public bool IsRemoteClient { get; set; }
+
+        /// <summary>
+        /// The remote server's address.
+        /// </summary>
+        public string RemoteIP { get; set; } = "127.0.0.1";
+
+        /// <summary>
+        /// The remote server's port.
+        /// </summary>
+        public int RemotePort { get; set; } = 8000;
     }
 }

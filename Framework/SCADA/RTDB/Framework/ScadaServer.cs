@@ -90,6 +90,14 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The password of that project (empty when none).
         /// </summary>
+        /// <summary>
+        /// Ends the designer's system log (its last line says so).
+        /// </summary>
+        public static void CloseSystemLog()
+        {
+            DIAView.Common.Log.Logger.Info("System log closed");
+        }
+
         public static string GetProjectPassword(string projectFile)
         {
             var setting = GetProjectSetting(projectFile);
