@@ -11,6 +11,8 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
         WebApiUi,
         WebHmiUi,
         GlobalStyleUI,
+        HMIStartPageConfig,
+        WebHMIStartPageConfig,
         Other
     }
 }

@@ -60,6 +60,7 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
                     WebTabItem.IsSelected = true;
                     break;
                 case ProjectConfigPage.WebHmiUi:
+                case ProjectConfigPage.WebHMIStartPageConfig:
                     WebHmiUITabItem.IsSelected = true;
                     break;
                 case ProjectConfigPage.GlobalStyleUI:

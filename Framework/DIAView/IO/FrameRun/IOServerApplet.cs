@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using DIAView.Common.Interface;
 using Newtonsoft.Json;
 using SCADA.RTDB.Framework;
 
@@ -7,12 +9,36 @@ namespace DIAView.IO.FrameRun
     /// <summary>
     /// The IO part of a project: the devices the server talks to and their data items.
     /// </summary>
-    public class IOServerApplet : ServerApplet
+    public class IOServerApplet : ServerApplet, IIOCommand, IIoDevCommand
     {
         /// <summary>
         /// The devices.
         /// </summary>
         public IOModel IODevicesRoot { get; set; } = new IOModel();
+
+        /// <summary>
+        /// Saves the devices.
+        /// </summary>
+        public void SaveAll()
+        {
+            OnSave();
+        }
+
+        /// <summary>
+        /// The number of data items of all devices.
+        /// </summary>
+        public int GetAllIOPoints()
+        {
+            return IODevicesRoot.Devices.Sum(d => d.IoDataItems.Count);
+        }
+
+        /// <summary>
+        /// The number of data items counted against the licence (every item of every device).
+        /// </summary>
+        public int GetChargeIOPoints()
+        {
+            return GetAllIOPoints();
+        }
 
         /// <summary>
         /// Links each data item back to its device once read.

@@ -14,7 +14,7 @@ namespace SCADA.RTDB.Framework
         public const string CurrentIOVersion = "1#0#0";
 
         /// <summary>
-        /// 0 when the project's studio version is this one, -1 when older, 1 when newer.
+        /// 0 when the project's studio version is this one, 1 when older, -1 when newer.
         /// </summary>
         public static int CheckDVStudioVersion(string version)
         {
@@ -31,15 +31,19 @@ namespace SCADA.RTDB.Framework
             return Compare(version, CurrentIOVersion);
         }
 
-        private static int Compare(string version, string current)
+        /// <summary>
+        /// Positive when the project's version is older than the program's (the project needs an
+        /// upgrade; an unreadable version counts as older), zero when equal, negative when newer.
+        /// </summary>
+        internal static int Compare(string version, string current)
         {
             Version a, b;
             if (!Version.TryParse((version ?? string.Empty).Replace('#', '.'), out a))
             {
-                return -1;
+                return 1;
             }
             Version.TryParse(current.Replace('#', '.'), out b);
-            return Math.Sign(a.CompareTo(b));
+            return Math.Sign(b.CompareTo(a));
         }
     }
 }

@@ -214,10 +214,11 @@ namespace LantaDex.HMI.Designer.View
         }
 
         /// <summary>
-        /// Scrolls the element into view and selects it.
+        /// Scrolls the element (the selected one when none is given) into view and selects it.
         /// </summary>
-        public void ScrollToElement(HMIElement element)
+        public void ScrollToElement(HMIElement element = null)
         {
+            element = element ?? SelectedObject as HMIElement;
             if (element == null)
             {
                 return;
