@@ -8,6 +8,11 @@ namespace DIAView.Common.Interface
         string GetProjectDirectory();
 
         /// <summary>
+        /// The project's .project file.
+        /// </summary>
+        string GetProjectFile();
+
+        /// <summary>
         /// The project's applet of that name; null when it has none.
         /// </summary>
         object GetServerApplet(string name);
@@ -38,6 +43,17 @@ namespace DIAView.Common.Interface
     /// </summary>
     public interface IIOCommand
     {
+    }
+
+    /// <summary>
+    /// The variables of the open project, by their absolute path.
+    /// </summary>
+    public interface IVariableCommand
+    {
+        /// <summary>
+        /// The variable of that path ("Var.G1.V1"); null when there is none.
+        /// </summary>
+        object GetVariable(string absolutePath);
     }
 
     /// <summary>

@@ -85,6 +85,30 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The project's applet of that name; null when it has none.
         /// </summary>
+        public string GetProjectFile()
+        {
+            return ProjectFile;
+        }
+
+        /// <summary>
+        /// Removes the old history-record part (the "HistoryVariable" applet and its file) and
+        /// saves the project.
+        /// </summary>
+        public void UnloadHistoryRecordCompatible()
+        {
+            ServerApplet applet;
+            if (ServerApplets.TryGetValue("HistoryVariable", out applet))
+            {
+                string file = applet.FilePath;
+                ServerApplets.Remove("HistoryVariable");
+                if (file != null && File.Exists(file))
+                {
+                    File.Delete(file);
+                }
+            }
+            SaveProjectConfiguration();
+        }
+
         public object GetServerApplet(string name)
         {
             return ServerApplets[name];

@@ -41,6 +41,11 @@ namespace LantaDex.HMI.Charts.Axis
         public string VarExpMax { get; set; }
 
         /// <summary>
+        /// Whether the series show their own value axes.
+        /// </summary>
+        public bool IsShowMultiNumAxis { get; set; }
+
+        /// <summary>
         /// The expression of the minimum.
         /// </summary>
         public string VarExpMin { get; set; }

@@ -12,6 +12,14 @@ namespace SCADA.HMI.Windows.HMIAnimations
         /// <summary>
         /// Number
         /// </summary>
-        Number
+        Number,
+        /// <summary>
+        /// Text
+        /// </summary>
+        Text,
+        /// <summary>
+        /// Expression
+        /// </summary>
+        Expression
     }
 }

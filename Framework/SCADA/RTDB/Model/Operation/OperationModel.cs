@@ -40,6 +40,14 @@ namespace SCADA.RTDB.Model.Operation
     /// </summary>
     public class OperationGroup : INamedObject
     {
+        /// <summary>
+        /// A copy of this group and all it holds, belonging to no parent.
+        /// </summary>
+        public OperationGroup Clone()
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<OperationGroup>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+        }
+
         private OperationAppletContext _context;
 
         public OperationGroup()

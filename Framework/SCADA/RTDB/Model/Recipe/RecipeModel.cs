@@ -83,6 +83,14 @@ namespace SCADA.RTDB.Model.Recipe
     public class Recipe : INamedObject
     {
         /// <summary>
+        /// A copy of this recipe and all it holds, belonging to no parent.
+        /// </summary>
+        public Recipe Clone()
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<Recipe>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+        }
+
+        /// <summary>
         /// The fixed columns of a recipe table, before one column per item.
         /// </summary>
         public static readonly string[] FixedColumns = { "Name", "RecipeType", "RecipeVariable", "MinValue", "MaxValue", "Description" };

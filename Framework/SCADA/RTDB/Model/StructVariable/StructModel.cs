@@ -79,6 +79,14 @@ namespace SCADA.RTDB.Model.StructVariable
     /// </summary>
     public class StructVariableType : INamedObject
     {
+        /// <summary>
+        /// A copy of this type and all it holds, belonging to no parent.
+        /// </summary>
+        public StructVariableType Clone()
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<StructVariableType>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+        }
+
         public string Id { get; set; } = Guid.NewGuid().ToString();
 
         public string Name { get; set; }
@@ -115,6 +123,11 @@ namespace SCADA.RTDB.Model.StructVariable
         /// The Id of the structure type.
         /// </summary>
         public string StrucId { get; set; }
+
+        /// <summary>
+        /// The structure variable's own identifier (panel instances keep it).
+        /// </summary>
+        public Guid UniqueIdentifier { get; set; } = Guid.NewGuid();
 
         /// <summary>
         /// The structure type (from the project's StructVariableType applet); null when it is gone.

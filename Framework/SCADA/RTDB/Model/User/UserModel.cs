@@ -127,6 +127,14 @@ namespace SCADA.RTDB.Model.User
 
         public NamedCollection<SecurityArea> SecurityAreaCollection { get; } = new NamedCollection<SecurityArea>();
 
+        /// <summary>
+        /// The security area of that name; null when there is none.
+        /// </summary>
+        public SecurityArea GetSecurityAreaByName(string name)
+        {
+            return SecurityAreaCollection[name];
+        }
+
         public PasswordRule PasswordRule { get; set; } = new PasswordRule();
 
         [JsonIgnore]

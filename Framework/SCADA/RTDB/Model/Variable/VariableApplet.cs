@@ -8,7 +8,7 @@ namespace SCADA.RTDB.Model.Variable
     /// <summary>
     /// The variables of a project, under the root group "Var", and the values given to bad-quality variables.
     /// </summary>
-    public class VariableApplet : ServerApplet
+    public class VariableApplet : ServerApplet, DIAView.Common.Interface.IVariableCommand
     {
         public VariableApplet()
         {
@@ -77,6 +77,12 @@ namespace SCADA.RTDB.Model.Variable
         /// <summary>
         /// Writes the applet (the bad-value settings with it).
         /// </summary>
+        public object GetVariable(string absolutePath)
+        {
+            VariableBase variable;
+            return absolutePath != null && VariableMaps.TryGetValue(absolutePath, out variable) ? variable : null;
+        }
+
         public void SaveParam()
         {
             OnSave();

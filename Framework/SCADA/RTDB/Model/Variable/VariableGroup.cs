@@ -9,6 +9,14 @@ namespace SCADA.RTDB.Model.Variable
     /// </summary>
     public class VariableGroup : INamedObject
     {
+        /// <summary>
+        /// A copy of this group and all it holds, belonging to no parent.
+        /// </summary>
+        public VariableGroup Clone()
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<VariableGroup>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+        }
+
         public VariableGroup()
         {
             ChildGroups = new VariableGroupCollection(this);
