@@ -19,6 +19,11 @@ namespace SCADA.RTDB.StorageHistoryData
         public int BufferLength { get; set; } = 20000;
 
         /// <summary>
+        /// How the database is taken when the project opens (an existing one, else a new one).
+        /// </summary>
+        public SCADA.RTDB.Model.History.ChangeDataBaseMode ChangeDataBaseMode { get; set; } = SCADA.RTDB.Model.History.ChangeDataBaseMode.ExistOrNew;
+
+        /// <summary>
         /// Seconds between two writes.
         /// </summary>
         public int IntervalTime { get; set; } = 10;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace LantaDex.HMI.Core.Common
 {
     /// <summary>
@@ -18,5 +20,45 @@ namespace LantaDex.HMI.Core.Common
         {
             return text;
         }
+
+        /// <summary>
+        /// The text as the designer shows it: a resource ("@Res(guid)default") in the project's
+        /// designer language, any other text as written.
+        /// </summary>
+        public static string DevGetResValue(string text)
+        {
+            if (!DIAView.Common.Helpers.ResourceHelpers.AnalyzeResourceHelper.IsResourceFormat(text))
+            {
+                return text;
+            }
+            var resources = DIAView.Common.Project.ProjectConfigManager.GetInstance<DIAView.Common.Interface.IResourceCommand>();
+            return resources == null
+                ? DIAView.Common.Helpers.ResourceHelpers.AnalyzeResourceHelper.GetDefaultContent(text)
+                : resources.GetResourceValue(resources.GetDevCulture(), text);
+        }
+
+        /// <summary>
+        /// The multi-language properties of each kind of element (the texts shown to the user).
+        /// </summary>
+        public static Dictionary<string, List<string>> ControlPropertyDic { get; } = new Dictionary<string, List<string>>
+        {
+            { "HMIText", new List<string> { "Text" } },
+            { "HMILabel", new List<string> { "Text" } },
+            { "HMIButton", new List<string> { "Content" } },
+            { "HMICheckBox", new List<string> { "Content" } },
+            { "HMIComboBox", new List<string> { "Text" } },
+            { "HMITextBox", new List<string> { "Text" } },
+            { "HMIWindow", new List<string> { "Title" } }
+        };
+
+        /// <summary>
+        /// For each kind of element, the title key under which a property is shown (when it differs
+        /// from the property's name).
+        /// </summary>
+        public static Dictionary<string, Dictionary<string, string>> ControlPropertyMapDic { get; } = new Dictionary<string, Dictionary<string, string>>
+        {
+            { "HMIButton", new Dictionary<string, string> { { "Content", "Text" } } },
+            { "HMICheckBox", new Dictionary<string, string> { { "Content", "Text" } } }
+        };
     }
 }

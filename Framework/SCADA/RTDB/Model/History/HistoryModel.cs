@@ -26,7 +26,8 @@ namespace SCADA.RTDB.Model.History
         CreateNewTable,
         NotCreatNewTable,
         TableCreatedByDefault,
-        DataTableIsShifted
+        DataTableIsShifted,
+        ExistOrNew
     }
 
     /// <summary>
