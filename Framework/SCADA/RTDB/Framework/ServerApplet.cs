@@ -17,6 +17,15 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// The applet's view of its project (its folder).
         /// </summary>
+        /// <summary>
+        /// What the applet keeps, as its store hands it out.
+        /// </summary>
+        [JsonIgnore]
+        protected internal virtual object Model
+        {
+            get { return this; }
+        }
+
         [JsonIgnore]
         public Configuration.GlobalConfiguration AppletConfiguration
         {
@@ -125,6 +134,14 @@ namespace SCADA.RTDB.Framework
         public void Save()
         {
             _applet.OnSave();
+        }
+
+        /// <summary>
+        /// What the applet keeps (the applet itself, unless it keeps one collection).
+        /// </summary>
+        public object Model
+        {
+            get { return _applet.Model; }
         }
     }
 }

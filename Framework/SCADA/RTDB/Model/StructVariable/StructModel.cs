@@ -107,6 +107,11 @@ namespace SCADA.RTDB.Model.StructVariable
     public class StructVariableTypeApplet : ServerApplet
     {
         public StructVariableTypeCollection StructVariableTypes { get; set; } = new StructVariableTypeCollection();
+
+        protected internal override object Model
+        {
+            get { return StructVariableTypes; }
+        }
     }
 
     /// <summary>
