@@ -135,6 +135,14 @@ namespace DIAView.Common.CrossReferenceModel.Model
             base.Add(item);
         }
 
+        /// <summary>
+        /// Adds a node handed over untyped (it must be a CrossRefModel).
+        /// </summary>
+        public void Add(object item)
+        {
+            Add((CrossRefModel)item);
+        }
+
         public new void AddRange(IEnumerable<CrossRefModel> items)
         {
             foreach (var item in items)

@@ -13,9 +13,9 @@ namespace LantaDex.HMI.Designer.Xaml
     public static class SaveAsXaml
     {
         /// <summary>
-        /// Writes the panel as XAML (UTF-8), making the folder when missing; false when it fails.
+        /// Writes the panel (or any element) as XAML (UTF-8), making the folder when missing; false when it fails.
         /// </summary>
-        public static bool Save(string path, HMIPanel panel)
+        public static bool Save(string path, LantaDex.HMI.Core.HMI.Core.HMIElement panel)
         {
             if (string.IsNullOrEmpty(path) || panel == null)
             {

@@ -49,6 +49,16 @@ namespace LantaDex.HMI.Core.HMI.Core
         public string SecurityAreasString { get; set; }
 
         /// <summary>
+        /// The security areas, as the property grid edits them.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public CustomType.HMISecurityArea SecurityAreasView
+        {
+            get { return new CustomType.HMISecurityArea(SecurityAreasString); }
+            set { SecurityAreasString = value == null ? null : value.Areas; }
+        }
+
+        /// <summary>
         /// The animations of the element.
         /// </summary>
         public HMIAnimationCollection Animations { get; set; } = new HMIAnimationCollection();
