@@ -71,5 +71,30 @@ namespace DIAView.IO.FrameRun
         /// </summary>
         [JsonIgnore]
         public IODevice ParentIoDevice { get; set; }
+
+        /// <summary>
+        /// The item's address in the device.
+        /// </summary>
+        public string Address { get; set; }
+
+        /// <summary>
+        /// The variable the item's value goes to (its absolute path).
+        /// </summary>
+        public string VariablePath { get; set; }
+
+        /// <summary>
+        /// The item's description.
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
+        /// The highest raw value the device gives (the top of the scaling range).
+        /// </summary>
+        public double MeasureHigh { get; set; }
+
+        /// <summary>
+        /// How often the item is read, in milliseconds.
+        /// </summary>
+        public int ScanTime { get; set; }
     }
 }

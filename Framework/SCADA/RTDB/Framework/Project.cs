@@ -43,7 +43,8 @@ namespace SCADA.RTDB.Framework
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
             { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) },
             { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) },
-            { "ESign", typeof(SCADA.RTDB.Model.ElectronicSign.ESignApplet) }
+            { "ESign", typeof(SCADA.RTDB.Model.ElectronicSign.ESignApplet) },
+            { "IO", typeof(DIAView.IO.FrameRun.IOServerApplet) }
         };
 
         private Project(string projectFile)
