@@ -134,14 +134,22 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
         /// </summary>
         public void CloneToAlarmViewModel()
         {
-            _alarmViewModel.AlarmFlag = AlarmType;
-            _alarmViewModel.SetActualContent("OnAlarmContent", _onAlarmContent);
-            _alarmViewModel.SetActualContent("OffAlarmContent", _offAlarmContent);
-            _alarmViewModel.SetActualContent("OnToOffAlarmContent", _onToOffAlarmContent);
-            _alarmViewModel.SetActualContent("OffToOnAlarmContent", _offToOnAlarmContent);
-            _alarmViewModel.SetActualContent("CustomerExpressionContentOnOff", _customerExpressionContent);
-            _alarmViewModel.CustomerExpressionValueOnOff = _customerExpressionValue;
-            _alarmViewModel.Configure = Configure;
+            CloneToAlarmViewModel(_alarmViewModel);
+        }
+
+        /// <summary>
+        /// Writes the kinds, texts and expression to that alarm.
+        /// </summary>
+        public void CloneToAlarmViewModel(AlarmViewModel alarmViewModel)
+        {
+            alarmViewModel.AlarmFlag = AlarmType;
+            alarmViewModel.SetActualContent("OnAlarmContent", _onAlarmContent);
+            alarmViewModel.SetActualContent("OffAlarmContent", _offAlarmContent);
+            alarmViewModel.SetActualContent("OnToOffAlarmContent", _onToOffAlarmContent);
+            alarmViewModel.SetActualContent("OffToOnAlarmContent", _offToOnAlarmContent);
+            alarmViewModel.SetActualContent("CustomerExpressionContentOnOff", _customerExpressionContent);
+            alarmViewModel.CustomerExpressionValueOnOff = _customerExpressionValue;
+            alarmViewModel.Configure = Configure;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         public AddGroups(ObservableCollection<SeniorAddNode> rootAlarmCollection, AlarmGroup alarmGroup, AddGroupsViewModel addGroupsViewModel, SeniorAddViewModel seniorAddViewModel)
         {
             InitializeComponent();
-            this.Title = Resources.Resource.CreateAlarmGroup;
+            this.Title = Config.Resources.Resource.CreateAlarmGroup;
             _addGroupsViewModel = addGroupsViewModel;
             DataContext = _addGroupsViewModel;
             _alarmGroup = alarmGroup;
@@ -50,7 +50,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         public AddGroups(ObservableCollection<SeniorAddNode> rootAlarmCollection, OperationGroup operationGroup, AddGroupsViewModel addGroupsViewModel, SeniorAddViewModel seniorAddViewModel)
         {
             InitializeComponent();
-            this.Title = Resources.Resource.CreateOperationGroup;
+            this.Title = Config.Resources.Resource.CreateOperationGroup;
             _addGroupsViewModel = addGroupsViewModel;
             DataContext = _addGroupsViewModel;
             _operationGroup = operationGroup;
@@ -144,7 +144,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         {
             if (string.IsNullOrEmpty(_addGroupsViewModel.Name) || !NameValidationHelper.IsValidIdentifierName(_addGroupsViewModel.Name))
             {
-                MessageBox.Show(Resources.Resource.NameInvalidPleaseRename);
+                MessageBox.Show(Config.Resources.Resource.NameInvalidPleaseRename);
                 return false;
             }
             //重命名不可与本层的子节点有重名
@@ -153,7 +153,7 @@ namespace LantaDex.RTDB.Config.Variable.View
             {
                 if (parentGroup.Children.Any(node => node.NodeName == _addGroupsViewModel.Name))
                 {
-                    MessageBox.Show(Resources.Resource.NameInvalidPleaseRename);
+                    MessageBox.Show(Config.Resources.Resource.NameInvalidPleaseRename);
                     return false;
                 }
             }

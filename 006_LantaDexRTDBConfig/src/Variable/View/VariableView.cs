@@ -6,12 +6,14 @@ using System.Windows.Controls;
 using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.Variable.ViewModel;
+using LantaDex.RTDB.Config.Variable.ViewModel.SeniorViewModel;
 using SCADA.RTDB.Model.Variable;
 
 namespace LantaDex.RTDB.Config.Variable.View
 {
     /// <summary>
-    /// The variables of a group: a table edited in place, with adding, inserting, batch adding, deleting,
+    /// The variables of a group: a table edited in place, with adding, inserting, batch adding, senior
+    /// adding and modifying (a variable with its links), deleting,
     /// Excel import and export and saving (tool bar and context menu). Leaving the view saves the group.
     /// </summary>
     public class VariableView : UserControl
@@ -36,6 +38,8 @@ namespace LantaDex.RTDB.Config.Variable.View
             AddCommand(toolBar, menu, "Add", () => Select(VariableGroupViewModel.AddVariable()));
             AddCommand(toolBar, menu, "Insert", () => Select(VariableGroupViewModel.InsertVariable(VariableDatagrid.SelectedItems)));
             AddCommand(toolBar, menu, "Batch add", BatchAdd);
+            AddCommand(toolBar, menu, "Senior add", () => ShowSeniorAdd(new SeniorAddViewModel(VariableGroupViewModel)));
+            AddCommand(toolBar, menu, Resource.SeniorModify, SeniorModify);
             AddCommand(toolBar, menu, "Delete", () => Select(VariableGroupViewModel.DeleteVariable(new System.Collections.ArrayList(VariableDatagrid.SelectedItems))));
             AddCommand(toolBar, menu, Resource.Import, () => VariableGroupViewModel.ImportGroupsFromExcel());
             AddCommand(toolBar, menu, Resource.Export, () => VariableGroupViewModel.ExportGroupsToExcel());
@@ -110,6 +114,25 @@ namespace LantaDex.RTDB.Config.Variable.View
             {
                 VariableGroupViewModel.BatchAddVariables(viewModel.Name, viewModel.StartIndex, viewModel.Count, viewModel.VariableType, viewModel.Description);
             }
+        }
+
+        private void SeniorModify()
+        {
+            var row = VariableDatagrid.SelectedItem as VariableViewModel;
+            if (row != null && !row.IsStruct)
+            {
+                ShowSeniorAdd(new SeniorAddViewModel(row));
+            }
+        }
+
+        /// <summary>
+        /// The senior add dialog; the table lets go of the rows while a batch fills them.
+        /// </summary>
+        private void ShowSeniorAdd(SeniorAddViewModel viewModel)
+        {
+            viewModel.OnCloseItemsSourceHandler += isClose => VariableDatagrid.ItemsSource = isClose ? null : VariableGroupViewModel.Children;
+            new SeniorAddView(viewModel) { Owner = Application.Current.MainWindow }.ShowDialog();
+            Refresh();
         }
 
         /// <summary>
