@@ -42,8 +42,16 @@ namespace DIAView.Common.BusyWindow
         /// </summary>
         public static void ShowBusyIndicator(string header = "")
         {
+            OpenBusyIndicator(true, header, AnimationTypes.DoubleBounce);
+        }
+
+        /// <summary>
+        /// Shows the busy window (modeless) over the main window, with that animation.
+        /// </summary>
+        public static void OpenBusyIndicator(bool isBusy, string header, AnimationTypes animationType)
+        {
             CloseBusyIndicator();
-            _window = new BusyWindows(true, header, AnimationTypes.DoubleBounce);
+            _window = new BusyWindows(isBusy, header, animationType);
             if (Application.Current != null && Application.Current.MainWindow != null && Application.Current.MainWindow.IsVisible)
             {
                 _window.Owner = Application.Current.MainWindow;
