@@ -1,5 +1,9 @@
 using LantaDex.RTDB.DatabaseAccess.Model;
+using LantaDex.RTDB.DatabaseUI.GeneralConfig.View;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel;
+using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.History;
+using SCADA.RTDB.StorageHistoryData;
 
 namespace LantaDex.RTDB.Config.HistoryVariable.ViewModel
 {
@@ -20,6 +24,31 @@ namespace LantaDex.RTDB.Config.HistoryVariable.ViewModel
                 viewModel.ConnectionString = dataSource;
             }
             viewModel.TableSpace = tableSpace ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the chosen server and the buffering settings to the project's history applet (the
+        /// reverse of InitialConfigUI); false when there is no server chosen or no history applet.
+        /// </summary>
+        public bool Save(DataBaseConfigView dbConfigView)
+        {
+            var project = ProjectManager.CreateInstance().CurrentProject;
+            var history = project == null ? null : (project.ServerApplets["History"] ?? project.AddApplet("History", "", false, false, false)) as HistoryApplet;
+            var database = dbConfigView.DataBaseConfigViewModel.CurrentViewModel;
+            if (history == null || database == null)
+            {
+                return false;
+            }
+            var configuration = history.AppletConfiguration as DataAccessConfiguration ?? new DataAccessConfiguration();
+            configuration.DataAccessConfig.ProviderName = database.ProviderNameString;
+            configuration.DataAccessConfig.ConnectionString = database.ConnectionString;
+            configuration.DataAccessConfig.OracleTableSpaceName = database.TableSpace;
+            configuration.DataAccessConfig.BufferLength = BufferLength;
+            configuration.DataAccessConfig.IntervalTime = IntervalTime;
+            configuration.DataAccessConfig.StorageMode = StorageMode;
+            history.AppletConfiguration = configuration;
+            history.OnSave();
+            return true;
         }
     }
 }

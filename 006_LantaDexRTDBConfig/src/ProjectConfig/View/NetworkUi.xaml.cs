@@ -11,6 +11,9 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
         WebApiUi,
         WebHmiUi,
         GlobalStyleUI,
-        Other
+        Other,
+        // The start page tabs, as the designer names them when it asks for a start page.
+        HMIStartPageConfig = HmiUi,
+        WebHMIStartPageConfig = WebHmiUi
     }
 }
