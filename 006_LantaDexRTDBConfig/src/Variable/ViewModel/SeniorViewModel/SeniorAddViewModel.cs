@@ -422,6 +422,13 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel.SeniorViewModel
         public void CreateDevice()
         {
             var applet = ReceptionIOInfo.IoApplet();
+            var project = ProjectManager.CreateInstance().CurrentProject;
+            if (applet == null && project != null)
+            {
+                // A project made before it had I/O gets the applet now.
+                applet = project.AddApplet("IO", "", false, false, false) as IOServerApplet;
+                project.SaveProjectConfiguration();
+            }
             if (applet == null) return;
             var name = NextName("Device", applet.IODevicesRoot.Devices.Select(d => d.Name));
             applet.IODevicesRoot.Devices.Add(new IODevice { Name = name });
