@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.ExcelFormat;
@@ -30,7 +31,25 @@ namespace LantaDex.Tests.ReportComponent
 
             ICell cell = sheet.GetRow(4).GetCell(3);
             Assert.Equal("SUM(A5:C5)", cell.CellFormula);
-            Assert.Equal(6d, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue);
+            Assert.Equal(6d, EvaluateNumber(book, cell));
+        }
+
+        /// <summary>
+        /// NPOI 2.4.1's evaluation cache indexes its entries by hash code, which Mono may give
+        /// negative (IndexOutOfRangeException); a new evaluator makes new entries.
+        /// </summary>
+        private static double EvaluateNumber(IWorkbook book, ICell cell)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue;
+                }
+                catch (IndexOutOfRangeException) when (attempt < 10)
+                {
+                }
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.Interfaces;
 using System;

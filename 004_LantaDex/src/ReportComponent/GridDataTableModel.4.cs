@@ -15,7 +15,6 @@ using LantaDex.ReportComponent.Helper;
 using LantaDex.ReportComponent.Interfaces;
 using LantaDex.ReportComponent.Linq;
 using LantaDex.ReportComponent.Linq.Base;
-using LantaDex.ReportComponent.TextInput;
 
 namespace LantaDex.ReportComponent
 {
@@ -150,7 +149,7 @@ namespace LantaDex.ReportComponent
 
             // When no view was built, the grid's default view is used instead.
             if (collectionViewAdv == null)
-                return this.GetDefaultView(source);
+                return GetDefaultView(source);
 
             return collectionViewAdv;
         }

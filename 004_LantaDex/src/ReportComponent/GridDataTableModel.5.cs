@@ -320,7 +320,7 @@ namespace LantaDex.ReportComponent
                 else
                 {
                     // An empty cell range gets no invalidation, but the highlight still runs.
-                    if (ri.RangeType != GridRangeType.None)
+                    if (ri.RangeType != GridRangeInfoType.Empty)
                     {
                         var currentCell = this.CurrencyManager.CurrentCell;
                         if (currentCell.HasCurrentCell && currentCell.RowIndex == ri.Top && currentCell.ColumnIndex == ri.Left)

@@ -20,8 +20,11 @@ namespace LantaDex.ReportComponent
     /// The members the visual styles read through IGridDataVisualStyle beside those GridStyleExtenders
     /// declares.
     /// </summary>
-    public partial interface IGridDataVisualStyle : IGridLabelVisualStyle
+    public partial interface IGridDataVisualStyle : IGridLabelVisualStyle, IGridDataNestedVisualStyle
     {
+        /// <summary>The header font, which both halves declare.</summary>
+        new GridFontInfo HeaderFont { get; }
+
         /// <summary>A black brush the style builds its text brushes on.</summary>
         Brush InBuiltBlackBrush { get; }
 

@@ -98,6 +98,8 @@ namespace LantaDex.ReportComponent
     /// </summary>
     public class GridDataCurrentRecordSelectionChangedEventArgs : DeltaRoutedEventArgs
     {
+        /// <summary>The position of the new current record.</summary>
+        public int NewIndex { get; set; }
     }
 
     /// <summary>
@@ -161,6 +163,16 @@ namespace LantaDex.ReportComponent
     /// </summary>
     public class GridDataQueryUnboundColumnCellEventArgs : DeltaRoutedEventArgs
     {
+        public RowColumnIndex Cell { get; set; }
+
+        /// <summary>The style receiving the value.</summary>
+        public GridDataStyleInfo Style { get; set; }
+
+        public GridDataRecord RecordEntry { get; set; }
+
+        public int RecordIndex { get; set; }
+
+        public GridDataUnboundVisibleColumn UnboundColumn { get; set; }
     }
 
     /// <summary>
@@ -196,6 +208,15 @@ namespace LantaDex.ReportComponent
     /// </summary>
     public class GridDataRecordsSelectionChangedEventArgs : DeltaRoutedEventArgs
     {
+        public GridDataRecordsSelectionChangedEventArgs(System.Collections.Generic.List<object> removedItems, System.Collections.Generic.List<object> addedItems)
+        {
+            RemovedItems = removedItems;
+            AddedItems = addedItems;
+        }
+
+        public System.Collections.Generic.List<object> RemovedItems { get; private set; }
+
+        public System.Collections.Generic.List<object> AddedItems { get; private set; }
     }
 
     /// <summary>
@@ -231,6 +252,11 @@ namespace LantaDex.ReportComponent
     /// </summary>
     public class GridDataSortColumnsChangedEventArgs : DeltaRoutedEventArgs
     {
+        public System.Collections.Generic.List<GridDataSortColumn> AddedColumns { get; set; }
+
+        public System.Collections.Generic.List<GridDataSortColumn> RemovedColumns { get; set; }
+
+        public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
     }
 
     /// <summary>
@@ -238,6 +264,11 @@ namespace LantaDex.ReportComponent
     /// </summary>
     public class GridDataSortColumnsChangingEventArgs : DeltaRoutedEventArgs
     {
+        public System.Collections.Generic.List<GridDataSortColumn> AddedColumns { get; set; }
+
+        public System.Collections.Generic.List<GridDataSortColumn> RemovedColumns { get; set; }
+
+        public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
     }
 
     /// <summary>
@@ -289,4 +320,12 @@ namespace LantaDex.ReportComponent
     {
     }
 
+
+    /// <summary>The cell a data grid's context menu was opened on.</summary>
+    public class GridDataContextMenuEventArgs : DeltaRoutedEventArgs
+    {
+        public RowColumnIndex Cell { get; set; }
+
+        public GridDataStyleInfo Style { get; set; }
+    }
 }

@@ -824,7 +824,11 @@ namespace LantaDex.ReportComponent
     /// <summary>
     /// Sets <see cref="T:LantaDex.UI.Controls.GridDataGroupDropAreaModel"/> setting for dropping the column.
     /// </summary>
-    GroupDrop
+    GroupDrop,
+    /// <summary>
+    /// Dragging a column header of the grid.
+    /// </summary>
+    DragHeaders
   }
 
   /// <summary>

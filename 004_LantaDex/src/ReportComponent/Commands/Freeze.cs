@@ -10,18 +10,4 @@ namespace LantaDex.ReportComponent
         FreezeFirstColumn,
         CancelFreeze
     }
-
-    /// <summary>
-    /// A record of a sorted list, holding its data.
-    /// </summary>
-    public class RecordEntry
-    {
-        public RecordEntry(object data)
-        {
-            Data = data;
-        }
-
-        /// <summary>The record's data.</summary>
-        public object Data { get; private set; }
-    }
 }

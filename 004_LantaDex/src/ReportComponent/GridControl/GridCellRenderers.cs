@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media;
 
@@ -20,6 +22,12 @@ namespace LantaDex.ReportComponent.GridControl
 
         /// <summary>Draws the cell's content into its rectangle.</summary>
         void Render(DrawingContext dc, RenderCellArgs args);
+
+        /// <summary>Adds the UI elements showing the cell (reusing reusedElement when given).</summary>
+        void PrepareUIElements(ArrangeCellArgs args, List<UIElement> uiElements, UIElement reusedElement);
+
+        /// <summary>Lays the cell's UI elements out in its rectangle.</summary>
+        void Arrange(ArrangeCellArgs args);
     }
 
     /// <summary>
@@ -87,6 +95,25 @@ namespace LantaDex.ReportComponent.GridControl
         public void SetControlText(string text)
         {
             controlText = text;
+        }
+
+        /// <summary>Shows the cell's text in a text block.</summary>
+        public virtual void PrepareUIElements(ArrangeCellArgs args, List<UIElement> uiElements, UIElement reusedElement)
+        {
+            TextBlock text = reusedElement as TextBlock ?? new TextBlock();
+            text.Text = args.Style.FormattedText;
+            text.Foreground = args.Style.Foreground;
+            text.Padding = new Thickness(2);
+            uiElements.Add(text);
+        }
+
+        public virtual void Arrange(ArrangeCellArgs args)
+        {
+            foreach (UIElement element in args.CellUIElements.UIElements)
+            {
+                element.Measure(args.CellRect.Size);
+                element.Arrange(args.CellRect);
+            }
         }
 
         public virtual void Render(DrawingContext dc, RenderCellArgs args)

@@ -25,6 +25,12 @@ namespace LantaDex.ReportComponent.GridControl
 
         public int Right { get; internal set; }
 
+        /// <summary>The range spans the whole row of a data grid (nested table, group caption...).</summary>
+        public bool SpanWholeRow { get; set; }
+
+        /// <summary>The range is drawn clipped to its columns.</summary>
+        public bool ClipColumns { get; set; }
+
         /// <summary>The range covered.</summary>
         public GridRangeInfo Range
         {

@@ -8,7 +8,7 @@ namespace LantaDex.ReportComponent.GridControl
     /// and the hidden lines. Line 0 is the header.
     /// </summary>
     [Serializable]
-    public class GridLineSizeCollection : IPaddedEditableLineSizeHost
+    public class GridLineSizeCollection : LineSizeCollection, IPaddedEditableLineSizeHost
     {
         private readonly Dictionary<int, double> sizes = new Dictionary<int, double>();
         private readonly Dictionary<int, double> charCounts = new Dictionary<int, double>();
@@ -258,8 +258,18 @@ namespace LantaDex.ReportComponent.GridControl
             hidden.RemoveWhere(i => i >= lineCount);
         }
 
+        /// <summary>The changes made while suspended are told at once.</summary>
+        protected override void OnUpdatesResumed()
+        {
+            OnLinesChanged();
+        }
+
         private void OnLinesChanged()
         {
+            if (IsSuspended)
+            {
+                return;
+            }
             EventHandler handler = LinesChanged;
             if (handler != null)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Xml.Linq;
 using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl.GraphicCell;
@@ -16,7 +17,7 @@ namespace LantaDex.ReportComponent.GridControl
     /// QueryCellInfo; setting a value on it writes the value to the cell and raises
     /// CommittedCellInfo.
     /// </summary>
-    public class GridModel
+    public partial class GridModel
     {
         private readonly HashSet<long> querying = new HashSet<long>();
         private GridStyleInfo tableStyle;
@@ -33,7 +34,7 @@ namespace LantaDex.ReportComponent.GridControl
             Options = new GridModelOptions();
             GraphicModel = new GridGraphicModel();
             SelectedRanges = new GridRangeInfoList();
-            VolatileCellStyles = new Dictionary<RowColumnIndex, GridStyleInfo>();
+            VolatileCellStyles = new GridVolatileCellStyles();
             tableStyle = new GridStyleInfo(new GridTableStyleIdentity(this), new GridStyleInfoStore());
             EnableFormulaCalculations = true;
             PdfColumnCount = -1;
@@ -163,13 +164,12 @@ namespace LantaDex.ReportComponent.GridControl
                 GridStyleInfoIdentity identity = new GridStyleInfoIdentity(this, rowIndex, columnIndex);
                 GridStyleInfo style = new GridStyleInfo(identity, store);
                 long key = ((long)rowIndex << 32) | (uint)columnIndex;
-                GridQueryCellInfoEventHandler handler = QueryCellInfo;
-                if (handler != null && querying.Add(key))
+                if (querying.Add(key))
                 {
                     identity.IsQuerying = true;
                     try
                     {
-                        handler(this, new GridQueryCellInfoEventArgs(rowIndex, columnIndex, style));
+                        OnQueryCellInfo(new GridQueryCellInfoEventArgs(rowIndex, columnIndex, style));
                     }
                     finally
                     {
@@ -301,13 +301,10 @@ namespace LantaDex.ReportComponent.GridControl
         }
 
         /// <summary>Header columns (column 0).</summary>
-        public int HeaderColumns
-        {
-            get { return 1; }
-        }
+        public int HeaderColumns { get; set; } = 1;
 
         /// <summary>Styles read for drawing; cleared when the drawing must read them again.</summary>
-        public Dictionary<RowColumnIndex, GridStyleInfo> VolatileCellStyles { get; private set; }
+        public GridVolatileCellStyles VolatileCellStyles { get; private set; }
 
         /// <summary>
         /// Writes typed text into a cell: the ParseCommonFormats handlers may write it as they
@@ -587,6 +584,127 @@ namespace LantaDex.ReportComponent.GridControl
 
         #endregion
 
+        #region Hooks of derived models
+
+        /// <summary>Fills a queried cell style: raises QueryCellInfo.</summary>
+        protected virtual void OnQueryCellInfo(GridQueryCellInfoEventArgs e)
+        {
+            GridQueryCellInfoEventHandler handler = QueryCellInfo;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>Adds the styles a cell inherits before the table style.</summary>
+        protected virtual void OnQueryBaseStyles(GridQueryBaseStylesEventArgs e)
+        {
+        }
+
+        /// <summary>Gives the covered range of a cell: the one stored for it.</summary>
+        protected virtual void OnQueryCoveredRange(GridQueryCoveredRangeEventArgs e)
+        {
+            if (!e.Handled)
+            {
+                e.Range = CoveredCells.GetCoveredCell(e.CellRowColumnIndex.RowIndex, e.CellRowColumnIndex.ColumnIndex);
+            }
+        }
+
+        /// <summary>The styles a cell inherits: those the model adds, then the table style.</summary>
+        internal IStyleInfo[] GetCellBaseStyles(int rowIndex, int columnIndex)
+        {
+            if (!AddsBaseStyles)
+            {
+                return new IStyleInfo[] { TableStyle };
+            }
+            GridQueryBaseStylesEventArgs e = new GridQueryBaseStylesEventArgs(new RowColumnIndex(rowIndex, columnIndex));
+            OnQueryBaseStyles(e);
+            e.BaseStyles.Add(TableStyle);
+            return e.BaseStyles.ToArray();
+        }
+
+        /// <summary>True when a derived model adds base styles (the query is skipped otherwise).</summary>
+        private bool AddsBaseStyles
+        {
+            get
+            {
+                if (!addsBaseStyles.HasValue)
+                {
+                    addsBaseStyles = GetType().GetMethod("OnQueryBaseStyles", BindingFlags.Instance | BindingFlags.NonPublic).DeclaringType != typeof(GridModel);
+                }
+                return addsBaseStyles.Value;
+            }
+        }
+
+        private bool? addsBaseStyles;
+
+        /// <summary>Sizes the columns to their content (see Options.ColumnSizer).</summary>
+        public GridColumnAutoSizer Sizer
+        {
+            get
+            {
+                if (sizer == null)
+                {
+                    sizer = CreateAutoSizer();
+                }
+                return sizer;
+            }
+        }
+
+        private GridColumnAutoSizer sizer;
+
+        protected virtual GridColumnAutoSizer CreateAutoSizer()
+        {
+            return new GridColumnAutoSizer(this);
+        }
+
+        /// <summary>Makes the sizer again when the sizing changed, and sizes the columns when asked.</summary>
+        protected virtual void OnUpdateAutoSizer(bool applySizes, bool columnSizerChanged)
+        {
+            if (columnSizerChanged)
+            {
+                sizer = null;
+            }
+            if (applySizes)
+            {
+                Sizer.RefreshAll();
+            }
+        }
+
+        /// <summary>Writes the model's XML to a file.</summary>
+        public virtual void Serialize(string fileName)
+        {
+            File.WriteAllText(fileName, ToXml());
+        }
+
+        public virtual void SerializeToStream(TextWriter textWriter)
+        {
+            textWriter.Write(ToXml());
+        }
+
+        public virtual string SerializeAsString()
+        {
+            return ToXml();
+        }
+
+        /// <summary>Takes the cells, sizes and settings of the model saved in a file.</summary>
+        public virtual void Deserialize(string fileName)
+        {
+            DeserializeFromString(File.ReadAllText(fileName));
+        }
+
+        public virtual void DeserializeFromStream(TextReader textReader)
+        {
+            DeserializeFromString(textReader.ReadToEnd());
+        }
+
+        public virtual void DeserializeFromString(string content)
+        {
+            Apply(FromXml(content));
+        }
+
+        #endregion
+
         #region Rows and columns
 
         /// <summary>
@@ -628,6 +746,15 @@ namespace LantaDex.ReportComponent.GridControl
         /// </summary>
         public void InsertColumns(int index, int count)
         {
+            InsertColumnsCore(index, count, null);
+        }
+
+        /// <summary>
+        /// Inserts the columns; a derived model adds what it keeps per column (moveCellsState:
+        /// what a move carries over, null for a plain insert).
+        /// </summary>
+        protected virtual void InsertColumnsCore(int index, int count, GridMoveCellsState moveCellsState)
+        {
             Data.ShiftLines(true, index, count);
             ColumnWidths.InsertLines(index, count);
             CoveredCells.ShiftLines(true, index, count);
@@ -644,6 +771,15 @@ namespace LantaDex.ReportComponent.GridControl
         /// Removes count columns at index; the columns right of them move left.
         /// </summary>
         public void RemoveColumns(int index, int count)
+        {
+            RemoveColumnsCore(index, count, null);
+        }
+
+        /// <summary>
+        /// Removes the columns; a derived model drops what it keeps per column (moveCellsState:
+        /// what a move carries over, null for a plain removal).
+        /// </summary>
+        protected virtual void RemoveColumnsCore(int index, int count, GridMoveCellsState moveCellsState)
         {
             Data.ShiftLines(true, index, -count);
             ColumnWidths.RemoveLines(index, count);
@@ -694,6 +830,12 @@ namespace LantaDex.ReportComponent.GridControl
 
         /// <summary>Behaviour options.</summary>
         public GridModelOptions Options { get; private set; }
+
+        /// <summary>Asks the views to draw a cell again.</summary>
+        public void InvalidateCell(RowColumnIndex cell)
+        {
+            InvalidateCell(GridRangeInfo.Cell(cell.RowIndex, cell.ColumnIndex));
+        }
 
         /// <summary>
         /// Asks the views to draw the cells of the range again.
@@ -802,7 +944,7 @@ namespace LantaDex.ReportComponent.GridControl
 
         public override IStyleInfo[] GetBaseStyles(IStyleInfo thisStyleInfo)
         {
-            return new IStyleInfo[] { Model.TableStyle };
+            return Model.GetCellBaseStyles(RowIndex, ColumnIndex);
         }
 
         public override void OnStyleChanging(StyleInfoBase style, StyleInfoProperty sip)
@@ -819,6 +961,18 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 Model.CommitCellInfo(RowIndex, ColumnIndex, (GridStyleInfo)style, sip);
             }
+        }
+    }
+
+    /// <summary>
+    /// Styles kept for cells until they are drawn again.
+    /// </summary>
+    public class GridVolatileCellStyles : Dictionary<RowColumnIndex, GridStyleInfo>
+    {
+        /// <summary>Forgets the style kept for a cell.</summary>
+        public void Clear(RowColumnIndex cell)
+        {
+            Remove(cell);
         }
     }
 

@@ -58,5 +58,8 @@ namespace LantaDex.ReportComponent.GridControl
 
         /// <summary>List-box like selection of whole rows.</summary>
         public GridSelectionMode ListBoxSelectionMode { get; set; }
+
+        /// <summary>How the columns are sized (None: as set).</summary>
+        public GridControlLengthUnitType ColumnSizer { get; set; }
     }
 }

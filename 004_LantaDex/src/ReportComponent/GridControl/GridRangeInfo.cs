@@ -85,6 +85,12 @@ namespace LantaDex.ReportComponent.GridControl
         }
 
         /// <summary>One cell.</summary>
+        /// <summary>The range as the cells it holds in the model.</summary>
+        public GridRangeInfo ToCellSpan(GridModel model)
+        {
+            return ExpandRange(model.RowCount - 1, model.ColumnCount - 1);
+        }
+
         public static GridRangeInfo Cell(int row, int column)
         {
             return new GridRangeInfo(GridRangeInfoType.Cells, row, column, row, column);

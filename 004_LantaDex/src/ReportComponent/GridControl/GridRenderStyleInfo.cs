@@ -22,6 +22,12 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>The style of the cell in the model; writing it writes the cell.</summary>
         public GridStyleInfo ModelStyle { get; private set; }
 
+        /// <summary>The editor of the cell's kind.</summary>
+        public IGridCellRenderer CellRenderer
+        {
+            get { return GridControl.CellRenderers[CellType]; }
+        }
+
         /// <summary>The cell.</summary>
         public RowColumnIndex CellRowColumnIndex
         {

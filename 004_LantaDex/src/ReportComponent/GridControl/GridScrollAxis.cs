@@ -111,10 +111,17 @@ namespace LantaDex.ReportComponent.GridControl
             get { return new LineDistances(lines()); }
         }
 
-        /// <summary>True when the axis has a line of some size.</summary>
-        public bool AnyVisibleLines
+        /// <summary>True when a line from "from" to "to" is shown.</summary>
+        public bool AnyVisibleLines(int from, int to)
         {
-            get { return lines().TotalExtent > 0; }
+            for (int i = from; i <= to; i++)
+            {
+                if (GetVisibleLineAtLineIndex(i) != null)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>The size of a line; 0 when hidden.</summary>

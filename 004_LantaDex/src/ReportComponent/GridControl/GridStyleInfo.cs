@@ -38,6 +38,12 @@ namespace LantaDex.ReportComponent.GridControl
         public static readonly StyleInfoProperty ToolTipProperty = sd.CreateStyleInfoProperty(typeof(object), "ToolTip");
         public static readonly StyleInfoProperty ConditionalFormatProperty = sd.CreateStyleInfoProperty(typeof(GridConditionalFormat), "ConditionalFormat");
         public static readonly StyleInfoProperty ConditionalFormatsProperty = sd.CreateStyleInfoProperty(typeof(GridConditionalFormatCollection), "ConditionalFormats");
+        public static readonly StyleInfoProperty NumberFormatProperty = sd.CreateStyleInfoProperty(typeof(NumberFormatInfo), "NumberFormat");
+        public static readonly StyleInfoProperty IsBackGroundAnimationEnabledProperty = sd.CreateStyleInfoProperty(typeof(bool), "IsBackGroundAnimationEnabled");
+        public static readonly StyleInfoProperty BackgroundAnimationFromColorProperty = sd.CreateStyleInfoProperty(typeof(Color), "BackgroundAnimationFromColor");
+        public static readonly StyleInfoProperty BackgroundAnimationToColorProperty = sd.CreateStyleInfoProperty(typeof(Color), "BackgroundAnimationToColor");
+        public static readonly StyleInfoProperty IsAutoReverseEnabledProperty = sd.CreateStyleInfoProperty(typeof(bool), "IsAutoReverseEnabled");
+        public static readonly StyleInfoProperty AnimationDurationProperty = sd.CreateStyleInfoProperty(typeof(Duration), "AnimationDuration");
 
         static GridStyleInfoStore()
         {
@@ -128,7 +134,52 @@ namespace LantaDex.ReportComponent.GridControl
             {
                 return null;
             }
+            if (sip == GridStyleInfoStore.NumberFormatProperty)
+            {
+                return GetCulture(true).NumberFormat;
+            }
             return base.GetDefaultValue(sip);
+        }
+
+        /// <summary>A style with no values of its own: every property reads its default.</summary>
+        public static GridStyleInfo Default { get; } = new GridStyleInfo();
+
+        /// <summary>How numbers are written (default: the cell's culture's).</summary>
+        public NumberFormatInfo NumberFormat
+        {
+            get { return GetValue<NumberFormatInfo>(GridStyleInfoStore.NumberFormatProperty); }
+            set { SetValue(GridStyleInfoStore.NumberFormatProperty, value); }
+        }
+
+        /// <summary>A changed cell's background flashes (table style).</summary>
+        public bool IsBackGroundAnimationEnabled
+        {
+            get { return GetValue<bool>(GridStyleInfoStore.IsBackGroundAnimationEnabledProperty); }
+            set { SetValue(GridStyleInfoStore.IsBackGroundAnimationEnabledProperty, value); }
+        }
+
+        public Color BackgroundAnimationFromColor
+        {
+            get { return GetValue<Color>(GridStyleInfoStore.BackgroundAnimationFromColorProperty); }
+            set { SetValue(GridStyleInfoStore.BackgroundAnimationFromColorProperty, value); }
+        }
+
+        public Color BackgroundAnimationToColor
+        {
+            get { return GetValue<Color>(GridStyleInfoStore.BackgroundAnimationToColorProperty); }
+            set { SetValue(GridStyleInfoStore.BackgroundAnimationToColorProperty, value); }
+        }
+
+        public bool IsAutoReverseEnabled
+        {
+            get { return GetValue<bool>(GridStyleInfoStore.IsAutoReverseEnabledProperty); }
+            set { SetValue(GridStyleInfoStore.IsAutoReverseEnabledProperty, value); }
+        }
+
+        public Duration AnimationDuration
+        {
+            get { return GetValue<Duration>(GridStyleInfoStore.AnimationDurationProperty); }
+            set { SetValue(GridStyleInfoStore.AnimationDurationProperty, value); }
         }
 
         /// <summary>
@@ -419,7 +470,7 @@ namespace LantaDex.ReportComponent.GridControl
                     return cellModel.GetFormattedText(this, value, 0);
                 }
             }
-            return ValueConvert.FormatValue(value, CellValueType, Format, GetCulture(true), GetCulture(true).NumberFormat, FormatProvider);
+            return ValueConvert.FormatValue(value, CellValueType, Format, GetCulture(true), NumberFormat, FormatProvider);
         }
 
         public override string ToString()

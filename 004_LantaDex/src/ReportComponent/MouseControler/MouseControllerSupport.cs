@@ -151,7 +151,7 @@ namespace LantaDex.ReportComponent
     /// <summary>
     /// A small popup placed at a screen point, e.g. a drop indicator.
     /// </summary>
-    public class PopupPositionWindow : Popup
+    public class PopupPositionWindow : Popup, IDisposable
     {
         public PopupPositionWindow()
         {
@@ -171,6 +171,12 @@ namespace LantaDex.ReportComponent
         {
             IsOpen = false;
         }
+
+        public void Dispose()
+        {
+            Hide();
+            Child = null;
+        }
     }
 
     /// <summary>
@@ -187,6 +193,19 @@ namespace LantaDex.ReportComponent
         public void ProvideImage(UIElement image)
         {
             popup.Child = image;
+        }
+
+        /// <summary>Shows this element while dragging.</summary>
+        public void ProvideElement(FrameworkElement element)
+        {
+            ProvideImage(element);
+        }
+
+        /// <summary>The element's transparent parts show what is below.</summary>
+        public bool AllowsTransparency
+        {
+            get { return popup.AllowsTransparency; }
+            set { popup.AllowsTransparency = value; }
         }
 
         public void StartDrag()
