@@ -31,14 +31,12 @@ namespace LantaDex.Tests.ReportComponent
 
             ICell cell = sheet.GetRow(4).GetCell(3);
             Assert.Equal("SUM(A5:C5)", cell.CellFormula);
-            Assert.Equal(6d, EvaluateNumber(book, cell));
+            Assert.Equal(6d, Evaluate(book, cell));
         }
 
-        /// <summary>
-        /// NPOI 2.4.1's evaluation cache indexes its entries by hash code, which Mono may give
-        /// negative (IndexOutOfRangeException); a new evaluator makes new entries.
-        /// </summary>
-        private static double EvaluateNumber(IWorkbook book, ICell cell)
+        // NPOI's evaluation cache indexes an array by an object's hash code, which Mono may give
+        // negative: such an attempt throws, so a fresh evaluator (new cache objects) tries again.
+        private static double Evaluate(IWorkbook book, ICell cell)
         {
             for (int attempt = 0; ; attempt++)
             {
@@ -46,7 +44,7 @@ namespace LantaDex.Tests.ReportComponent
                 {
                     return book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue;
                 }
-                catch (IndexOutOfRangeException) when (attempt < 10)
+                catch (IndexOutOfRangeException) when (attempt < 20)
                 {
                 }
             }

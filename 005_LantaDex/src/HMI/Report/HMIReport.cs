@@ -2,7 +2,6 @@ using DIAView.Common.BusyWindow;
 using DIAView.Common.BusyWindow.Enum;
 using DIAView.Common.Helpers;
 using DIAView.Common.Log;
-using DIAView.Common.Report;
 using DIAView.Common.Resources;
 using DIAView.Common.Script;
 using LantaDex.HMI.AdvancedAlarmWindow;
@@ -12,7 +11,6 @@ using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
 using LantaDex.HMI.DataSources.Applet;
 using LantaDex.HMI.DataSources.DataProvider;
-using LantaDex.HMI.DataSources.Model;
 using LantaDex.HMI.Report.Implement;
 using LantaDex.HMI.Report.Interface;
 using LantaDex.IOC.BB.Model;
@@ -31,6 +29,8 @@ using LantaDex.ReportComponent.Commands;
 using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridFormulas;
 using LantaDex.ReportComponent.Helper;
+using LantaDex.ReportComponent.Model.Command;
+using LantaDex.ReportComponent.PdfCvs;
 using LantaDex.ReportComponent.SerializeTemplate;
 using LantaDex.ReportComponent.ViewModel;
 using LantaDex.ReportComponent.Views;
@@ -1646,7 +1646,7 @@ namespace LantaDex.HMI.Report
             new ShreadSheetMainFuncs().ExportDirectDataTableForOthers(
                 dt,
                 excelPath,
-                excelVersion == 0 ? DIAView.Common.Report.ExcelVersion.Excel97to2003 : DIAView.Common.Report.ExcelVersion.Excel2007,
+                excelVersion == 0 ? LantaDex.ReportComponent.XlsIo.ExcelVersion.Excel97to2003 : LantaDex.ReportComponent.XlsIo.ExcelVersion.Excel2007,
                 false);
         }
 

@@ -42,7 +42,8 @@ namespace SCADA.RTDB.Framework
             { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
             { "WebAPI", typeof(SCADA.RTDB.Model.WebApi.WebApiApplet) },
-            { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) }
+            { "Resource", typeof(SCADA.RTDB.Model.Resource.ResourceApplet) },
+            { "ESign", typeof(SCADA.RTDB.Model.ElectronicSign.ESignApplet) }
         };
 
         private Project(string projectFile)
@@ -132,6 +133,14 @@ namespace SCADA.RTDB.Framework
         /// <summary>
         /// Adds a new, empty applet of the type registered under that name, unless the project has one.
         /// The other arguments (file, and the runtime's start options) are kept by the runtime, not here.
+        /// </summary>
+        public ServerApplet AddApplet(string name, string file)
+        {
+            return AddApplet(name, file, false, false, false);
+        }
+
+        /// <summary>
+        /// Adds a new, empty applet of the type registered under that name, unless the project has one.
         /// </summary>
         public ServerApplet AddApplet(string name, string file, bool isStart, bool isRemote, bool isSystem)
         {

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
+using DIAView.Common.Mvvm;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DIAView.Common.Helpers;
-using DIAView.Common.Mvvm;
-using LantaDex.RTDB.DatabaseUI.Common.View;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.WindowAlarm;
 using LantaDex.RTDB.Config.Common;
@@ -16,6 +15,7 @@ using LantaDex.RTDB.Config.VariableBrowser.View;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.AlarmHandle;
+using LantaDex.RTDB.DatabaseUI.Common.View;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.WindowAlarm 
 {

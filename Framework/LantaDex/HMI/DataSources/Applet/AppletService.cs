@@ -17,6 +17,7 @@ namespace LantaDex.HMI.DataSources.Applet
     {
         private string _queryUnit = "ms";
         private bool _asc = true;
+        private ICoreData _coreData;
 
         private static DataManager Applets
         {
@@ -24,6 +25,11 @@ namespace LantaDex.HMI.DataSources.Applet
         }
 
         public DIAView.Common.Helpers.IGetData Data { get; set; }
+
+        public ICoreData CoreData
+        {
+            get { return _coreData ?? (_coreData = new CoreData()); }
+        }
 
         /// <summary>
         /// Time precision asked for the history tables (0 ms ... 5 year); the server formats by it.
@@ -69,7 +75,7 @@ namespace LantaDex.HMI.DataSources.Applet
             return Applets.IHistoryApplet?.QueryHistorySystemEvents(startTime, endTime, string.Empty, -1, _asc);
         }
 
-        public DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string filter)
+        public DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string dateTimeFormat)
         {
             var paths = string.IsNullOrEmpty(variablePaths) ? new string[0] : variablePaths.Split(',');
             return Applets.IHistoryApplet?.QueryHistoryOperations(startTime, endTime, paths, -1, _asc);

@@ -13,6 +13,9 @@ namespace LantaDex.HMI.DataSources.Interface
         /// <summary>The live data (project folder, variables) the queries are made for.</summary>
         DIAView.Common.Helpers.IGetData Data { get; set; }
 
+        /// <summary>The project's databases.</summary>
+        ICoreData CoreData { get; }
+
         /// <summary>Unit of the interval of the next history queries ("ms", "s", ...).</summary>
         void SetQueryUnit(string unit);
 
@@ -35,7 +38,7 @@ namespace LantaDex.HMI.DataSources.Interface
         DataTable GetSystemEvent(DateTime startTime, DateTime endTime, string dateTimeFormat);
 
         /// <summary>Operations on the comma-separated variable paths (all for an empty list).</summary>
-        DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string filter);
+        DataTable GetHistoryOperation(DateTime startTime, DateTime endTime, string variablePaths, string dateTimeFormat);
 
         /// <summary>The project's report template names.</summary>
         string[] GetReportNames();

@@ -39,6 +39,13 @@ namespace SCADA.RTDB.Model.AlarmHandle
     }
 
     /// <summary>
+    /// A text of the user's own in an alarm message (its Content is written as it is).
+    /// </summary>
+    public class UserCustomAlarmFormat : AlarmPropertyFormat
+    {
+    }
+
+    /// <summary>
     /// What an alarm message holds and how its time is written.
     /// </summary>
     public class AlarmContentFormat
@@ -101,6 +108,13 @@ namespace SCADA.RTDB.Model.AlarmHandle
     /// </summary>
     public class AudioFileCollection : List<AudioFile>
     {
+        /// <summary>
+        /// The file of that name; null when there is none.
+        /// </summary>
+        public AudioFile this[string fileName]
+        {
+            get { return Find(f => string.Equals(f.FileName, fileName, System.StringComparison.OrdinalIgnoreCase)); }
+        }
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ namespace SCADA.RTDB.Model.GlobalScript
     }
 
     /// <summary>
-    /// A module of global scripts, kept in its own file (&lt;Name&gt;.gs in the project's GlobalScripts folder).
+    /// A module of global scripts, kept in its own file (&lt;Name&gt;.gs in the project's Data\GlobalScripts folder).
     /// </summary>
     public class ScriptModule : INamedObject
     {
@@ -58,6 +58,11 @@ namespace SCADA.RTDB.Model.GlobalScript
         public string Name { get; set; }
 
         public string Description { get; set; } = string.Empty;
+
+        /// <summary>
+        /// When the module was last changed (yyyy-MM-dd).
+        /// </summary>
+        public string ModificationTime { get; set; } = string.Empty;
 
         /// <summary>
         /// The stored password (<see cref="PwdHelper"/>); a password typed by the user is stored as its hash.
@@ -112,7 +117,7 @@ namespace SCADA.RTDB.Model.GlobalScript
         [JsonIgnore]
         public string Directory
         {
-            get { return Applet?.ProjectContext == null ? null : Path.Combine(Applet.ProjectContext.Project.GetProjectDirectory(), "GlobalScripts"); }
+            get { return Applet?.ProjectContext == null ? null : Path.Combine(Applet.ProjectContext.Project.GetProjectDirectory(), "Data", "GlobalScripts"); }
         }
 
         public event EventHandler<ModelItemEventArgs> ItemAdded;

@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace LantaDex.ReportComponent.ViewModel
+namespace LantaDex.IOC.BB.Model
 {
     /// <summary>
     /// Data a script hands to a sheet: the table, where it goes, and how it looks. The behaviour
@@ -19,6 +19,9 @@ namespace LantaDex.ReportComponent.ViewModel
 
         /// <summary>True writes the column names above the data.</summary>
         public bool IsShowHeader { get; set; }
+
+        /// <summary>How time columns are written (a .NET date format; empty: as stored).</summary>
+        public string DateTimeFormat { get; set; }
 
         /// <summary>True styles the data rows like a template row.</summary>
         public bool IsInheritedStyle { get; set; }
@@ -56,5 +59,7 @@ namespace LantaDex.ReportComponent.ViewModel
     /// </summary>
     public class ExternalDataModelExt : ExternalDataModel
     {
+        /// <summary>Names the data of this entry (its table) in the sheet's set; unique.</summary>
+        public string Id { get; set; } = System.Guid.NewGuid().ToString();
     }
 }
