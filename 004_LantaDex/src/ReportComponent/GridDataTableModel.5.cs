@@ -649,7 +649,7 @@ namespace LantaDex.ReportComponent
             ResourceDictionary Resources = new System.Windows.ResourceDictionary();
             // Icons are looked up by key in a dictionary loaded on each call. A missing key leaves
             // the item without an icon.
-            Resources.Source = new Uri("/Delta.Grid.Wpf;component/GridDataControl/Control/Themes/Generic.xaml", UriKind.RelativeOrAbsolute);
+            Resources.Source = new Uri("/LantaDex.ReportComponent;component/GridDataControl/Control/Themes/Generic.xaml", UriKind.RelativeOrAbsolute);
             Image upImage = Resources["SortAscending"] as Image;
             ascending.Icon = upImage;
 
@@ -832,7 +832,7 @@ namespace LantaDex.ReportComponent
             delete.Command = ContextMenuCommands.Delete;
             delete.CommandParameter = tableProperties;
             ResourceDictionary Resources = new System.Windows.ResourceDictionary();
-            Resources.Source = new Uri("/Delta.Grid.Wpf;component/GridDataControl/Control/Themes/Generic.xaml", UriKind.RelativeOrAbsolute);
+            Resources.Source = new Uri("/LantaDex.ReportComponent;component/GridDataControl/Control/Themes/Generic.xaml", UriKind.RelativeOrAbsolute);
             Image deleteImage = Resources["Delete"] as Image;
             delete.Icon = deleteImage;
 

@@ -400,13 +400,13 @@ namespace LantaDex.IOC.BB.ViewModel
                 switch (ConfigurationManager.AppSettings["DefaultLanguage"])
                 {
                     case "en":
-                        imagePath = "/DiaView.IOC.BB;component/Images/oee-en.png";
+                        imagePath = "/LantaDex.ReportComponent;component/Images/oee-en.png";
                         break;
                     case "zh-CN":
-                        imagePath = "/DiaView.IOC.BB;component/Images/oee-cn.png";
+                        imagePath = "/LantaDex.ReportComponent;component/Images/oee-cn.png";
                         break;
                     case "zh-CHT":
-                        imagePath = "/DiaView.IOC.BB;component/Images/oee-cht.png";
+                        imagePath = "/LantaDex.ReportComponent;component/Images/oee-cht.png";
                         break;
                 }
 
