@@ -2123,7 +2123,7 @@ namespace LantaDex.ReportComponent
                 grid1.ContextMenu.Items.Add(new MenuItem()
                 {
                     Header = MultiLanguageUtil.GetResource("CellFormat_Set"),
-                    Icon = new Image { Source = new BitmapImage(new Uri("pack://application:,,,/DiaView.IOC.BB;Component/Images/CellFormat.png")) },
+                    Icon = new Image { Source = new BitmapImage(new Uri("pack://application:,,,/LantaDex.ReportComponent;Component/Images/CellFormat.png")) },
                     Command = MenuContextCommand.SetCellFormatCommand,
                     CommandParameter = this
                 });

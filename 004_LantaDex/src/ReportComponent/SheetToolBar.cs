@@ -176,7 +176,7 @@ namespace LantaDex.ReportComponent
                         SetTime.IsEnabled = false;
 
 
-                        SetTimeImage.Source = new BitmapImage(new Uri("/DiaView.IOC.BB;component/Images/timesetting灰.png", UriKind.RelativeOrAbsolute));
+                        SetTimeImage.Source = new BitmapImage(new Uri("/LantaDex.ReportComponent;component/Images/timesetting灰.png", UriKind.RelativeOrAbsolute));
 
                         TimeRangeHelper.CheckCount((DateTime)startTime, (DateTime)endTime, this.DataContext as ToolBarCommands, Convert.ToInt32(OutIntervalText.Text));
                     }
@@ -190,7 +190,7 @@ namespace LantaDex.ReportComponent
                         IntervalRulers.IsEnabled = false;
                         SetTime.IsEnabled = true;
 
-                        SetTimeImage.Source = new BitmapImage(new Uri("/DiaView.IOC.BB;component/Images/timesetting.png", UriKind.RelativeOrAbsolute));
+                        SetTimeImage.Source = new BitmapImage(new Uri("/LantaDex.ReportComponent;component/Images/timesetting.png", UriKind.RelativeOrAbsolute));
                     }
                 }
 

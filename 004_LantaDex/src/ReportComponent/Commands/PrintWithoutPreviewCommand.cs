@@ -95,7 +95,7 @@ namespace LantaDex.ReportComponent.Commands
             }
             // The header and footer templates come from this assembly's Generic.xaml. If a key is
             // missing, the 'as' cast leaves the template null.
-            ResourceDictionary dict = new ResourceDictionary { Source = new Uri("/DiaView.IOC.BB;component/GridPrint/Themes/Generic.xaml", UriKind.RelativeOrAbsolute) };
+            ResourceDictionary dict = new ResourceDictionary { Source = new Uri("/LantaDex.ReportComponent;component/GridPrint/Themes/Generic.xaml", UriKind.RelativeOrAbsolute) };
             ISheet sheet = this.AssociatedControl.ActiveModel.Sheet;
             // PageStart 1 means the first page matches the others; any other value marks it as
             // different.
