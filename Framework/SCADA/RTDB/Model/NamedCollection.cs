@@ -76,6 +76,15 @@ namespace SCADA.RTDB.Model
         }
 
         /// <summary>
+        /// Removes the child given as an object (as a group's name indexer returns it); false when it is none.
+        /// </summary>
+        public bool Remove(object item)
+        {
+            var child = item as T;
+            return child != null && Remove(child);
+        }
+
+        /// <summary>
         /// Called for each added child.
         /// </summary>
         protected virtual void OnJoin(T item)
