@@ -67,7 +67,11 @@ namespace DIAViewServer
                 MaxBufferSize = int.MaxValue,
                 TransferMode = transferMode
             };
-            host.AddServiceEndpoint(contract, binding, address);
+            var endpoint = host.AddServiceEndpoint(contract, binding, address);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                endpoint.Behaviors.Add(new MonoKnownTypes());
+            }
             var debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
             if (debug != null)
             {
