@@ -30,6 +30,12 @@ namespace HmiRuntimeExample
             var password = ConfigurationManager.AppSettings["ServerPassword"];
             // The runtime runs from its folder, where the client looks for the report library.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            // Under Mono, which has no WPF, the models' colours load from the PresentationCore stand-in.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                var standIn = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mono", new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return System.IO.File.Exists(standIn) ? System.Reflection.Assembly.LoadFrom(standIn) : null;
+            };
             using (ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, int.Parse(port)))
             {
                 // The runtime hears when the connection is lost or back, and when it is to close.

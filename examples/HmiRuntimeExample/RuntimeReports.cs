@@ -51,7 +51,8 @@ namespace HmiRuntimeExample
 
             if (!project.UserProgramInterface.Contains("ReportCmd"))
             {
-                Console.WriteLine("ReportCmd: LantaDex.RENNOTIX.BB.dll not loaded from " + Environment.CurrentDirectory);
+                // The project's start logs why (under Mono: the script object can't be made, as above).
+                Console.WriteLine("ReportCmd: not registered: LantaDex.RENNOTIX.BB.dll not loaded from " + Environment.CurrentDirectory + " or its script object not made (see the log)");
                 return;
             }
 
