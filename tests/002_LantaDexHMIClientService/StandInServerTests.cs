@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using DIAViewServer;
 using LantaDex.HMI.ClientService.Alarm;
+using LantaDex.HMI.ClientService.Login;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Recipe;
 using LantaDex.HMI.ClientService.Service;
@@ -29,6 +30,30 @@ namespace LantaDex.Tests.HMIClientService
             var server = ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, Port);
             ProjectService.GetInstance().OnInit(Address, "test-client");
             return server;
+        }
+
+        [Fact]
+        public void Login_RefusesAWrongPassword_AndConnectsWithTheServersOne()
+        {
+            using (ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, Port))
+            {
+                var login = LoginManager.GetInstance();
+                login.ErrorConTimes = 1;
+                string message;
+                try
+                {
+                    Assert.False(login.Login("127.0.0.1", Port.ToString(), "wrong", out message));
+                    Assert.Equal(LantaDex.HMI.ClientService.Resources.Resource.UserPasswordAuthenticationFailed, message);
+                    Assert.False(Project.GetInstance().ConStatus);
+
+                    Assert.True(login.Login("127.0.0.1", Port.ToString(), "admin", out message));
+                    Assert.True(Project.GetInstance().ConStatus);
+                }
+                finally
+                {
+                    Project.GetInstance().ConStatus = false;
+                }
+            }
         }
 
         [Fact]
