@@ -1,35 +1,36 @@
-using System.Windows;
+using System;
 using System.Windows.Controls;
+using System.Windows.Data;
+using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.HistoryVariable.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.View;
-using LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel;
+using SCADA.RTDB.Model.History;
 
 namespace LantaDex.RTDB.Config.HistoryVariable.View
 {
     /// <summary>
-    /// The database of the old history records: its connection and how records are kept, as the
-    /// project holds them.
+    /// The database the classic history variables are written to, and how they are buffered
+    /// (DbConfigViewModel); OK writes them to the project's history applet.
     /// </summary>
-    public class DbConfigView : Window
+    public class DbConfigView : FormDialog
     {
-        public DbConfigView()
+        public DbConfigView() : base("History database")
         {
-            Title = "Database";
-            Width = 520;
-            SizeToContent = SizeToContent.Height;
             var viewModel = new DbConfigViewModel();
-            var databaseView = new DataBaseConfigView();
-            var databaseViewModel = new DataBaseConfigViewModel();
-            databaseView.DataContext = databaseViewModel;
-            viewModel.InitialConfigUI(databaseView, databaseViewModel);
-            var settings = new DataBaseSettingView { DataContext = viewModel };
-            var ok = new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(4), IsDefault = true, HorizontalAlignment = HorizontalAlignment.Right };
-            ok.Click += (s, e) => DialogResult = true;
-            var panel = new StackPanel { Margin = new Thickness(8) };
-            panel.Children.Add(databaseView);
-            panel.Children.Add(settings);
-            panel.Children.Add(ok);
-            Content = panel;
+            DataContext = viewModel;
+            var database = AddRow("Database", new DataBaseConfigView());
+            viewModel.InitialConfigUI(database, database.DataBaseConfigViewModel);
+            AddRow("Buffer length", Bind(new TextBox(), TextBox.TextProperty, "BufferLength"));
+            AddRow(Resource.IntervalTime, Bind(new TextBox(), TextBox.TextProperty, "IntervalTime"));
+            AddRow(Resource.StorageMode, Bind(new ComboBox { ItemsSource = Enum.GetValues(typeof(HistoryStorageMode)) }, ComboBox.SelectedItemProperty, "StorageMode"));
+            Accept = () => database.ExcuteConfirmTabItemProjectCongfig() && viewModel.Save(database);
+        }
+
+        private static T Bind<T>(T element, System.Windows.DependencyProperty property, string path) where T : System.Windows.FrameworkElement
+        {
+            element.SetBinding(property, new Binding(path) { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            return element;
         }
     }
 }

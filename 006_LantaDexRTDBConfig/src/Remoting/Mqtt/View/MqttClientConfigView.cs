@@ -1,67 +1,76 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel;
 
 namespace LantaDex.RTDB.Config.Remoting.Mqtt.View
 {
     /// <summary>
-    /// The dialog of an MQTT client: its broker, identity, topic and credentials, bound to the view
-    /// model; the view model's Save and Cancel close it (true once saved).
+    /// The settings of one MQTT publisher (MqttClientConfigViewModel): broker, sign-in, topic and
+    /// TLS. OK saves through the view model, which closes the dialog once the client is kept.
     /// </summary>
-    public class MqttClientConfigView : Window
+    public class MqttClientConfigView : FormDialog
     {
-        private static readonly string[] Fields =
-        {
-            "ProfileName", "BrokerAddress", "BrokerPort", "ClientId", "ConnectTimeout", "KeepAlive", "Topic",
-            "PublishInterval", "UserName", "Password"
-        };
-
-        public MqttClientConfigView(MqttClientConfigViewModel viewModel)
+        public MqttClientConfigView(MqttClientConfigViewModel viewModel) : base("MQTT")
         {
             DataContext = viewModel;
-            Title = "MQTT";
-            Width = 420;
-            SizeToContent = SizeToContent.Height;
-            WindowStartupLocation = WindowStartupLocation.CenterOwner;
             viewModel.RequsetClose = reason =>
             {
                 DialogResult = reason == CloseWindowReasonCode.Save;
                 return true;
             };
-            var grid = new Grid { Margin = new Thickness(8) };
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            grid.ColumnDefinitions.Add(new ColumnDefinition());
-            int row = 0;
-            var enable = new CheckBox { Content = "Enable", Margin = new Thickness(2) };
-            enable.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding("Enable"));
-            AddRow(grid, row++, null, enable);
-            foreach (string field in Fields)
+            AddRow("Name", Text("ProfileName"));
+            AddRow("Enable", Check("Enable"));
+            AddRow("Broker address", Text("BrokerAddress"));
+            AddRow("Broker port", Text("BrokerPort"));
+            var clientId = new DockPanel();
+            var newId = new Button { Content = "New", Command = viewModel.NewClientIdCommand, Margin = new Thickness(4, 0, 0, 0) };
+            DockPanel.SetDock(newId, Dock.Right);
+            clientId.Children.Add(newId);
+            clientId.Children.Add(Text("ClientId"));
+            AddRow("Client ID", clientId);
+            AddRow("Connect timeout", Text("ConnectTimeout"));
+            AddRow("Keep alive", Text("KeepAlive"));
+            AddRow("Clean session", Check("CleanSession"));
+            AddRow("MQTT version", Bind(new ComboBox { ItemsSource = new[] { "3.1", "3.1.1" } }, ComboBox.SelectedItemProperty, "MqttVersion"));
+            AddRow("User name", Text("UserName"));
+            AddRow("Password", Text("Password"));
+            AddRow("Topic", Text("Topic"));
+            AddRow("QoS", Bind(new ComboBox { ItemsSource = viewModel.AllQoSNames, DisplayMemberPath = "Value", SelectedValuePath = "Key" }, ComboBox.SelectedValueProperty, "QoS"));
+            AddRow("Publish interval", Text("PublishInterval"));
+            AddRow("Retain", Check("Retain"));
+            AddRow("Publish when the project exits", Check("PublishDataWhenProjectExit"));
+            AddRow("SSL/TLS", Check("EnableSSL"));
+            AddRow("CA file", Text("CAFile"));
+            AddRow("Client certificate", Text("ClientCertificateFile"));
+            AddRow("Client key", Text("ClientKeyFile"));
+            AddRow("Client key password", Text("ClientKeyPassword"));
+            // The test takes its button, whose window owns the messages.
+            var test = AddRow(string.Empty, new Button { Content = "Test connection", Command = viewModel.ConnetTestCommand, HorizontalAlignment = HorizontalAlignment.Left });
+            test.CommandParameter = test;
+            AddRow(string.Empty, Bind(new TextBlock(), TextBlock.TextProperty, "Message"));
+            Accept = () =>
             {
-                var box = new TextBox { Margin = new Thickness(2) };
-                box.SetBinding(TextBox.TextProperty, new Binding(field) { ValidatesOnDataErrors = true });
-                AddRow(grid, row++, field, box);
-            }
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            buttons.Children.Add(new Button { Content = "Test", MinWidth = 75, Margin = new Thickness(4), Command = viewModel.ConnetTestCommand });
-            buttons.Children.Add(new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(4), IsDefault = true, Command = viewModel.SaveCommand });
-            buttons.Children.Add(new Button { Content = "Cancel", MinWidth = 75, Margin = new Thickness(4), IsCancel = true, Command = viewModel.CancelCommand });
-            AddRow(grid, row, null, buttons);
-            Content = grid;
+                viewModel.SaveCommand.Execute(null);
+                return false;
+            };
         }
 
-        private static void AddRow(Grid grid, int row, string label, UIElement element)
+        private static TextBox Text(string path)
         {
-            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            if (label != null)
-            {
-                var text = new TextBlock { Text = label, Margin = new Thickness(2, 2, 8, 2), VerticalAlignment = VerticalAlignment.Center };
-                Grid.SetRow(text, row);
-                grid.Children.Add(text);
-            }
-            Grid.SetRow(element, row);
-            Grid.SetColumn(element, 1);
-            grid.Children.Add(element);
+            return Bind(new TextBox(), TextBox.TextProperty, path);
+        }
+
+        private static CheckBox Check(string path)
+        {
+            return Bind(new CheckBox(), CheckBox.IsCheckedProperty, path);
+        }
+
+        private static T Bind<T>(T element, DependencyProperty property, string path) where T : FrameworkElement
+        {
+            element.SetBinding(property, new Binding(path) { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, ValidatesOnDataErrors = true });
+            return element;
         }
     }
 }
