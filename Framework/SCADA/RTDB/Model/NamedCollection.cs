@@ -69,15 +69,6 @@ namespace SCADA.RTDB.Model
         /// <summary>
         /// Removes the child of that name; false when there is none.
         /// </summary>
-        /// <summary>
-        /// Removes the item when it is one of these (a lookup that returned another kind removes nothing).
-        /// </summary>
-        public bool Remove(object item)
-        {
-            var typed = item as T;
-            return typed != null && Remove(typed);
-        }
-
         public bool Remove(string name)
         {
             T item = this[name];
