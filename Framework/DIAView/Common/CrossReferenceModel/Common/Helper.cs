@@ -49,6 +49,26 @@ namespace DIAView.Common.CrossReferenceModel.Common
         }
 
         /// <summary>
+        /// Whether a text of that kind is a script or an expression (searched as raw text).
+        /// </summary>
+        public static bool IsScriptOrExpression(Model.CrossRefType? type)
+        {
+            switch (type ?? Model.CrossRefType.None)
+            {
+                case Model.CrossRefType.Expression:
+                case Model.CrossRefType.EXPRESSION:
+                case Model.CrossRefType.Formula:
+                case Model.CrossRefType.Script:
+                case Model.CrossRefType.ScriptText:
+                case Model.CrossRefType.EnbededScript:
+                case Model.CrossRefType.WindowScript:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
         /// True when the text is a dotted name that may be a variable path.
         /// </summary>
         public static bool IsVariable(string text)

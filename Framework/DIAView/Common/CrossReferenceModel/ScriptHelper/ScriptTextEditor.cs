@@ -25,9 +25,11 @@ namespace DIAView.Common.CrossReferenceModel.ScriptHelper
         /// <summary>
         /// The IO tags ("IO.device.tag") of the text.
         /// </summary>
-        public static List<VariableTextInfo> SearchIOTag(string text)
+        public static List<TextInfo> SearchIOTag(string text)
         {
-            return VariableTextInfo.Find(text, false).Where(v => v.Value.StartsWith("IO.", StringComparison.OrdinalIgnoreCase)).ToList();
+            return VariableTextInfo.Find(text, false).Where(v => v.Value.StartsWith("IO.", StringComparison.OrdinalIgnoreCase))
+                .Select(v => new TextInfo { Value = v.Value, Index = v.Index, Length = v.Length, LineNum = v.LineNum, ColumnNum = v.ColumnNum, CurrentLine = v.CurrentLine, TotalRows = v.TotalRows })
+                .ToList();
         }
 
         /// <summary>
