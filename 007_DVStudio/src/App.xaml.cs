@@ -8,7 +8,6 @@ using System.Security.Principal;
 using System.Windows;
 using System.Windows.Threading;
 using LantaDex.HMI.Core.Common;
-using LantaDex.HMI.Core.Helper;
 using DIAView.Common.Service;
 using DVStudio.Resources;
 using DVStudio.ViewModel;
@@ -129,6 +128,8 @@ namespace DVStudio
             // only once.
             container.AddService(typeof(IStructVariableService), new DevStructVariableService());//添加面板变量服务
             container.AddService(typeof(IFaceplateVarCrossRef), new FaceplateVarCrossRef());//添加面板变量查询服务
+            // The signing comments the project's e-signature node edits.
+            container.AddService(typeof(DIAView.ElectronicSignature.Repository.ISignCommentRepository), new DIAView.ElectronicSignature.Repository.SignCommentRepository());
         }
 
         private void UseWindowTemplate()

@@ -41,7 +41,7 @@ namespace DVStudio.ViewModel
             }
         }
 
-        private void ScriptModuleGroupOnItemAdded(object sender, ObjectEventArgs itemEventArgs)
+        private void ScriptModuleGroupOnItemAdded(object sender, SCADA.RTDB.Model.ModelItemEventArgs itemEventArgs)
         {
             // Items that are not a ScriptModule are ignored and produce no child, expansion or
             // save.
@@ -184,7 +184,7 @@ namespace DVStudio.ViewModel
 
         private void VisualObjectPanel()
         {
-            RTDBCrossRef.GlobalScriptRefView.CreateVisualObjectWindow().ShowDialog();
+            LantaDex.RTDB.Config.RTDBCrossRef.GlobalScriptRefView.CreateVisualObjectWindow().ShowDialog();
         }
 
         void ImportModules()

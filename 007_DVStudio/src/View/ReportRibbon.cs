@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using DVStudio.ViewModel;
+using ReportRibbonViewModel = DVStudio.ViewModel.ReportRibbonViewModel;
 
 namespace DVStudio.View
 {

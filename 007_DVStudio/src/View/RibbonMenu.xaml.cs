@@ -1,6 +1,5 @@
 using Delta.Windows.Tools.Controls;
 using LantaDex.RTDB.Config.Common;
-using LantaDex.RTDB.Config.Model;
 using DVStudio.Resources;
 using DVStudio.ViewModel;
 using Newtonsoft.Json;

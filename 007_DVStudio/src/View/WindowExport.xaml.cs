@@ -17,7 +17,7 @@ namespace DVStudio.View
 
             hmiUi.Initial(null);
 
-            hmiUi.SetHeaderLabel(Resources.Resource.WindowsList, Resources.Resource.ExportWindowsList);
+            hmiUi.SetHeaderLabel(DVStudio.Resources.Resource.WindowsList, DVStudio.Resources.Resource.ExportWindowsList);
         }
 
         /// <summary>
@@ -47,13 +47,13 @@ namespace DVStudio.View
         {
             if (string.IsNullOrEmpty(txtPath.Text))
             {
-                MessageBoxShow.Error(Resources.Resource.WindowsExportPathCannotBeNull);
+                MessageBoxShow.Error(DVStudio.Resources.Resource.WindowsExportPathCannotBeNull);
                 return;
             }
 
             if (!Directory.Exists(txtPath.Text))
             {
-                MessageBoxShow.Error(Resources.Resource.WindowsExportPathNonExistent);
+                MessageBoxShow.Error(DVStudio.Resources.Resource.WindowsExportPathNonExistent);
                 return;
             }
 

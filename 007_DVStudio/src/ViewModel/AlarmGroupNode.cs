@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Delta.Windows.ControlCommon;
-using LantaDex.HMI.ShapeLib.ShapeBuilder.ReportPreview;
 using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.Config.Alarm;
 using LantaDex.RTDB.Config.Alarm.View;

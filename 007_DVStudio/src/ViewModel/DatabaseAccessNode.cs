@@ -6,7 +6,6 @@ using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.Config.DatabaseAccess;
 using LantaDex.RTDB.Config.DatabaseAccess.View;
 using LantaDex.RTDB.Config.DatabaseAccess.ViewModel;
-using DVStudio.CommandManager;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.Database;
 using Path = System.IO.Path;

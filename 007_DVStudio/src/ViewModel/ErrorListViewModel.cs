@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.Mvvm;
-using DVStudio.CrossReference;
 using DVStudio.WindowSearchAndReplace;
 using SCADA.RTDB.Framework;
 using DVStudio.WindowSearchAndReplace.Helper;

@@ -13,59 +13,34 @@ using System.Xaml;
 using Delta.Windows.ControlCommon;
 using Delta.Windows.Tools;
 using Delta.Windows.Tools.Controls;
-using Delta.Windows.Tools.Infrastructure.Event;
-using Delta.Windows.Tools.Infrastructure.Menu;
-using Delta.Windows.Tools.Infrastructure.Menu.Base;
-using Delta.Windows.Tools.Resources;
 using DIAView.Common;
-using DIAView.Common.AdvancedTemplateAPI.ViewModel;
 using DIAView.Common.BusyWindow;
 using DIAView.Common.Helpers;
-using DIAView.Common.NotificationWindow;
-using DIAView.DAL;
-using DIAView.DIAStudio.Interaction;
 using DIAView.IO.FrameUI.View;
-using DIAView.IO.FrameUI.ViewModel;
-using LantaDex.RTDB.HDA.ViewModel;
-using LantaDex.RTDB.Service.Cache.ServerCache;
-using LantaDex.HMI.AdvancedAlarmWindow.View;
-using LantaDex.HMI.AdvancedRecipeBrowser.Exposure.View;
-using LantaDex.HMI.AdvancedRecipeBrowser.Exposure.ViewModel;
-using LantaDex.HMI.AnimationEditor.ViewModel;
 using LantaDex.HMI.Core.Common;
 using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
-using LantaDex.HMI.Core.MultiLanguageHelper;
 using LantaDex.HMI.Designer.View;
 using LantaDex.HMI.Designer.ViewModel;
 using LantaDex.HMI.ExtendPropertyEditor.ViewModel.Event;
 using LantaDex.HMI.WebDesigner.View;
 using DiaView.HMIBrowseControl;
-using LantaDex.IOC.KJ.Models.IOTagObjects;
 using DiaView.MainFrame.Interface;
 using DiaView.PropertyGrid.Events;
-using DiaView.PropertyGrid.Extend.Serialization;
-using DiaView.PropertyGrid.Serialization;
 using LantaDex.ReportComponent;
 using LantaDex.RTDB.Config.HistGroupsStorage.View;
 using LantaDex.RTDB.Config.StartPage.View;
-using LantaDex.RTDB.Config.UIConfig.View;
 using LantaDex.RTDB.Config.Variable.View;
-using DVStudio.Compiler;
 using DVStudio.Resources;
-using DVStudio.Util;
 using DVStudio.View;
 using Newtonsoft.Json;
-using SCADA.HMI.Windows.Helper;
 using SCADA.HMI.Windows.HMIFaceplate;
 using SCADA.HMI.Windows.HMIGroups;
 using SCADA.HMI.Windows.HMIWindows;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.HDA;
 using SCADA.RTDB.Model.HMI;
 using SCADA.RTDB.Model.Report;
 using SCADA.RTDB.Model.WebHMI;
-using SCADA.RTDB.Service.Model.Storage.StorageApplets.LocalStorageDataBase;
 
 namespace DVStudio.ViewModel
 {
@@ -345,7 +320,7 @@ namespace DVStudio.ViewModel
                 {
                     crossRefListView = new LantaDex.RTDB.Config.Variable.ViewModel.CrossRefVariableList(variableGroupNode.VariableGroupModel);
                     bool lastLevelGroupAreadyHasSameName = false;
-                    eventArgs.Cancel = !crossRefListView.QueryRenameVariableGroup(newName, out lastLevelGroupAreadyHasSameName);
+                    eventArgs.Cancel = !crossRefListView.QueryRenameVariableGroup(newName, ref lastLevelGroupAreadyHasSameName);
                     // The list is kept only when the rename goes ahead and a last-level group
                     // already has the new name; CrossRefListView exposes it afterwards.
                     if (eventArgs.Cancel || !lastLevelGroupAreadyHasSameName)

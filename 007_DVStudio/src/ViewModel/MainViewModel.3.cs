@@ -4,13 +4,8 @@ using DIAView.Common.BusyWindow.Enum;
 using DIAView.Common.Helpers;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
-using DIAView.Deploy.Client.Plugins;
-using DIAView.ElectronicSignature.Helpers;
 using DIAView.Extensions.Security.FunctionPermission;
 using DIAView.IO.ProjectConverter;
-using LantaDex.RTDB.Service.Services;
-using LantaDex.HMI.Controls.GraphicViewer.Controls;
-using LantaDex.HMI.Controls.GraphicViewer.ViewModel;
 using LantaDex.HMI.Core.Common;
 using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
@@ -28,23 +23,17 @@ using LantaDex.RTDB.Config.ProjectConfig.View;
 using LantaDex.RTDB.Config.ProjectConfig.ViewModel;
 using LantaDex.RTDB.Config.RTDBCrossRef;
 using LantaDex.RTDB.Config.StartPage.View;
-using LantaDex.RTDB.Config.XmlConfigHelper;
-using DIAView.Studio.Plugin.OfflineDemoPane;
-using DVStudio.Plugins.DownloadManage.View;
 using DVStudio.Resources;
-using DVStudio.Scada;
 using DVStudio.View;
 using Delta.Windows.ControlCommon;
 using Delta.Windows.Tools.Controls;
 using Newtonsoft.Json;
-using SCADA.HMI.AdvancedUIControls.HMIUserManage.ViewModel;
 using SCADA.HMI.Windows.HMIFaceplate;
 using SCADA.HMI.Windows.HMIGroups;
 using SCADA.HMI.Windows.HMIWindows;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model;
 using SCADA.RTDB.Model.HMI;
-using SCADA.RTDB.Model.Project;
 using SCADA.RTDB.Model.WebHMI;
 using SCADA.SafeLock;
 using System;
@@ -67,6 +56,9 @@ using System.Xml;
 using Microsoft.Win32;
 using Ribbon = System.Windows.Controls.Ribbon.Ribbon;
 using TextBox = System.Windows.Controls.TextBox;
+using LantaDex.HMI.ClientService.Helper;
+using Resource = DVStudio.Resources.Resource;
+using LantaDex.HMI.WebDesigner.Helpers;
 
 namespace DVStudio.ViewModel
 {
@@ -814,17 +806,17 @@ namespace DVStudio.ViewModel
                         // The OPC UA server is closed and the project path is set before either
                         // start or restart. isStart is shared with the waiting task below and is
                         // false only on restart, which skips the extra 5 s wait.
-                        SCADAServerHelper.CloseOPCUAServer();
+                        ScadaServerHelper.CloseOPCUAServer();
                         ScadaServer.SetActiveProjectPath(projectFile);
-                        if (SCADAServerHelper.IsServerExist())
+                        if (ScadaServerHelper.IsServerExist())
                         {
                             isStart = false;
-                            SCADAServerHelper.ReStartUpServer();
+                            ScadaServerHelper.ReStartUpServer();
                         }
                         else
                         {
                             Thread.Sleep(100);
-                            SCADAServerHelper.StartUpServer();
+                            ScadaServerHelper.StartUpServer();
                         }
                     }
                     catch (Exception ex)
@@ -848,14 +840,14 @@ namespace DVStudio.ViewModel
                         // The server gets up to 70 polls at 1000 ms, about 70 s, to appear. The
                         // later call with false polls up to 30 times more and its result is not
                         // used.
-                        var exist = SCADAServerHelper.WaitProcessesByName(70, 1000, "DIAViewServer");
+                        var exist = ScadaServerHelper.WaitProcessesByName(70, 1000, "DIAViewServer");
                         if (exist)
                         {
                             if (isStart)
                             {
                                 Thread.Sleep(5000);
                             }
-                            SCADAServerHelper.WaitProcessesByName(30, 1000, "DIAViewServer", false);
+                            ScadaServerHelper.WaitProcessesByName(30, 1000, "DIAViewServer", false);
                         }
                     }
                     catch (Exception ex)

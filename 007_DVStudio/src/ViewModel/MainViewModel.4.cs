@@ -41,18 +41,19 @@ using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using SCADA.HMI.AdvancedUIControls;
 using SCADA.HMI.Windows;
 using LantaDex.HMI.AnimationEditor.View;
+using DIAView.ProjectProtection;
 using System.Windows.Data;
 using DiaView.PropertyGrid;
 using DIAView.Common.Interface;
 using Path = System.IO.Path;
 using System.Windows.Forms;
 using DIAView.Common.BusyWindow;
-using BusyIndicator = DIAView.Common.BusyWindow.BusyIndicator;
 using System.Windows.Interop;
 using DIAView.Common.Project;
 using LantaDex.ReportComponent;
 using System.IO.Compression;
 using LantaDex.RTDB.HDA;
+using BusyIndicator = DIAView.Common.BusyWindow.BusyIndicator;
 
 namespace DVStudio.ViewModel
 {
@@ -282,7 +283,7 @@ namespace DVStudio.ViewModel
             {
                 SaveMethodDelegate saveMethod;
                 CloseMethoDelegate closeMethod;
-                var isChanged = this.CheckIfChanged(item, out saveMethod, out closeMethod);
+                var isChanged = CheckIfChanged(item, out saveMethod, out closeMethod);
                 if (closeMethod != null) allWindowList.Add(closeMethod);
                 if (isChanged)
                 {

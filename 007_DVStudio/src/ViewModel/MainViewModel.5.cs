@@ -12,18 +12,14 @@ namespace DVStudio.ViewModel
     using LantaDex.HMI.WebDesigner.View;
     using LantaDex.HMI.WebDesigner.ViewModel;
     using LantaDex.HMI.Designer.Common;
-    using LantaDex.RTDB.Config.NamingRule;
     using DVStudio.ViewModel.ToolBox;
     using Delta.Windows.ControlCommon;
     using System.Windows.Data;
 
-    using LantaDex.HMI.AnimationEditor.Model;
     using LantaDex.HMI.Core.HMI.Core;
     using LantaDex.HMI.Designer.Model;
-    using LantaDex.HMI.ExtendPropertyEditor.Model;
     using LantaDex.HMI.ExtendPropertyEditor.ViewModel;
     using LantaDex.HMI.WebDesigner.Model;
-    using LantaDex.HMI.WebDesigner.Common;
     using DiaView.MainFrame.Interface;
 
     using DVStudio.View;

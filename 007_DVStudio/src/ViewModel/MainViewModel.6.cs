@@ -23,7 +23,6 @@ using LantaDex.HMI.WebDesigner.WebHMI;
 using DiaView.HMIBrowseControl;
 using DiaView.MainFrame.Interface;
 using DiaView.PropertyGrid.Extend;
-using DVStudio.Resource.LangResource;
 using DVStudio.View;
 using DVStudio.WindowSearchAndReplace.Helper;
 using Newtonsoft.Json;

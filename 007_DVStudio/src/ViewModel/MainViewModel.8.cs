@@ -15,7 +15,6 @@ using LantaDex.RTDB.Config.StartPage.View;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using DIAView.Common;
 using DIAView.Common.BusyWindow;
-using BusyIndicator = DIAView.Common.BusyWindow.BusyIndicator;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.Helpers;
 using DIAView.Common.Interface;
@@ -34,6 +33,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using SCADA.HMI.Windows;
 using SCADA.HMI.Windows.HMIWindows;
+using SCADA.HMI.Windows.Language;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.History;
 using SCADA.RTDB.Model.HMI;
@@ -42,7 +42,6 @@ using SCADA.RTDB.Model.UserScript;
 using SCADA.RTDB.Model.WebHMI;
 using SCADA.RTDB.StorageHistoryData;
 using System;
-using LantaDex.HMI.WebDesigner;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -57,6 +56,8 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml;
 using System.Xml.Serialization;
+using BusyIndicator = DIAView.Common.BusyWindow.BusyIndicator;
+using LantaDex.HMI.WebDesigner;
 
 namespace DVStudio.ViewModel
 {

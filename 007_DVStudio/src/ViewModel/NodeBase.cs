@@ -1,6 +1,4 @@
-using DiaView.ExtendPropertyEditor.Manager;
 using DiaView.HMIBrowseControl.ViewModel;
-using LantaDex.RTDB.Config.Icon;
 using DIAView.Common;
 using Microsoft.Win32;
 using System;
@@ -19,13 +17,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Media.Media3D;
 using LantaDex.RTDB.Config.Language.ViewModel;
 using LantaDex.RTDB.Config.Language.View;
-using LantaDex.RTDB.Config.Graph.Page;
-using LantaDex.RTDB.Config.Graph.Page.View;
-using LantaDex.RTDB.Config.Graph.Frame;
-using LantaDex.RTDB.Config.Graph.Frame.View;
-using LantaDex.RTDB.Config.Graph.Symbol;
-using LantaDex.RTDB.Config.Graph.Symbol.View;
-using LantaDex.RTDB.Config.HistoricalTrend;
 using DiaView.MainFrame.Interface;
 using Delta.Windows.ControlCommon;
 
@@ -534,7 +525,7 @@ namespace DVStudio.ViewModel
         /// </summary>
         /// <param name="bitmap">系统位图</param>
         /// <returns></returns>
-        public BitmapImage BitmapToBitmapImage(System.Drawing.Bitmap bitmap)
+        public static BitmapImage BitmapToBitmapImage(System.Drawing.Bitmap bitmap)
         {
             BitmapImage bitmapImage = new BitmapImage();
             using (System.IO.MemoryStream ms = new MemoryStream())

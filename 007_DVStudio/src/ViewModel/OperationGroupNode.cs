@@ -55,7 +55,7 @@ namespace DVStudio.ViewModel
         /// OperationGroup are ignored. OnNodeAdded fires only for adds started by
         /// AddOperationGroup, and the flag is cleared here so later adds do not raise it again.
         /// </summary>
-        private void VariableGroupOnItemAdded(object sender, ObjectEventArgs itemEventArgs)
+        private void VariableGroupOnItemAdded(object sender, SCADA.RTDB.Model.ModelItemEventArgs itemEventArgs)
         {
             OperationGroup og = itemEventArgs.Item as OperationGroup;
             if (og == null) return;

@@ -35,7 +35,7 @@ namespace DVStudio.ViewModel
         {
             ProjectManager projManager = ProjectManager.CreateInstance();
             //判定是否安装了Web发布
-            var webHMIInstalled = LantaDex.HMI.ShapeLib.Helper.WebHMIHelper.WebHmiInstalled;
+            var webHMIInstalled = LantaDex.HMI.WebDesigner.Helpers.WebHMIHelper.WebHmiInstalled;
             var window = new ProjectConfigView(new ProjectConfigViewModel(), ProjectConfigPage.Other, webHMIInstalled);
             window.Owner = Application.Current.MainWindow;
             window.WindowStartupLocation = WindowStartupLocation.CenterOwner;

@@ -1,23 +1,16 @@
 using System;
 using System.IO;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.Model;
-using SCADA.RTDB.Framework.Resource;
-using DIAView.Common.Resource;
 using DIAView.Common.Interface;
 using SCADA.RTDB.Model.Variable;
-using DiaView.Skylab.Shell;
-using DIAView.Common.Configuration.Controls;
 using System.Windows.Controls;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using DVStudio.Resources;
-using SCADA.RTDB.Model.Window;
 using SCADA.RTDB.Model.Alarm;
 using System.Collections.ObjectModel;
 using DIAView.Common.Project;
-using LantaDex.RTDB.Config.Style.ViewModel;
 using DiaView.MainFrame.Interface;
 using Delta.Windows.ControlCommon;
 using SCADA.RTDB.Model.WebHMI;
@@ -195,7 +188,7 @@ namespace DVStudio.ViewModel
             Children.Add(new WindowGroupNode(this, true,"null",true) { Level = 1, IsDeletable = false });
             // The web window group appears only when web publishing is installed, so every later
             // child moves down one position when it does.
-            if (LantaDex.HMI.ShapeLib.Helper.WebHMIHelper.WebHmiInstalled)
+            if (LantaDex.HMI.WebDesigner.Helpers.WebHMIHelper.WebHmiInstalled)
             {
                 Children.Add(new WebWindowGroupNode(this, true, "null", true) { Level = 1, IsDeletable = false });
             }

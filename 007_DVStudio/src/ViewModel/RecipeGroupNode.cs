@@ -9,9 +9,6 @@ using System.Linq;
 
 using Delta.Windows.ControlCommon;
 using DIAView.Common.Helpers;
-using DVStudio.HMILog;
-using DVStudio.Node.Node;
-using DVStudio.Tools;
 using DVStudio.WindowSearchAndReplace.Implement.Window.Replace;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.Recipe;

@@ -12,7 +12,6 @@ using System.Windows.Input;
 using Delta.Windows.ControlCommon;
 using LantaDex.HMI.Core.Common;
 using DVStudio.WindowSearchAndReplace.Implement.Window.Replace;
-using SCADA.HMI.Windows.UIElement;
 using DVStudio.Resources;
 
 namespace DVStudio.ViewModel

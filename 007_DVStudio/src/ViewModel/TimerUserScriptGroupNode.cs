@@ -46,7 +46,7 @@ namespace DVStudio.ViewModel
             set;
         }
 
-        private void ScriptGroupOnItemAdded(object sender, ObjectEventArgs itemEventArgs)
+        private void ScriptGroupOnItemAdded(object sender, SCADA.RTDB.Model.ModelItemEventArgs itemEventArgs)
         {
             var userScriptGroup = itemEventArgs.Item as UserScriptGroup;
             // Child groups of other types are ignored, because this tree shows only timer groups.

@@ -16,7 +16,6 @@ using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.RTDBCrossRef;
 using System.Threading.Tasks;
 using SCADA.RTDB.Model.Variable;
-using DVStudio.Common;
 using SCADA.RTDB.Model.StructVariable;
 using DIAView.Common.Project;
 using DIAView.Common.BusyWindow;
@@ -74,7 +73,7 @@ namespace DVStudio.ViewModel
         /// Runs for every add to the model, whether from this node, a paste or an import. A node is
         /// created only once per group and never for a StructVariable.
         /// </summary>
-        private async void VariableGroupOnItemAdded(object sender, ObjectEventArgs itemEventArgs)
+        private async void VariableGroupOnItemAdded(object sender, SCADA.RTDB.Model.ModelItemEventArgs itemEventArgs)
         {
             var addedItem = itemEventArgs.Item as VariableGroup;
             if (addedItem == null) return;
@@ -101,7 +100,7 @@ namespace DVStudio.ViewModel
         /// DeleteAll on this class unhooks the removed node's model events, including those of its
         /// whole subtree, before the base clean-up.
         /// </summary>
-        private void VariableGroupOnItemRemoved(object sender, ObjectEventArgs e)
+        private void VariableGroupOnItemRemoved(object sender, SCADA.RTDB.Model.ModelItemEventArgs e)
         {
             var item = e.Item as VariableGroup;
             if (item == null) return;
@@ -388,7 +387,7 @@ namespace DVStudio.ViewModel
         {
             try
             {
-                using (new DIAView.Common.Helpers.PerformanceTrace("delete-variablegroup delete"))
+                using (new DIAView.Common.Log.PerformanceTrace("delete-variablegroup delete"))
                 {
                     BusyIndicator.OpenBusyIndicator(true, DIAView.Common.Resources.Resource.ProjectDeleting, AnimationTypes.Ball);
                     // A group with no parent group, such as the root, is never removed from the
@@ -608,7 +607,7 @@ namespace DVStudio.ViewModel
                 {
                     try
                     {
-                        using (new PerformanceTrace("变量组重命名:" + parentPath + OldCaption + "->" + parentPath + Caption))
+                        using (new DIAView.Common.Log.PerformanceTrace("变量组重命名:" + parentPath + OldCaption + "->" + parentPath + Caption))
                         {
                             winViewmodel.CrossRefListView.RenameVariableGroup(parentPath + OldCaption, parentPath + Caption);
                         }

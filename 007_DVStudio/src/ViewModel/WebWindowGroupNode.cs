@@ -1,6 +1,4 @@
-using LantaDex.RENNOTIX.TB.Properties;
 using Newtonsoft.Json;
-using SCADA.RTDB.Framework.CommandHandle;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,9 +12,6 @@ using System.Windows.Media.Imaging;
 using Delta.Windows.ControlCommon;
 using DiaView.MainFrame.Interface;
 using LantaDex.HMI.Core.Common;
-using DiaView.PropertyGrid.Extend.CommonTypeConverter;
-using DVStudio.Interfaces;
-using DVStudio.Module.HmiWindowServer;
 using SCADA.RTDB.Framework.Configuration;
 using LantaDex.HMI.WebDesigner.View;
 using DVStudio.View;

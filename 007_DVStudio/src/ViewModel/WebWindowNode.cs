@@ -19,7 +19,6 @@ namespace DVStudio.ViewModel
     using SCADA.HMI.Windows.HMIWindows;
     using System.Windows;
     using LantaDex.HMI.Core.Common;
-    using LantaDex.HMI.WebDesigner.Sheet;
     using LantaDex.HMI.WebDesigner.ViewModel;
     using Delta.Windows.ControlCommon;
     using Control = System.Windows.Controls.Control;

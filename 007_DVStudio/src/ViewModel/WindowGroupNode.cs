@@ -17,7 +17,6 @@ using LantaDex.HMI.WebDesigner.WebHMI;
 using LantaDex.HMI.WindowTemplate.View;
 using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.Config.Language.ViewModel;
-using DIAView.Common.Extensions;
 using DIAView.Common.Helpers;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
@@ -29,7 +28,6 @@ using SCADA.HMI.Windows.HMIFaceplate;
 using SCADA.HMI.Windows.HMIFaceplate.Data;
 using SCADA.HMI.Windows.HMIWindows;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.DataType.KEPServer.AdvanceArrayDataType;
 using SCADA.RTDB.Model.HMI;
 using SCADA.RTDB.Model.WebHMI;
 using SCADA.RTDB.Storage.XML;
@@ -1178,7 +1176,7 @@ namespace DVStudio.ViewModel
             pro.SaveProjectConfiguration();
 
             // The project is saved first, then closed and reopened from its project file.
-            mainViewModel.CloseOldAndOpenNew(pro.GetProjectFile());
+            mainViewModel.CloseOldAndOpenNew(pro.GetProjectFile(), false, string.Empty, 0);
 
             MessageBoxShow.Information("WPF工程转换Web工程完毕！");
         }

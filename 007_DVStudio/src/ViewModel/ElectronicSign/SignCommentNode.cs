@@ -2,7 +2,6 @@ using System.IO;
 using DIAView.Common.Service;
 using DIAView.ElectronicSignature.Repository;
 using DiaView.MainFrame.Interface;
-using DiaView.MainFrame.Interface.Common;
 using LantaDex.RTDB.Config.ElectronicSign.View;
 using LantaDex.RTDB.Config.ElectronicSign.ViewModel;
 using DVStudio.Resources;

@@ -3,15 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using LantaDex.HMI.Core.Common;
-using LantaDex.RTDB.Config.Variable.Utils;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.Variable.View;
-using LantaDex.RTDB.Service;
-using SCADA.RTDB.Model.StorageHistoryData;
 using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.HDA;
 using SCADA.RTDB.Model.Variable;
-using SCADA.RTDB.Model.LogUnit;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.StructVariable;
 

@@ -1,12 +1,10 @@
 using Delta.Windows.ControlCommon;
-using LantaDex.IOC.SXK.Command;
 using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.Config.Struct.View;
 using LantaDex.RTDB.Config.Struct.ViewModel;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using DIAView.Common.Project;
 using DIAView.DIAStudio.Interaction.TagFile;
-using DIAView.Deploy.POPSL;
 using LantaDex.HMI.Core.Common;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.StructVariable;
@@ -203,8 +201,8 @@ namespace DVStudio.ViewModel.Struct
             }
         }
         /// <summary>
-        /// Maps a tag file type name, ignoring case, to an element kind. "BOOL" becomes Discrete
-        /// with "False". Names starting with "STRING", "WSTRING" or "TIME" become String; "WSTRING"
+        /// Maps a tag file type name, ignoring case, to an element kind. "BOOL" becomes Digital
+        /// with "False". Names starting with "STRING", "WSTRING" or "TIME" become Text; "WSTRING"
         /// needs its own check because it does not start with "STRING". Everything else becomes
         /// Analog in 0..10000 with "0", e.g. "int".
         /// </summary>
@@ -217,7 +215,7 @@ namespace DVStudio.ViewModel.Struct
                 structVariableElement = new StructVariableElement()
                 {
                     Name = name,
-                    VariableType = SCADA.RTDB.Model.Variable.VarType.Discrete,
+                    VariableType = SCADA.RTDB.Model.Variable.VarType.Digital,
                     InitValue = "False"
                 };
             }
@@ -226,7 +224,7 @@ namespace DVStudio.ViewModel.Struct
                 structVariableElement = new StructVariableElement()
                 {
                     Name = name,
-                    VariableType = SCADA.RTDB.Model.Variable.VarType.String
+                    VariableType = SCADA.RTDB.Model.Variable.VarType.Text
                 };
             }
             else
@@ -306,7 +304,7 @@ namespace DVStudio.ViewModel.Struct
                 IsExpanded = true;
                 // The copy is registered as a variable type only when the source type has at least
                 // one element in the repository model, and only if its name is not already a key.
-                var group = _structVariableTypeApplet.Repository.Model as StructVariableTypeGroup;
+                var group = _structVariableTypeApplet.Repository.Model as StructVariableTypeCollection;
                 if (group != null)
                 {
                     foreach (var item in group.StructVariableTypes)

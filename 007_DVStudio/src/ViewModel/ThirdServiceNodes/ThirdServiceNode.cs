@@ -1,5 +1,4 @@
 using DiaView.MainFrame.Interface;
-using DiaView.ThirdService;
 using DVStudio.Resources;
 
 namespace DVStudio.ViewModel.ThirdServiceNodes

@@ -3,9 +3,9 @@ using System.Windows;
 
 using DiaView.MainFrame.Interface;
 using LantaDex.RTDB.Config.Remoting.WebAPI.View;
-using LantaDex.RTDB.Config.Remoting.WebAPI.ViewModel;
 using DVStudio.Resources;
 using SCADA.RTDB.Framework;
+using LantaDex.RTDB.Config.ProjectConfig.ViewModel;
 
 namespace DVStudio.ViewModel.ThirdServiceNodes
 {
@@ -35,7 +35,7 @@ namespace DVStudio.ViewModel.ThirdServiceNodes
         /// </summary>
         public override object CreateView()
         {
-            WebAPIConfigurationView view = new WebAPIConfigurationView(new WebApiConfiguration(ProjectManager.CreateInstance().CurrentProject));
+            WebAPIConfigurationView view = new WebAPIConfigurationView(new WebAPIConfigViewModel(ProjectManager.CreateInstance().CurrentProject), ProjectManager.CreateInstance().CurrentProject);
             return view;
         }
 

@@ -8,8 +8,9 @@ using System.Windows.Input;
 using LantaDex.RTDB.Config.Common;
 using DVStudio.Resources;
 using SCADA.HMI.Windows.Common;
-
 using Delta.Windows.ControlCommon;
+
+using DVStudio.WindowSearchAndReplace.WindowControl.Command;
 namespace DVStudio.ViewModel.Wizard
 {
     /// <summary>

@@ -4,6 +4,7 @@ using DVStudio.WindowSearchAndReplace.Implement;
 using DVStudio.WindowSearchAndReplace.Interface;
 using DVStudio.WindowSearchAndReplace.WindowControl;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
+using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 
 namespace DVStudio.WindowSearchAndReplace.Generic
 {

@@ -2,7 +2,6 @@ using LantaDex.HMI.Core.Common;
 using DIAView.Common.CrossReferenceModel.Common;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.CrossReferenceModel.ScriptHelper;
-using LantaDex.IOC.KJ;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -11,6 +10,7 @@ using System.Text.RegularExpressions;
 using DVStudio.WindowSearchAndReplace.WindowControl;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using CrossRefHelper = DIAView.Common.CrossReferenceModel.Common.Helper;
+using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 
 namespace DVStudio.WindowSearchAndReplace.Helper
 {
@@ -606,7 +606,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
             if (crossRefModel.ModelInfo.TypeInfo.DisplayType.StartsWith("Control"))
             {
                 string iconLink = null;
-                IconResource.ImagePathDictionary.TryGetValue("Control", out iconLink);
+                LantaDex.RTDB.Config.CrossReferenceView.ViewModel.IconResource.ImagePathDictionary.TryGetValue("Control", out iconLink);
                 return new SearchResultTreeNode
                 {
                     Name = crossRefModel.ModelInfo.TypeInfo.DisplayName,

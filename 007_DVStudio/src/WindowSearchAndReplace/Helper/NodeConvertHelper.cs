@@ -3,6 +3,7 @@ using DIAView.Common.CrossReferenceModel.Model;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using System.Collections.Generic;
 using System.Linq;
+using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 
 
 namespace DVStudio.WindowSearchAndReplace.Helper

@@ -171,7 +171,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="element"></param>
         /// <param name="xPath"></param>
         /// <returns></returns>
-        public static string GetAttributeValue(XmlNode element, string xPath)
+        public static string GetAttributeValue(this XmlNode element, string xPath)
         {
             // A missing node and an XPath error both return an empty string, so callers cannot
             // tell them apart from an empty attribute.
@@ -200,7 +200,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="element"></param>
         /// <param name="xPath"></param>
         /// <param name="value"></param>
-        public static void SetAttributeValue(XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
+        public static void SetAttributeValue(this XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
         {
             try
             {
@@ -238,7 +238,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="element"></param>
         /// <param name="xPath">只能是复合属性名称，比如@xdfx.@x</param>
         /// <param name="value"></param>
-        public static void SetAttributeValueByComplexAttributeName(XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
+        public static void SetAttributeValueByComplexAttributeName(this XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
         {
             // The path is split on '.', for example "@xdfx.@x".
             var strArray = xPath.Split('.');
@@ -269,7 +269,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="element"></param>
         /// <param name="xPath"></param>
         /// <param name="value"></param>
-        public static void SetAttributeValueControlName(XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
+        public static void SetAttributeValueControlName(this XmlNode element, string xPath, string value, ReplaceInfoModel replaceInfo = null)
         {
             try
             {
@@ -303,7 +303,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="node"></param>
         /// <param name="xPath"></param>
         /// <returns></returns>
-        public static List<XmlNode> GetChildrenXmlNodes(XmlNode node, string xPath, XmlNamespaceManager xnm = null)
+        public static List<XmlNode> GetChildrenXmlNodes(this XmlNode node, string xPath = null, XmlNamespaceManager xnm = null)
         {
             List<XmlNode> xmlNodes = new List<XmlNode>();
             // An empty path returns all direct children, including text and comment nodes.
@@ -455,7 +455,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// </summary>
         /// <param name="jsonStr"></param>
         /// <returns></returns>
-        public static JToken DeserializeJSON(string jsonStr)
+        public static JToken DeserializeJSON(this string jsonStr)
         {
             // Malformed or null input returns null instead of throwing.
             try
@@ -492,7 +492,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         /// <param name="json"></param>
         /// <param name="key"></param>
         /// <returns></returns>
-        public static string GetJSAttributeValue(JToken json, string key)
+        public static string GetJSAttributeValue(this JToken json, string key)
         {
             try
             {

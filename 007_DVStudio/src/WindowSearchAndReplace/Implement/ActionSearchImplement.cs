@@ -8,7 +8,6 @@ using SCADA.HMI.Windows.HMIActions;
 using SCADA.HMI.Windows.HMIFaceplate;
 using SCADA.HMI.Windows.HMIWindows;
 using SCADA.HMI.Windows.HMIWindows.WindowFunction;
-using SCADA.HMI.Windows.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;

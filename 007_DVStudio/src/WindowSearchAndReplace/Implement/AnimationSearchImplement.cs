@@ -1,12 +1,8 @@
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
-using LantaDex.HMI.AnimationEditor.Animations;
 using LantaDex.HMI.Core.Common;
 using LantaDex.HMI.Core.HMI.Animation;
-using LantaDex.HMI.Core.HMI.BasicElement.HMISources;
 using LantaDex.HMI.Core.HMI.Core;
-using LantaDex.HMI.Core.HMI.Scripts;
-using LantaDex.HMI.Core.Utilities;
 using DVStudio.Properties;
 using DVStudio.Resources;
 using DVStudio.WindowSearchAndReplace.Helper;
@@ -14,7 +10,6 @@ using DVStudio.WindowSearchAndReplace.Interface.Window.Search;
 using SCADA.HMI.Windows.HMIAnimations;
 using SCADA.HMI.Windows.HMIFaceplate;
 using SCADA.HMI.Windows.HMIFaceplate.Animation;
-using SCADA.HMI.Windows.HMIGraphs;
 using SCADA.HMI.Windows.HMIGroups;
 using SCADA.HMI.Windows.HMIWindows;
 using System;
@@ -625,12 +620,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement
 
         public CrossRefModel SearchVariable(XmlDocument document)
         {
-            return SearchVariable(document);
+            return Search(document);
         }
 
         public CrossRefModel SearchVariable(HMIPanel hmiPanel)
         {
-            return SearchVariable(hmiPanel);
+            return Search(hmiPanel);
         }
     }
 }

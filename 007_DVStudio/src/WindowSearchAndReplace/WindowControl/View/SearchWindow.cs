@@ -1,23 +1,8 @@
 #region Using Directives
 
-using DiaView.Common;
-using DiaView.Common.Controls;
-using DiaView.Common.QuickSkin;
-using DiaView.PropertyGrid.Extend.UndoManage;
-using LantaDex.RTDB.Config.HMI.Window.UIControler;
 using LantaDex.RTDB.Config.VariableBrowser.View;
 using LantaDex.RTDB.Config.VariableBrowser.ViewModel;
-using LantaDex.RTDB.Control.Models;
-using DIAView.Common.FrameDialog;
-using DIAViewHMI.Common.Core;
-using DVStudio.Common;
-using DVStudio.Common.Localization;
-using DVStudio.Extension.Common.VariableSharemanager.Manager;
-using DVStudio.RTDB.HDA.WPFTool;
-using DVStudio.WindowProperty.IO.Common;
-using DVStudio.WindowSearchAndReplace.Extend;
 using DVStudio.WindowSearchAndReplace.WindowControl.ViewModel;
-using SCADA.AdvancedControl.Controls.NewAdvancedTextBox;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.StorageHistoryData;
 using System;
@@ -29,7 +14,6 @@ using System.Windows.Threading;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
-using LantaDex.RTDB.Config.Widgets.RTDB;
 using System.Windows.Controls;
 using Pic = System.Windows.Controls.Image;
 

@@ -7,33 +7,26 @@ using DIAView.Common;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
 using DiaView.MainFrame.Interface.Resources;
-using SCADA.HMI.Design.MainFrame;
 using SCADA.HMI.Windows;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.System;
 using SCADA.RTDB.Model.User;
 using SCADA.RTDB.Model.Variable;
 using SCADA.RTDB.Model.StructVariable;
 using System.Windows.Input;
 using DVStudio.WindowSearchAndReplace.WindowControl.View;
 using DVStudio.WindowSearchAndReplace.Helper;
-using SCADA.RTDB.Logger;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using DVStudio.WindowSearchAndReplace.Interface;
 using DVStudio.WindowSearchAndReplace.Implement;
-using SCADA.RTDB.Model.IO.FrameKernal;
-using SCADA.RTDB.Model.HistoryAlarm;
-using SCADA.RTDB.Model.Scripts;
-using DIAView.Common.Interaction;
 using DVStudio.WindowSearchAndReplace.Generic;
 using DiaView.MainFrame.Interface;
 using System.Windows.Threading;
-using SCADA.RTDB.Model.IO;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
-
 using DIAView.Common.CrossReferenceModel.ScriptHelper;
+
 using System.Xaml;
+using DVStudio.WindowSearchAndReplace.WindowControl.Command;
 
 namespace DVStudio.WindowSearchAndReplace.WindowControl.ViewModel
 {

@@ -4,20 +4,17 @@ using System.Linq;
 using System.Windows;
 using DIAView.Common;
 using DIAView.Common.Project;
-using SCADA.HMI.Design.MainFrame;
 using SCADA.HMI.Windows;
 using SCADA.RTDB.Framework;
-using SCADA.RTDB.Model.IO;
-using SCADA.RTDB.Model.Script;
-using SCADA.RTDB.Model.System;
 using SCADA.RTDB.Model.Variable;
 using System.Windows.Input;
 using DVStudio.WindowSearchAndReplace.Helper;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using DVStudio.WindowSearchAndReplace.WindowControl.View;
 using DVStudio.WindowSearchAndReplace.Generic;
-
 using DIAView.Common.CrossReferenceModel;
+
+using DVStudio.WindowSearchAndReplace.WindowControl.Command;
 
 
 

@@ -8,7 +8,6 @@ using LantaDex.HMI.Charts.ViewModel;
 using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.RENNOTIX.TB.TrendChart;
 using LantaDex.ReportComponent.Linq;
-using DVStudio.Dialog;
 using DVStudio.Resources;
 using DVStudio.WindowSearchAndReplace.Helper;
 using DVStudio.WindowSearchAndReplace.Interface.Window.Replace;
@@ -20,6 +19,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml;
+using LantaDex.HMI.Core.HMI.Animation;
 
 namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
 {
@@ -582,10 +582,10 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     case "HMIExtensionChart":
                         {
                             string propertyName = crossRefModel.Name.Split('@').FirstOrDefault();
-                            // The axis configuration is used as a BasicAxisModel. The path
+                            // The axis configuration is used as a AxisModel. The path
                             // segments are "XAxis" and "YAxis", while the properties read are
                             // XAxisType and YAxisType.
-                            var xAxis = (element as HMIExtensionChart).XAxisType.AxisConfig as BasicAxisModel;
+                            var xAxis = (element as HMIExtensionChart).XAxisType.AxisConfig as AxisModel;
                             if ((element.NamePath + ".XAxis").Equals(crossRefModel.ModelInfo.ParentAbsolutePath + "." + propertyName, StringComparison.OrdinalIgnoreCase))
                             {
                                 foreach (CrossRefModel childCrossRefModel in crossRefModel.Children)
@@ -598,7 +598,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                                 }
                             }
 
-                            var yAxis = (element as HMIExtensionChart).YAxisType.AxisConfig as BasicAxisModel;
+                            var yAxis = (element as HMIExtensionChart).YAxisType.AxisConfig as AxisModel;
                             if ((element.NamePath + ".YAxis").Equals(crossRefModel.ModelInfo.ParentAbsolutePath + "." + propertyName, StringComparison.OrdinalIgnoreCase))
                             {
                                 foreach (CrossRefModel childCrossRefModel in crossRefModel.Children)

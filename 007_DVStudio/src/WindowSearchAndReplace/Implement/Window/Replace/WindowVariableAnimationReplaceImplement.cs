@@ -11,11 +11,11 @@ using SCADA.HMI.Windows.HMIAnimations;
 using SCADA.HMI.Windows.HMIFaceplate;
 using DVStudio.WindowSearchAndReplace.WindowControl.ViewModel;
 using SCADA.HMI.Windows.HMIFaceplate.Animation;
-using SCADA.HMI.Windows.Faceplate;
 using System.Collections.Generic;
 using SCADA.HMI.Windows.HMIWindows;
 using SCADA.RTDB.Model.StructVariable;
 using SCADA.HMI.Windows.HMIGroups;
+using LantaDex.HMI.Core.HMI.Animation;
 
 namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
 {

@@ -1,6 +1,5 @@
 using LantaDex.HMI.Core.HMI.Core;
 using DVStudio.WindowSearchAndReplace.Helper;
-using SCADA.RTDB.ConfigMachine.EngineeringTransaction;
 using SCADA.HMI.Windows.HMIWindows;
 using System;
 using System.Collections.Generic;

@@ -16,7 +16,6 @@ using LantaDex.HMI.Core.HMI.Animation;
 using SCADA.HMI.Windows.HMIAnimations;
 using System.Xml;
 using System.Windows;
-using LantaDex.RTDB.Config.RtdbConfig;
 using System.Reflection.Emit;
 using LantaDex.HMI.Core.Common;
 using TypeInfo = DIAView.Common.CrossReferenceModel.Model.TypeInfo;
@@ -827,10 +826,10 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
 
                             break;
                         case "HMIExtensionChart":
-                            // The axis config must be a BasicAxisModel or a subclass of it.
+                            // The axis config must be a AxisModel or a subclass of it.
                             // Otherwise 'as' gives null, and GetControlPropertyValue cannot start
                             // from a null object.
-                            var xExtensionChart = (child as LantaDex.HMI.Charts.HMIExtensionChart).XAxisType.AxisConfig as LantaDex.HMI.Charts.Extension.Model.BasicAxisModel;
+                            var xExtensionChart = (child as LantaDex.HMI.Charts.HMIExtensionChart).XAxisType.AxisConfig as LantaDex.HMI.Charts.Extension.Model.AxisModel;
                             //数值轴
                             CrossRefModel ExtensionChartNumXAxisModel = new CrossRefModel
                             {
@@ -856,7 +855,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                             SetelEmentCrossRefModel(ref controlCrossRefModel, "HMIExtensionChart");
                             controlCrossRefModel.Children.Add(ExtensionChartNumXAxisModel);
 
-                            var yExtensionChart = (child as LantaDex.HMI.Charts.HMIExtensionChart).YAxisType.AxisConfig as LantaDex.HMI.Charts.Extension.Model.BasicAxisModel;
+                            var yExtensionChart = (child as LantaDex.HMI.Charts.HMIExtensionChart).YAxisType.AxisConfig as LantaDex.HMI.Charts.Extension.Model.AxisModel;
                             CrossRefModel ExtensionChartNumYAxisModel = new CrossRefModel
                             {
                                 Name = "YAxis" + "@MTL",

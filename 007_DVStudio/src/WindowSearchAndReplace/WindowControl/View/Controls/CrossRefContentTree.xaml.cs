@@ -4,7 +4,6 @@ using LantaDex.HMI.Core.Common;
 using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.RTDB.HDA;
-using DVStudio.WindowProperty.RecipeProperty.RecipeLoadWindows;
 using DVStudio.WindowSearchAndReplace.WindowControl.Model;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.HMI;
@@ -17,6 +16,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 #endregion
 
 
