@@ -39,7 +39,6 @@ namespace SCADA.RTDB.Framework
             { "HMI", typeof(SCADA.RTDB.Model.HMI.HMIApplet) },
             { "WebHMI", typeof(SCADA.RTDB.Model.WebHMI.WebHMIApplet) },
             { "Report", typeof(SCADA.RTDB.Model.Report.ReportApplet) },
-            { "IO", typeof(DIAView.IO.FrameRun.IOServerApplet) },
             { "RemotingServer", typeof(SCADA.RTDB.Model.Remoting.RemotingServerApplet) },
             { "MqttDataReportApplet", typeof(SCADA.RTDB.Model.Remoting.MQTT.MqttDataReportApplet) },
             { "RtspVideo", typeof(SCADA.RTDB.Model.RtspVideo.RtspVideoApplet) },
