@@ -1938,6 +1938,456 @@ namespace DVStudio.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Toolbox.
+        /// </summary>
+        public static string ToolboxWindowHeader {
+            get {
+                return ResourceManager.GetString("ToolboxWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gallery.
+        /// </summary>
+        public static string GraphicWindowHeader {
+            get {
+                return ResourceManager.GetString("GraphicWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Project.
+        /// </summary>
+        public static string SolutionWindowHeader {
+            get {
+                return ResourceManager.GetString("SolutionWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Element browser.
+        /// </summary>
+        public static string HmiBrowserWindowHeader {
+            get {
+                return ResourceManager.GetString("HmiBrowserWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Extended properties.
+        /// </summary>
+        public static string ExtendPropertyWindowHeader {
+            get {
+                return ResourceManager.GetString("ExtendPropertyWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Events.
+        /// </summary>
+        public static string EventWindowHeader {
+            get {
+                return ResourceManager.GetString("EventWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Animations.
+        /// </summary>
+        public static string AnimationWindowHeader {
+            get {
+                return ResourceManager.GetString("AnimationWindowHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output.
+        /// </summary>
+        public static string OutputHeader {
+            get {
+                return ResourceManager.GetString("OutputHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to File.
+        /// </summary>
+        public static string RibbonFileTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonFileTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Home.
+        /// </summary>
+        public static string RibbonHomeTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonHomeTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View.
+        /// </summary>
+        public static string RibbonViewTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonViewTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Web page.
+        /// </summary>
+        public static string RibbonWebTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonWebTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report.
+        /// </summary>
+        public static string RibbonReportTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonReportTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Help.
+        /// </summary>
+        public static string RibbonHelpTabHeader {
+            get {
+                return ResourceManager.GetString("RibbonHelpTabHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Back.
+        /// </summary>
+        public static string RibbonBackBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonBackBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New.
+        /// </summary>
+        public static string RibbonNewProjectBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonNewProjectBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Close.
+        /// </summary>
+        public static string RibbonCloseProjectBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonCloseProjectBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade dongle key.
+        /// </summary>
+        public static string RibbonUpgradeDongleKeyBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonUpgradeDongleKeyBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save all.
+        /// </summary>
+        public static string RibbonSaveAllBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSaveAllBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Run.
+        /// </summary>
+        public static string RibbonRunBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonRunBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Auto save.
+        /// </summary>
+        public static string RibbonAutoSaveBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAutoSaveBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pan.
+        /// </summary>
+        public static string RibbonPanBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonPanBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ruler.
+        /// </summary>
+        public static string RibbonRulerChkLabel {
+            get {
+                return ResourceManager.GetString("RibbonRulerChkLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Snap.
+        /// </summary>
+        public static string RibbonSnapChkLabel {
+            get {
+                return ResourceManager.GetString("RibbonSnapChkLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full screen.
+        /// </summary>
+        public static string RibbonFullScreenBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonFullScreenBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save layout.
+        /// </summary>
+        public static string RibbonSaveLayoutBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSaveLayoutBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reset layout.
+        /// </summary>
+        public static string RibbonResetLayoutBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonResetLayoutBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Download templates.
+        /// </summary>
+        public static string RibbonDownloadTemplatesBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonDownloadTemplatesBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Support.
+        /// </summary>
+        public static string RibbonSupportBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSupportBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Learning.
+        /// </summary>
+        public static string RibbonLearningBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonLearningBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Revision history.
+        /// </summary>
+        public static string RibbonRevisionHistoryBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonRevisionHistoryBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Online.
+        /// </summary>
+        public static string RibbonOnlineMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonOnlineMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Basic.
+        /// </summary>
+        public static string ToolboxBasicHeader {
+            get {
+                return ResourceManager.GetString("ToolboxBasicHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Window.
+        /// </summary>
+        public static string ToolboxWindowGroupHeader {
+            get {
+                return ResourceManager.GetString("ToolboxWindowGroupHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Extend.
+        /// </summary>
+        public static string ToolboxExtendHeader {
+            get {
+                return ResourceManager.GetString("ToolboxExtendHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mobile.
+        /// </summary>
+        public static string ToolboxMobileHeader {
+            get {
+                return ResourceManager.GetString("ToolboxMobileHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Quick.
+        /// </summary>
+        public static string ToolboxQuickHeader {
+            get {
+                return ResourceManager.GetString("ToolboxQuickHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reports.
+        /// </summary>
+        public static string ReportGroupNodeCaption {
+            get {
+                return ResourceManager.GetString("ReportGroupNodeCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New report.
+        /// </summary>
+        public static string ReportGroupNodeNew {
+            get {
+                return ResourceManager.GetString("ReportGroupNodeNew", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New device.
+        /// </summary>
+        public static string IoDataExchangerNodeNew {
+            get {
+                return ResourceManager.GetString("IoDataExchangerNodeNew", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exit full screen.
+        /// </summary>
+        public static string FullScreenModeBarExit {
+            get {
+                return ResourceManager.GetString("FullScreenModeBarExit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        public static string ButtonOK {
+            get {
+                return ResourceManager.GetString("ButtonOK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        public static string ButtonCancel {
+            get {
+                return ResourceManager.GetString("ButtonCancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string ButtonSave {
+            get {
+                return ResourceManager.GetString("ButtonSave", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Find.
+        /// </summary>
+        public static string ReplaceWindowFind {
+            get {
+                return ResourceManager.GetString("ReplaceWindowFind", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Search.
+        /// </summary>
+        public static string ReplaceWindowSearch {
+            get {
+                return ResourceManager.GetString("ReplaceWindowSearch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Replace.
+        /// </summary>
+        public static string ReplaceWindowReplace {
+            get {
+                return ResourceManager.GetString("ReplaceWindowReplace", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Type.
+        /// </summary>
+        public static string ReplaceWindowType {
+            get {
+                return ResourceManager.GetString("ReplaceWindowType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Match case.
+        /// </summary>
+        public static string ReplaceWindowMatchCase {
+            get {
+                return ResourceManager.GetString("ReplaceWindowMatchCase", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Match whole word.
+        /// </summary>
+        public static string ReplaceWindowMatchWholeWord {
+            get {
+                return ResourceManager.GetString("ReplaceWindowMatchWholeWord", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Save as template.
         /// </summary>
         public static string SaveAsTemplate {

@@ -19,7 +19,7 @@ namespace DVStudio.View
             WindowStartupLocation = WindowStartupLocation.Manual;
             Top = 0;
             Loaded += (s, e) => Left = (SystemParameters.PrimaryScreenWidth - ActualWidth) / 2;
-            var exit = new Button { Content = "Exit full screen", Padding = new Thickness(8, 2, 8, 2), Command = MainWindow.FullScreenModeCommand };
+            var exit = new Button { Content = DVStudio.Resources.Resource.FullScreenModeBarExit, Padding = new Thickness(8, 2, 8, 2), Command = MainWindow.FullScreenModeCommand };
             Activated += (s, e) => exit.CommandTarget = Owner;
             Content = exit;
         }

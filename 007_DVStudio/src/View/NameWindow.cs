@@ -25,9 +25,9 @@ namespace DVStudio.View
             Owner = Application.Current?.MainWindow;
             _nameBox = new TextBox { Text = defaultName, Margin = new Thickness(4) };
             _message = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Margin = new Thickness(4), TextWrapping = TextWrapping.Wrap };
-            var ok = new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(4), IsDefault = true };
+            var ok = new Button { Content = DVStudio.Resources.Resource.ButtonOK, MinWidth = 75, Margin = new Thickness(4), IsDefault = true };
             ok.Click += OnOk;
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, Margin = new Thickness(4), IsCancel = true };
+            var cancel = new Button { Content = DVStudio.Resources.Resource.ButtonCancel, MinWidth = 75, Margin = new Thickness(4), IsCancel = true };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             buttons.Children.Add(ok);
             buttons.Children.Add(cancel);

@@ -34,7 +34,7 @@ namespace DVStudio.ViewModel
             {
                 new MenuItem
                 {
-                    Header = "New device",
+                    Header = Resource.IoDataExchangerNodeNew,
                     Command = new DelegateCommand<object>(param => AddDevice()),
                     Icon = new Image { Source = BitmapToBitmapImage(Resource.add), Width = 16, Height = 16 }
                 },

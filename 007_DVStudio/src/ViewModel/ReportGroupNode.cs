@@ -30,14 +30,14 @@ namespace DVStudio.ViewModel
         public ReportGroupNode(ITreeNode parent)
         {
             Parent = parent;
-            _caption = "Reports";
+            _caption = Resource.ReportGroupNodeCaption;
             NodePath = TemplateFolder;
             Image = BitmapToBitmapImage(Resource.Folder);
             ContextItems = new ObservableCollection<Control>
             {
                 new MenuItem
                 {
-                    Header = "New report",
+                    Header = Resource.ReportGroupNodeNew,
                     Command = new DelegateCommand<object>(param => AddReport()),
                     Icon = new Image { Source = BitmapToBitmapImage(Resource.add), Width = 16, Height = 16 }
                 },

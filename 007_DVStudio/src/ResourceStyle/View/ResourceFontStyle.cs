@@ -13,7 +13,7 @@ namespace DVStudio.ResourceStyle.View
         {
             DataContext = viewModel;
             var grid = new DataGrid { ItemsSource = viewModel.FontStyles, CanUserAddRows = false, CanUserDeleteRows = false };
-            var save = new Button { Content = "Save", MinWidth = 75, Margin = new Thickness(4), HorizontalAlignment = HorizontalAlignment.Left };
+            var save = new Button { Content = DVStudio.Resources.Resource.ButtonSave, MinWidth = 75, Margin = new Thickness(4), HorizontalAlignment = HorizontalAlignment.Left };
             save.Click += (s, e) => viewModel.Save();
             var panel = new DockPanel();
             DockPanel.SetDock(save, Dock.Top);
