@@ -434,6 +434,8 @@ namespace Delta.Windows.Tools.Controls
                         Owner = Window.GetWindow(this),
                         Content = element
                     };
+                    // The window is no child of the manager: the element keeps the manager's data.
+                    window.SetBinding(DataContextProperty, new System.Windows.Data.Binding("DataContext") { Source = this });
                     window.Closing += (s, e) =>
                     {
                         // Closed by the user: the window is hidden, not lost.
