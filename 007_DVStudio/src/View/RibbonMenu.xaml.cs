@@ -1,5 +1,6 @@
 using Delta.Windows.Tools.Controls;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.HMI.Designer.Common;
 using DVStudio.Resources;
 using DVStudio.ViewModel;
 using Newtonsoft.Json;
@@ -159,6 +160,32 @@ namespace DVStudio.View
 
         private void ribbon1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Pan: a drag on the window designer moves the view.
+        /// </summary>
+        private void PanBtn_Click(object sender, RoutedEventArgs e)
+        {
+            // Pan stays on until pressed again or a tool is picked from the toolbox.
+            DesignDefaultMode.CanPan = !DesignDefaultMode.CanPan;
+            PanBtn.IsSelected = DesignDefaultMode.CanPan;
+        }
+
+        /// <summary>
+        /// Ruler: shows the rulers of the window designer.
+        /// </summary>
+        private void RulerChk_Click(object sender, RoutedEventArgs e)
+        {
+            DesignDefaultMode.CanShowRuler = RulerChk.IsChecked == true;
+        }
+
+        /// <summary>
+        /// Snap: placed and moved elements snap to the grid.
+        /// </summary>
+        private void SnapChk_Click(object sender, RoutedEventArgs e)
+        {
+            DesignDefaultMode.IsSnapToGrid = SnapChk.IsChecked == true;
         }
 
         private string GetWebSite()

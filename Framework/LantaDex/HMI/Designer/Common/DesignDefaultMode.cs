@@ -67,13 +67,28 @@ namespace LantaDex.HMI.Designer.Common
         public static bool CanPan { get; set; }
 
         /// <summary>
-        /// Whether the rulers are shown.
+        /// Whether the rulers are shown (the open designers follow at once).
         /// </summary>
-        public static bool CanShowRuler { get; set; }
+        public static bool CanShowRuler
+        {
+            get { return _canShowRuler; }
+            set
+            {
+                _canShowRuler = value;
+                CanShowRulerChanged?.Invoke();
+            }
+        }
 
         /// <summary>
-        /// Whether placed elements snap to the grid.
+        /// Raised when CanShowRuler is set.
+        /// </summary>
+        public static event System.Action CanShowRulerChanged;
+
+        /// <summary>
+        /// Whether placed and moved elements snap to the grid.
         /// </summary>
         public static bool IsSnapToGrid { get; set; }
+
+        private static bool _canShowRuler;
     }
 }

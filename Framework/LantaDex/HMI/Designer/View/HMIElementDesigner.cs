@@ -68,6 +68,19 @@ namespace LantaDex.HMI.Designer.View
             HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
             VerticalScrollBarVisibility = ScrollBarVisibility.Auto
         };
+        private readonly DesignRuler _topRuler = new DesignRuler(true);
+        private readonly DesignRuler _leftRuler = new DesignRuler(false);
+
+        /// <summary>
+        /// The grid step (panel units) elements snap to.
+        /// </summary>
+        private const double GridSize = 10;
+
+        // A drag on the canvas: the element moved (none: the canvas pans), where it started, and
+        // the element's place (or the scroll offsets) then.
+        private HMIElement _dragElement;
+        private Point _dragStart;
+        private Point _dragFrom;
 
         public HMIElementDesigner()
         {
@@ -78,10 +91,37 @@ namespace LantaDex.HMI.Designer.View
             _surface.Children.Add(_panelHost);
             _surface.Children.Add(AdornerLayer);
             _scrollViewer.Content = _surface;
-            Content = _scrollViewer;
+            var layout = new Grid();
+            layout.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            layout.ColumnDefinitions.Add(new ColumnDefinition());
+            layout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            layout.RowDefinitions.Add(new RowDefinition());
+            Grid.SetColumn(_topRuler, 1);
+            Grid.SetRow(_leftRuler, 1);
+            Grid.SetRow(_scrollViewer, 1);
+            Grid.SetColumn(_scrollViewer, 1);
+            layout.Children.Add(_topRuler);
+            layout.Children.Add(_leftRuler);
+            layout.Children.Add(_scrollViewer);
+            Content = layout;
+            ShowRulers();
+            _scrollViewer.ScrollChanged += (s, e) =>
+            {
+                _topRuler.Update(_zoom.ScaleX, _scrollViewer.HorizontalOffset);
+                _leftRuler.Update(_zoom.ScaleY, _scrollViewer.VerticalOffset);
+            };
+            Loaded += (s, e) =>
+            {
+                DesignDefaultMode.CanShowRulerChanged -= ShowRulers;
+                DesignDefaultMode.CanShowRulerChanged += ShowRulers;
+                ShowRulers();
+            };
+            Unloaded += (s, e) => DesignDefaultMode.CanShowRulerChanged -= ShowRulers;
             Focusable = true;
             IsZoom = true;
             AdornerLayer.MouseLeftButtonDown += OnCanvasMouseLeftButtonDown;
+            AdornerLayer.MouseMove += OnCanvasMouseMove;
+            AdornerLayer.MouseLeftButtonUp += OnCanvasMouseLeftButtonUp;
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Copy, (s, e) => Copy(), (s, e) => e.CanExecute = SelectedObject is HMIElement && !(SelectedObject is HMIPanel)));
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, (s, e) => { Copy(); Delete(); }, (s, e) => e.CanExecute = SelectedObject is HMIElement && !(SelectedObject is HMIPanel)));
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, (s, e) => Paste(), (s, e) => e.CanExecute = ViewModel != null && ViewModel.CanPaste()));
@@ -313,6 +353,11 @@ namespace LantaDex.HMI.Designer.View
             {
                 return;
             }
+            if (DesignDefaultMode.CanPan)
+            {
+                StartDrag(null, e.GetPosition(_scrollViewer));
+                return;
+            }
             var point = e.GetPosition(ViewModel.DesignedPanel);
             var tool = DesignDefaultMode.DesignerEnum;
             HMIElement placed = null;
@@ -333,15 +378,91 @@ namespace LantaDex.HMI.Designer.View
             if (placed != null)
             {
                 placed.Name = UniqueName(string.IsNullOrEmpty(placed.Name) ? DefaultName(placed) : placed.Name);
-                placed.Left = point.X;
-                placed.Top = point.Y;
+                placed.Left = Snap(point.X);
+                placed.Top = Snap(point.Y);
                 Add(placed);
                 SelectedObject = placed;
                 AdornerLayer.OnModeChanged();
                 return;
             }
-            var hit = ViewModel.DesignedPanel.InputHitTest(point) as DependencyObject;
-            SelectedObject = TopElementAt(hit) ?? (object)ViewModel.DesignedPanel;
+            var hit = TopElementAt(ViewModel.DesignedPanel.InputHitTest(point) as DependencyObject);
+            SelectedObject = hit ?? (object)ViewModel.DesignedPanel;
+            if (hit != null)
+            {
+                StartDrag(hit, point);
+            }
+        }
+
+        /// <summary>
+        /// Starts a drag: of the element when one is given, else of the canvas (pan).
+        /// </summary>
+        private void StartDrag(HMIElement element, Point start)
+        {
+            _dragElement = element;
+            _dragStart = start;
+            _dragFrom = element == null ? new Point(_scrollViewer.HorizontalOffset, _scrollViewer.VerticalOffset) : new Point(element.Left, element.Top);
+            AdornerLayer.CaptureMouse();
+        }
+
+        private void OnCanvasMouseMove(object sender, MouseEventArgs e)
+        {
+            if (!AdornerLayer.IsMouseCaptured)
+            {
+                return;
+            }
+            if (_dragElement == null)
+            {
+                var at = e.GetPosition(_scrollViewer);
+                _scrollViewer.ScrollToHorizontalOffset(_dragFrom.X - (at.X - _dragStart.X));
+                _scrollViewer.ScrollToVerticalOffset(_dragFrom.Y - (at.Y - _dragStart.Y));
+                return;
+            }
+            var point = e.GetPosition(ViewModel.DesignedPanel);
+            if (point == _dragStart)
+            {
+                return;
+            }
+            _dragElement.Left = Snap(_dragFrom.X + point.X - _dragStart.X);
+            _dragElement.Top = Snap(_dragFrom.Y + point.Y - _dragStart.Y);
+            UpdateLayout();
+            AdornerLayer.ShowFrame(_dragElement, _surface);
+        }
+
+        /// <summary>
+        /// Ends a drag; a moved element is an undoable step, one dropped on another canvas (the
+        /// gallery) goes back to its place.
+        /// </summary>
+        private void OnCanvasMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (!AdornerLayer.IsMouseCaptured)
+            {
+                return;
+            }
+            AdornerLayer.ReleaseMouseCapture();
+            var element = _dragElement;
+            var from = _dragFrom;
+            var to = element == null ? from : new Point(element.Left, element.Top);
+            if (element == null || to == from)
+            {
+                return;
+            }
+            if (ViewModel.IsMouseInOtherCanvas)
+            {
+                element.Left = from.X;
+                element.Top = from.Y;
+                return;
+            }
+            ViewModel.Record(() => { element.Left = from.X; element.Top = from.Y; }, () => { element.Left = to.X; element.Top = to.Y; });
+        }
+
+        private static double Snap(double value)
+        {
+            return DesignDefaultMode.IsSnapToGrid ? Math.Round(value / GridSize) * GridSize : value;
+        }
+
+        private void ShowRulers()
+        {
+            _topRuler.Visibility = _leftRuler.Visibility = DesignDefaultMode.CanShowRuler ? Visibility.Visible : Visibility.Collapsed;
         }
 
         private static string DefaultName(HMIElement element)
