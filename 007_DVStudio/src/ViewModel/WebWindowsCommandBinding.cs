@@ -7,6 +7,8 @@ namespace DVStudio.ViewModel
     using System.Windows;
     using System.Windows.Data;
     using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Linq;
     using LantaDex.HMI.WebDesigner.ViewModel;
     using System.Windows.Threading;
 
@@ -93,6 +95,11 @@ namespace DVStudio.ViewModel
                 // ribbon.
                 if (webWindowRibbon != null)
                 {
+                    // The buttons' routed commands go to this control, which binds them.
+                    foreach (ButtonBase button in ((Panel)webWindowRibbon.Content).Children.OfType<ButtonBase>())
+                    {
+                        button.CommandTarget = this.webHmicontrol;
+                    }
                     webWindowRibbon.WebCreateProjectBtn.CommandTarget = this.model.StartPageObj;
                     webWindowRibbon.WebOpenProjectBtn.CommandTarget = this.model.StartPageObj;
                     webWindowRibbon.WebRulerChk.IsChecked = this.webHmicontrol.IsShowRuler;
