@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using LantaDex.ReportComponent;
 using LantaDex.ReportComponent.XlsIo;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -43,6 +44,38 @@ namespace LantaDex.Tests.ReportComponent
                 Assert.Equal(2, back.Rows.Count);
                 Assert.Equal("Fan", back.Rows[1]["Name"]);
                 Assert.Equal(42d, Convert.ToDouble(back.Rows[1]["Value"]));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Theory]
+        [InlineData(".xls", ExcelVersion.Xls)]
+        [InlineData(".xlsx", ExcelVersion.Excel2007)]
+        public void TableWithANullExportedAndImportedBackKeepsItsRowsAndNull(string extension, ExcelVersion version)
+        {
+            DataTable table = new DataTable("Line1");
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Value", typeof(double));
+            table.Rows.Add("Pump", 1.5);
+            table.Rows.Add("Fan", DBNull.Value);
+            table.Rows.Add("Valve", 3d);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+            try
+            {
+                DataSet ds = new DataSet();
+                ds.Tables.Add(table);
+                using (FileStream stream = new FileStream(path, FileMode.Create))
+                {
+                    new ExportExcelCommon(version).GetDataWorkBook(ds).Write(stream);
+                }
+
+                DataTable back = new ShreadSheetMainFuncs().ImportExcelToDataSet(path, sheetIndex: 0).Tables[0];
+                Assert.Equal(3, back.Rows.Count);
+                Assert.Equal(DBNull.Value, back.Rows[1]["Value"]);
+                Assert.Equal(3d, back.Rows[2]["Value"]);
             }
             finally
             {

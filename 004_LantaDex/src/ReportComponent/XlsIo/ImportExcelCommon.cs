@@ -157,9 +157,9 @@ namespace LantaDex.ReportComponent.XlsIo
                             {
                                 case CellType.String:
                                     // The "--" placeholder and empty text are stored as empty
-                                    // strings rather than left null.
+                                    // strings in a string column, as null in any other.
                                     if (cell.ToString() == "--" || string.IsNullOrEmpty(cell.StringCellValue))
-                                        dataRow[dataRowIndex] = string.Empty;
+                                        dataRow[dataRowIndex] = dataTable.Columns[dataRowIndex].DataType == typeof(string) ? (object)string.Empty : DBNull.Value;
                                     else
                                         dataRow[dataRowIndex] = cell.StringCellValue;
                                     break;
@@ -216,13 +216,9 @@ namespace LantaDex.ReportComponent.XlsIo
 
                 using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
+                    // An .xlsx workbook is read as it is: its 97-2003 copy would pad the sheet
+                    // with blank rows.
                     workbook = WorkbookFactory.Create(fs);
-                    // XSSF workbooks go through ConvertXlsToXlsx with the 97-2003 setting before
-                    // any sheet is read. This runs while the file stream is still open.
-                    if (workbook is XSSFWorkbook)
-                    {
-                        workbook = ReportComponent.Commands.CommandHelper.ConvertXlsToXlsx(workbook, ExcelVersion.Excel97to2003);
-                    }
                 }
                 var sheetCount = workbook.NumberOfSheets;
 
@@ -267,10 +263,6 @@ namespace LantaDex.ReportComponent.XlsIo
                 using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
                     workbook = WorkbookFactory.Create(fs);
-                    if (workbook is XSSFWorkbook)
-                    {
-                        workbook = ReportComponent.Commands.CommandHelper.ConvertXlsToXlsx(workbook, ExcelVersion.Excel97to2003);
-                    }
                 }
                 var sheetCount = workbook.NumberOfSheets;
 
