@@ -24,7 +24,7 @@ namespace LantaDex.HMI.Report.Implement
                 // their new values.
                 try
                 {
-                    DataTable dt = new CsvReader(fileName).ReadIntoDataTable();
+                    DataTable dt = GridModelCvsExportExtension.ImportFromCSV(fileName);
                     if (dt == null || dt.Rows.Count == 0)
                     {
                         return;
