@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Delta.Windows.ControlCommon;
+using LantaDex.ReportComponent.GridControl;
 using LantaDex.ReportComponent.GridPrint;
 
 namespace LantaDex.ReportComponent
@@ -50,6 +51,13 @@ namespace LantaDex.ReportComponent
             CurrentZoom = 100;
             IsShowResetRangeBtn = true;
             IsShowSaveTemplateBtn = true;
+            // The runtime's callers give the paginator the sheet's centring; the preview keeps it.
+            NpoiPaginator npoi = printPaginator as NpoiPaginator;
+            if (npoi != null)
+            {
+                IsHorizontalCenter = npoi.IsHorizontalCenter;
+                IsVerticalCenter = npoi.IsVerticalCenter;
+            }
         }
 
         /// <summary>Raised when the paginator is being built.</summary>
@@ -213,14 +221,35 @@ namespace LantaDex.ReportComponent
             }
         }
 
+        /// <summary>
+        /// Hands the settings to the paginator before it makes the pages: the NPOI paginator takes
+        /// the paper size and centring (the rest it reads from its sheet), the grid takes them all.
+        /// </summary>
         private void ApplySettings()
         {
             NpoiPaginator npoi = printPaginator as NpoiPaginator;
             if (npoi != null)
             {
+                npoi.SetPrintPageSize(PrintSize);
                 npoi.IsHorizontalCenter = IsHorizontalCenter;
                 npoi.IsVerticalCenter = IsVerticalCenter;
                 npoi.FirstPageIsDifferent = FirstIsDifferent;
+            }
+            GridControlBase grid = printPaginator as GridControlBase;
+            if (grid != null)
+            {
+                grid.PrintPageMargin = new Thickness(LeftMargin, TopMargin, RightMargin, BottomMargin);
+                grid.Header = new HeaderWrapper { HeaderLeft = Header.Left, HeaderCenter = Header.Center, HeaderRight = Header.Right };
+                grid.Footer = new FooterWrapper { FooterLeft = Footer.Left, FooterCenter = Footer.Center, FooterRight = Footer.Right };
+                grid.FirstHeader = new HeaderWrapper { HeaderLeft = FirstHeader.Left, HeaderCenter = FirstHeader.Center, HeaderRight = FirstHeader.Right };
+                grid.FirstFooter = new FooterWrapper { FooterLeft = FirstFooter.Left, FooterCenter = FirstFooter.Center, FooterRight = FirstFooter.Right };
+                grid.FirstPageIsDifferent = FirstIsDifferent;
+                grid.IsShowBorder = IsShowBorder;
+                grid.ScaleFactor = CurrentZoom;
+                grid.FitWidth = ScaleCheck ? PageWidth : 0;
+                grid.FitHeight = ScaleCheck ? PageHeight : 0;
+                grid.IsHorizontalCenter = IsHorizontalCenter;
+                grid.IsVerticalCenter = IsVerticalCenter;
             }
         }
     }

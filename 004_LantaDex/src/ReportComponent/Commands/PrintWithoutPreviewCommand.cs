@@ -104,7 +104,7 @@ namespace LantaDex.ReportComponent.Commands
             this.AssociatedControl.ActiveGrid.PrintHeaderTemplate = dict["GDCHeaderTemplate"] as DataTemplate;
             this.AssociatedControl.ActiveGrid.PrintFooterTemplate = dict["GDCFooterTemplate"] as DataTemplate;
             // Header and footer heights take the top and bottom margins as the sheet stores them,
-            // in inches, unconverted.
+            // in inches; the pages take them again from the margins in pixels.
             this.AssociatedControl.ActiveGrid.PrintHeaderHeight = sheet.GetMargin(MarginType.TopMargin);
             this.AssociatedControl.ActiveGrid.PrintFooterHeight = sheet.GetMargin(MarginType.BottomMargin);
 

@@ -622,6 +622,27 @@ namespace LantaDex.ReportComponent.GridControl
         /// <summary>True draws the grid lines.</summary>
         public bool ShowGridLines { get; set; } = true;
 
+        /// <summary>The page margins in pixels; the header and footer print in the top and bottom ones.</summary>
+        public Thickness PrintPageMargin { get; set; }
+
+        /// <summary>True prints the grid lines.</summary>
+        public bool IsShowBorder { get; set; }
+
+        /// <summary>The print scale in percent, used when no fit is set.</summary>
+        public float ScaleFactor { get; set; } = 100;
+
+        /// <summary>Pages across the print is fitted to; 0 for no fit.</summary>
+        public int FitWidth { get; set; }
+
+        /// <summary>Pages down the print is fitted to; 0 for no fit.</summary>
+        public int FitHeight { get; set; }
+
+        /// <summary>True centres the cells across the page.</summary>
+        public bool IsHorizontalCenter { get; set; }
+
+        /// <summary>True centres the cells down the page.</summary>
+        public bool IsVerticalCenter { get; set; }
+
         #endregion
 
         #region Scrolling and hit testing
