@@ -1,6 +1,6 @@
 // Stand-in for the SCADA server: under Mono, whose formatter leaves out an operation's known types
 // where the contract method is synchronous, hands them to it, so that `object` answers carrying the
-// project's types (the variable and alarm trees) can be written.
+// project's types (the variable and alarm trees, the alarm counts) can be written.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +27,9 @@ namespace DIAViewServer
                 if (knownTypes != null && description != null)
                 {
                     knownTypes.AddRange(description.KnownTypes.Where(t => !knownTypes.Contains(t)));
+                    // And string[] (an alarm count answer), which .NET's formatter knows from the contract's other
+                    // operations; first, as after PropertyTree's list of strings Mono refuses it.
+                    knownTypes.Insert(0, typeof(string[]));
                 }
             }
         }

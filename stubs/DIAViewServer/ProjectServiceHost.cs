@@ -130,8 +130,10 @@ namespace DIAViewServer
                     return args.Length > 1 && _project.LoadRecipeItem(Convert.ToString(args[0]), Convert.ToString(args[1]));
                 case "UserCmd.UserLogin":
                     return args.Length > 1 && _project.CheckUser(Convert.ToString(args[0]), Convert.ToString(args[1])) ? 0 : 1;
+                case "ReportCmd.GetAllReportTempName":
+                    return _project.GetReportTemplateNames();
                 case "ESignCmd.GetFaceRecognitionConfig":
-                    return "{}";
+                    return _project.GetFaceRecognitionConfig();
                 default:
                     return null;
             }

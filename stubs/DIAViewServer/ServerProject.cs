@@ -30,6 +30,7 @@ namespace DIAViewServer
         private readonly Dictionary<string, ServerObject> _byPath = new Dictionary<string, ServerObject>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<uint, Subscription> _subscriptions = new Dictionary<uint, Subscription>();
         private readonly List<JObject> _activeAlarms = new List<JObject>();
+        private readonly DateTime _startTime = DateTime.Now;
         private uint _lastSubscriptionId;
 
         public ServerProject(string descriptionFile, string filesDirectory)
@@ -280,14 +281,17 @@ namespace DIAViewServer
         #region Alarms
 
         /// <summary>
-        /// The number of active alarms (of an alarm group, or all for an empty group path).
+        /// The numbers of acknowledged and unacknowledged active alarms, as the client reads them
+        /// ([acked, unacked]), of an alarm group and the groups under it, or all for an empty group path.
         /// </summary>
-        public int GetAlarmCount(string groupPath)
+        public string[] GetAlarmCount(string groupPath)
         {
             lock (_sync)
             {
-                return _activeAlarms.Count(a => string.IsNullOrEmpty(groupPath) ||
-                                                string.Equals((string)a["AlarmGroupPath"], groupPath, StringComparison.OrdinalIgnoreCase));
+                var alarms = _activeAlarms.Where(a => string.IsNullOrEmpty(groupPath) ||
+                                                      ((string)a["AlarmGroupPath"] + ".").StartsWith(groupPath + ".", StringComparison.OrdinalIgnoreCase)).ToList();
+                var acked = alarms.Count(IsAcknowledged);
+                return new[] { acked.ToString(), (alarms.Count - acked).ToString() };
             }
         }
 
@@ -510,7 +514,7 @@ namespace DIAViewServer
                 {
                     ["ProjectDirectory"] = FilesDirectory,
                     ["ProjectFile"] = Path.Combine(FilesDirectory, _description["ProjectName"] + ".dvproj"),
-                    ["ProjectStartTime"] = DateTime.Now,
+                    ["ProjectStartTime"] = _startTime,
                     ["Version"] = "1.0",
                     ["IsSynServerTime"] = false,
                     ["IsRunInbackground"] = true,
@@ -524,6 +528,23 @@ namespace DIAViewServer
                     ["StartPages"] = new JObject()
                 }
             }.ToString(Formatting.None);
+        }
+
+        /// <summary>
+        /// The names of the report templates (.stl) in the files' ReportTemplates folder.
+        /// </summary>
+        public string[] GetReportTemplateNames()
+        {
+            var folder = Path.Combine(FilesDirectory, "ReportTemplates");
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.stl").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray() : new string[0];
+        }
+
+        /// <summary>
+        /// The face sign-in settings of the project description (FaceRecognition), as JSON.
+        /// </summary>
+        public string GetFaceRecognitionConfig()
+        {
+            return (_description["FaceRecognition"] ?? new JObject()).ToString(Formatting.None);
         }
 
         private void Add(string path, string typeName, JObject description, int uniqueIdentifier)

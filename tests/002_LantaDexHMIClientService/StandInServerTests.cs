@@ -25,6 +25,16 @@ namespace LantaDex.Tests.HMIClientService
         private const int Port = 18000;
         private const string Address = "127.0.0.1:18000";
 
+        static StandInServerTests()
+        {
+            // Under Mono, which has no WPF, the project settings' colours load from the PresentationCore stand-in.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                var standIn = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mono", new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return System.IO.File.Exists(standIn) ? System.Reflection.Assembly.LoadFrom(standIn) : null;
+            };
+        }
+
         private static ServerLauncher StartServer()
         {
             var server = ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, Port);
@@ -110,6 +120,25 @@ namespace LantaDex.Tests.HMIClientService
         }
 
         [Fact]
+        public void AlarmCount_OfTheProjectAndTheGroup_WhileAnAlarmIsRaised()
+        {
+            using (StartServer())
+            {
+                var alarms = new AlarmApplet();
+                alarms.Start();
+                ProjectService.GetInstance().SetObjectValue("Var.Level", "Value", 90.0);
+                alarms.UpdateAlarmCount();
+                var group = alarms.FindAlarmGroup("Alarm.Tank");
+                alarms.Stop();
+
+                Assert.Equal(1, alarms.AlarmCount);
+                Assert.Equal(0, alarms.AckedAlarmCount);
+                Assert.Equal(1, group.AlarmCount);
+                DataQueueManager.GetInstance().Dispose();
+            }
+        }
+
+        [Fact]
         public void Recipe_ReadsItsItems_AndLoadingAnItemWritesItsVariables()
         {
             using (StartServer())
@@ -153,6 +182,36 @@ namespace LantaDex.Tests.HMIClientService
             finally
             {
                 HmiManager.GetInstance().ReConnectChanged -= listen;
+            }
+        }
+
+        [Fact]
+        public void Reconnect_AfterAMissedHeartbeat_EndsConnected()
+        {
+            var notices = new List<bool>();
+            EventHandler<ReConnectEventArgs> listen = (sender, e) => notices.Add(e.IsOpenWindow);
+            HmiManager.GetInstance().ReConnectChanged += listen;
+            try
+            {
+                using (ServerLauncher.Start(AppDomain.CurrentDomain.BaseDirectory, Port))
+                {
+                    string message;
+                    Assert.True(LoginManager.GetInstance().Login("127.0.0.1", Port.ToString(), "admin", out message));
+                    Project.GetInstance().GetProjectInfo();
+                    // The beat goes where nothing answers, and is missed; the next one goes to the server again.
+                    UtilitiyService.GetInstance().OnInit("127.0.0.1:18990", "test-client");
+                    new HeartBeatServiceApplet(new AutoResetEvent(false)).ExcuteThreadAction(null);
+
+                    ReConnectHelper.GetInstance().StartReconnect();
+
+                    Assert.True(SpinWait.SpinUntil(() => Project.GetInstance().ConStatus, 20000));
+                    Assert.Equal(new[] { true, false }, notices);
+                }
+            }
+            finally
+            {
+                HmiManager.GetInstance().ReConnectChanged -= listen;
+                Project.GetInstance().ConStatus = false;
             }
         }
     }

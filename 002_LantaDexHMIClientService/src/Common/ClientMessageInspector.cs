@@ -44,7 +44,8 @@ namespace LantaDex.HMI.ClientService.Common
             clientRuntime.MessageInspectors.Add(this);
 
             // Mono's formatter leaves the headers of message-contract replies unread, and gives an `object`
-            // reply of one of the operation's known types as its XML nodes: read both after it.
+            // reply of one of the operation's known types, or a string[] (which .NET's formatter knows from
+            // the contract's other operations), as its XML nodes: read both after it.
             if (Type.GetType("Mono.Runtime") != null)
             {
                 foreach (var operation in clientRuntime.Operations)
@@ -52,7 +53,7 @@ namespace LantaDex.HMI.ClientService.Common
                     var description = endpoint.Contract.Operations.Find(operation.Name);
                     if (operation.Formatter != null && description != null)
                     {
-                        operation.Formatter = new MonoReplyFormatter(operation.Formatter, description.KnownTypes);
+                        operation.Formatter = new MonoReplyFormatter(operation.Formatter, description.KnownTypes.Concat(new[] { typeof(string[]) }));
                     }
                 }
             }
@@ -76,12 +77,13 @@ namespace LantaDex.HMI.ClientService.Common
         private class MonoReplyFormatter : IClientMessageFormatter
         {
             private readonly IClientMessageFormatter _inner;
-            private readonly ICollection<Type> _knownTypes;
+            private readonly Dictionary<string, Type> _knownTypes;
 
-            public MonoReplyFormatter(IClientMessageFormatter inner, ICollection<Type> knownTypes)
+            public MonoReplyFormatter(IClientMessageFormatter inner, IEnumerable<Type> knownTypes)
             {
                 _inner = inner;
-                _knownTypes = knownTypes;
+                // By their XML type names (string[] is ArrayOfString).
+                _knownTypes = knownTypes.ToDictionary(t => new XmlReflectionImporter().ImportTypeMapping(t).TypeName);
             }
 
             public Message SerializeRequest(MessageVersion messageVersion, object[] parameters)
@@ -98,8 +100,8 @@ namespace LantaDex.HMI.ClientService.Common
                 {
                     // The nodes of an element whose xsi:type names a known type.
                     var typeName = nodes.OfType<XmlAttribute>().FirstOrDefault(a => a.LocalName == "type" && a.NamespaceURI == XmlSchema.InstanceNamespace)?.Value;
-                    var type = typeName == null ? null : _knownTypes.FirstOrDefault(t => t.Name == typeName.Substring(typeName.IndexOf(':') + 1));
-                    if (type != null)
+                    Type type;
+                    if (typeName != null && _knownTypes.TryGetValue(typeName.Substring(typeName.IndexOf(':') + 1), out type))
                     {
                         var element = new XmlDocument().CreateElement("Value");
                         foreach (var node in nodes.Where(n => !(n is XmlAttribute)))
