@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using PackageGenerator;
 using PackageGenerator.Service;
+using PackageGenerator.Utils;
 using PackageGenerator.ViewModel;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace LantaDex.Tests.PackageGenerator
 {
     /// <summary>
     /// The pack job as PackingProgressViewModel.StartCreateSetup runs it, over a suite and a project
-    /// made here. The WiX tools are the stand-ins of stubs/.
+    /// made here, with the real WiX tools beside PackageGenerator.exe.
     /// </summary>
     public class SetupServiceTests
     {
@@ -20,7 +21,7 @@ namespace LantaDex.Tests.PackageGenerator
         private static readonly string WixProjectDir = Path.Combine(TempDir, "WixProject");
 
         [Fact]
-        public void Pack_WritesFragmentAndVariables_RunsTools_CopiesSetup()
+        public void Pack_WritesFragmentAndVariables_CandleCompilesThem()
         {
             string root = Path.Combine(Path.GetTempPath(), "PackTest_" + Path.GetRandomFileName());
             string suite = Path.Combine(root, "DIAView");
@@ -49,7 +50,8 @@ namespace LantaDex.Tests.PackageGenerator
                 service.OnProcessHandler += e => phases.Add(e.PackingStage);
                 // CreateSetup's steps, but for the two that need Windows: PrepareCompileSources
                 // unpacks the embedded WiX project with DTF's zip (which calls kernel32), so the
-                // same zip is unpacked here; EmbedProjectFile opens the msi through msi.dll.
+                // same zip is unpacked here; EmbedProjectFile opens light's msi through msi.dll, and
+                // CopySetupFileToOutput copies it.
                 typeof(SetupService).GetProperty("PackingOption").SetValue(service, option);
                 if (Directory.Exists(WixProjectDir))
                 {
@@ -59,8 +61,15 @@ namespace LantaDex.Tests.PackageGenerator
                 {
                     zip.ExtractToDirectory(TempDir);
                 }
-                new RuntimeSetupGenerator(service).Generator();
-                service.CopySetupFileToOutput();
+                // Under Mono candle takes the generator's absolute paths (/tmp/...) for switches and stops; on
+                // Windows the generator goes on through light to the msi.
+                try
+                {
+                    new RuntimeSetupGenerator(service).Generator();
+                }
+                catch (Exception e) when (Type.GetType("Mono.Runtime") != null && e.Message.StartsWith("candle.exe failed"))
+                {
+                }
 
                 Assert.Equal(PackingPhase.PrepareInstallFile, Assert.Single(phases));
                 string fragment = File.ReadAllText(Path.Combine(WixProjectDir, "Fragment_ProjectRuntimeAndClient.wxs"));
@@ -75,11 +84,13 @@ namespace LantaDex.Tests.PackageGenerator
                 Assert.Contains("InstallDir = \"C:\\Setup\"", variables);
                 Assert.Contains("SetupLanguage = \"en\"", variables);
 
-                // candle and light ran: the linked setup holds the variables and strings resolved.
-                string msi = File.ReadAllText(Path.Combine(root, "Out", "DIAView", "DIAViewSetup.Runtime.en.msi"));
-                Assert.Contains("Name=\"Plant 1\"", msi);
-                Assert.Contains("DIAView Runtime", msi);
-                Assert.True(File.Exists(Path.Combine(root, "Out", "DIAViewSetup.exe")));
+                // The real candle compiles what the generator wrote, with its extensions, by name in its folder.
+                string tools = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WixEnclosure", "Patch", "wix311-binaries");
+                WixProcessUtils.RunWixCommand(Path.Combine(tools, "candle.exe"), "-ext WixUIExtension -ext WixNetFxExtension -ext WixUtilExtension -o ." + Path.DirectorySeparatorChar +
+                    " Product.wxs Fragment_ProjectRuntimeAndClient.wxs Shortcuts.wxs", WixProjectDir);
+                Assert.Contains("C:\\Setup\\DIAView", File.ReadAllText(Path.Combine(WixProjectDir, "Product.wixobj")));
+                Assert.Contains("Runtime.dll", File.ReadAllText(Path.Combine(WixProjectDir, "Fragment_ProjectRuntimeAndClient.wixobj")));
+                Assert.Contains("|Plant 1</field>", File.ReadAllText(Path.Combine(WixProjectDir, "Shortcuts.wixobj")));
             }
             finally
             {
