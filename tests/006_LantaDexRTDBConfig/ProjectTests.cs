@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.Remoting.Mqtt.Service;
 using LantaDex.RTDB.Config.StartPage.Model;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.Remoting.MQTT;
 using SCADA.RTDB.Model.Variable;
 using Xunit;
 
@@ -36,6 +38,57 @@ namespace LantaDex.Tests.RtdbConfig
             Assert.Equal("Var.Group1.Temp", variable.AbsolutePath);
             // The groups reach their applet again, so a screen's save goes to the project.
             Assert.Same(reloaded, variable.ParentGroup.VariableAppletContext.VariableApplet);
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void AVariableGroupPastedIntoTheProjectIsSaved()
+        {
+            string file = Path.Combine(_root, "Paste", "Paste.project");
+            var manager = ProjectManager.CreateInstance();
+            var root = ((VariableApplet)manager.LoadProject(file, true).ServerApplets["Variable"]).RootGroup;
+            var source = new VariableGroup("Pumps");
+            root.ChildGroups.Add(source);
+            source.ChildGroups.Add(new VariableGroup("Inlet"));
+            source.ChildGroups["Inlet"].ChildVariables.Add(new DigitalVariable("Run"));
+
+            // VariableGroupNode.Paste: a copy under a new name joins the target group, then the applet is saved.
+            var copy = source.Clone();
+            copy.Name = root.GenerateChildGroupDefaultUniqueName("Pumps");
+            root.ChildGroups.Add(copy);
+            ((VariableApplet)root.VariableAppletContext.VariableApplet).OnSave();
+            manager.ExitProject(true);
+
+            var reloaded = ((VariableApplet)manager.LoadProject(file, false).ServerApplets["Variable"]).RootGroup;
+            Assert.Equal("Var.Pumps1.Inlet.Run", reloaded.ChildGroups["Pumps1"].ChildGroups["Inlet"].ChildVariables["Run"].AbsolutePath);
+            Assert.NotNull(reloaded.ChildGroups["Pumps"].FindVariable("Inlet.Run"));
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void TwoVariablesMqttTagsAreKeptApart()
+        {
+            string file = Path.Combine(_root, "Mqtt", "Mqtt.project");
+            var manager = ProjectManager.CreateInstance();
+            var project = manager.LoadProject(file, true);
+            var group = ((VariableApplet)project.ServerApplets["Variable"]).RootGroup;
+            group.ChildVariables.Add(new AnalogVariable("Temp"));
+            group.ChildVariables.Add(new AnalogVariable("Level"));
+            // The tag screens keep each tag's variable by its number.
+            var client = new MqttDataClientConfig { ProfileName = "Publisher" };
+            foreach (var variable in group.ChildVariables)
+            {
+                client.TagConfigs.Add(new TagConfig { TagName = variable.Name, VariableId = variable.UniqueIdentifier });
+            }
+            ((MqttDataReportApplet)project.ServerApplets["MqttDataReportApplet"]).Configuration.ClientConfigs.Add(client);
+            project.Save();
+            manager.ExitProject(true);
+
+            manager.LoadProject(file, false);
+            var service = new MqttDataConfigService();
+            var tags = service.GetAllClient().Single().TagConfigs;
+            Assert.Equal("Var.Temp", service.GetVariableByVariableId(tags[0].VariableId).AbsolutePath);
+            Assert.Equal("Var.Level", service.GetVariableByVariableId(tags[1].VariableId).AbsolutePath);
             manager.ExitProject(true);
         }
 

@@ -26,6 +26,10 @@ namespace SCADA.RTDB.Model.Operation
         /// </summary>
         public bool ContinueSign { get; set; }
 
+        /// <summary>
+        /// The group holding the variable; not written, set again when it joins a group.
+        /// </summary>
+        [JsonIgnore]
         public OperationGroup ParentGroup { get; set; }
 
         [JsonIgnore]
@@ -45,7 +49,7 @@ namespace SCADA.RTDB.Model.Operation
         /// </summary>
         public OperationGroup Clone()
         {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<OperationGroup>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+            return JsonConvert.DeserializeObject<OperationGroup>(JsonConvert.SerializeObject(this, ServerApplet.Settings), ServerApplet.Settings);
         }
 
         private OperationAppletContext _context;
@@ -65,6 +69,10 @@ namespace SCADA.RTDB.Model.Operation
 
         public string Description { get; set; } = string.Empty;
 
+        /// <summary>
+        /// The group holding this one; not written, set again when the group joins a parent.
+        /// </summary>
+        [JsonIgnore]
         public OperationGroup ParentGroup { get; set; }
 
         public NamedCollection<OperationGroup> ChildOperationGroups { get; }

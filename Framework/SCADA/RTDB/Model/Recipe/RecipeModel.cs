@@ -87,7 +87,7 @@ namespace SCADA.RTDB.Model.Recipe
         /// </summary>
         public Recipe Clone()
         {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<Recipe>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+            return JsonConvert.DeserializeObject<Recipe>(JsonConvert.SerializeObject(this, ServerApplet.Settings), ServerApplet.Settings);
         }
 
         /// <summary>
@@ -114,6 +114,10 @@ namespace SCADA.RTDB.Model.Recipe
 
         public NamedCollection<RecipeItem> ChildRecipeItems { get; }
 
+        /// <summary>
+        /// The recipes holding this one; not written, set again when the recipe joins them.
+        /// </summary>
+        [JsonIgnore]
         public RecipeGroup ParentGroup { get; set; }
 
         [JsonIgnore]

@@ -80,11 +80,13 @@ namespace SCADA.RTDB.Model.StructVariable
     public class StructVariableType : INamedObject
     {
         /// <summary>
-        /// A copy of this type and all it holds, belonging to no parent.
+        /// A copy of this type and all it holds, with an Id of its own.
         /// </summary>
         public StructVariableType Clone()
         {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<StructVariableType>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+            var copy = JsonConvert.DeserializeObject<StructVariableType>(JsonConvert.SerializeObject(this));
+            copy.Id = Guid.NewGuid().ToString();
+            return copy;
         }
 
         public string Id { get; set; } = Guid.NewGuid().ToString();

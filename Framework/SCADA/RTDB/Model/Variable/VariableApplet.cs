@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using SCADA.RTDB.Framework;
 
 namespace SCADA.RTDB.Model.Variable
@@ -51,7 +52,7 @@ namespace SCADA.RTDB.Model.Variable
             }
         }
 
-        private static IEnumerable<VariableBase> AllVariables(VariableGroup group)
+        internal static IEnumerable<VariableBase> AllVariables(VariableGroup group)
         {
             foreach (var variable in group.ChildVariables)
             {
@@ -74,23 +75,70 @@ namespace SCADA.RTDB.Model.Variable
         [Newtonsoft.Json.JsonIgnore]
         public VariableAppletContext Context { get; }
 
-        /// <summary>
-        /// Writes the applet (the bad-value settings with it).
-        /// </summary>
         public object GetVariable(string absolutePath)
         {
             VariableBase variable;
             return absolutePath != null && VariableMaps.TryGetValue(absolutePath, out variable) ? variable : null;
         }
 
+        /// <summary>
+        /// Writes the applet (the bad-value settings with it).
+        /// </summary>
         public void SaveParam()
         {
             OnSave();
         }
 
+        /// <summary>
+        /// The variable each number was last given to, and the highest number given.
+        /// </summary>
+        private readonly Dictionary<int, VariableBase> _identifiers = new Dictionary<int, VariableBase>();
+
+        private int _lastIdentifier;
+
+        /// <summary>
+        /// Gives each variable that joins the applet a number no other variable of it has: a variable without
+        /// one, or with the number of another variable still in the applet (a copy), gets the next free number.
+        /// </summary>
+        internal void AssignUniqueIdentifiers(IEnumerable<VariableBase> variables)
+        {
+            foreach (var variable in variables)
+            {
+                VariableBase other;
+                int id = variable.UniqueIdentifier;
+                if (id <= 0 || (_identifiers.TryGetValue(id, out other) && other != variable && Holds(other)))
+                {
+                    id = variable.UniqueIdentifier = _lastIdentifier + 1;
+                }
+                _identifiers[id] = variable;
+                _lastIdentifier = Math.Max(_lastIdentifier, id);
+            }
+        }
+
+        /// <summary>
+        /// Whether the variable is still in the applet's tree.
+        /// </summary>
+        private bool Holds(VariableBase variable)
+        {
+            var group = variable.ParentGroup;
+            if (group == null || !group.ChildVariables.Contains(variable))
+            {
+                return false;
+            }
+            while (group.ParentGroup != null && group.ParentGroup.ChildGroups.Contains(group))
+            {
+                group = group.ParentGroup;
+            }
+            return group == RootGroup;
+        }
+
         protected internal override void OnLoaded()
         {
             RootGroup.VariableAppletContext = Context;
+            // Variables read from an older file have no numbers yet.
+            var variables = AllVariables(RootGroup).ToList();
+            _lastIdentifier = variables.Select(v => v.UniqueIdentifier).DefaultIfEmpty().Max();
+            AssignUniqueIdentifiers(variables);
         }
     }
 

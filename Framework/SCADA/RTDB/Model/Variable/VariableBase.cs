@@ -57,8 +57,15 @@ namespace SCADA.RTDB.Model.Variable
         /// </summary>
         public bool IsVariablePersistent { get; set; }
 
+        /// <summary>
+        /// The variable's number, no other variable of its applet has (given when it joins a group).
+        /// </summary>
         public int UniqueIdentifier { get; set; }
 
+        /// <summary>
+        /// The group holding the variable; not written, set again when the variable joins a group.
+        /// </summary>
+        [JsonIgnore]
         public VariableGroup ParentGroup { get; set; }
 
         /// <summary>

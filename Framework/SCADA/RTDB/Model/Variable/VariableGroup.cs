@@ -14,7 +14,7 @@ namespace SCADA.RTDB.Model.Variable
         /// </summary>
         public VariableGroup Clone()
         {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<VariableGroup>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+            return JsonConvert.DeserializeObject<VariableGroup>(JsonConvert.SerializeObject(this, SCADA.RTDB.Framework.ServerApplet.Settings), SCADA.RTDB.Framework.ServerApplet.Settings);
         }
 
         public VariableGroup()
@@ -34,6 +34,10 @@ namespace SCADA.RTDB.Model.Variable
 
         public VarGroupType GroupType { get; set; }
 
+        /// <summary>
+        /// The group holding this one; not written, set again when the group joins a parent.
+        /// </summary>
+        [JsonIgnore]
         public VariableGroup ParentGroup { get; set; }
 
         public VariableGroupCollection ChildGroups { get; }
@@ -190,6 +194,7 @@ namespace SCADA.RTDB.Model.Variable
         protected override void OnJoin(VariableGroup item)
         {
             item.ParentGroup = _owner;
+            item.VariableAppletContext?.VariableApplet.AssignUniqueIdentifiers(VariableApplet.AllVariables(item));
             _owner.OnItemAdded(item);
         }
 
@@ -214,6 +219,7 @@ namespace SCADA.RTDB.Model.Variable
         protected override void OnJoin(VariableBase item)
         {
             item.ParentGroup = _owner;
+            _owner.VariableAppletContext?.VariableApplet.AssignUniqueIdentifiers(new[] { item });
             _owner.OnItemAdded(item);
         }
 
