@@ -1,3 +1,4 @@
+using LantaDex.RTDB.Config.Resources;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -14,10 +15,10 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
             var grid = new Grid { Margin = new Thickness(10) };
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(200) });
-            AddRow(grid, "Start web server", new CheckBox(), CheckBox.IsCheckedProperty, "IsStartWebServer");
-            AddRow(grid, "IP address", new TextBox(), TextBox.TextProperty, "WebIP");
-            AddRow(grid, "Port", new TextBox(), TextBox.TextProperty, "WebPort");
-            AddRow(grid, "HTTPS", new CheckBox(), CheckBox.IsCheckedProperty, "IsSupportWebHttps");
+            AddRow(grid, Resource.StartWebServer, new CheckBox(), CheckBox.IsCheckedProperty, "IsStartWebServer");
+            AddRow(grid, Resource.IpAddress, new TextBox(), TextBox.TextProperty, "WebIP");
+            AddRow(grid, Resource.Port, new TextBox(), TextBox.TextProperty, "WebPort");
+            AddRow(grid, Resource.Https, new CheckBox(), CheckBox.IsCheckedProperty, "IsSupportWebHttps");
             Content = grid;
         }
 

@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Media;
 using Delta.Windows.ControlCommon;
+using DIAView.Common.GlobalStyleParameters;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.HMI;
 using SCADA.RTDB.Model.WebApi;
 using SCADA.RTDB.Model.WebHMI;
 
@@ -29,7 +33,7 @@ namespace LantaDex.RTDB.Config.ProjectConfig.ViewModel
             RuntimeImagePath = setting.RuntimeImagePath;
             WebConfigParameter = new WebConfigParameter(setting.WebIP, setting.WebPort, setting.IsSupportWebHttps);
             WebAPIConfigViewModel = new WebAPIConfigViewModel(Project);
-            GlobalStyleUIViewModel = new GlobalStyleUIViewModel();
+            GlobalStyleUIViewModel = new GlobalStyleUIViewModel(Project.ServerApplets["HMI"] as HMIApplet);
         }
 
         /// <summary>
@@ -99,11 +103,11 @@ namespace LantaDex.RTDB.Config.ProjectConfig.ViewModel
         }
 
         /// <summary>
-        /// Puts the global style into the project's settings.
+        /// Puts the global style into the HMI applet.
         /// </summary>
         public void ExcuteConfigGlobalStyleConfig()
         {
-            GlobalStyleUIViewModel.Save(Project.ProjectSetting);
+            GlobalStyleUIViewModel.Save();
         }
     }
 
@@ -169,23 +173,100 @@ namespace LantaDex.RTDB.Config.ProjectConfig.ViewModel
     }
 
     /// <summary>
-    /// The global style of runtime windows (scroll bars).
+    /// The global style of runtime windows (keyboard, mouse, scroll bars, calendar size), kept by the HMI applet.
     /// </summary>
     public class GlobalStyleUIViewModel : NotificationObject
     {
+        private readonly HMIApplet _hmiApplet;
+
         /// <summary>
-        /// Whether a value is wrong (none can be: the page has no free text bound).
+        /// The styles the applet keeps; none when the project has no HMI applet.
+        /// </summary>
+        public GlobalStyleUIViewModel(HMIApplet hmiApplet)
+        {
+            _hmiApplet = hmiApplet;
+            if (hmiApplet == null)
+            {
+                return;
+            }
+            var config = hmiApplet.HmiAppletConfiguration.HMIAppletConfigurationElement;
+            KeyboardSize = config.KeyboardSize;
+            KeyboardStyle = config.KeyboardStyle;
+            MouseStyle = config.MouseStyle;
+            ScrollBarBackground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(config.ScrollBarBackground));
+            ScrollBarThumbBackground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(config.ScrollBarThumbBackground));
+            ScrollBarWidth = config.ScrollBarWidth;
+            ScrollBarThumbMinValue = config.ScrollBarThumbMinValue.ToString();
+            CalendarTimeSize = config.CalendarTimeSize;
+        }
+
+        public string[] KeyboardSizes { get; } = Enum.GetNames(typeof(SCADA.HMI.Windows.HMIActions.Helpers.Sizeofwindow));
+
+        public string[] KeyboardStyles { get; } = { "Default", "System" };
+
+        public string[] MouseStyles { get; } = { "Default", "Hidden" };
+
+        public int[] ScrollBarWidths { get; } = { 17, 20, 25, 30, 40 };
+
+        public Array CalendarTimeSizes { get; } = Enum.GetValues(typeof(HMICalendarTimeSizeType));
+
+        public string KeyboardSize { get; set; }
+
+        public string KeyboardStyle { get; set; }
+
+        public string MouseStyle { get; set; }
+
+        public Brush ScrollBarBackground { get; set; }
+
+        public Brush ScrollBarThumbBackground { get; set; }
+
+        public int ScrollBarWidth { get; set; }
+
+        /// <summary>
+        /// The thumb's smallest length as typed.
+        /// </summary>
+        public string ScrollBarThumbMinValue { get; set; }
+
+        public HMICalendarTimeSizeType CalendarTimeSize { get; set; }
+
+        /// <summary>
+        /// Whether a value is wrong: the thumb's smallest length is not a number of 0 or more.
         /// </summary>
         public bool HasErrors
         {
-            get { return false; }
+            get
+            {
+                double value;
+                return _hmiApplet != null && (!double.TryParse(ScrollBarThumbMinValue, out value) || value < 0);
+            }
         }
 
         /// <summary>
-        /// Puts the style into the settings (nothing on the page is bound to them yet).
+        /// Puts the styles into the HMI applet, writes it and applies the calendar size to the designer.
         /// </summary>
-        public void Save(ProjectSetting setting)
+        public void Save()
         {
+            if (_hmiApplet == null)
+            {
+                return;
+            }
+            var config = _hmiApplet.HmiAppletConfiguration.HMIAppletConfigurationElement;
+            config.KeyboardSize = KeyboardSize;
+            config.KeyboardStyle = KeyboardStyle;
+            config.MouseStyle = MouseStyle;
+            config.ScrollBarBackground = ColorText(ScrollBarBackground, config.ScrollBarBackground);
+            config.ScrollBarThumbBackground = ColorText(ScrollBarThumbBackground, config.ScrollBarThumbBackground);
+            config.ScrollBarWidth = ScrollBarWidth;
+            config.ScrollBarThumbMinValue = double.Parse(ScrollBarThumbMinValue);
+            config.CalendarTimeSize = CalendarTimeSize;
+            _hmiApplet.OnSave();
+            _hmiApplet.InitGlobalStyle();
+        }
+
+        private static string ColorText(Brush brush, string oldText)
+        {
+            var solid = brush as SolidColorBrush;
+            return solid == null ? oldText : solid.Color.ToString();
         }
     }
 }

@@ -91,6 +91,35 @@ namespace SCADA.RTDB.Model.HMI
         /// </summary>
         public DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType CalendarTimeSize { get; set; } = DIAView.Common.GlobalStyleParameters.HMICalendarTimeSizeType.Middle;
 
+        /// <summary>
+        /// The size of the input keyboard window (a <see cref="SCADA.HMI.Windows.HMIActions.Helpers.Sizeofwindow"/> name).
+        /// </summary>
+        public string KeyboardSize { get; set; } = "Adapt";
+
+        /// <summary>
+        /// The input keyboard: the runtime's own ("Default") or Windows' on-screen keyboard ("System").
+        /// </summary>
+        public string KeyboardStyle { get; set; } = "Default";
+
+        /// <summary>
+        /// The mouse pointer: shown ("Default") or hidden ("Hidden").
+        /// </summary>
+        public string MouseStyle { get; set; } = "Default";
+
+        /// <summary>
+        /// The colours of the scroll bars' track and thumb ("#AARRGGBB").
+        /// </summary>
+        public string ScrollBarBackground { get; set; } = "#FFF0F0F0";
+
+        public string ScrollBarThumbBackground { get; set; } = "#FFCDCDCD";
+
+        /// <summary>
+        /// The width of the scroll bars and the smallest length of their thumb, in pixels.
+        /// </summary>
+        public int ScrollBarWidth { get; set; } = 17;
+
+        public double ScrollBarThumbMinValue { get; set; } = 20;
+
         [JsonIgnore]
         public string ProjectDirectory { get; internal set; }
     }
