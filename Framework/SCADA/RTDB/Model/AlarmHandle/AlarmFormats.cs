@@ -131,6 +131,12 @@ namespace SCADA.RTDB.Model.AlarmHandle
         [JsonIgnore]
         private volatile bool _stopBeep;
 
+        /// <summary>
+        /// Stops the speech under way (a delegate, so that the class's fields name no System.Speech type).
+        /// </summary>
+        [JsonIgnore]
+        private Action _stopSpeech;
+
         public SoundAlarmType SoundAlarmType { get; set; } = SoundAlarmType.Silent;
 
         public SystemSoundType SystemSound { get; set; }
@@ -251,22 +257,47 @@ namespace SCADA.RTDB.Model.AlarmHandle
         }
 
         /// <summary>
-        /// Speaks the text (the designer has no voice: it raises the start and end of the speech only).
+        /// Speaks the text with the system's voice (again and again while IsLoopSpeech, until stopped).
         /// </summary>
         public void SpeechVoice(string text)
         {
+            StopSpeechVoice();
+            var synthesizer = new System.Speech.Synthesis.SpeechSynthesizer();
+            Action stop = synthesizer.SpeakAsyncCancelAll;
+            synthesizer.SpeakCompleted += (sender, e) =>
+            {
+                if (IsLoopSpeech && !e.Cancelled)
+                {
+                    synthesizer.SpeakAsync(text);
+                    return;
+                }
+                if (_stopSpeech == stop)
+                {
+                    _stopSpeech = null;
+                }
+                synthesizer.Dispose();
+                PlayAudioComplete?.Invoke(this, EventArgs.Empty);
+            };
+            _stopSpeech = stop;
             PlayAudioStart?.Invoke(this, EventArgs.Empty);
-            PlayAudioComplete?.Invoke(this, EventArgs.Empty);
+            synthesizer.SpeakAsync(text);
         }
 
+        /// <summary>
+        /// Stops the speech; its end is told when the voice has stopped.
+        /// </summary>
         public void StopSpeechVoice()
         {
+            var stop = _stopSpeech;
+            _stopSpeech = null;
+            stop?.Invoke();
         }
 
         public AlarmAudioFormat Clone()
         {
             var copy = (AlarmAudioFormat)MemberwiseClone();
             copy._player = null;
+            copy._stopSpeech = null;
             copy.PlayFileStart = null;
             copy.PlayFileComplete = null;
             copy.PlayAudioStart = null;
