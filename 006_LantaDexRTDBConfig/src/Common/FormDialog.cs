@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.Common
 {
@@ -21,7 +22,7 @@ namespace LantaDex.RTDB.Config.Common
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(240) });
-            var ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 8, 5, 0) };
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 8, 5, 0) };
             ok.Click += (sender, e) =>
             {
                 if (Accept == null || Accept())
@@ -29,7 +30,7 @@ namespace LantaDex.RTDB.Config.Common
                     DialogResult = true;
                 }
             };
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 8, 0, 0) };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 8, 0, 0) };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             buttons.Children.Add(ok);
             buttons.Children.Add(cancel);

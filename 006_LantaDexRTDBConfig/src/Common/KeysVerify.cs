@@ -55,12 +55,12 @@ namespace LantaDex.RTDB.Config.Common
 
         public static void ShowAlarmVerifyTipsWindow()
         {
-            MessageBox.Show(Application.Current.MainWindow, "The name is the name of an alarm property; choose another.", Resource.Tips);
+            MessageBox.Show(Application.Current.MainWindow, Resource.NameIsAlarmProperty, Resource.Tips);
         }
 
         public static void ShowOperationVerifyTipsWindow()
         {
-            MessageBox.Show(Application.Current.MainWindow, "The name is the name of an operation variable property; choose another.", Resource.Tips);
+            MessageBox.Show(Application.Current.MainWindow, Resource.NameIsOperationVariableProperty, Resource.Tips);
         }
     }
 }

@@ -7,6 +7,7 @@ using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel;
 using LantaDex.RTDB.Config.CrossReferenceView.ViewModel.Interface;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.CrossReferenceView.View
 {
@@ -17,9 +18,9 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
     {
         public static StackPanel Buttons(Window window, Action onOk)
         {
-            var ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 5, 5, 0) };
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 5, 5, 0) };
             ok.Click += (sender, e) => onOk();
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
             var panel = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             panel.Children.Add(ok);
             panel.Children.Add(cancel);
@@ -57,7 +58,7 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
         /// </summary>
         public RefReplaceWindow(List<CrossRefInfo> crossRefInfos, string oldText, string newText, string message)
         {
-            Title = "Replace";
+            Title = Resource.Replace;
             Width = 600;
             Height = 400;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
@@ -165,7 +166,7 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
                 {
                     info.Text += Environment.NewLine + string.Join(Environment.NewLine, errors.SelectMany(p => p.Value.Select(e => p.Key + ": " + e.RefInfoString)));
                 }
-                var clear = new Button { Content = "Clear unreferenced", Margin = new Thickness(0, 5, 5, 0), IsEnabled = full.ClearNullRefObjBtnEnabled() };
+                var clear = new Button { Content = Resource.ClearUnreferenced, Margin = new Thickness(0, 5, 5, 0), IsEnabled = full.ClearNullRefObjBtnEnabled() };
                 clear.Click += (sender, e) =>
                 {
                     full.ClearNotRefObj();
@@ -174,7 +175,7 @@ namespace LantaDex.RTDB.Config.CrossReferenceView.View
                 };
                 buttons.Children.Add(clear);
             }
-            var close = new Button { Content = "Close", MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
+            var close = new Button { Content = Resource.Close, MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
             close.Click += (sender, e) => Close();
             buttons.Children.Add(close);
             Content = CrossRefWindowLayout.Frame(null, info, buttons);

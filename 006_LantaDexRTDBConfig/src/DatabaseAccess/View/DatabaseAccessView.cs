@@ -22,17 +22,17 @@ namespace LantaDex.RTDB.Config.DatabaseAccess.View
             DataContext = dbAccessGroupViewModel;
             _dataGrid.ItemsSource = dbAccessGroupViewModel.Children;
             _dataGrid.Columns.Add(GridViewHelper.Text(Resource.Name, "Name"));
-            _dataGrid.Columns.Add(GridViewHelper.Text("Database", "DatabaseType", true));
-            _dataGrid.Columns.Add(GridViewHelper.Text("Data source", "DataSource", true));
-            _dataGrid.Columns.Add(GridViewHelper.Check("Paging", "IsPaging"));
-            _dataGrid.Columns.Add(GridViewHelper.Text("Page size", "MaxPagingCount"));
+            _dataGrid.Columns.Add(GridViewHelper.Text(Resource.Database, "DatabaseType", true));
+            _dataGrid.Columns.Add(GridViewHelper.Text(Resource.DataSource, "DataSource", true));
+            _dataGrid.Columns.Add(GridViewHelper.Check(Resource.Paging, "IsPaging"));
+            _dataGrid.Columns.Add(GridViewHelper.Text(Resource.PageSize, "MaxPagingCount"));
             _dataGrid.Columns.Add(GridViewHelper.Text(Resource.Description, "Description"));
             var edit = new FrameworkElementFactoryColumn("...", "EditConnectionCommand");
             _dataGrid.Columns.Add(edit.Column);
             var toolBar = new ToolBar();
-            GridViewHelper.Button(toolBar, "Add", () => Select(_viewModel.AddDbAccessViewModel()));
-            GridViewHelper.Button(toolBar, "Insert", () => Select(_viewModel.InsertDbAccessViewModel(_dataGrid.SelectedItems)));
-            GridViewHelper.Button(toolBar, "Delete", () => Select(_viewModel.DeleteDbAccessViewModel(new ArrayList(_dataGrid.SelectedItems))));
+            GridViewHelper.Button(toolBar, Resource.Add, () => Select(_viewModel.AddDbAccessViewModel()));
+            GridViewHelper.Button(toolBar, Resource.Insert, () => Select(_viewModel.InsertDbAccessViewModel(_dataGrid.SelectedItems)));
+            GridViewHelper.Button(toolBar, Resource.Delete, () => Select(_viewModel.DeleteDbAccessViewModel(new ArrayList(_dataGrid.SelectedItems))));
             GridViewHelper.Button(toolBar, Resource.Save, Save);
             Content = GridViewHelper.Layout(toolBar, _dataGrid);
             Unloaded += (sender, e) => Save();
@@ -61,7 +61,7 @@ namespace LantaDex.RTDB.Config.DatabaseAccess.View
                 var button = new System.Windows.FrameworkElementFactory(typeof(Button));
                 button.SetValue(ContentControl.ContentProperty, text);
                 button.SetBinding(System.Windows.Controls.Primitives.ButtonBase.CommandProperty, new Binding(commandPath));
-                Column = new DataGridTemplateColumn { Header = "Connection", CellTemplate = new System.Windows.DataTemplate { VisualTree = button } };
+                Column = new DataGridTemplateColumn { Header = Resource.Connection, CellTemplate = new System.Windows.DataTemplate { VisualTree = button } };
             }
 
             public DataGridTemplateColumn Column { get; }

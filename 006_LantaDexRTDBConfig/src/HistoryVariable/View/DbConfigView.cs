@@ -15,13 +15,13 @@ namespace LantaDex.RTDB.Config.HistoryVariable.View
     /// </summary>
     public class DbConfigView : FormDialog
     {
-        public DbConfigView() : base("History database")
+        public DbConfigView() : base(Resource.HistoryDatabase)
         {
             var viewModel = new DbConfigViewModel();
             DataContext = viewModel;
-            var database = AddRow("Database", new DataBaseConfigView());
+            var database = AddRow(Resource.Database, new DataBaseConfigView());
             viewModel.InitialConfigUI(database, database.DataBaseConfigViewModel);
-            AddRow("Buffer length", Bind(new TextBox(), TextBox.TextProperty, "BufferLength"));
+            AddRow(Resource.BufferLength, Bind(new TextBox(), TextBox.TextProperty, "BufferLength"));
             AddRow(Resource.IntervalTime, Bind(new TextBox(), TextBox.TextProperty, "IntervalTime"));
             AddRow(Resource.StorageMode, Bind(new ComboBox { ItemsSource = Enum.GetValues(typeof(HistoryStorageMode)) }, ComboBox.SelectedItemProperty, "StorageMode"));
             Accept = () => database.ExcuteConfirmTabItemProjectCongfig() && viewModel.Save(database);

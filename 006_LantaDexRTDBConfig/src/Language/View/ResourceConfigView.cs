@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.Language.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.Language.View
 {
@@ -23,7 +24,7 @@ namespace LantaDex.RTDB.Config.Language.View
         {
             _viewModel = viewModel;
             DataContext = viewModel;
-            Title = "Language";
+            Title = Resource.Language;
             SizeToContent = SizeToContent.WidthAndHeight;
             ResizeMode = ResizeMode.NoResize;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
@@ -57,17 +58,17 @@ namespace LantaDex.RTDB.Config.Language.View
             var grid = new Grid { Margin = new Thickness(5) };
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-            AddCombo(grid, 0, "Default language", "DefaultCultureList", "DefaultCulture");
-            AddCombo(grid, 1, "Designer language", "SelectedCultureInfos", "DevCulture");
-            AddCombo(grid, 2, "Runtime language", "SelectedCultureInfos", "RunCulture");
+            AddCombo(grid, 0, Resource.DefaultLanguage, "DefaultCultureList", "DefaultCulture");
+            AddCombo(grid, 1, Resource.DesignerLanguage, "SelectedCultureInfos", "DevCulture");
+            AddCombo(grid, 2, Resource.RuntimeLanguage, "SelectedCultureInfos", "RunCulture");
 
-            var ok = new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(0, 0, 5, 0), IsDefault = true };
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, Margin = new Thickness(0, 0, 5, 0), IsDefault = true };
             ok.Click += (sender, e) =>
             {
                 _viewModel.Save(Dispatcher);
                 DialogResult = true;
             };
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(5) };
             buttons.Children.Add(ok);
             buttons.Children.Add(cancel);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using DIAView.Common.Log;
+using LantaDex.RTDB.Config.Resources;
 using Microsoft.Win32;
 
 namespace LantaDex.RTDB.Config.Language.View
@@ -22,16 +23,16 @@ namespace LantaDex.RTDB.Config.Language.View
         public SoundSelector(string soundDir)
         {
             _soundDir = soundDir;
-            Title = "Sound";
+            Title = Resource.Sound;
             SizeToContent = SizeToContent.WidthAndHeight;
             ResizeMode = ResizeMode.NoResize;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             var browse = new Button { Content = "...", MinWidth = 30 };
             browse.Click += Browse_Click;
-            var ok = new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(0, 0, 5, 0), IsDefault = true };
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, Margin = new Thickness(0, 0, 5, 0), IsDefault = true };
             ok.Click += Ok_Click;
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true };
 
             var pathRow = new DockPanel { Margin = new Thickness(5) };
             DockPanel.SetDock(browse, Dock.Right);
@@ -70,7 +71,7 @@ namespace LantaDex.RTDB.Config.Language.View
 
         private void Browse_Click(object sender, RoutedEventArgs e)
         {
-            var dialog = new OpenFileDialog { Filter = "Wave (*.wav)|*.wav" };
+            var dialog = new OpenFileDialog { Filter = Resource.WaveFileFilter };
             if (dialog.ShowDialog(this) == true)
             {
                 _pathBox.Text = dialog.FileName;

@@ -39,12 +39,12 @@ namespace LantaDex.RTDB.Config.Recipe.View
             RecipeDataGrid.SelectionUnit = DataGridSelectionUnit.CellOrRowHeader;
 
             var toolBar = new ToolBar();
-            GridViewHelper.Button(toolBar, "Add element", () => Select(_recipeViewModel.AddRecipeElement()));
-            GridViewHelper.Button(toolBar, "Insert element", () => Select(_recipeViewModel.InsertRecipeElement(SelectedElements())));
-            GridViewHelper.Button(toolBar, "Delete element", () => Select(_recipeViewModel.DeleteRecipeElement(SelectedElements())));
-            GridViewHelper.Button(toolBar, "Add recipe", () => { _recipeViewModel.AddRecipeItem(); UpdateViewData(); });
-            GridViewHelper.Button(toolBar, "Insert recipe", () => { _recipeViewModel.InsertRecipeItem(GetSelectRecipeItems()); UpdateViewData(); });
-            GridViewHelper.Button(toolBar, "Delete recipe", () => { _recipeViewModel.DeleteRecipeItem(GetSelectRecipeItems()); UpdateViewData(); });
+            GridViewHelper.Button(toolBar, Resource.AddElement, () => Select(_recipeViewModel.AddRecipeElement()));
+            GridViewHelper.Button(toolBar, Resource.InsertElement, () => Select(_recipeViewModel.InsertRecipeElement(SelectedElements())));
+            GridViewHelper.Button(toolBar, Resource.DeleteElement, () => Select(_recipeViewModel.DeleteRecipeElement(SelectedElements())));
+            GridViewHelper.Button(toolBar, Resource.AddRecipe, () => { _recipeViewModel.AddRecipeItem(); UpdateViewData(); });
+            GridViewHelper.Button(toolBar, Resource.InsertRecipe, () => { _recipeViewModel.InsertRecipeItem(GetSelectRecipeItems()); UpdateViewData(); });
+            GridViewHelper.Button(toolBar, Resource.DeleteRecipe, () => { _recipeViewModel.DeleteRecipeItem(GetSelectRecipeItems()); UpdateViewData(); });
             GridViewHelper.Button(toolBar, "...", () => _recipeViewModel.OpenVariableBrowser(RecipeDataGrid.CurrentCell.Item as RecipeElementViewModel, this));
             GridViewHelper.Button(toolBar, Resource.Import, Import);
             GridViewHelper.Button(toolBar, Resource.Export, Export);
@@ -53,10 +53,17 @@ namespace LantaDex.RTDB.Config.Recipe.View
 
             _commandViewModel = new RecipleCommandViewModel(recipeViewModel, this);
             var menu = new ContextMenu { DataContext = _commandViewModel };
-            foreach (var command in new[] { "LeftCommand", "RightCommand", "TopCommand", "BottomCommand", "ElementCopyCommand", "ElementCutCommand", "ElementPasteCommand" })
+            var commands = new[]
             {
-                var item = new MenuItem { Header = command.Replace("Command", string.Empty) };
-                item.SetBinding(MenuItem.CommandProperty, new Binding(command));
+                new[] { "LeftCommand", Resource.MoveLeft }, new[] { "RightCommand", Resource.MoveRight },
+                new[] { "TopCommand", Resource.MoveToTop }, new[] { "BottomCommand", Resource.MoveToBottom },
+                new[] { "ElementCopyCommand", Resource.CopyElement }, new[] { "ElementCutCommand", Resource.CutElement },
+                new[] { "ElementPasteCommand", Resource.PasteElement }
+            };
+            foreach (var command in commands)
+            {
+                var item = new MenuItem { Header = command[1] };
+                item.SetBinding(MenuItem.CommandProperty, new Binding(command[0]));
                 menu.Items.Add(item);
             }
             RecipeDataGrid.ContextMenu = menu;
@@ -97,8 +104,8 @@ namespace LantaDex.RTDB.Config.Recipe.View
             RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.Name, "Name"));
             RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.Type, "DisplayVariableType", true));
             RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.VariablePath, "VariablePath"));
-            RecipeDataGrid.Columns.Add(GridViewHelper.Text("Min", "MinValue"));
-            RecipeDataGrid.Columns.Add(GridViewHelper.Text("Max", "MaxValue"));
+            RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.MinValue, "MinValue"));
+            RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.MaxValue, "MaxValue"));
             RecipeDataGrid.Columns.Add(GridViewHelper.Text(Resource.Description, "Description"));
             foreach (var item in _recipeViewModel.RecipeItems)
             {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.StartPage.Model;
 
 namespace LantaDex.RTDB.Config.StartPage.View
@@ -17,9 +18,9 @@ namespace LantaDex.RTDB.Config.StartPage.View
         {
         }
 
-        public CreateProjectView(ProjectRecord record) : base(record == null ? "New project" : "Rename project")
+        public CreateProjectView(ProjectRecord record) : base(record == null ? Resource.NewProject : Resource.RenameProject)
         {
-            var name = AddRow("Name", new TextBox());
+            var name = AddRow(Resource.Name, new TextBox());
             var position = new TextBox { MinWidth = 200 };
             var browse = new Button { Content = "...", MinWidth = 30, Margin = new Thickness(5, 0, 0, 0) };
             browse.Click += (sender, e) =>
@@ -36,9 +37,9 @@ namespace LantaDex.RTDB.Config.StartPage.View
             DockPanel.SetDock(browse, Dock.Right);
             positionRow.Children.Add(browse);
             positionRow.Children.Add(position);
-            AddRow("Folder", positionRow);
-            var description = AddRow("Description", new TextBox { AcceptsReturn = true, Height = 50 });
-            var environment = AddRow("Environment version", new TextBox { Text = "1" });
+            AddRow(Resource.Folder, positionRow);
+            var description = AddRow(Resource.Description, new TextBox { AcceptsReturn = true, Height = 50 });
+            var environment = AddRow(Resource.EnvironmentVersion, new TextBox { Text = "1" });
             if (record != null)
             {
                 name.Text = record.Name;
@@ -54,17 +55,17 @@ namespace LantaDex.RTDB.Config.StartPage.View
                 int version;
                 if (string.IsNullOrWhiteSpace(name.Text) || name.Text.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                 {
-                    MessageBox.Show(this, "The project name is not valid.");
+                    MessageBox.Show(this, Resource.ProjectNameNotValid);
                     return false;
                 }
                 if (string.IsNullOrWhiteSpace(position.Text) || !Directory.Exists(position.Text))
                 {
-                    MessageBox.Show(this, "The folder does not exist.");
+                    MessageBox.Show(this, Resource.FolderNotExist);
                     return false;
                 }
                 if (record == null && Directory.Exists(Path.Combine(position.Text, name.Text.Trim())))
                 {
-                    MessageBox.Show(this, "A folder of that name is there already.");
+                    MessageBox.Show(this, Resource.FolderExists);
                     return false;
                 }
                 ProjectName = name.Text.Trim();
@@ -92,10 +93,10 @@ namespace LantaDex.RTDB.Config.StartPage.View
     /// </summary>
     public class DeleteProjectList : FormDialog
     {
-        public DeleteProjectList() : base("Delete project")
+        public DeleteProjectList() : base(Resource.DeleteProject)
         {
-            var onlyList = AddRow(string.Empty, new RadioButton { Content = "Remove from the list", IsChecked = true, GroupName = "Delete" });
-            var withFiles = AddRow(string.Empty, new RadioButton { Content = "Delete with its files", GroupName = "Delete" });
+            var onlyList = AddRow(string.Empty, new RadioButton { Content = Resource.RemoveFromList, IsChecked = true, GroupName = "Delete" });
+            var withFiles = AddRow(string.Empty, new RadioButton { Content = Resource.DeleteWithFiles, GroupName = "Delete" });
             Accept = () =>
             {
                 DeleteOnlyList = onlyList.IsChecked == true;

@@ -23,9 +23,9 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
             _dataGrid.Columns.Add(GridViewHelper.Text(Resource.Name, "Name"));
             _dataGrid.Columns.Add(GridViewHelper.Text(Resource.Description, "Description"));
             var toolBar = new ToolBar();
-            GridViewHelper.Button(toolBar, "Add", () => Select(_viewModel.AddSecurityArea()));
-            GridViewHelper.Button(toolBar, "Insert", () => Select(_viewModel.InsertSecurityArea(_dataGrid.SelectedItems)));
-            GridViewHelper.Button(toolBar, "Delete", () => Select(_viewModel.DeleteSecurityArea(new ArrayList(_dataGrid.SelectedItems))));
+            GridViewHelper.Button(toolBar, Resource.Add, () => Select(_viewModel.AddSecurityArea()));
+            GridViewHelper.Button(toolBar, Resource.Insert, () => Select(_viewModel.InsertSecurityArea(_dataGrid.SelectedItems)));
+            GridViewHelper.Button(toolBar, Resource.Delete, () => Select(_viewModel.DeleteSecurityArea(new ArrayList(_dataGrid.SelectedItems))));
             GridViewHelper.Button(toolBar, Resource.Save, Save);
             Content = GridViewHelper.Layout(toolBar, _dataGrid);
             Unloaded += (sender, e) => Save();

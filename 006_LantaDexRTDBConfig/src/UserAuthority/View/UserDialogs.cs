@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.Config.UserAuthority.ViewModel;
 
 namespace LantaDex.RTDB.Config.UserAuthority.View
@@ -12,15 +13,15 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
     /// </summary>
     public class ChangePassword : FormDialog
     {
-        public ChangePassword(UserViewModel user) : base("Password")
+        public ChangePassword(UserViewModel user) : base(Resource.Password)
         {
-            var first = AddRow("Password", new PasswordBox());
-            var second = AddRow("Confirm", new PasswordBox());
+            var first = AddRow(Resource.Password, new PasswordBox());
+            var second = AddRow(Resource.Confirm, new PasswordBox());
             Accept = () =>
             {
                 if (first.Password != second.Password)
                 {
-                    MessageBox.Show(this, "The two passwords differ.");
+                    MessageBox.Show(this, Resource.PasswordsDiffer);
                     return false;
                 }
                 Password = first.Password;
@@ -39,7 +40,7 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
     /// </summary>
     public class SelectSecurityAreaNamelist : FormDialog
     {
-        public SelectSecurityAreaNamelist(SecurityAreaGroupViewModel securityAreas, string securityAreaNamelist) : base("Security areas")
+        public SelectSecurityAreaNamelist(SecurityAreaGroupViewModel securityAreas, string securityAreaNamelist) : base(Resource.SecurityAreas)
         {
             securityAreas.InitSelectSecurityArea(securityAreaNamelist);
             var list = new ListBox { Height = 220, ItemsSource = securityAreas.Children };
@@ -49,8 +50,8 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
             check.SetBinding(ContentControl.ContentProperty, new Binding("Name"));
             template.VisualTree = check;
             list.ItemTemplate = template;
-            AddRow("Areas", list);
-            var all = AddRow(string.Empty, new CheckBox { Content = "All" });
+            AddRow(Resource.Areas, list);
+            var all = AddRow(string.Empty, new CheckBox { Content = Resource.All });
             all.Click += (sender, e) =>
             {
                 if (all.IsChecked == true) securityAreas.SelectAll(); else securityAreas.SelectClear();
@@ -73,9 +74,9 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
     /// </summary>
     public class SetExpireDate : FormDialog
     {
-        public SetExpireDate(UserViewModel user, bool isEnabledSign) : base("Password expiry")
+        public SetExpireDate(UserViewModel user, bool isEnabledSign) : base(Resource.PasswordExpiry)
         {
-            var date = AddRow("Expires", new DatePicker { SelectedDate = user.PasswordExpireDt });
+            var date = AddRow(Resource.Expires, new DatePicker { SelectedDate = user.PasswordExpireDt });
             Accept = () =>
             {
                 if (date.SelectedDate.HasValue)
@@ -92,15 +93,15 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
     /// </summary>
     public class SetPasswordRule : FormDialog
     {
-        public SetPasswordRule(UserGroupViewModel userGroupViewModel) : base("Password rule")
+        public SetPasswordRule(UserGroupViewModel userGroupViewModel) : base(Resource.PasswordRule)
         {
             var viewModel = new PasswordRuleViewModel(userGroupViewModel);
             DataContext = viewModel;
-            Bind(AddRow("Wrong passwords before lock", new TextBox()), TextBox.TextProperty, "InputErrPwdCnt");
-            Bind(AddRow("Lock time (min)", new TextBox()), TextBox.TextProperty, "LockUserTime");
-            Bind(AddRow("Passwords remembered", new TextBox()), TextBox.TextProperty, "HistoryTimes");
-            Bind(AddRow("Check strength", new CheckBox()), CheckBox.IsCheckedProperty, "IsSettingPwdStrength");
-            Bind(AddRow("Strength rules", new TextBox()), TextBox.TextProperty, "StrengthRegex");
+            Bind(AddRow(Resource.WrongPasswordsBeforeLock, new TextBox()), TextBox.TextProperty, "InputErrPwdCnt");
+            Bind(AddRow(Resource.LockTimeMinutes, new TextBox()), TextBox.TextProperty, "LockUserTime");
+            Bind(AddRow(Resource.PasswordsRemembered, new TextBox()), TextBox.TextProperty, "HistoryTimes");
+            Bind(AddRow(Resource.CheckStrength, new CheckBox()), CheckBox.IsCheckedProperty, "IsSettingPwdStrength");
+            Bind(AddRow(Resource.StrengthRules, new TextBox()), TextBox.TextProperty, "StrengthRegex");
             Accept = () =>
             {
                 viewModel.SaveOk();

@@ -1,3 +1,4 @@
+using LantaDex.RTDB.Config.Resources;
 using System;
 using System.Linq;
 using System.Windows;
@@ -30,7 +31,7 @@ namespace LantaDex.RTDB.Config.UserScripts.View
 
             bool weekly = timerUserScriptViewModel.TriggerMode == "Weekly";
             var names = weekly
-                ? new[] { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" }
+                ? new[] { Resource.Sunday, Resource.Monday, Resource.Tuesday, Resource.Wednesday, Resource.Thursday, Resource.Friday, Resource.Saturday }
                 : Enumerable.Range(1, 31).Select(d => d.ToString()).ToArray();
             var days = new UniformGrid { Columns = weekly ? 4 : 8, Margin = new Thickness(5) };
             for (int i = 0; i < names.Length; i++)
@@ -48,7 +49,7 @@ namespace LantaDex.RTDB.Config.UserScripts.View
             var interval = new IntegerUpDown { Minimum = 1, Margin = new Thickness(5) };
             interval.SetBinding(IntegerUpDown.ValueProperty, new Binding("Interval") { Mode = BindingMode.TwoWay });
 
-            var ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 5, 5, 0) };
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 5, 5, 0) };
             ok.Click += (sender, e) =>
             {
                 _viewModel.CloneToTimerUserScriptViewModel();
@@ -58,18 +59,18 @@ namespace LantaDex.RTDB.Config.UserScripts.View
                 }
                 Close();
             };
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 5, 0, 0) };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             buttons.Children.Add(ok);
             buttons.Children.Add(cancel);
 
             var panel = new StackPanel { Margin = new Thickness(10) };
-            panel.Children.Add(new GroupBox { Header = weekly ? "Days of the week" : "Days of the month", Content = days });
-            panel.Children.Add(new TextBlock { Text = "Start time" });
+            panel.Children.Add(new GroupBox { Header = weekly ? Resource.DaysOfTheWeek : Resource.DaysOfTheMonth, Content = days });
+            panel.Children.Add(new TextBlock { Text = Resource.StartTime });
             panel.Children.Add(start);
-            panel.Children.Add(new TextBlock { Text = "End time" });
+            panel.Children.Add(new TextBlock { Text = Resource.EndTime });
             panel.Children.Add(end);
-            panel.Children.Add(new TextBlock { Text = "Interval" });
+            panel.Children.Add(new TextBlock { Text = Resource.Interval });
             panel.Children.Add(interval);
             panel.Children.Add(buttons);
             Content = panel;

@@ -29,18 +29,18 @@ namespace LantaDex.RTDB.Config.Variable.View
             VariableDatagrid.Columns.Add(GridViewHelper.Text(Resource.Name, "Name"));
             VariableDatagrid.Columns.Add(GridViewHelper.Combo(Resource.Type, "VariableType", VariableType.VariableTypes.Keys.ToList()));
             VariableDatagrid.Columns.Add(GridViewHelper.Text(Resource.InitValue, "InitValue"));
-            VariableDatagrid.Columns.Add(GridViewHelper.Text("Unit", "EngineeringUnit"));
-            VariableDatagrid.Columns.Add(GridViewHelper.Text("Extended domain", "ExtendedDomain"));
+            VariableDatagrid.Columns.Add(GridViewHelper.Text(Resource.Unit, "EngineeringUnit"));
+            VariableDatagrid.Columns.Add(GridViewHelper.Text(Resource.ExtendedDomain, "ExtendedDomain"));
             VariableDatagrid.Columns.Add(GridViewHelper.Text(Resource.Description, "Description"));
 
             var toolBar = new ToolBar();
             var menu = new ContextMenu();
-            AddCommand(toolBar, menu, "Add", () => Select(VariableGroupViewModel.AddVariable()));
-            AddCommand(toolBar, menu, "Insert", () => Select(VariableGroupViewModel.InsertVariable(VariableDatagrid.SelectedItems)));
-            AddCommand(toolBar, menu, "Batch add", BatchAdd);
-            AddCommand(toolBar, menu, "Senior add", () => ShowSeniorAdd(new SeniorAddViewModel(VariableGroupViewModel)));
+            AddCommand(toolBar, menu, Resource.Add, () => Select(VariableGroupViewModel.AddVariable()));
+            AddCommand(toolBar, menu, Resource.Insert, () => Select(VariableGroupViewModel.InsertVariable(VariableDatagrid.SelectedItems)));
+            AddCommand(toolBar, menu, Resource.BatchAdd, BatchAdd);
+            AddCommand(toolBar, menu, Resource.SeniorAdd, () => ShowSeniorAdd(new SeniorAddViewModel(VariableGroupViewModel)));
             AddCommand(toolBar, menu, Resource.SeniorModify, SeniorModify);
-            AddCommand(toolBar, menu, "Delete", () => Select(VariableGroupViewModel.DeleteVariable(new System.Collections.ArrayList(VariableDatagrid.SelectedItems))));
+            AddCommand(toolBar, menu, Resource.Delete, () => Select(VariableGroupViewModel.DeleteVariable(new System.Collections.ArrayList(VariableDatagrid.SelectedItems))));
             AddCommand(toolBar, menu, Resource.Import, () => VariableGroupViewModel.ImportGroupsFromExcel());
             AddCommand(toolBar, menu, Resource.Export, () => VariableGroupViewModel.ExportGroupsToExcel());
             AddCommand(toolBar, menu, Resource.Save, () => VariableGroupViewModel.Save(true));

@@ -1,3 +1,4 @@
+using LantaDex.RTDB.Config.Resources;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
                 ConverterParameter = "Name"
             });
             ElementTypeComboBoxAdvStackPanel = new StackPanel { Orientation = Orientation.Horizontal, Margin = new Thickness(0, 0, 0, 4) };
-            ElementTypeComboBoxAdvStackPanel.Children.Add(new TextBlock { Text = "Filter", VerticalAlignment = VerticalAlignment.Center });
+            ElementTypeComboBoxAdvStackPanel.Children.Add(new TextBlock { Text = Resource.Filter, VerticalAlignment = VerticalAlignment.Center });
             ElementTypeComboBoxAdvStackPanel.Children.Add(ElementGridTextBox);
             MyDataList.ModelChanged += (sender, e) => ElementTypeComboBoxAdvStackPanel.DataContext = MyDataList.DataGridViewModel;
 

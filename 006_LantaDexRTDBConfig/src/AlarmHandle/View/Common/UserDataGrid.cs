@@ -4,6 +4,7 @@ using System.Windows.Data;
 using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel;
 using LantaDex.RTDB.Config.AlarmHandle.ViewModel.Common;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.Common
 {
@@ -73,27 +74,27 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.Common
         private void ShowColumns()
         {
             UserDatagrid.Columns.Clear();
-            AddColumn("User", "UserName");
+            AddColumn(Resource.User, "UserName");
             switch (_userType)
             {
                 case UserType.EmailAlarmUser:
-                    AddColumn("Email", "EmailAddress");
+                    AddColumn(Resource.Email, "EmailAddress");
                     break;
                 case UserType.PhoneAlarmUser:
-                    AddColumn("Phone", "PhoneNumber");
+                    AddColumn(Resource.Phone, "PhoneNumber");
                     break;
                 case UserType.WechatAlarmUser:
-                    AddColumn("User ID", "UserId");
+                    AddColumn(Resource.UserId, "UserId");
                     break;
                 case UserType.IFTTTAlarmUser:
-                    AddColumn("Event", "EventName");
-                    AddColumn("Key", "IFTTTKey");
+                    AddColumn(Resource.Event, "EventName");
+                    AddColumn(Resource.Key, "IFTTTKey");
                     break;
             }
-            AddColumn("Alarm groups", "AlarmGroup");
-            AddColumn("Alarm types", "TypeString", true);
-            AddColumn("Priorities", "LevelString", true);
-            AddColumn("States", "RecordString", true);
+            AddColumn(Resource.AlarmGroups, "AlarmGroup");
+            AddColumn(Resource.AlarmTypes, "TypeString", true);
+            AddColumn(Resource.Priorities, "LevelString", true);
+            AddColumn(Resource.States, "RecordString", true);
         }
 
         private void AddColumn(string header, string path, bool isReadOnly = false)

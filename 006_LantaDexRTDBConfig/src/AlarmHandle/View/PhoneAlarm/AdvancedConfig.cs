@@ -2,6 +2,7 @@ using System;
 using System.IO.Ports;
 using System.Windows.Controls;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.AlarmHandle;
 
 namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
@@ -11,15 +12,15 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
     /// </summary>
     public class AdvancedConfig : FormDialog
     {
-        public AdvancedConfig(AlarmHandleApplet applet) : base("Phone modem")
+        public AdvancedConfig(AlarmHandleApplet applet) : base(Resource.PhoneModem)
         {
             var config = applet.AlarmHandleGroup.PhoneAlarmHandle.PhoneDevice.AdvancedConfig;
-            var port = AddRow("Port", new ComboBox { IsEditable = true, ItemsSource = SerialPort.GetPortNames(), Text = config.PortName });
-            var baud = AddRow("Baud rate", new ComboBox { IsEditable = true, ItemsSource = new[] { 2400, 4800, 9600, 19200, 38400, 57600, 115200 }, Text = config.BaudRate.ToString() });
-            var dataBits = AddRow("Data bits", new ComboBox { ItemsSource = new[] { 7, 8 }, SelectedItem = config.DataBits });
-            var parity = AddRow("Parity", new ComboBox { ItemsSource = Enum.GetValues(typeof(Parity)), SelectedItem = config.Parity });
-            var stopBits = AddRow("Stop bits", new ComboBox { ItemsSource = Enum.GetValues(typeof(StopBits)), SelectedItem = config.StopBits });
-            var handshake = AddRow("Handshake", new ComboBox { ItemsSource = Enum.GetValues(typeof(Handshake)), SelectedItem = config.Handshake });
+            var port = AddRow(Resource.Port, new ComboBox { IsEditable = true, ItemsSource = SerialPort.GetPortNames(), Text = config.PortName });
+            var baud = AddRow(Resource.BaudRate, new ComboBox { IsEditable = true, ItemsSource = new[] { 2400, 4800, 9600, 19200, 38400, 57600, 115200 }, Text = config.BaudRate.ToString() });
+            var dataBits = AddRow(Resource.DataBits, new ComboBox { ItemsSource = new[] { 7, 8 }, SelectedItem = config.DataBits });
+            var parity = AddRow(Resource.Parity, new ComboBox { ItemsSource = Enum.GetValues(typeof(Parity)), SelectedItem = config.Parity });
+            var stopBits = AddRow(Resource.StopBits, new ComboBox { ItemsSource = Enum.GetValues(typeof(StopBits)), SelectedItem = config.StopBits });
+            var handshake = AddRow(Resource.Handshake, new ComboBox { ItemsSource = Enum.GetValues(typeof(Handshake)), SelectedItem = config.Handshake });
             Accept = () =>
             {
                 int rate;

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.HistGroupsStorage.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 using Xceed.Wpf.Toolkit;
 
 namespace LantaDex.RTDB.Config.HistGroupsStorage.View.ExpressionConfig
@@ -33,7 +34,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.ExpressionConfig
             IntervalUpDown = new IntegerUpDown { Minimum = 1 };
             IntervalUpDown.SetBinding(IntegerUpDown.ValueProperty, new Binding("Interval") { Mode = BindingMode.TwoWay });
             var intervalRow = new DockPanel { Margin = new Thickness(2) };
-            var label = new TextBlock { Text = "Interval (s)", Width = 110, VerticalAlignment = VerticalAlignment.Center };
+            var label = new TextBlock { Text = Resource.IntervalSeconds, Width = 110, VerticalAlignment = VerticalAlignment.Center };
             DockPanel.SetDock(label, Dock.Left);
             intervalRow.Children.Add(label);
             intervalRow.Children.Add(IntervalUpDown);
@@ -41,7 +42,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.ExpressionConfig
             var panel = new StackPanel();
             panel.Children.Add(expressionRow);
             panel.Children.Add(intervalRow);
-            Content = new GroupBox { Header = "Expression", Content = panel, Margin = new Thickness(0, 4, 0, 0) };
+            Content = new GroupBox { Header = Resource.Expression, Content = panel, Margin = new Thickness(0, 4, 0, 0) };
             Visibility = Visibility.Collapsed;
         }
 

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.HistGroupsStorage.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 using Xceed.Wpf.Toolkit;
 
 namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
@@ -63,9 +64,9 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
     {
         public OneShotConfig()
         {
-            var box = TimerConfigRows.Box("One shot",
-                TimerConfigRows.Row("Date", TimerConfigRows.Date("StartDate")),
-                TimerConfigRows.Row("Time", TimerConfigRows.Time("StartTime")));
+            var box = TimerConfigRows.Box(Resource.OneShot,
+                TimerConfigRows.Row(Resource.Date, TimerConfigRows.Date("StartDate")),
+                TimerConfigRows.Row(Resource.Time, TimerConfigRows.Time("StartTime")));
             box.Visibility = Visibility.Visible;
             Content = box;
             Visibility = Visibility.Collapsed;
@@ -79,9 +80,9 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
     {
         public PeriodicConfig()
         {
-            var box = TimerConfigRows.Box("Periodic",
-                TimerConfigRows.Row("Start time", TimerConfigRows.Time("StartTime")),
-                TimerConfigRows.Row("Interval (s)", TimerConfigRows.Seconds("Interval")));
+            var box = TimerConfigRows.Box(Resource.Periodic,
+                TimerConfigRows.Row(Resource.StartTime, TimerConfigRows.Time("StartTime")),
+                TimerConfigRows.Row(Resource.IntervalSeconds, TimerConfigRows.Seconds("Interval")));
             box.Visibility = Visibility.Visible;
             Content = box;
             Visibility = Visibility.Collapsed;
@@ -95,10 +96,10 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
     {
         public TimeConfig()
         {
-            var box = TimerConfigRows.Box("Time",
-                TimerConfigRows.Row("Start time", TimerConfigRows.Time("StartTime")),
-                TimerConfigRows.Row("End time", TimerConfigRows.Time("EndTime")),
-                TimerConfigRows.Row("Interval (s)", TimerConfigRows.Seconds("Interval")));
+            var box = TimerConfigRows.Box(Resource.Time,
+                TimerConfigRows.Row(Resource.StartTime, TimerConfigRows.Time("StartTime")),
+                TimerConfigRows.Row(Resource.EndTime, TimerConfigRows.Time("EndTime")),
+                TimerConfigRows.Row(Resource.IntervalSeconds, TimerConfigRows.Seconds("Interval")));
             box.Visibility = Visibility.Visible;
             Content = box;
             Visibility = Visibility.Collapsed;
@@ -172,7 +173,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
     public class WeeklyConfig : DayFlagsConfig
     {
         public WeeklyConfig()
-            : base("Weekly", "WeekFlag", new[] { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" }, 4)
+            : base(Resource.Weekly, "WeekFlag", new[] { Resource.Sunday, Resource.Monday, Resource.Tuesday, Resource.Wednesday, Resource.Thursday, Resource.Friday, Resource.Saturday }, 4)
         {
         }
     }
@@ -183,7 +184,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View.TimerConfig
     public class MonthlyConfig : DayFlagsConfig
     {
         public MonthlyConfig()
-            : base("Monthly", "Flag", DayNames(), 8)
+            : base(Resource.Monthly, "Flag", DayNames(), 8)
         {
         }
 

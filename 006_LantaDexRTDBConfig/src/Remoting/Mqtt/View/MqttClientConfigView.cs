@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.Remoting.Mqtt.View
 {
@@ -12,7 +13,7 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.View
     /// </summary>
     public class MqttClientConfigView : FormDialog
     {
-        public MqttClientConfigView(MqttClientConfigViewModel viewModel) : base("MQTT")
+        public MqttClientConfigView(MqttClientConfigViewModel viewModel) : base(Resource.Mqtt)
         {
             DataContext = viewModel;
             viewModel.RequsetClose = reason =>
@@ -20,34 +21,34 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.View
                 DialogResult = reason == CloseWindowReasonCode.Save;
                 return true;
             };
-            AddRow("Name", Text("ProfileName"));
-            AddRow("Enable", Check("Enable"));
-            AddRow("Broker address", Text("BrokerAddress"));
-            AddRow("Broker port", Text("BrokerPort"));
+            AddRow(Resource.Name, Text("ProfileName"));
+            AddRow(Resource.Enable, Check("Enable"));
+            AddRow(Resource.BrokerAddress, Text("BrokerAddress"));
+            AddRow(Resource.BrokerPort, Text("BrokerPort"));
             var clientId = new DockPanel();
-            var newId = new Button { Content = "New", Command = viewModel.NewClientIdCommand, Margin = new Thickness(4, 0, 0, 0) };
+            var newId = new Button { Content = Resource.New, Command = viewModel.NewClientIdCommand, Margin = new Thickness(4, 0, 0, 0) };
             DockPanel.SetDock(newId, Dock.Right);
             clientId.Children.Add(newId);
             clientId.Children.Add(Text("ClientId"));
-            AddRow("Client ID", clientId);
-            AddRow("Connect timeout", Text("ConnectTimeout"));
-            AddRow("Keep alive", Text("KeepAlive"));
-            AddRow("Clean session", Check("CleanSession"));
-            AddRow("MQTT version", Bind(new ComboBox { ItemsSource = new[] { "3.1", "3.1.1" } }, ComboBox.SelectedItemProperty, "MqttVersion"));
-            AddRow("User name", Text("UserName"));
-            AddRow("Password", Text("Password"));
-            AddRow("Topic", Text("Topic"));
-            AddRow("QoS", Bind(new ComboBox { ItemsSource = viewModel.AllQoSNames, DisplayMemberPath = "Value", SelectedValuePath = "Key" }, ComboBox.SelectedValueProperty, "QoS"));
-            AddRow("Publish interval", Text("PublishInterval"));
-            AddRow("Retain", Check("Retain"));
-            AddRow("Publish when the project exits", Check("PublishDataWhenProjectExit"));
-            AddRow("SSL/TLS", Check("EnableSSL"));
-            AddRow("CA file", Text("CAFile"));
-            AddRow("Client certificate", Text("ClientCertificateFile"));
-            AddRow("Client key", Text("ClientKeyFile"));
-            AddRow("Client key password", Text("ClientKeyPassword"));
+            AddRow(Resource.ClientId, clientId);
+            AddRow(Resource.ConnectTimeout, Text("ConnectTimeout"));
+            AddRow(Resource.KeepAlive, Text("KeepAlive"));
+            AddRow(Resource.CleanSession, Check("CleanSession"));
+            AddRow(Resource.MqttVersion, Bind(new ComboBox { ItemsSource = new[] { "3.1", "3.1.1" } }, ComboBox.SelectedItemProperty, "MqttVersion"));
+            AddRow(Resource.UserName, Text("UserName"));
+            AddRow(Resource.Password, Text("Password"));
+            AddRow(Resource.Topic, Text("Topic"));
+            AddRow(Resource.QoS, Bind(new ComboBox { ItemsSource = viewModel.AllQoSNames, DisplayMemberPath = "Value", SelectedValuePath = "Key" }, ComboBox.SelectedValueProperty, "QoS"));
+            AddRow(Resource.PublishInterval, Text("PublishInterval"));
+            AddRow(Resource.Retain, Check("Retain"));
+            AddRow(Resource.PublishWhenProjectExits, Check("PublishDataWhenProjectExit"));
+            AddRow(Resource.SslTls, Check("EnableSSL"));
+            AddRow(Resource.CaFile, Text("CAFile"));
+            AddRow(Resource.ClientCertificate, Text("ClientCertificateFile"));
+            AddRow(Resource.ClientKey, Text("ClientKeyFile"));
+            AddRow(Resource.ClientKeyPassword, Text("ClientKeyPassword"));
             // The test takes its button, whose window owns the messages.
-            var test = AddRow(string.Empty, new Button { Content = "Test connection", Command = viewModel.ConnetTestCommand, HorizontalAlignment = HorizontalAlignment.Left });
+            var test = AddRow(string.Empty, new Button { Content = Resource.TestConnection, Command = viewModel.ConnetTestCommand, HorizontalAlignment = HorizontalAlignment.Left });
             test.CommandParameter = test;
             AddRow(string.Empty, Bind(new TextBlock(), TextBlock.TextProperty, "Message"));
             Accept = () =>

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.Remoting.OPCUA.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 
 namespace LantaDex.RTDB.Config.Remoting.OPCUA.View
 {
@@ -13,24 +14,24 @@ namespace LantaDex.RTDB.Config.Remoting.OPCUA.View
         public OpcUABasicConfigurationView(UAConfigurationViewMode viewModel)
         {
             DataContext = viewModel;
-            Title = "OPC UA";
+            Title = Resource.OpcUa;
             SizeToContent = SizeToContent.WidthAndHeight;
             ResizeMode = ResizeMode.NoResize;
             var grid = new Grid { Margin = new Thickness(10) };
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(200) });
-            AddRow(grid, "Port", new TextBox(), TextBox.TextProperty, "Port");
-            AddRow(grid, "Anonymous", new CheckBox(), CheckBox.IsCheckedProperty, "AllowAnonymous");
-            AddRow(grid, "User", new TextBox(), TextBox.TextProperty, "UserName");
-            AddRow(grid, "Password", new TextBox(), TextBox.TextProperty, "Password");
-            AddRow(grid, "Security policy", new ComboBox { ItemsSource = new[] { "None", "Basic128Rsa15", "Basic256", "Basic256Sha256" } }, ComboBox.SelectedItemProperty, "SecurityPolicy");
-            var ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 8, 5, 0) };
+            AddRow(grid, Resource.Port, new TextBox(), TextBox.TextProperty, "Port");
+            AddRow(grid, Resource.Anonymous, new CheckBox(), CheckBox.IsCheckedProperty, "AllowAnonymous");
+            AddRow(grid, Resource.User, new TextBox(), TextBox.TextProperty, "UserName");
+            AddRow(grid, Resource.Password, new TextBox(), TextBox.TextProperty, "Password");
+            AddRow(grid, Resource.SecurityPolicy, new ComboBox { ItemsSource = new[] { "None", "Basic128Rsa15", "Basic256", "Basic256Sha256" } }, ComboBox.SelectedItemProperty, "SecurityPolicy");
+            var ok = new Button { Content = Resource.OK, MinWidth = 75, IsDefault = true, Margin = new Thickness(0, 8, 5, 0) };
             ok.Click += (sender, e) =>
             {
                 viewModel.IsChanged = true;
                 DialogResult = true;
             };
-            var cancel = new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 8, 0, 0) };
+            var cancel = new Button { Content = Resource.Cancel, MinWidth = 75, IsCancel = true, Margin = new Thickness(0, 8, 0, 0) };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             buttons.Children.Add(ok);
             buttons.Children.Add(cancel);

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using LantaDex.RTDB.Config.ProjectConfig.ViewModel;
+using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.WebApi;
 
@@ -20,16 +21,16 @@ namespace LantaDex.RTDB.Config.Remoting.WebAPI.View
             _project = project;
             DataContext = viewModel;
             var panel = new StackPanel { Margin = new Thickness(8) };
-            var use = new CheckBox { Content = "Enable", Margin = new Thickness(2) };
+            var use = new CheckBox { Content = Resource.Enable, Margin = new Thickness(2) };
             use.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding("IsUse"));
             panel.Children.Add(use);
-            panel.Children.Add(Labelled("Address", "ServerAddress"));
-            panel.Children.Add(Labelled("Port", "Port"));
+            panel.Children.Add(Labelled(Resource.Address, "ServerAddress"));
+            panel.Children.Add(Labelled(Resource.Port, "Port"));
             var format = new ComboBox { Margin = new Thickness(2) };
             format.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("DataFormatItems"));
             format.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("CurrentSeleted"));
             panel.Children.Add(format);
-            var save = new Button { Content = "Save", MinWidth = 75, Margin = new Thickness(2), HorizontalAlignment = HorizontalAlignment.Left };
+            var save = new Button { Content = Resource.Save, MinWidth = 75, Margin = new Thickness(2), HorizontalAlignment = HorizontalAlignment.Left };
             save.Click += (s, e) => Save();
             panel.Children.Add(save);
             Content = panel;
