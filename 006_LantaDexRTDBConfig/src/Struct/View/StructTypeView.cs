@@ -11,8 +11,8 @@ using SCADA.RTDB.Model.StructVariable;
 namespace LantaDex.RTDB.Config.Struct.View
 {
     /// <summary>
-    /// The elements of a structure type: a table edited in place, with adding, inserting, deleting, Excel
-    /// export and saving. Leaving the view saves the type.
+    /// The elements of a structure type: a table edited in place, with adding, inserting, batch adding,
+    /// deleting, Excel import and export and saving. Leaving the view saves the type.
     /// </summary>
     public class StructTypeView : UserControl
     {
@@ -27,15 +27,17 @@ namespace LantaDex.RTDB.Config.Struct.View
             ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.Name, "Name"));
             ElementDatagrid.Columns.Add(GridViewHelper.Combo(Resource.Type, "VariableType", VariableType.ElementVariableTypes.Keys.ToList()));
             ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.InitValue, "InitValue"));
-            ElementDatagrid.Columns.Add(GridViewHelper.Text("Min", "MinValue"));
-            ElementDatagrid.Columns.Add(GridViewHelper.Text("Max", "MaxValue"));
-            ElementDatagrid.Columns.Add(GridViewHelper.Text("Unit", "EngineeringUnit"));
+            ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.MinValue, "MinValue"));
+            ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.MaxValue, "MaxValue"));
+            ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.Unit, "EngineeringUnit"));
             ElementDatagrid.Columns.Add(GridViewHelper.Text(Resource.Description, "Description"));
 
             var toolBar = new ToolBar();
-            GridViewHelper.Button(toolBar, "Add", () => Select(_viewModel.AddElement(_viewModel.Children.Count - 1)));
-            GridViewHelper.Button(toolBar, "Insert", () => Select(_viewModel.InsertElement(ElementDatagrid.SelectedItems)));
-            GridViewHelper.Button(toolBar, "Delete", () => Select(_viewModel.DeleteElement(ElementDatagrid.SelectedItems.OfType<ElementViewModel>().ToList())));
+            GridViewHelper.Button(toolBar, Resource.Add, () => Select(_viewModel.AddElement(_viewModel.Children.Count - 1)));
+            GridViewHelper.Button(toolBar, Resource.Insert, () => Select(_viewModel.InsertElement(ElementDatagrid.SelectedItems)));
+            GridViewHelper.Button(toolBar, Resource.BatchAdd, BatchAdd);
+            GridViewHelper.Button(toolBar, Resource.Delete, () => Select(_viewModel.DeleteElement(ElementDatagrid.SelectedItems.OfType<ElementViewModel>().ToList())));
+            GridViewHelper.Button(toolBar, Resource.Import, Import);
             GridViewHelper.Button(toolBar, Resource.Export, Export);
             GridViewHelper.Button(toolBar, Resource.Save, Save);
             Content = GridViewHelper.Layout(toolBar, ElementDatagrid);
@@ -52,6 +54,42 @@ namespace LantaDex.RTDB.Config.Struct.View
             if (element == null) return;
             ElementDatagrid.SelectedItem = element;
             ElementDatagrid.ScrollIntoView(element);
+        }
+
+        private void BatchAdd()
+        {
+            var selected = ElementDatagrid.SelectedItem as ElementViewModel;
+            var viewModel = new BatchAddViewModel(selected, _viewModel);
+            var window = new LantaDex.RTDB.Config.Variable.View.BatchAdd(viewModel) { Owner = Application.Current.MainWindow };
+            if (window.ShowDialog() == true)
+            {
+                _viewModel.BatchAddElements(viewModel.Name, viewModel.StartIndex, viewModel.Count, selected, viewModel.IsSelectedItem, viewModel.VariableType, viewModel.Description);
+            }
+        }
+
+        /// <summary>
+        /// Reads elements from an Excel file; an element of a name the type has replaces it. The rows refused
+        /// are named in a message.
+        /// </summary>
+        private void Import()
+        {
+            var dialog = new OpenFileDialog { Filter = Resource.ExcelInfo, Title = Resource.Import };
+            if (dialog.ShowDialog() != true)
+            {
+                return;
+            }
+            var errors = new System.Text.StringBuilder();
+            var elements = _viewModel.ImportPreElementToElementFromExcel(dialog.FileName, errors);
+            if (elements == null)
+            {
+                MessageBox.Show(Resource.ImportFailure, Resource.Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
+            if (errors.Length > 0)
+            {
+                MessageBox.Show(Resource.ImportErrorInfo + "\r\n" + errors, Resource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+            _viewModel.ImportElementList(elements);
         }
 
         private void Export()

@@ -872,7 +872,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
         private uint _count;
         private string _description;
         private bool _isSelectedItem;
-        private readonly VariableGroupViewModel _variableGroupViewModel;
+        private readonly System.Func<string, bool> _isValidName;
 
         /// <summary>
         /// Matches only the digits at the very end of the name.
@@ -881,11 +881,11 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
 
         /// <summary>
         /// Checks only the first name of the series. "Tank" with StartIndex 5 checks "Tank5".
-        /// Without a group the result is always false.
+        /// Without a group or structure type the result is always false.
         /// </summary>
         public bool IsValidName()
         {
-            if (_variableGroupViewModel != null && _variableGroupViewModel.IsValidName((Name + StartIndex.ToString())))
+            if (_isValidName != null && _isValidName((Name + StartIndex.ToString())))
             {
                 return true;
             }
@@ -893,22 +893,35 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
         }
 
         public BatchAddViewModel(VariableViewModel variableViewModel, VariableGroupViewModel variableGroupViewModel)
+            : this(variableViewModel?.Name, variableGroupViewModel?.VariableViewModels.Keys, variableGroupViewModel == null ? null : new System.Func<string, bool>(variableGroupViewModel.IsValidName))
         {
             VariableViewModelProperty = variableViewModel;
-            _variableGroupViewModel = variableGroupViewModel;
+        }
+
+        /// <summary>
+        /// A series of members of a structure type, named after the selected member.
+        /// </summary>
+        public BatchAddViewModel(LantaDex.RTDB.Config.Struct.ViewModel.ElementViewModel element, LantaDex.RTDB.Config.Struct.ViewModel.StructTypeViewModel structTypeViewModel)
+            : this(element?.Name, structTypeViewModel.ElementViewModels.Keys, structTypeViewModel.IsValidName)
+        {
+        }
+
+        private BatchAddViewModel(string sourceName, System.Collections.Generic.IEnumerable<string> names, System.Func<string, bool> isValidName)
+        {
+            _isValidName = isValidName;
 
             // Passes through the Name setter, so trailing digits of the source name are stripped
             // as well.
-            Name = variableViewModel == null ? Resource.Variable : ConverHelper.SpiltName(variableViewModel.Name, "");
+            Name = sourceName == null ? Resource.Variable : ConverHelper.SpiltName(sourceName, "");
             VariableType = LantaDex.RTDB.Config.Variable.ViewModel.VariableType.VariableTypes.Keys.ToArray()[0];
-            if (variableGroupViewModel != null)
+            if (names != null)
             {
                 // Scans existing names that are the base name followed only by an unsigned number
                 // and keeps the largest. Tank1 and Tank7 give 8 after the increment below,
                 // "Tank07" counts as 7, and with no match the series starts at 1.
                 foreach (
                     var key in
-                        variableGroupViewModel.VariableViewModels.Keys.Where(
+                        names.Where(
                             m => m.StartsWith(Name) && m.Length > Name.Length)
                             .Select(key => key.Substring(Name.Length, key.Length - Name.Length)))
                 {
