@@ -35,6 +35,8 @@ namespace DVStudio.ViewModel
             Children.Add(new MutiLanguageResourceStyleNode(this){IsDeletable = false});
             InitContextMenu();
             ContextItemsVisibility = true;
+            // The system resources are backed up once, before any edit, for their restore.
+            ResourceHelper.CheckIsBakSystemResourecFilesAsync();
         }
         private void InitContextMenu()
         {

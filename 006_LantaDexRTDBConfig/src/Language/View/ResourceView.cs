@@ -12,8 +12,8 @@ namespace LantaDex.RTDB.Config.Language.View
 {
     /// <summary>
     /// The table of a kind of multi-language resources (one row per resource, one column per culture), with
-    /// adding, inserting, deleting, Excel import and export, the clean-up of resources nothing references,
-    /// and saving. Changes are saved when the view is left.
+    /// adding, inserting, deleting, Excel import and export, the clean-up of resources nothing references
+    /// (the system texts: their restore from the backup instead), and saving. Changes are saved when the view is left.
     /// </summary>
     public class ResourceView : UserControl
     {
@@ -31,10 +31,14 @@ namespace LantaDex.RTDB.Config.Language.View
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, Margin = new Thickness(5) };
             if (!viewModel.IsSysResource)
             {
-                AddButton(buttons, "Add", () => _viewModel.AddResItem(string.Empty));
-                AddButton(buttons, "Insert", () => _viewModel.InsertResItem(string.Empty, _dataGrid.SelectedIndex < 0 ? 0 : _dataGrid.SelectedIndex));
-                AddButton(buttons, "Delete", DeleteSelected);
-                AddButton(buttons, "Clean up", ClearUnreferenced);
+                AddButton(buttons, Resource.Add, () => _viewModel.AddResItem(string.Empty));
+                AddButton(buttons, Resource.Insert, () => _viewModel.InsertResItem(string.Empty, _dataGrid.SelectedIndex < 0 ? 0 : _dataGrid.SelectedIndex));
+                AddButton(buttons, Resource.Delete, DeleteSelected);
+                AddButton(buttons, Resource.CleanUp, ClearUnreferenced);
+            }
+            else
+            {
+                AddButton(buttons, Resource.Restore, Restore);
             }
             AddButton(buttons, Resource.Import, Import);
             AddButton(buttons, Resource.Export, Export);
@@ -102,6 +106,15 @@ namespace LantaDex.RTDB.Config.Language.View
                 }
             }
             view.Dispose();
+        }
+
+        /// <summary>
+        /// Puts back the system texts kept in the backup made when the language node opened.
+        /// </summary>
+        private void Restore()
+        {
+            _viewModel.RestoreInitialValue();
+            _viewModel.IsChanged = true;
         }
 
         private void Import()
