@@ -68,15 +68,15 @@ namespace LantaDex.ReportComponent.GridControl
     }
 
     /// <summary>
-    /// The distances of the lines of an axis from its start.
-    /// </summary>
-    /// <summary>
     /// The lines of an axis in view.
     /// </summary>
     public class VisibleLinesCollection : System.Collections.Generic.List<VisibleLineInfo>
     {
     }
 
+    /// <summary>
+    /// The distances of the lines of an axis from its start.
+    /// </summary>
     public class LineDistances
     {
         private readonly GridLineSizeCollection lines;
@@ -190,9 +190,6 @@ namespace LantaDex.ReportComponent.GridControl
             return null;
         }
 
-        /// <summary>
-        /// Start and end of a region: the headers, or the body up to the given extent.
-        /// </summary>
         /// <summary>
         /// Scrolls the body by one line: the first line shown below the header goes out of view.
         /// </summary>

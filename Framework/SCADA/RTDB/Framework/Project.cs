@@ -82,9 +82,6 @@ namespace SCADA.RTDB.Framework
             return ProjectSetting.ProjectDirectory;
         }
 
-        /// <summary>
-        /// The project's applet of that name; null when it has none.
-        /// </summary>
         public string GetProjectFile()
         {
             return ProjectFile;
@@ -109,6 +106,9 @@ namespace SCADA.RTDB.Framework
             SaveProjectConfiguration();
         }
 
+        /// <summary>
+        /// The project's applet of that name; null when it has none.
+        /// </summary>
         public object GetServerApplet(string name)
         {
             return ServerApplets[name];

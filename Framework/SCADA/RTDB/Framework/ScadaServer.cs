@@ -88,9 +88,6 @@ namespace SCADA.RTDB.Framework
         }
 
         /// <summary>
-        /// The password of that project (empty when none).
-        /// </summary>
-        /// <summary>
         /// Ends the designer's system log (its last line says so).
         /// </summary>
         public static void CloseSystemLog()

@@ -12,12 +12,6 @@ namespace SCADA.RTDB.Framework
     public abstract class ServerApplet
     {
         /// <summary>
-        /// The name the project keeps the applet under (ServerApplets[Name]).
-        /// </summary>
-        /// <summary>
-        /// The applet's view of its project (its folder).
-        /// </summary>
-        /// <summary>
         /// What the applet keeps, as its store hands it out.
         /// </summary>
         [JsonIgnore]
@@ -26,12 +20,18 @@ namespace SCADA.RTDB.Framework
             get { return this; }
         }
 
+        /// <summary>
+        /// The applet's view of its project (its folder).
+        /// </summary>
         [JsonIgnore]
         public Configuration.GlobalConfiguration AppletConfiguration
         {
             get { return new Configuration.GlobalConfiguration { ProjectDirectory = ProjectContext == null ? null : ProjectContext.Project.GetProjectDirectory() }; }
         }
 
+        /// <summary>
+        /// The name the project keeps the applet under (ServerApplets[Name]).
+        /// </summary>
         [JsonIgnore]
         public string Name { get; internal set; }
 

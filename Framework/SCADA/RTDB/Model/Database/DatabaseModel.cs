@@ -110,9 +110,6 @@ namespace SCADA.RTDB.Model.Database
         public DbGroup ParentGroup { get; set; }
 
         /// <summary>
-        /// The provider of the connection.
-        /// </summary>
-        /// <summary>
         /// The kind of database, as its name is shown ("SQL Server", "SQL Server Compact", "Oracle", "MySql").
         /// </summary>
         [JsonIgnore]
