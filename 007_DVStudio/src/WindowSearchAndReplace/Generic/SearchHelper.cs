@@ -38,8 +38,6 @@ namespace DVStudio.WindowSearchAndReplace.Generic
                         };
                         var windowSearch = search.Search();
 
-                        // The project name must be a key in TypeInfosDic, otherwise the lookup
-                        // throws.
                         visualCrossRefTree = new CrossRefModel()
                         {
                             Name = DIAView.Common.CrossReferenceModel.CrossRefMap.CurrentProjectMap().ProjectName,

@@ -224,14 +224,20 @@ namespace DIAView.Common.CrossReferenceModel
     public static class CrossRefMapDic
     {
         /// <summary>
-        /// The kind of each head node, by name.
+        /// The kind of each head node, by name (a name not yet seen is given a kind of that name).
         /// </summary>
-        public static Dictionary<string, TypeInfo> TypeInfosDic { get; } = new TypeInfosDictionary();
+        public static TypeInfosDictionary TypeInfosDic { get; } = new TypeInfosDictionary();
 
         public static CrossRefContext Context { get; } = new CrossRefContext();
 
-        private class TypeInfosDictionary : Dictionary<string, TypeInfo>
+        /// <summary>
+        /// Kinds by name; reading a name not yet seen adds a kind of that name.
+        /// </summary>
+        public class TypeInfosDictionary : Dictionary<string, TypeInfo>
         {
+            /// <summary>
+            /// The kind of that name, added when there is none.
+            /// </summary>
             public new TypeInfo this[string key]
             {
                 get
