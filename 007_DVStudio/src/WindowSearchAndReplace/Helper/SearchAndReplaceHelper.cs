@@ -620,21 +620,21 @@ namespace DVStudio.WindowSearchAndReplace.Helper
         public static readonly Dictionary<string, List<string>> WebAdvanceControlDic = new Dictionary<string, List<string>>()
         {
             {
-                "DIAView.WebHMI.CircularGauge",
+                "LantaDex.WebHMI.CircularGauge",
                 new List<string>()
                 {
                     "Express"  //属性名称
                 }
             },
             {
-                "DIAView.WebHMI.PieChart",
+                "LantaDex.WebHMI.PieChart",
                 new List<string>()
                 {
                     "Express"  //属性名称
                 }
             },
             {
-                "DIAView.WebHMI.TrendChart",
+                "LantaDex.WebHMI.TrendChart",
                 new List<string>()
                 {
                     "Express"  //属性名称

@@ -156,7 +156,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Search
             {
                 switch (key)
                 {
-                    case "DIAView.WebHMI.CircularGauge":
+                    case "LantaDex.WebHMI.CircularGauge":
 
                         #region 特殊属性expresslook
 
@@ -186,7 +186,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Search
 
                         #endregion
                         break;
-                    case "DIAView.WebHMI.PieChart":
+                    case "LantaDex.WebHMI.PieChart":
 
                         #region 特殊属性elements
 
@@ -256,7 +256,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Search
                         #endregion
 
                         break;
-                    case "DIAView.WebHMI.TrendChart":
+                    case "LantaDex.WebHMI.TrendChart":
 
                         #region 特殊属性serials
 
