@@ -19,6 +19,9 @@ using LantaDex.HMI.ExtendPropertyEditor.ViewModel.Faceplate;
 using SCADA.HMI.Windows.HMIFaceplate.Variable;
 using LantaDex.IOC.BB.Model.SqlConfig;
 using DVStudio.WindowSearchAndReplace.Implement;
+using LantaDex.HMI.Designer.Common;
+using LantaDex.HMI.Designer.View;
+using LantaDex.HMI.Report;
 
 namespace DVStudio
 {
@@ -118,6 +121,8 @@ namespace DVStudio
             UseWindowTemplate();
             UseReportSqlConfig();
             UseFaceplate();
+            // The toolbox's report tool places 005's report element.
+            HMIElementDesigner.RegisterTool(ToolEnum.ExtendReport, typeof(HMIReport));
             base.OnStartup(e);
         }
 

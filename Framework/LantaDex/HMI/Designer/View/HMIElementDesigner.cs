@@ -9,11 +9,18 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Xml;
+using LantaDex.HMI.AdvancedAlarmWindow;
+using LantaDex.HMI.AdvancedRecipeBrowser;
+using LantaDex.HMI.Charts;
+using LantaDex.HMI.Charts.HtLineChart;
 using LantaDex.HMI.Core.HMI.Core;
 using LantaDex.HMI.Designer.Common;
 using LantaDex.HMI.Designer.Copy;
 using LantaDex.HMI.Designer.ViewModel;
 using LantaDex.HMI.Designer.Xaml;
+using LantaDex.HMI.Gauges;
+using LantaDex.HMI.WebBrowser;
+using LantaDex.RENNOTIX.TB.TrendChart;
 using SCADA.HMI.Windows.HMIControls;
 using SCADA.HMI.Windows.HMIShapes;
 using SCADA.HMI.Windows.HMIWindows;
@@ -57,8 +64,28 @@ namespace LantaDex.HMI.Designer.View
             { ToolEnum.WindowCheckBox, typeof(HMICheckBox) }, { ToolEnum.WindowComboBox, typeof(HMIComboBox) },
             { ToolEnum.WindowDatePicker, typeof(HMIDatePicker) }, { ToolEnum.WindowDateTimePicker, typeof(HMIDateTimePicker) },
             { ToolEnum.WindowDigital, typeof(HMIDigital) }, { ToolEnum.WindowImage, typeof(HMIImage) },
-            { ToolEnum.WindowGifImage, typeof(HMIGifImage) }
+            { ToolEnum.WindowGifImage, typeof(HMIGifImage) },
+            { ToolEnum.ExtendRealTimeCurve, typeof(HMIRtLineChart) }, { ToolEnum.ExtendHistoryCurve, typeof(HMIHtLineChart) },
+            { ToolEnum.ExtendCustomCurve, typeof(HMIExtensionChart) }, { ToolEnum.ExtendTrendChart, typeof(HMITrendChart) },
+            { ToolEnum.ExtendAdvancedAlarmWindow, typeof(HMIAdvancedAlarmWindow) },
+            { ToolEnum.ExtendAdvancedRecipeBrowser, typeof(HMIAdvancedRecipeBrowser) },
+            { ToolEnum.ExtendPieChart, typeof(HMIRtPieChart) }, { ToolEnum.ExtendRtPieChart3D, typeof(HMIRtPieChart3D) },
+            { ToolEnum.ExtendRtColumnChart, typeof(HMIRtColumnChart) }, { ToolEnum.ExtendHtColumnChart, typeof(HMIHtColumnChart) },
+            { ToolEnum.ExtendRtXyChart, typeof(HMIRtXyChart) }, { ToolEnum.ExtendCircleGauge, typeof(HMICircleGauge) },
+            { ToolEnum.ExtendLineGauge, typeof(HMILineGauge) }, { ToolEnum.ExtendWebBrowser, typeof(HMIWebBrowser) },
+            { ToolEnum.QuickSetON, typeof(HMIButton) }, { ToolEnum.QuickSetOFF, typeof(HMIButton) },
+            { ToolEnum.QuickMomentaryButton, typeof(HMIButton) }, { ToolEnum.QuickMaintainedButton, typeof(HMIButton) },
+            { ToolEnum.QuickPlusValue, typeof(HMIButton) }, { ToolEnum.QuickMinusValue, typeof(HMIButton) },
+            { ToolEnum.QuickPersistentValue, typeof(HMIButton) }
         };
+
+        /// <summary>
+        /// Names the element a tool creates, for elements of a part (the report element of 005).
+        /// </summary>
+        public static void RegisterTool(ToolEnum tool, Type elementType)
+        {
+            ToolTypes[tool] = elementType;
+        }
 
         private readonly ContentPresenter _panelHost = new ContentPresenter();
         private readonly ScaleTransform _zoom = new ScaleTransform(1, 1);
