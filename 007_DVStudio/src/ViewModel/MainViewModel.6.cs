@@ -16,7 +16,6 @@ using LantaDex.HMI.Designer.Common;
 using LantaDex.HMI.Designer.Copy;
 using LantaDex.HMI.Designer.View;
 using LantaDex.HMI.MainControl;
-using LantaDex.HMI.ShapeLib.Converter;
 using LantaDex.HMI.WebDesigner.Model;
 using LantaDex.HMI.WebDesigner.View;
 using LantaDex.HMI.WebDesigner.WebHMI;
@@ -394,10 +393,9 @@ namespace DVStudio.ViewModel
             if (ShapeLibObject != null)
             {
                 // groupData is Base64 text of UTF-8 JSON and is decoded in that order: Base64,
-                // then UTF-8, then JSON. Invalid Base64 throws FormatException. If the transformed
-                // element is not an HMIGroup, hmiGroup is null, and that null is what gets passed
-                // to AddSymbolToCategory.
-                var hmiGroup =ShapeLibTransformHelper.TransformJsonToHMIElement(JsonConvert.DeserializeObject<JObject>(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(groupData)))) as HMIGroup;      
+                // then UTF-8, then JSON. Invalid Base64 throws FormatException. The web group is
+                // converted as a web window is (WebWindowGroupNode.TransferProjectFile).
+                var hmiGroup = JsonConvert.DeserializeObject<WebHMIGroup>(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(groupData))).ConvertToHMIElement();
                 if (ShapeLibObject.VM != null)
                 {
                     ShapeLibObject.VM.AddSymbolToCategory(hmiGroup, categoryName);
