@@ -73,7 +73,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         /// </summary>
         [ScriptVisible("ScriptDes_WebHMIElement_IsEnabled")]
         [System.ComponentModel.DefaultValue(true)]
-        public bool IsEnabled { get; set; }
+        public bool IsEnabled { get; set; } = true;
 
         /// <summary>
         /// 内容的水平对齐方式，可以是 left、right、center 或 stretch

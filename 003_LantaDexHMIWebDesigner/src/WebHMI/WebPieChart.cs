@@ -29,10 +29,10 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public string ContentLocation { get; set; }
 
         [System.ComponentModel.DefaultValue(true)]
-        public bool Legend { get; set; }
+        public bool Legend { get; set; } = true;
 
         [System.ComponentModel.DefaultValue(true)]
-        public bool ShowData { get; set; }
+        public bool ShowData { get; set; } = true;
 
         /// <summary>
         /// Stored in whole seconds. It is read from RefreshTime.TotalSeconds and turned back into a
