@@ -1805,7 +1805,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
                     var task = _commandProxy.GetWindowJsonData();
                     var task1 = task.ContinueWith(t =>
                     {
-                        if (!t.IsFaulted)
+                        if (!t.IsFaulted && t.Result.Success)
                         {
                             var streamResponse = t.Result;
                             var res = streamResponse.Success ? streamResponse.Result ?? string.Empty : string.Empty;
@@ -2172,7 +2172,7 @@ namespace LantaDex.HMI.WebDesigner.ViewModel
                 var task = _commandProxy.SynchroSave();
                 var task1 = task.ContinueWith(t =>
                 {
-                    if (!t.IsFaulted)
+                    if (!t.IsFaulted && t.Result.Success)
                     {
                         var streamResponse = t.Result;
                         var res = streamResponse.Success ? streamResponse.Result ?? string.Empty : string.Empty;
