@@ -1,8 +1,11 @@
 // Stand-in for the IO library's device configuration view: the IO library is not in the repository,
-// so this shows the project's devices and their data items and lets the user add and remove them.
+// so this shows the project's devices and their data items and lets the user add, remove, rename and
+// save them.
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using DIAView.Common.Interface;
+using DIAView.Common.Project;
 using DIAView.IO.FrameRun;
 
 namespace DIAView.IO.FrameUI.View
@@ -23,6 +26,7 @@ namespace DIAView.IO.FrameUI.View
             Device = device;
             _grid.Columns.Add(new DataGridTextColumn { Header = "Device", Binding = new System.Windows.Data.Binding("ParentIoDevice.Name"), IsReadOnly = true });
             _grid.Columns.Add(new DataGridTextColumn { Header = "Name", Binding = new System.Windows.Data.Binding("Name") });
+            _grid.CellEditEnding += (s, e) => IsChanged |= e.EditAction == DataGridEditAction.Commit;
             var add = new Button { Content = "Add", MinWidth = 75, Margin = new Thickness(5), IsEnabled = device != null };
             add.Click += (s, e) => AddItem();
             var remove = new Button { Content = "Remove", MinWidth = 75, Margin = new Thickness(5) };
@@ -47,6 +51,20 @@ namespace DIAView.IO.FrameUI.View
         /// The device shown; null for all.
         /// </summary>
         public IODevice Device { get; private set; }
+
+        /// <summary>
+        /// Whether items were added, removed or renamed since the last save.
+        /// </summary>
+        public bool IsChanged { get; private set; }
+
+        /// <summary>
+        /// Writes the devices through the IO command.
+        /// </summary>
+        public void Save()
+        {
+            ProjectConfigManager.GetInstance<IIoDevCommand>().SaveAll();
+            IsChanged = false;
+        }
 
         /// <summary>
         /// Reads the items again.
@@ -80,6 +98,7 @@ namespace DIAView.IO.FrameUI.View
                 i++;
             }
             Device.IoDataItems.Add(new IODataItem { Name = "Tag" + i, ParentIoDevice = Device });
+            IsChanged = true;
             Refresh();
         }
 
@@ -88,6 +107,7 @@ namespace DIAView.IO.FrameUI.View
             if (item != null && item.ParentIoDevice != null)
             {
                 item.ParentIoDevice.IoDataItems.Remove(item);
+                IsChanged = true;
                 Refresh();
             }
         }
