@@ -5,6 +5,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using DIAView.Common.Script;
+using LantaDex.HMI.Core.Common;
 using LantaDex.HMI.Core.Core;
 using LantaDex.HMI.Core.HMI.Core.CustomType;
 using SCADA.RTDB.Framework;
@@ -295,20 +296,63 @@ namespace DVStudio.ViewModel
             return reports == null ? new string[0] : reports.GetReportTemplates().Keys.ToArray();
         }
 
+        /// <summary>
+        /// The tables of each database item (TableDescription is the item's name), read through the
+        /// item's own connection; an item whose database can't be read gives none.
+        /// </summary>
         public List<TableItem> GetDatabaseAccessTables()
         {
             var applet = Applet<DbApplet>("Database");
-            return applet == null ? new List<TableItem>()
-                : applet.RootGroup.ChildDbItems.Select(i => new TableItem { TableName = i.Name, TableDescription = i.Name }).ToList();
+            var tables = new List<TableItem>();
+            foreach (DbItem item in applet == null ? Enumerable.Empty<DbItem>() : applet.RootGroup.ChildDbItems)
+            {
+                var schema = ReadSchema(item, "Tables");
+                if (schema != null)
+                {
+                    tables.AddRange(schema.Rows.Cast<DataRow>().Select(r => new TableItem { TableName = r["TABLE_NAME"].ToString(), TableDescription = item.Name }));
+                }
+            }
+            return tables;
         }
 
         /// <summary>
-        /// The columns of a database item's table: none known to the designer (it connects to no
-        /// database), so null.
+        /// The columns of a database item's table, read through the item's own connection (its
+        /// provider and connection string): dataAccess is "item.table", or the item alone for the
+        /// columns of all its tables. Null when there is no such item or its database can't be read.
         /// </summary>
         public List<TableColumnItem> GetTableColumnItems(string dataAccess)
         {
-            return null;
+            var applet = Applet<DbApplet>("Database");
+            if (applet == null || string.IsNullOrEmpty(dataAccess))
+            {
+                return null;
+            }
+            int dot = dataAccess.IndexOf('.');
+            string table = dot < 0 ? null : dataAccess.Substring(dot + 1);
+            var item = applet.RootGroup[dot < 0 ? dataAccess : dataAccess.Substring(0, dot)];
+            var schema = item == null ? null : ReadSchema(item, "Columns");
+            if (schema == null)
+            {
+                return null;
+            }
+            string typeColumn = schema.Columns.Contains("DATA_TYPE") ? "DATA_TYPE" : "DATATYPE";
+            return schema.Rows.Cast<DataRow>()
+                .Where(r => table == null || string.Equals(r["TABLE_NAME"].ToString(), table, StringComparison.OrdinalIgnoreCase))
+                .Select(r => new TableColumnItem { ColumnName = r["COLUMN_NAME"].ToString(), DataType = schema.Columns.Contains(typeColumn) ? r[typeColumn].ToString() : null })
+                .GroupBy(c => c.ColumnName).Select(g => g.First()).ToList();
+        }
+
+        private static DataTable ReadSchema(DbItem item, string collectionName)
+        {
+            try
+            {
+                return item.GetSchema(collectionName);
+            }
+            catch (Exception ex)
+            {
+                CoreLogger.Error(ex);
+                return null;
+            }
         }
 
         public List<RecipeElementTypeInfo> GetRecipeElementNamesByRecipeName(string name)

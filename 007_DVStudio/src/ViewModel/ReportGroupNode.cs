@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Delta.Windows.ControlCommon;
@@ -9,7 +10,12 @@ using DiaView.MainFrame.Interface;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
 using DVStudio.Resources;
+using DVStudio.ViewModel.SqlConfig;
+using LantaDex.IOC.BB.Model.SqlConfig;
+using LantaDex.IOC.BB.ViewModel.SqlConfig;
+using LantaDex.IOC.BB.Views.SqlConfig;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.Database;
 using SCADA.RTDB.Model.Report;
 
 namespace DVStudio.ViewModel
@@ -40,6 +46,11 @@ namespace DVStudio.ViewModel
                     Header = "New report",
                     Command = new DelegateCommand<object>(param => AddReport()),
                     Icon = new Image { Source = BitmapToBitmapImage(Resource.add), Width = 16, Height = 16 }
+                },
+                new MenuItem
+                {
+                    Header = LantaDex.IOC.BB.Resources.Resource.SqlConfig_Manage,
+                    Command = new DelegateCommand<object>(param => ManageSql())
                 },
                 new MenuItem
                 {
@@ -77,6 +88,22 @@ namespace DVStudio.ViewModel
             Children.Add(node);
             OnNodeAdded(node);
             IsExpanded = true;
+        }
+
+        /// <summary>
+        /// The report queries (kept beside the templates), their tables and columns read through the
+        /// project's database items.
+        /// </summary>
+        private void ManageSql()
+        {
+            var dbApplet = ProjectManager.CreateInstance().CurrentProject.ServerApplets.Values.OfType<DbApplet>().FirstOrDefault();
+            if (dbApplet == null)
+            {
+                return;
+            }
+            var viewModel = new ReportSqlManageViewModel(new SqlConfigJsonReporitory(), new DbAccessOperator(DVCommonFramework.GetInstance(), dbApplet),
+                SqlConfigOptions.Instance.ReportInfoProvider);
+            new ReportSqlManageView(viewModel) { Owner = Application.Current.MainWindow }.ShowDialog();
         }
 
         /// <summary>

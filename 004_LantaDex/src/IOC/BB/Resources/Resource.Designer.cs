@@ -910,6 +910,15 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string SqlConfig_Edit {
+            get {
+                return ResourceManager.GetString("SqlConfig_Edit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A query with this name already exists..
         /// </summary>
         public static string SqlConfig_Error_UniqueName {
@@ -919,11 +928,56 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Report SQL queries.
+        /// </summary>
+        public static string SqlConfig_Manage {
+            get {
+                return ResourceManager.GetString("SqlConfig_Manage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Name.
+        /// </summary>
+        public static string SqlConfig_Name {
+            get {
+                return ResourceManager.GetString("SqlConfig_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New.
+        /// </summary>
+        public static string SqlConfig_New {
+            get {
+                return ResourceManager.GetString("SqlConfig_New", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reports.
+        /// </summary>
+        public static string SqlConfig_Reports {
+            get {
+                return ResourceManager.GetString("SqlConfig_Reports", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Row index.
         /// </summary>
         public static string SqlConfig_RowIndex {
             get {
                 return ResourceManager.GetString("SqlConfig_RowIndex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string SqlConfig_Save {
+            get {
+                return ResourceManager.GetString("SqlConfig_Save", resourceCulture);
             }
         }
         

@@ -207,6 +207,17 @@ namespace SCADA.RTDB.Model.Database
             }
         }
 
+        /// <summary>
+        /// The schema collection of that name ("Tables", "Columns") of the item's database.
+        /// </summary>
+        public DataTable GetSchema(string collectionName)
+        {
+            using (var connection = Open())
+            {
+                return connection.GetSchema(collectionName);
+            }
+        }
+
         private DbConnection Open()
         {
             var connection = Factory.CreateConnection();

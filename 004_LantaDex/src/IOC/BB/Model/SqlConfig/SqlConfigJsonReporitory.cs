@@ -22,11 +22,12 @@ namespace LantaDex.IOC.BB.Model.SqlConfig
         }
 
         /// <summary>
-        /// The queries, read from the file on first use; null when there is no file.
+        /// The queries, read from the file on first use; none yet (kept, to be saved) when there is
+        /// no file.
         /// </summary>
         public ReportSqlConfigData Load()
         {
-            return _data ?? Reload();
+            return _data ?? (_data = Reload() ?? new ReportSqlConfigData());
         }
 
         /// <summary>
