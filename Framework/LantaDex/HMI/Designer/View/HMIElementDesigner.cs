@@ -67,7 +67,7 @@ namespace LantaDex.HMI.Designer.View
             { ToolEnum.WindowGifImage, typeof(HMIGifImage) },
             { ToolEnum.ExtendRealTimeCurve, typeof(HMIRtLineChart) }, { ToolEnum.ExtendHistoryCurve, typeof(HMIHtLineChart) },
             { ToolEnum.ExtendCustomCurve, typeof(HMIExtensionChart) }, { ToolEnum.ExtendTrendChart, typeof(HMITrendChart) },
-            { ToolEnum.ExtendAdvancedAlarmWindow, typeof(HMIAdvancedAlarmWindow) },
+            { ToolEnum.ExtendScrollAlarm, typeof(ScrollAlarm) }, { ToolEnum.ExtendAdvancedAlarmWindow, typeof(HMIAdvancedAlarmWindow) },
             { ToolEnum.ExtendAdvancedRecipeBrowser, typeof(HMIAdvancedRecipeBrowser) },
             { ToolEnum.ExtendPieChart, typeof(HMIRtPieChart) }, { ToolEnum.ExtendRtPieChart3D, typeof(HMIRtPieChart3D) },
             { ToolEnum.ExtendRtColumnChart, typeof(HMIRtColumnChart) }, { ToolEnum.ExtendHtColumnChart, typeof(HMIHtColumnChart) },
