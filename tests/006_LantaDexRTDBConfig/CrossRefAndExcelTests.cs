@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.Struct.ViewModel;
+using SCADA.RTDB.Model.StructVariable;
+using SCADA.RTDB.Model.Variable;
 using Xunit;
 
 namespace LantaDex.Tests.RtdbConfig
@@ -65,20 +68,34 @@ namespace LantaDex.Tests.RtdbConfig
         public void StructureMembersGoToExcelAndBack()
         {
             string file = Path.Combine(Path.GetTempPath(), "p006-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
-            var rows = new List<PreElementViewModel>
-            {
-                new PreElementViewModel { Name = "Speed", VariableType = "AnalogVariable", MaxValue = 50, Description = "rpm" },
-                new PreElementViewModel { Name = "Running", VariableType = "DigitalVariable", Description = "on" }
-            };
+            var motor = new StructVariableType { Name = "Motor" };
+            motor.Elements.Add(new StructVariableElement { Name = "Speed", VariableType = VarType.Analog, InitValue = "12.5", MinValue = 0, MaxValue = 50,
+                DeadBand = 0.5, DecimalPlaces = 1, EngineeringUnit = "rpm", Description = "speed", IsInitValueSaved = true });
+            motor.Elements.Add(new StructVariableElement { Name = "Running", VariableType = VarType.Digital, InitValue = "True", Description = "on", IsVariablePersistent = true });
             try
             {
-                ImportExportExcelNew.ExportToExcel(file, rows, "Motor", true);
-                var read = ImportExportExcelNew.ImportFromExcel<PreElementViewModel>(file);
+                // The struct type view's Export, then its Import into another type.
+                StructTypeViewModel.GetInstance(motor, true).ExportToExcel(file);
+                var pump = StructTypeViewModel.GetInstance(new StructVariableType { Name = "Pump" }, true);
+                var errors = new StringBuilder();
+                pump.ImportElementList(pump.ImportPreElementToElementFromExcel(file, errors));
 
-                Assert.Equal(new[] { "Speed", "Running" }, read.Select(r => r.Name));
-                Assert.Equal(50, read[0].MaxValue);
-                Assert.Equal("DigitalVariable", read[1].VariableType);
-                Assert.Equal("on", read[1].Description);
+                Assert.Equal("", errors.ToString());
+                Assert.Equal(new[] { "Speed", "Running" }, pump.Children.Select(r => r.Name));
+                var speed = pump.Children[0];
+                Assert.Equal("AnalogVariable", speed.VariableType);
+                Assert.Equal("12.5", speed.InitValue);
+                Assert.Equal(new double?[] { 0, 50, 0.5 }, new[] { speed.MinValue, speed.MaxValue, speed.DeadBand });
+                Assert.Equal(1, speed.DecimalPlaces);
+                Assert.Equal("rpm", speed.EngineeringUnit);
+                Assert.True(speed.IsInitValueSaved);
+                Assert.False(speed.IsVariablePersistent);
+                var running = pump.Children[1];
+                Assert.Equal("DigitalVariable", running.VariableType);
+                Assert.Equal("True", running.InitValue);
+                Assert.Equal("on", running.Description);
+                Assert.True(running.IsVariablePersistent);
+                Assert.False(running.IsInitValueSaved);
             }
             finally
             {

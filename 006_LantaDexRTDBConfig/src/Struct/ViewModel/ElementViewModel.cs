@@ -1,5 +1,6 @@
 using System.Globalization;
 using Delta.Windows.ControlCommon;
+using DIAView.Common.Excel.Configuration;
 using DIAView.Common.Helpers;
 using SCADA.RTDB.Model.StructVariable;
 using SCADA.RTDB.Model.Variable;
@@ -65,6 +66,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
         /// </summary>
         public string OldName { get; set; }
 
+        [ExcelCellFormat(HeadName = "Name", Order = 0)]
         public string Name
         {
             get { return _name; }
@@ -107,6 +109,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
         /// <summary>
         /// "AnalogVariable", "DigitalVariable" or "TextVariable".
         /// </summary>
+        [ExcelCellFormat(HeadName = "ElementType", Order = 1)]
         public string VariableType
         {
             get { return _variableType; }
@@ -164,6 +167,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "InitValue", Order = 2)]
         public string InitValue
         {
             get { return _initValue; }
@@ -194,6 +198,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "MaxValue", Order = 6)]
         public double? MaxValue
         {
             get { return _maxValue; }
@@ -208,6 +213,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "MinValue", Order = 5)]
         public double? MinValue
         {
             get { return _minValue; }
@@ -222,6 +228,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "DeadBand", Order = 7)]
         public double? DeadBand
         {
             get { return _deadBand; }
@@ -239,6 +246,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
         /// <summary>
         /// Kept between 0 and 15.
         /// </summary>
+        [ExcelCellFormat(HeadName = "DecimalPlaces", Order = 8)]
         public int? DecimalPlaces
         {
             get { return _decimalPlaces; }
@@ -253,6 +261,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "EngineeringUnit", Order = 9)]
         public string EngineeringUnit
         {
             get { return _engineeringUnit; }
@@ -267,6 +276,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "Description", Order = 10)]
         public string Description
         {
             get { return _description; }
@@ -278,6 +288,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "IsInitValueSaved", Order = 3)]
         public bool IsInitValueSaved
         {
             get { return _isInitValueSaved; }
@@ -289,6 +300,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
         }
 
+        [ExcelCellFormat(HeadName = "Persistent", Order = 4)]
         public bool IsVariablePersistent
         {
             get { return _isVariablePersistent; }

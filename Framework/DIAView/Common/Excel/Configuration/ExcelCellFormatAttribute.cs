@@ -19,8 +19,8 @@ namespace DIAView.Common.Excel.Configuration
         public int Order { get; set; }
 
         /// <summary>
-        /// On import, properties with a lower read order are set first (unset: after all others).
+        /// On import, properties with a lower read order are set first (unset: 0), then by column order.
         /// </summary>
-        public int ReadOrder { get; set; } = int.MaxValue;
+        public int ReadOrder { get; set; }
     }
 }
