@@ -3507,5 +3507,347 @@ namespace DVStudio.Resources
                 return ResourceManager.GetString("DongleKeyUpgradeFailed", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cut.
+        /// </summary>
+        public static string RibbonCutBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonCutBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Copy.
+        /// </summary>
+        public static string RibbonCopyBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonCopyBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Paste.
+        /// </summary>
+        public static string RibbonPasteBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonPasteBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align left.
+        /// </summary>
+        public static string RibbonAlignLeftBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignLeftBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align centers.
+        /// </summary>
+        public static string RibbonAlignCentersBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignCentersBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align right.
+        /// </summary>
+        public static string RibbonAlignRightBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignRightBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align top.
+        /// </summary>
+        public static string RibbonAlignTopBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignTopBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align middles.
+        /// </summary>
+        public static string RibbonAlignMiddlesBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignMiddlesBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align bottom.
+        /// </summary>
+        public static string RibbonAlignBottomBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignBottomBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Distribute vertically.
+        /// </summary>
+        public static string RibbonVerDistributionBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonVerDistributionBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Distribute horizontally.
+        /// </summary>
+        public static string RibbonHorDistributionBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonHorDistributionBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Same center.
+        /// </summary>
+        public static string RibbonSameCenterBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSameCenterBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Same width.
+        /// </summary>
+        public static string RibbonSameWidthBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSameWidthBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Same height.
+        /// </summary>
+        public static string RibbonSameHeightBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSameHeightBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Same size.
+        /// </summary>
+        public static string RibbonSameSizeBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSameSizeBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Group.
+        /// </summary>
+        public static string RibbonGroupBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonGroupBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ungroup.
+        /// </summary>
+        public static string RibbonUngroupBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonUngroupBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bring to front.
+        /// </summary>
+        public static string RibbonBringToFrontBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonBringToFrontBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send to back.
+        /// </summary>
+        public static string RibbonSendToBackBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSendToBackBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bring forward.
+        /// </summary>
+        public static string RibbonBringForwardBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonBringForwardBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send backward.
+        /// </summary>
+        public static string RibbonSendBackwardBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonSendBackwardBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bold.
+        /// </summary>
+        public static string RibbonBoldBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonBoldBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Italic.
+        /// </summary>
+        public static string RibbonItalicBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonItalicBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Underline.
+        /// </summary>
+        public static string RibbonUnderlineBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonUnderlineBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Borders.
+        /// </summary>
+        public static string RibbonBordersBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonBordersBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bottom border.
+        /// </summary>
+        public static string RibbonBottomBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonBottomBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top border.
+        /// </summary>
+        public static string RibbonTopBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonTopBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Left border.
+        /// </summary>
+        public static string RibbonLeftBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonLeftBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Right border.
+        /// </summary>
+        public static string RibbonRightBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonRightBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No border.
+        /// </summary>
+        public static string RibbonNoBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonNoBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All borders.
+        /// </summary>
+        public static string RibbonAllBordersMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonAllBordersMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outside borders.
+        /// </summary>
+        public static string RibbonOutsideBordersMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonOutsideBordersMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thick box border.
+        /// </summary>
+        public static string RibbonThickBoxBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonThickBoxBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thick bottom border.
+        /// </summary>
+        public static string RibbonThickBottomBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonThickBottomBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top and bottom border.
+        /// </summary>
+        public static string RibbonTopAndBottomBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonTopAndBottomBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top and thick bottom border.
+        /// </summary>
+        public static string RibbonTopAndThickBottomBorderMenuHeader {
+            get {
+                return ResourceManager.GetString("RibbonTopAndThickBottomBorderMenuHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align middle.
+        /// </summary>
+        public static string RibbonAlignMiddleBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignMiddleBtnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Center.
+        /// </summary>
+        public static string RibbonAlignCenterBtnLabel {
+            get {
+                return ResourceManager.GetString("RibbonAlignCenterBtnLabel", resourceCulture);
+            }
+        }
     }
 }

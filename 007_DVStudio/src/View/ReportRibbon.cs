@@ -508,6 +508,12 @@ namespace DVStudio.View
             new UnderlineCommand(this.Control as DiaViewMainControl).Execute(_reportViewModel.IsUnderline);
         }
 
+        private void format_borders_Click(object sender, RoutedEventArgs e)
+        {
+            // The menu item's name is the border the sheet draws (AllBorders, OutsideBorders, ...).
+            new BorderCommand(Control).Execute(((RibbonMenuItem)sender).Name);
+        }
+
         private void textVerticalAlign_Click(object sender, RoutedEventArgs e)
         {
             RibbonButton c = (RibbonButton)sender;
