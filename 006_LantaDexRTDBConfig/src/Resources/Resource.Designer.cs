@@ -4539,5 +4539,68 @@ namespace LantaDex.RTDB.Config.Resources
                 return ResourceManager.GetString("NameIsOperationVariableProperty", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable phone alarm.
+        /// </summary>
+        public static string EnablePhoneAlarm {
+            get {
+                return ResourceManager.GetString("EnablePhoneAlarm", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable WeChat alarm.
+        /// </summary>
+        public static string EnableWeChatAlarm {
+            get {
+                return ResourceManager.GetString("EnableWeChatAlarm", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable IFTTT alarm.
+        /// </summary>
+        public static string EnableIFTTTAlarm {
+            get {
+                return ResourceManager.GetString("EnableIFTTTAlarm", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Advanced config.
+        /// </summary>
+        public static string AdvancedConfig {
+            get {
+                return ResourceManager.GetString("AdvancedConfig", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Send options.
+        /// </summary>
+        public static string SendOptions {
+            get {
+                return ResourceManager.GetString("SendOptions", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Send in groups.
+        /// </summary>
+        public static string SendInGroups {
+            get {
+                return ResourceManager.GetString("SendInGroups", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Loop.
+        /// </summary>
+        public static string Loop {
+            get {
+                return ResourceManager.GetString("Loop", resourceCulture);
+            }
+        }
     }
 }

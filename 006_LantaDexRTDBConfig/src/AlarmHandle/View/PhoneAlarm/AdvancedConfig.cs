@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Controls;
+using LantaDex.RTDB.Config.AlarmHandle.ViewModel.PhoneAlarm;
 using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.Resources;
 using SCADA.RTDB.Model.AlarmHandle;
@@ -8,7 +9,7 @@ using SCADA.RTDB.Model.AlarmHandle;
 namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
 {
     /// <summary>
-    /// The serial port of the phone modem; OK saves it with the alarm handling.
+    /// The serial port and send options of the phone modem; OK saves them with the alarm handling.
     /// </summary>
     public class AdvancedConfig : FormDialog
     {
@@ -21,6 +22,8 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
             var parity = AddRow(Resource.Parity, new ComboBox { ItemsSource = Enum.GetValues(typeof(Parity)), SelectedItem = config.Parity });
             var stopBits = AddRow(Resource.StopBits, new ComboBox { ItemsSource = Enum.GetValues(typeof(StopBits)), SelectedItem = config.StopBits });
             var handshake = AddRow(Resource.Handshake, new ComboBox { ItemsSource = Enum.GetValues(typeof(Handshake)), SelectedItem = config.Handshake });
+            var sendOption = new SendOptionViewModel(applet);
+            AddRow(Resource.SendOptions, new SendOptionView { DataContext = sendOption });
             Accept = () =>
             {
                 int rate;
@@ -30,6 +33,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.PhoneAlarm
                 if (parity.SelectedItem is Parity) config.Parity = (Parity)parity.SelectedItem;
                 if (stopBits.SelectedItem is StopBits) config.StopBits = (StopBits)stopBits.SelectedItem;
                 if (handshake.SelectedItem is Handshake) config.Handshake = (Handshake)handshake.SelectedItem;
+                sendOption.Save();
                 applet.OnSave();
                 return true;
             };
