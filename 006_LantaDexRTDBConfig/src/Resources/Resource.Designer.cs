@@ -4602,5 +4602,14 @@ namespace LantaDex.RTDB.Config.Resources
                 return ResourceManager.GetString("Loop", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable OPC UA server.
+        /// </summary>
+        public static string EnableOpcUaServer {
+            get {
+                return ResourceManager.GetString("EnableOpcUaServer", resourceCulture);
+            }
+        }
     }
 }
