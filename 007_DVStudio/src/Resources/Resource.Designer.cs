@@ -1929,7 +1929,7 @@ namespace DVStudio.Resources
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Ribbon open project btn label.
+        ///   Looks up a localized string similar to Open.
         /// </summary>
         public static string RibbonOpenProjectBtnLabel {
             get {

@@ -30,6 +30,18 @@ namespace Delta.Windows.Tools.Controls
             var button = (RibbonButton)d;
             button.FontWeight = (bool)e.NewValue ? FontWeights.Bold : FontWeights.Normal;
         }
+
+        /// <summary>
+        /// A button whose pressed state is bound (bold, an alignment) turns it on or off when clicked.
+        /// </summary>
+        protected override void OnClick()
+        {
+            if (System.Windows.Data.BindingOperations.IsDataBound(this, IsSelectedProperty))
+            {
+                IsSelected = !IsSelected;
+            }
+            base.OnClick();
+        }
     }
 
     /// <summary>
