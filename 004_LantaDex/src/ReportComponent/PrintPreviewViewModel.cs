@@ -22,6 +22,7 @@ namespace LantaDex.ReportComponent
         private DocumentPaginator paginator;
         private PageMediaSize pageSize;
         private PageOrientation pageOrientation = PageOrientation.Portrait;
+        private int shownPage;
 
         public PrintPreviewViewModel(IGridPrintPaginator printPaginator, DataSourceTypeDefine sourceType)
             : this(printPaginator, sourceType, PageMediaSizeName.ISOA4)
@@ -177,6 +178,7 @@ namespace LantaDex.ReportComponent
             {
                 return;
             }
+            shownPage = pageNumber;
             DocumentPage page = paginator.GetPage(pageNumber);
             EventHandler<PageChangedEventArgs> handler = PageChanged;
             if (page != null && handler != null)
@@ -206,19 +208,36 @@ namespace LantaDex.ReportComponent
         }
 
         /// <summary>
-        /// Prints every page after asking for the printer.
+        /// Prints after asking for the printer: every page, or the pages fromPage to toPage
+        /// (1-based, toPage at most the last page) when fromPage is given. The pages are made again
+        /// with the settings as they are now, and the printer gets their orientation and paper.
         /// </summary>
-        public void PrintAll()
+        public void PrintAll(int fromPage = 0, int toPage = 0)
         {
-            PrintDialog dialog = new PrintDialog();
+            PrintDialogWithPageRange dialog = new PrintDialogWithPageRange();
             if (dialog.ShowDialog() == true)
             {
-                if (paginator == null)
+                LoadPaginator();
+                dialog.PrintTicket.PageOrientation = pageOrientation;
+                if (pageSize != null)
                 {
-                    LoadPaginator();
+                    dialog.PrintTicket.PageMediaSize = pageSize;
+                }
+                if (fromPage > 0)
+                {
+                    dialog.PageRangeSelection = PageRangeSelection.UserPages;
+                    dialog.PageRange = new PageRange(fromPage, Math.Min(toPage, paginator.PageCount));
                 }
                 dialog.PrintDocument(paginator, "Report");
             }
+        }
+
+        /// <summary>
+        /// Prints the page shown after asking for the printer.
+        /// </summary>
+        public void PrintCurrent()
+        {
+            PrintAll(shownPage + 1, shownPage + 1);
         }
 
         /// <summary>

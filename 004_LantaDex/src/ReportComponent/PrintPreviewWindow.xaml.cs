@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -28,6 +29,10 @@ namespace LantaDex.ReportComponent
             _viewModel = viewModel;
             _viewModel.Close = Close;
             DataContext = viewModel;
+            // The orientation has no binding of its own: the two buttons show the view model's and
+            // Orientation_Checked writes the one checked back.
+            HCheck.IsChecked = viewModel.PageOrientation == PageOrientation.Landscape;
+            VCheck.IsChecked = HCheck.IsChecked != true;
         }
 
         /// <summary>
@@ -38,6 +43,30 @@ namespace LantaDex.ReportComponent
         {
 
             this.DialogResult = true;
+        }
+
+        private void Orientation_Checked(object sender, RoutedEventArgs e)
+        {
+            _viewModel.PageOrientation = HCheck.IsChecked == true ? PageOrientation.Landscape : PageOrientation.Portrait;
+        }
+
+        private void AllBtn_Click(object sender, RoutedEventArgs e)
+        {
+            _viewModel.PrintAll();
+        }
+
+        private void CurrentBtn_Click(object sender, RoutedEventArgs e)
+        {
+            _viewModel.PrintCurrent();
+        }
+
+        /// <summary>
+        /// Prints the pages from StartPage to EndPage; an empty box stands for the first or the last
+        /// page.
+        /// </summary>
+        private void PageRangeBtn_Click(object sender, RoutedEventArgs e)
+        {
+            _viewModel.PrintAll(StartPage.Value ?? 1, EndPage.Value ?? int.MaxValue);
         }
 
         private void _printPreview_PageChanged(object sender, PageChangedEventArgs e)

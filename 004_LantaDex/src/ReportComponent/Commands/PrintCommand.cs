@@ -93,6 +93,9 @@ namespace LantaDex.ReportComponent.Commands
                 this.AssociatedControl.ActiveGrid.PrintRange= GridRangeInfo.Cells(1, 1, this.AssociatedControl.ActiveGrid.Model.RowCount-1, this.AssociatedControl.ActiveGrid.Model.ColumnCount-1);
             }
             ISheet sheet = this.AssociatedControl.ActiveModel.Sheet;
+            // The grid prints $[UserName] with the current user, as PrintWithoutPreviewCommand
+            // hands it.
+            this.AssociatedControl.ActiveGrid.UserName = AssociatedControl.CurrentUser;
             PrintPreviewViewModel viewModel = null;
             try
             {
