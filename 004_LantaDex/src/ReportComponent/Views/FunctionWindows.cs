@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using LantaDex.IOC.BB.Resources;
 
 namespace LantaDex.ReportComponent
 {
@@ -18,14 +19,14 @@ namespace LantaDex.ReportComponent
         public DataAccessWindows(DiaViewMainControl control)
         {
             this.control = control;
-            Title = "Data access";
+            Title = Resource.IOC_BB_Ribbon_DataAccess;
             SizeToContent = SizeToContent.WidthAndHeight;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             accesses.ItemsSource = control.GetDataAccessNames();
             accesses.SelectionChanged += (s, e) =>
                 columns.ItemsSource = accesses.SelectedItem != null ? control.GetColumnNamesForTable(accesses.SelectedItem.ToString()) : null;
-            Button ok = new Button { Content = "OK", Width = 70, Margin = new Thickness(4), IsDefault = true };
-            Button cancel = new Button { Content = "Cancel", Width = 70, Margin = new Thickness(4), IsCancel = true };
+            Button ok = new Button { Content = Resource.IOC_BB_OK, Width = 70, Margin = new Thickness(4), IsDefault = true };
+            Button cancel = new Button { Content = Resource.IOC_BB_Cancel, Width = 70, Margin = new Thickness(4), IsCancel = true };
             ok.Click += (s, e) =>
             {
                 if (accesses.SelectedItem != null && columns.SelectedItem != null)

@@ -550,6 +550,15 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        public static string IOC_BB_Cancel {
+            get {
+                return ResourceManager.GetString("IOC_BB_Cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The file is already open..
         /// </summary>
         public static string IOC_BB_CurrentFileHasOpened {
@@ -703,6 +712,15 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        public static string IOC_BB_OK {
+            get {
+                return ResourceManager.GetString("IOC_BB_OK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Protect sheet.
         /// </summary>
         public static string IOC_BB_Protect_Sheet {
@@ -726,6 +744,78 @@ namespace LantaDex.IOC.BB.Resources
         public static string IOC_BB_RenameWorkSheetError {
             get {
                 return ResourceManager.GetString("IOC_BB_RenameWorkSheetError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Copy.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Copy {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Copy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cut.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Cut {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Cut", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data access.
+        /// </summary>
+        public static string IOC_BB_Ribbon_DataAccess {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_DataAccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to History formula.
+        /// </summary>
+        public static string IOC_BB_Ribbon_HistoryFormule {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_HistoryFormule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Paste.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Paste {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Paste", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Real time variable.
+        /// </summary>
+        public static string IOC_BB_Ribbon_RealTimeVariable {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_RealTimeVariable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Redo.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Redo {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Redo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Undo.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Undo {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Undo", resourceCulture);
             }
         }
         
