@@ -4539,5 +4539,302 @@ namespace LantaDex.RTDB.Config.Resources
                 return ResourceManager.GetString("NameIsOperationVariableProperty", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Start index.
+        /// </summary>
+        public static string StartIndex {
+            get {
+                return ResourceManager.GetString("StartIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Count.
+        /// </summary>
+        public static string Count {
+            get {
+                return ResourceManager.GetString("Count", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Same as the selected item.
+        /// </summary>
+        public static string SameAsSelectedItem {
+            get {
+                return ResourceManager.GetString("SameAsSelectedItem", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Read and write.
+        /// </summary>
+        public static string ReadWrite {
+            get {
+                return ResourceManager.GetString("ReadWrite", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Read only.
+        /// </summary>
+        public static string ReadOnly {
+            get {
+                return ResourceManager.GetString("ReadOnly", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Write only.
+        /// </summary>
+        public static string WriteOnly {
+            get {
+                return ResourceManager.GetString("WriteOnly", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to None.
+        /// </summary>
+        public static string None {
+            get {
+                return ResourceManager.GetString("None", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Linear.
+        /// </summary>
+        public static string Linear {
+            get {
+                return ResourceManager.GetString("Linear", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Square.
+        /// </summary>
+        public static string Square {
+            get {
+                return ResourceManager.GetString("Square", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Backup path.
+        /// </summary>
+        public static string BackupPath {
+            get {
+                return ResourceManager.GetString("BackupPath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Table name.
+        /// </summary>
+        public static string TableName {
+            get {
+                return ResourceManager.GetString("TableName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Clear expired data.
+        /// </summary>
+        public static string ClearExpiredData {
+            get {
+                return ResourceManager.GetString("ClearExpiredData", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Create table.
+        /// </summary>
+        public static string CreateTable {
+            get {
+                return ResourceManager.GetString("CreateTable", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Other settings.
+        /// </summary>
+        public static string OtherSettings {
+            get {
+                return ResourceManager.GetString("OtherSettings", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Auto fit screen.
+        /// </summary>
+        public static string AutoFitScreen {
+            get {
+                return ResourceManager.GetString("AutoFitScreen", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Auto run.
+        /// </summary>
+        public static string AutoRun {
+            get {
+                return ResourceManager.GetString("AutoRun", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Maximize window.
+        /// </summary>
+        public static string MaximizeWindow {
+            get {
+                return ResourceManager.GetString("MaximizeWindow", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Resize.
+        /// </summary>
+        public static string Resize {
+            get {
+                return ResourceManager.GetString("Resize", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Main menu.
+        /// </summary>
+        public static string MainMenu {
+            get {
+                return ResourceManager.GetString("MainMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Full screen.
+        /// </summary>
+        public static string FullScreen {
+            get {
+                return ResourceManager.GetString("FullScreen", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Dialog mode.
+        /// </summary>
+        public static string DialogMode {
+            get {
+                return ResourceManager.GetString("DialogMode", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Forbid all.
+        /// </summary>
+        public static string ForbidAll {
+            get {
+                return ResourceManager.GetString("ForbidAll", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Forbid exit.
+        /// </summary>
+        public static string ForbidExit {
+            get {
+                return ResourceManager.GetString("ForbidExit", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Forbid F11.
+        /// </summary>
+        public static string ForbidF11 {
+            get {
+                return ResourceManager.GetString("ForbidF11", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Forbid start menu.
+        /// </summary>
+        public static string ForbidStartMenu {
+            get {
+                return ResourceManager.GetString("ForbidStartMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Forbid switching windows.
+        /// </summary>
+        public static string ForbidSwitchingWindows {
+            get {
+                return ResourceManager.GetString("ForbidSwitchingWindows", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Runtime image setup.
+        /// </summary>
+        public static string RuntimeImageSetup {
+            get {
+                return ResourceManager.GetString("RuntimeImageSetup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Loading image.
+        /// </summary>
+        public static string LoadingImage {
+            get {
+                return ResourceManager.GetString("LoadingImage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Runtime image.
+        /// </summary>
+        public static string RuntimeImage {
+            get {
+                return ResourceManager.GetString("RuntimeImage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Electronic signature.
+        /// </summary>
+        public static string ElectronicSignature {
+            get {
+                return ResourceManager.GetString("ElectronicSignature", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Script library.
+        /// </summary>
+        public static string ScriptLibrary {
+            get {
+                return ResourceManager.GetString("ScriptLibrary", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Stop file operations.
+        /// </summary>
+        public static string StopFileOperations {
+            get {
+                return ResourceManager.GetString("StopFileOperations", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable window permission protection.
+        /// </summary>
+        public static string EnableWindowPermissionProtection {
+            get {
+                return ResourceManager.GetString("EnableWindowPermissionProtection", resourceCulture);
+            }
+        }
     }
 }
