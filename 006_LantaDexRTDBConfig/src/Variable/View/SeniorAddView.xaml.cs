@@ -134,6 +134,8 @@ namespace LantaDex.RTDB.Config.Variable.View
       CommonAlarmTabItem.DataContext = _seniorAddViewModel.CurrentAlarmInfoViewModel.AnalogVariableAlarmConfigureViewModel;
       FixValueAlarmTabItem.DataContext = _seniorAddViewModel.CurrentAlarmInfoViewModel.AnalogVariableAlarmConfigureViewModel;
       DigitalAlarmTabItem.DataContext = _seniorAddViewModel.CurrentAlarmInfoViewModel.DigitalVariableAlarmConfigureViewModel;
+      DeadUpDown.DataContext = _seniorAddViewModel.CurrentAlarmInfoViewModel.AlarmViewModel;
+      DeadEUpDown.DataContext = _seniorAddViewModel.CurrentAlarmInfoViewModel.AlarmViewModel;
     }
     #endregion
 

@@ -17,6 +17,8 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
         private string _description;
         private double _maxCollectionValue;
         private int _displayTime;
+        private int _readWriteType;
+        private int _dataConversionType;
 
         public ReceptionIOInfo(string name)
         {
@@ -65,6 +67,24 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
         {
             get { return _displayTime; }
             set { _displayTime = value; RaisePropertyChanged("DisplayTime"); }
+        }
+
+        /// <summary>
+        /// Read and write (0), read only (1) or write only (2), as the runtime's data item reads it.
+        /// </summary>
+        public int ReadWriteType
+        {
+            get { return _readWriteType; }
+            set { _readWriteType = value; RaisePropertyChanged("ReadWriteType"); }
+        }
+
+        /// <summary>
+        /// No conversion (0), linear (1) or square (2) of the raw value, as the runtime's data item reads it.
+        /// </summary>
+        public int DataConversionType
+        {
+            get { return _dataConversionType; }
+            set { _dataConversionType = value; RaisePropertyChanged("DataConversionType"); }
         }
 
         /// <summary>
@@ -122,6 +142,8 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                 Description = Description,
                 MeasureHigh = MaxCollectionValue,
                 ScanTime = DisplayTime,
+                ReadWriteType = ReadWriteType,
+                DataConversionTypeInt = DataConversionType,
                 ParentIoDevice = device
             });
             return true;

@@ -122,5 +122,15 @@ namespace DIAView.IO.FrameRun
         /// How often the item is read, in milliseconds.
         /// </summary>
         public int ScanTime { get; set; }
+
+        /// <summary>
+        /// Read and write (0), read only (1) or write only (2).
+        /// </summary>
+        public int ReadWriteType { get; set; }
+
+        /// <summary>
+        /// No conversion (0), linear (1) or square (2) of the raw value.
+        /// </summary>
+        public int DataConversionTypeInt { get; set; }
     }
 }
