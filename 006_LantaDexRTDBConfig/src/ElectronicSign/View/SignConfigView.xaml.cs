@@ -3,6 +3,7 @@ using LantaDex.RTDB.Config.Resources;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.View;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 
 namespace LantaDex.RTDB.Config.ElectronicSign.View
@@ -37,6 +38,9 @@ namespace LantaDex.RTDB.Config.ElectronicSign.View
             DataBaseConfigView.SetConfigWindowsStyle(DisplayWindow.Electronic_Comment);
             DataBaseConfigView.DataBaseConfigViewModel.SetSkipDbNameCheck(1);
             DataBaseConfigView.OnConnectingTest += OnConnectingTest;
+            // The days of the month offered, and the path choice the current-project button's binding doesn't show.
+            cbxMonth.ItemsSource = Enumerable.Range(1, 31);
+            rbnSpecifyPath.IsChecked = !_signConfigViewModel.SelectCurrentProjectAsCacheFile;
         }
 
         private void OnConnectingTest(object sender, ConnectionTestData connectionTestData)

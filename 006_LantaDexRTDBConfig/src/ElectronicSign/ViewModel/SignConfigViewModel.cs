@@ -1,5 +1,6 @@
 using System;
 using Delta.Windows.ControlCommon;
+using DIAView.Common.Interface;
 using LantaDex.RTDB.DatabaseAccess.Model;
 using LantaDex.RTDB.DatabaseUI.GeneralConfig.ViewModel;
 using SCADA.RTDB.Framework;
@@ -53,6 +54,12 @@ namespace LantaDex.RTDB.Config.ElectronicSign.ViewModel
             set { _settings.FileCachePath = value; RaisePropertyChanged("FileCachePath"); }
         }
 
+        public bool EnableFileCache
+        {
+            get { return _settings.EnableFileCache; }
+            set { _settings.EnableFileCache = value; RaisePropertyChanged("EnableFileCache"); }
+        }
+
         public bool EnableBackup
         {
             get { return _settings.EnableBackup; }
@@ -69,6 +76,36 @@ namespace LantaDex.RTDB.Config.ElectronicSign.ViewModel
         {
             get { return _settings.DBInstallPath; }
             set { _settings.DBInstallPath = value; RaisePropertyChanged("DBInstallPath"); }
+        }
+
+        public TaskTriggerType BackupType
+        {
+            get { return _settings.BackupType; }
+            set { _settings.BackupType = value; RaisePropertyChanged("BackupType"); }
+        }
+
+        public int BackupCycleDay
+        {
+            get { return _settings.BackupCycleDay; }
+            set { _settings.BackupCycleDay = value; RaisePropertyChanged("BackupCycleDay"); }
+        }
+
+        public int BackupWeekDay
+        {
+            get { return _settings.BackupWeekDay; }
+            set { _settings.BackupWeekDay = value; RaisePropertyChanged("BackupWeekDay"); }
+        }
+
+        public int BackupMonthDay
+        {
+            get { return _settings.BackupMonthDay; }
+            set { _settings.BackupMonthDay = value; RaisePropertyChanged("BackupMonthDay"); }
+        }
+
+        public int RetainedNum
+        {
+            get { return _settings.RetainedNum; }
+            set { _settings.RetainedNum = value; RaisePropertyChanged("RetainedNum"); }
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using DIAView.Common.Interface;
 using DIAView.ElectronicSignature.CardRecognize;
 using DIAView.ElectronicSignature.FaceRecognition.Models;
 using Newtonsoft.Json;
@@ -28,6 +29,11 @@ namespace SCADA.RTDB.Model.ElectronicSign
         public string FileCachePath { get; set; }
 
         /// <summary>
+        /// Whether signatures not yet stored are cached in a file.
+        /// </summary>
+        public bool EnableFileCache { get; set; }
+
+        /// <summary>
         /// Whether the signature database is backed up.
         /// </summary>
         public bool EnableBackup { get; set; }
@@ -35,6 +41,25 @@ namespace SCADA.RTDB.Model.ElectronicSign
         public string BackupPath { get; set; }
 
         public string DBInstallPath { get; set; }
+
+        /// <summary>
+        /// How often the backup runs: every BackupCycleDay days, weekly on BackupWeekDay, or monthly on BackupMonthDay.
+        /// </summary>
+        public TaskTriggerType BackupType { get; set; }
+
+        public int BackupCycleDay { get; set; } = 1;
+
+        /// <summary>
+        /// The day of the week (0 is Sunday).
+        /// </summary>
+        public int BackupWeekDay { get; set; }
+
+        public int BackupMonthDay { get; set; } = 1;
+
+        /// <summary>
+        /// How many backups are kept.
+        /// </summary>
+        public int RetainedNum { get; set; } = 1;
 
         /// <summary>
         /// The kind of the signature database (a DatabaseType name).
