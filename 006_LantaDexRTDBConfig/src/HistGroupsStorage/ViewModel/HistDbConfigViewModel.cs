@@ -113,7 +113,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.ViewModel
             _tableName = _histStorageGroup.TableName;
             _clearExpiredData = _histStorageGroup.HistDbClear.IsEnabled;
             _clearNum = _histStorageGroup.HistDbClear.StorageNums;
-            _dbClearUnit = DbClearUnit.Year;
+            _dbClearUnit = _histStorageGroup.HistDbClear.DbClearUnit;
         }
 
         public void Save(DbConn dbConn)
