@@ -38,7 +38,8 @@ namespace LantaDex.RTDB.Config.ElectronicSign.View
             DataBaseConfigView.SetConfigWindowsStyle(DisplayWindow.Electronic_Comment);
             DataBaseConfigView.DataBaseConfigViewModel.SetSkipDbNameCheck(1);
             DataBaseConfigView.OnConnectingTest += OnConnectingTest;
-            // The days of the month offered, and the path choice the current-project button's binding doesn't show.
+            // The days of the month offered; the specify-path button shows the stored choice (its
+            // partner's binding shows only the other one).
             cbxMonth.ItemsSource = Enumerable.Range(1, 31);
             rbnSpecifyPath.IsChecked = !_signConfigViewModel.SelectCurrentProjectAsCacheFile;
         }

@@ -66,10 +66,11 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
 
         private void RunUI_OnLoaded(object sender, RoutedEventArgs e)
         {
-            // The check boxes and image paths show the project's settings and write back to them.
+            // The check boxes (chkStopFileOperator too) and image paths show the project's settings and
+            // write back to them.
             var viewModel = DataContext as ViewModel.ProjectConfigViewModel;
             if (viewModel == null) return;
-            foreach (var box in gdStandardSet.Children.OfType<CheckBox>())
+            foreach (var box in gdStandardSet.Children.OfType<CheckBox>().Concat(new[] { chkStopFileOperator }))
             {
                 bool value;
                 box.IsChecked = viewModel.RunUiOptions.TryGetValue(box.Name, out value) && value;
