@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using Microsoft.Windows.Controls.Ribbon;
@@ -452,6 +454,17 @@ namespace LantaDex.ReportComponent
             if (model == null)
             {
                 return;
+            }
+
+            // The model's keys (IOC_BB_Ribbon_<Name>) come from Resource, unless an application
+            // dictionary already holds them: this control's own entries would win over it.
+            foreach (DictionaryEntry entry in Resource.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true))
+            {
+                string key = entry.Key.ToString();
+                if (key.StartsWith("IOC_BB_Ribbon_") && !Application.Current.Resources.Contains(key))
+                {
+                    this.Resources[key] = Resource.ResourceManager.GetString(key);
+                }
             }
 
             this.SetUserControlLanguage(this.OpenMenuItem, model.Open);

@@ -58,7 +58,7 @@ namespace LantaDex.ReportComponent
 
         public LantaDexCommonFunction(DiaViewMainControl control)
         {
-            Title = "Functions";
+            Title = Resource.IOC_BB_Functions;
             SizeToContent = SizeToContent.WidthAndHeight;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             Owner = Application.Current != null ? Application.Current.MainWindow : null;
@@ -66,8 +66,8 @@ namespace LantaDex.ReportComponent
                 ? control.ActiveGrid.Model.FormulaEngine.LibraryFunctions.Keys.OfType<string>().OrderBy(n => n)
                 : Enumerable.Empty<string>();
             functions.ItemsSource = names.ToList();
-            Button ok = new Button { Content = "OK", Width = 70, Margin = new Thickness(4), IsDefault = true };
-            Button cancel = new Button { Content = "Cancel", Width = 70, Margin = new Thickness(4), IsCancel = true };
+            Button ok = new Button { Content = Resource.IOC_BB_OK, Width = 70, Margin = new Thickness(4), IsDefault = true };
+            Button cancel = new Button { Content = Resource.IOC_BB_Cancel, Width = 70, Margin = new Thickness(4), IsCancel = true };
             ok.Click += (s, e) =>
             {
                 if (functions.SelectedItem != null)

@@ -622,6 +622,15 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Functions.
+        /// </summary>
+        public static string IOC_BB_Functions {
+            get {
+                return ResourceManager.GetString("IOC_BB_Functions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to History add to real time.
         /// </summary>
         public static string IOC_BB_HistoryAddToRealTime {
@@ -748,6 +757,123 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Alignment.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Alignment {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Alignment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align center.
+        /// </summary>
+        public static string IOC_BB_Ribbon_AlignTextCenter {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_AlignTextCenter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align left.
+        /// </summary>
+        public static string IOC_BB_Ribbon_AlignTextLeft {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_AlignTextLeft", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align right.
+        /// </summary>
+        public static string IOC_BB_Ribbon_AlignTextRight {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_AlignTextRight", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All borders.
+        /// </summary>
+        public static string IOC_BB_Ribbon_AllBorders {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_AllBorders", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bold.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Bold {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Bold", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Borders.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Borders {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Borders", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bottom border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_BottomBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_BottomBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel freeze.
+        /// </summary>
+        public static string IOC_BB_Ribbon_CancelFreeze {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_CancelFreeze", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cell.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Cell {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Cell", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clipboard.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Clipboard {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Clipboard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Column count.
+        /// </summary>
+        public static string IOC_BB_Ribbon_ColumnCounts {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_ColumnCounts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Column width.
+        /// </summary>
+        public static string IOC_BB_Ribbon_ColumnWidth {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_ColumnWidth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Copy.
         /// </summary>
         public static string IOC_BB_Ribbon_Copy {
@@ -766,11 +892,92 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Data.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Data {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Data", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Data access.
         /// </summary>
         public static string IOC_BB_Ribbon_DataAccess {
             get {
                 return ResourceManager.GetString("IOC_BB_Ribbon_DataAccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Delete {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Delete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete sheet.
+        /// </summary>
+        public static string IOC_BB_Ribbon_DeleteSheet {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_DeleteSheet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Font color.
+        /// </summary>
+        public static string IOC_BB_Ribbon_FontColor {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_FontColor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Font color.
+        /// </summary>
+        public static string IOC_BB_Ribbon_FontColorGallery {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_FontColorGallery", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Format.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Format {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze first column.
+        /// </summary>
+        public static string IOC_BB_Ribbon_FreezeFirstColumn {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_FreezeFirstColumn", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze panes.
+        /// </summary>
+        public static string IOC_BB_Ribbon_FreezePanes {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_FreezePanes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze top row.
+        /// </summary>
+        public static string IOC_BB_Ribbon_FreezeTopRow {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_FreezeTopRow", resourceCulture);
             }
         }
         
@@ -784,11 +991,155 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Insert.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Insert {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Insert", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Insert image.
+        /// </summary>
+        public static string IOC_BB_Ribbon_InsertImage {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_InsertImage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Insert sheet.
+        /// </summary>
+        public static string IOC_BB_Ribbon_InsertSheet {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_InsertSheet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Italic.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Italic {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Italic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Left border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_LeftBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_LeftBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Merge and center.
+        /// </summary>
+        public static string IOC_BB_Ribbon_MergeAndCenter {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_MergeAndCenter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_NoBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_NoBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Open {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Open", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outside borders.
+        /// </summary>
+        public static string IOC_BB_Ribbon_OutsideBorders {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_OutsideBorders", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Page setting.
+        /// </summary>
+        public static string IOC_BB_Ribbon_PageSetting {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_PageSetting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Paste.
         /// </summary>
         public static string IOC_BB_Ribbon_Paste {
             get {
                 return ResourceManager.GetString("IOC_BB_Ribbon_Paste", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PDF range.
+        /// </summary>
+        public static string IOC_BB_Ribbon_PdfRange {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_PdfRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PDF setting.
+        /// </summary>
+        public static string IOC_BB_Ribbon_PdfSetting {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_PdfSetting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Print.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Print {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Print", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Print range.
+        /// </summary>
+        public static string IOC_BB_Ribbon_PrintRange {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_PrintRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Print setting.
+        /// </summary>
+        public static string IOC_BB_Ribbon_PrintSetting {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_PrintSetting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Protect sheet.
+        /// </summary>
+        public static string IOC_BB_Ribbon_ProtectSheet {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_ProtectSheet", resourceCulture);
             }
         }
         
@@ -811,11 +1162,164 @@ namespace LantaDex.IOC.BB.Resources
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Right border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_RightBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_RightBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Row count.
+        /// </summary>
+        public static string IOC_BB_Ribbon_RowCounts {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_RowCounts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Row height.
+        /// </summary>
+        public static string IOC_BB_Ribbon_RowHeight {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_RowHeight", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Save {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Save", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save as.
+        /// </summary>
+        public static string IOC_BB_Ribbon_SaveAs {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_SaveAs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Text highlight color.
+        /// </summary>
+        public static string IOC_BB_Ribbon_TextHighlightColor {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_TextHighlightColor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Text highlight color.
+        /// </summary>
+        public static string IOC_BB_Ribbon_TextHighlightColorGallery {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_TextHighlightColorGallery", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thick bottom border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_ThickBottomBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_ThickBottomBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thick box border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_ThickBoxBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_ThickBoxBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top and bottom border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_TopAndBottomBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_TopAndBottomBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top and thick bottom border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_TopAndThickBottomBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_TopAndThickBottomBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top border.
+        /// </summary>
+        public static string IOC_BB_Ribbon_TopBorder {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_TopBorder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Underline.
+        /// </summary>
+        public static string IOC_BB_Ribbon_Underline {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_Underline", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Undo.
         /// </summary>
         public static string IOC_BB_Ribbon_Undo {
             get {
                 return ResourceManager.GetString("IOC_BB_Ribbon_Undo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unmerge cells.
+        /// </summary>
+        public static string IOC_BB_Ribbon_UnMergeCell {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_UnMergeCell", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clear PDF range.
+        /// </summary>
+        public static string IOC_BB_Ribbon_UnPdfRange {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_UnPdfRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clear print range.
+        /// </summary>
+        public static string IOC_BB_Ribbon_UnPrintRange {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_UnPrintRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wrap text.
+        /// </summary>
+        public static string IOC_BB_Ribbon_WrapText {
+            get {
+                return ResourceManager.GetString("IOC_BB_Ribbon_WrapText", resourceCulture);
             }
         }
         
