@@ -1,3 +1,8 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using LantaDex.HMI.Core.Common;
+
 namespace SCADA.HMI.Windows.HMIControls
 {
     /// <summary>
@@ -5,5 +10,12 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMIButton : HMIControl
     {
+        /// <summary>
+        /// A button showing the element's text (its Content).
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return new Button { Content = MultiLanguageHelper.DevGetResValue(Convert.ToString(Content)) };
+        }
     }
 }

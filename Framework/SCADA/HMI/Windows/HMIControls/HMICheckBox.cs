@@ -1,3 +1,8 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using LantaDex.HMI.Core.Common;
+
 namespace SCADA.HMI.Windows.HMIControls
 {
     /// <summary>
@@ -5,9 +10,19 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMICheckBox : HMIControl
     {
+        private bool _isChecked;
+
         /// <summary>
         /// Whether it is checked.
         /// </summary>
-        public bool IsChecked { get; set; }
+        public bool IsChecked { get { return _isChecked; } set { _isChecked = value; Draw(); } }
+
+        /// <summary>
+        /// A check box showing the element's text (its Content), checked as the element is.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return new CheckBox { Content = MultiLanguageHelper.DevGetResValue(Convert.ToString(Content)), IsChecked = IsChecked };
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Windows;
+using System.Windows.Controls;
 
 namespace SCADA.HMI.Windows.HMIControls
 {
@@ -7,10 +9,13 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMIDatePicker : HMIControl
     {
+        private DateTime _displayDate = DateTime.Today;
+        private string _text;
+
         /// <summary>
         /// The date shown.
         /// </summary>
-        public DateTime DisplayDate { get; set; } = DateTime.Today;
+        public DateTime DisplayDate { get { return _displayDate; } set { _displayDate = value; Draw(); } }
 
         /// <summary>
         /// The earliest date offered.
@@ -30,6 +35,14 @@ namespace SCADA.HMI.Windows.HMIControls
         /// <summary>
         /// The text shown.
         /// </summary>
-        public string Text { get; set; }
+        public string Text { get { return _text; } set { _text = value; Draw(); } }
+
+        /// <summary>
+        /// A date picker at the date shown, with the text.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return new DatePicker { DisplayDate = DisplayDate, Text = Text };
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Windows;
+using System.Windows.Controls;
 
 namespace SCADA.HMI.Windows.HMIControls
 {
@@ -7,15 +9,18 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMIDateTimePicker : HMIControl
     {
+        private DateTime? _selectedDate;
+        private string _text;
+
         /// <summary>
         /// The date and time chosen.
         /// </summary>
-        public DateTime? SelectedDate { get; set; }
+        public DateTime? SelectedDate { get { return _selectedDate; } set { _selectedDate = value; Draw(); } }
 
         /// <summary>
         /// The text shown.
         /// </summary>
-        public string Text { get; set; }
+        public string Text { get { return _text; } set { _text = value; Draw(); } }
 
         /// <summary>
         /// The format of the date.
@@ -36,5 +41,18 @@ namespace SCADA.HMI.Windows.HMIControls
         /// The latest value accepted.
         /// </summary>
         public string MaxValue { get; set; }
+
+        /// <summary>
+        /// A date picker with the date and time chosen, showing the text when there is one.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            var picker = new DatePicker { SelectedDate = SelectedDate };
+            if (!string.IsNullOrEmpty(Text))
+            {
+                picker.Text = Text;
+            }
+            return picker;
+        }
     }
 }

@@ -1,3 +1,7 @@
+using System.Windows;
+using System.Windows.Controls;
+using LantaDex.HMI.Core.Common;
+
 namespace SCADA.HMI.Windows.HMIControls
 {
     /// <summary>
@@ -5,9 +9,19 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMILabel : HMIControl
     {
+        private string _text;
+
         /// <summary>
         /// The text.
         /// </summary>
-        public string Text { get; set; }
+        public string Text { get { return _text; } set { _text = value; Draw(); } }
+
+        /// <summary>
+        /// A label showing the text.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return new Label { Content = MultiLanguageHelper.DevGetResValue(Text) };
+        }
     }
 }

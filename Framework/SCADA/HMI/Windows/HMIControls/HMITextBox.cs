@@ -1,3 +1,7 @@
+using System.Windows;
+using System.Windows.Controls;
+using LantaDex.HMI.Core.Common;
+
 namespace SCADA.HMI.Windows.HMIControls
 {
     /// <summary>
@@ -5,14 +9,25 @@ namespace SCADA.HMI.Windows.HMIControls
     /// </summary>
     public class HMITextBox : HMIControl
     {
+        private string _text;
+        private bool _acceptsReturn;
+
         /// <summary>
         /// The text.
         /// </summary>
-        public string Text { get; set; }
+        public string Text { get { return _text; } set { _text = value; Draw(); } }
 
         /// <summary>
         /// Whether several lines may be typed.
         /// </summary>
-        public bool AcceptsReturn { get; set; }
+        public bool AcceptsReturn { get { return _acceptsReturn; } set { _acceptsReturn = value; Draw(); } }
+
+        /// <summary>
+        /// A text box with the text.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return new TextBox { Text = MultiLanguageHelper.DevGetResValue(Text), AcceptsReturn = AcceptsReturn };
+        }
     }
 }

@@ -1,4 +1,5 @@
 using LantaDex.HMI.Core.HMI.Core;
+using SCADA.HMI.Windows.Common;
 
 namespace SCADA.HMI.Windows.HMIGroups
 {
@@ -8,11 +9,12 @@ namespace SCADA.HMI.Windows.HMIGroups
     public class HMIGroup : HMIElement, ISupportExtendProperty
     {
         /// <summary>
-        /// Creates an empty group.
+        /// Creates an empty group, which shows its elements at their places.
         /// </summary>
         public HMIGroup()
         {
             Children = new HMIElementCollection(this);
+            ShowDrawing(HMIDrawing.ElementsCanvas(this, Children));
         }
         
         /// <summary>

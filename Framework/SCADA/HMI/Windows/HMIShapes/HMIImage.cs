@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
+using SCADA.HMI.Windows.Common;
 
 namespace SCADA.HMI.Windows.HMIShapes
 {
@@ -7,9 +10,19 @@ namespace SCADA.HMI.Windows.HMIShapes
     /// </summary>
     public class HMIImage : HMIShape
     {
+        private string _imagePath;
+
         /// <summary>
         /// The image file, relative to the project's Image folder.
         /// </summary>
-        public string ImagePath { get; set; }
+        public string ImagePath { get { return _imagePath; } set { _imagePath = value; Draw(); } }
+
+        /// <summary>
+        /// The image of the file, stretched to the size.
+        /// </summary>
+        protected override FrameworkElement CreateShape()
+        {
+            return new Image { Source = HMIDrawing.LoadImage(ImagePath), Stretch = Stretch.Fill };
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Shapes;
 using SCADA.HMI.Windows.BaseDataStruct;
 
 namespace SCADA.HMI.Windows.HMIShapes
@@ -7,9 +10,19 @@ namespace SCADA.HMI.Windows.HMIShapes
     /// </summary>
     public class HMIPolyLine : HMIShape
     {
+        private HMIPointCollection _points = new HMIPointCollection();
+
         /// <summary>
         /// The points.
         /// </summary>
-        public HMIPointCollection Points { get; set; } = new HMIPointCollection();
+        public HMIPointCollection Points { get { return _points; } set { _points = value; Draw(); } }
+
+        /// <summary>
+        /// The line through the points.
+        /// </summary>
+        protected override FrameworkElement CreateShape()
+        {
+            return new Polyline { Points = new PointCollection(Points) };
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Shapes;
+
 namespace SCADA.HMI.Windows.HMIShapes
 {
     /// <summary>
@@ -5,5 +8,12 @@ namespace SCADA.HMI.Windows.HMIShapes
     /// </summary>
     public class HMIRectangle : HMIShape
     {
+        /// <summary>
+        /// A rectangle that fills the element.
+        /// </summary>
+        protected override FrameworkElement CreateShape()
+        {
+            return new Rectangle();
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Shapes;
+
 namespace SCADA.HMI.Windows.HMIShapes
 {
     /// <summary>
@@ -5,14 +8,25 @@ namespace SCADA.HMI.Windows.HMIShapes
     /// </summary>
     public class HMIRoundRectangle : HMIShape
     {
+        private double _radiusX;
+        private double _radiusY;
+
         /// <summary>
         /// Horizontal corner radius.
         /// </summary>
-        public double RadiusX { get; set; }
+        public double RadiusX { get { return _radiusX; } set { _radiusX = value; Draw(); } }
 
         /// <summary>
         /// Vertical corner radius.
         /// </summary>
-        public double RadiusY { get; set; }
+        public double RadiusY { get { return _radiusY; } set { _radiusY = value; Draw(); } }
+
+        /// <summary>
+        /// A rectangle that fills the element, with its corners rounded by the radii.
+        /// </summary>
+        protected override FrameworkElement CreateShape()
+        {
+            return new Rectangle { RadiusX = RadiusX, RadiusY = RadiusY };
+        }
     }
 }

@@ -1,4 +1,5 @@
 using LantaDex.HMI.Core.HMI.Core;
+using SCADA.HMI.Windows.Common;
 using SCADA.HMI.Windows.HMIWindows.WindowFunction;
 
 namespace SCADA.HMI.Windows.HMIWindows
@@ -9,11 +10,12 @@ namespace SCADA.HMI.Windows.HMIWindows
     public class HMIPanel : HMIElement
     {
         /// <summary>
-        /// Creates an empty panel.
+        /// Creates an empty panel, which shows its elements at their places.
         /// </summary>
         public HMIPanel()
         {
             Children = new HMIElementCollection(this);
+            ShowDrawing(HMIDrawing.ElementsCanvas(this, Children));
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
 using SCADA.HMI.Windows.HMIControls;
 
 namespace LantaDex.HMI.Core.HMI.Core
@@ -50,6 +52,16 @@ namespace LantaDex.HMI.Core.HMI.Core
         public virtual FrameworkElement InternalElement
         {
             get { return AdvancedControl; }
+        }
+
+        /// <summary>
+        /// What the control draws is drawn by the runtime, which is not here: a control that wraps
+        /// none shows its bounds (dashed, on its background), so it can be seen and picked; one that
+        /// wraps a control shows that control as its Content.
+        /// </summary>
+        protected override FrameworkElement CreateControl()
+        {
+            return InternalElement != null ? null : new Rectangle { Stroke = Brushes.Gray, StrokeDashArray = new DoubleCollection { 4, 2 }, Fill = Background ?? Brushes.Transparent };
         }
 
         /// <summary>

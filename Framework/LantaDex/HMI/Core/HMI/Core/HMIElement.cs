@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using LantaDex.HMI.Core.HMI.Action;
 using LantaDex.HMI.Core.HMI.Animation;
 
@@ -107,5 +108,41 @@ namespace LantaDex.HMI.Core.HMI.Core
         /// Rotation angle.
         /// </summary>
         public double RotateAngle { get; set; }
+
+        private UIElement _drawing;
+
+        /// <summary>
+        /// Shows what the element draws (its shape, control or children) in place of its template;
+        /// null shows the template, and so the Content, again. The drawing is not saved with the element.
+        /// </summary>
+        protected void ShowDrawing(UIElement drawing)
+        {
+            if (_drawing != null)
+            {
+                RemoveVisualChild(_drawing);
+            }
+            _drawing = drawing;
+            if (drawing != null)
+            {
+                AddVisualChild(drawing);
+            }
+            InvalidateMeasure();
+        }
+
+        /// <summary>
+        /// One child, the drawing, while there is one; else the template's.
+        /// </summary>
+        protected override int VisualChildrenCount
+        {
+            get { return _drawing == null ? base.VisualChildrenCount : 1; }
+        }
+
+        /// <summary>
+        /// The drawing while there is one; else the template's child.
+        /// </summary>
+        protected override Visual GetVisualChild(int index)
+        {
+            return _drawing ?? base.GetVisualChild(index);
+        }
     }
 }
