@@ -540,6 +540,7 @@ namespace LantaDex.HMI.Designer.View
         {
             var designer = (HMIElementDesigner)d;
             var element = e.NewValue as FrameworkElement;
+            designer.UpdateLayout();
             designer.AdornerLayer.ShowFrame(element is HMIPanel ? null : element, designer._surface);
             designer.SelectedObjectChangedEvent?.Invoke(e.NewValue);
         }

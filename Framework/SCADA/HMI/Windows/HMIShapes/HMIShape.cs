@@ -20,7 +20,7 @@ namespace SCADA.HMI.Windows.HMIShapes
         private bool _isImage;
         private string _fillImage;
         private Stretch _fillLocation;
-        private Brush _stroke;
+        private Brush _stroke = Brushes.Black;
         private double _strokeThickness = 1;
 
         /// <summary>
