@@ -8,8 +8,9 @@ using LantaDex.HMI.Core.HMI.Core;
 namespace SCADA.HMI.Windows.HMIControls
 {
     /// <summary>
-    /// A combo box.
+    /// A combo box; its items are its content.
     /// </summary>
+    [System.Windows.Markup.ContentProperty("ItemCollection")]
     public class HMIComboBox : HMIControl
     {
         private bool _isEditable;
@@ -33,8 +34,9 @@ namespace SCADA.HMI.Windows.HMIControls
         /// </summary>
         public HMIItemCollection ItemCollection { get { return _itemCollection; } set { _itemCollection = value; Draw(); } }
         /// <summary>
-        /// The texts of the items; setting it replaces the items.
+        /// The texts of the items; setting it replaces the items. Not saved: the items are.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         public string[] Items
         {
             get { return ItemCollection.Select(item => item.Text).ToArray(); }

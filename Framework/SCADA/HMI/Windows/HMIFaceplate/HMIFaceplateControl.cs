@@ -12,27 +12,33 @@ namespace SCADA.HMI.Windows.HMIFaceplate
     /// </summary>
     public class HMIFaceplateControl : HMIElement, ISupportExtendProperty
     {
+        [System.ComponentModel.DefaultValue(null)]
         public string FaceplateId { get; set; }
 
+        [System.ComponentModel.DefaultValue(null)]
         public string FaceplateName { get; set; }
 
         public HMIExtendPropertyCollection ExtendProperties { get; set; } = new HMIExtendPropertyCollection();
 
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new HMIAnimationCollection();
 
         /// <summary>
         /// <see cref="Animation.HMICustomInstanceAnimation"/>s.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIAnimationCollection CustomAnimations { get; set; } = new HMIAnimationCollection();
 
         /// <summary>
         /// <see cref="Animation.HMICustomVariableAnimation"/>s.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIAnimationCollection CustomVariableAnimations { get; set; } = new HMIAnimationCollection();
 
         /// <summary>
         /// <see cref="CustomInstanceEvent"/>s.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIActionCollection ExtendEvents { get; set; } = new HMIActionCollection();
 
         /// <summary>

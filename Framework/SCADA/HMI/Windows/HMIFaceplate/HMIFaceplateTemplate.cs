@@ -13,6 +13,7 @@ namespace SCADA.HMI.Windows.HMIFaceplate
     {
         public HMIExtendPropertyCollection ExtendProperties { get; set; } = new HMIExtendPropertyCollection();
 
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection();
 
         public List<CustomAnimation> CustomAnimations { get; set; } = new List<CustomAnimation>();

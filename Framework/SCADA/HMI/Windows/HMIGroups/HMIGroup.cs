@@ -6,6 +6,7 @@ namespace SCADA.HMI.Windows.HMIGroups
     /// <summary>
     /// A group of elements.
     /// </summary>
+    [System.Windows.Markup.ContentProperty("Children")]
     public class HMIGroup : HMIElement, ISupportExtendProperty
     {
         /// <summary>
@@ -20,6 +21,7 @@ namespace SCADA.HMI.Windows.HMIGroups
         /// <summary>
         /// The elements of the group.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIElementCollection Children { get; }
 
         /// <summary>
@@ -30,6 +32,7 @@ namespace SCADA.HMI.Windows.HMIGroups
         /// <summary>
         /// The animations of the extended properties.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection();
     }
 }

@@ -7,6 +7,7 @@ namespace SCADA.HMI.Windows.HMIWindows
     /// <summary>
     /// A page that holds elements and scripts: the base of windows and faceplate templates.
     /// </summary>
+    [System.Windows.Markup.ContentProperty("Children")]
     public class HMIPanel : HMIElement
     {
         /// <summary>
@@ -26,6 +27,7 @@ namespace SCADA.HMI.Windows.HMIWindows
         /// <summary>
         /// The elements of the panel.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIElementCollection Children { get; }
 
         /// <summary>
@@ -41,16 +43,19 @@ namespace SCADA.HMI.Windows.HMIWindows
         /// <summary>
         /// The scripts of the panel.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIWindowScriptCollection ChildScript { get; set; } = new HMIWindowScriptCollection();
 
         /// <summary>
         /// The scripts run by shortcut keys.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIWindowShortcutScriptCollection ChildShortcutScript { get; set; } = new HMIWindowShortcutScriptCollection();
 
         /// <summary>
         /// The functions the panel's scripts can call.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIWindowFunctionCollection WindowFunctions { get; set; } = new HMIWindowFunctionCollection();
     }
 }

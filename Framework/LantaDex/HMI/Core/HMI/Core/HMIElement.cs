@@ -8,7 +8,9 @@ namespace LantaDex.HMI.Core.HMI.Core
 {
     /// <summary>
     /// Base of every element of an HMI window: a WPF control that keeps the properties the designer and the converters set.
+    /// Its texts (Content) are written as attributes: an element has no content property unless it holds others.
     /// </summary>
+    [System.Windows.Markup.ContentProperty]
     public class HMIElement : UserControl
     {
         /// <summary>
@@ -42,11 +44,13 @@ namespace LantaDex.HMI.Core.HMI.Core
         /// <summary>
         /// The element's path in its window (window, groups and name joined by dots).
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string NamePath { get; set; }
 
         /// <summary>
         /// The security areas allowed to use the element, comma separated.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string SecurityAreasString { get; set; }
 
         /// <summary>
@@ -62,11 +66,13 @@ namespace LantaDex.HMI.Core.HMI.Core
         /// <summary>
         /// The animations of the element.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIAnimationCollection Animations { get; set; } = new HMIAnimationCollection();
 
         /// <summary>
         /// The actions and events of the element.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMIActionCollection Actions { get; set; } = new HMIActionCollection();
 
         /// <summary>
