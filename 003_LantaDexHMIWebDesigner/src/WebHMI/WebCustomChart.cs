@@ -283,7 +283,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     temp.IsVisible = item.Show;
                     hmiSeries.Add(temp);
                 }
-                chart.SeriesList = hmiSeries;
+                chart.SeriesList.AddRange(hmiSeries);
             }
             return chart;
         }

@@ -52,7 +52,8 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The series.
         /// </summary>
-        public List<SeriesModel> SeriesList { get; set; } = new List<SeriesModel>();
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public List<SeriesModel> SeriesList { get; } = new List<SeriesModel>();
 
         /// <summary>
         /// The expression of the maximum line.

@@ -16,7 +16,11 @@ namespace LantaDex.RENNOTIX.TB.TrendChart
 
         public HMINumericalAxis NumericalAxis { get; set; } = new HMINumericalAxis();
 
-        public List<HMITrendChartSeries> SeriesList { get; set; } = new List<HMITrendChartSeries>();
+        /// <summary>
+        /// The series.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public List<HMITrendChartSeries> SeriesList { get; } = new List<HMITrendChartSeries>();
     }
 
     /// <summary>

@@ -16,11 +16,23 @@ namespace SCADA.HMI.Windows.HMIFaceplate
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection ExtendPropertyAnimations { get; set; } = new LantaDex.HMI.Core.HMI.Animation.HMIAnimationCollection();
 
-        public List<CustomAnimation> CustomAnimations { get; set; } = new List<CustomAnimation>();
+        /// <summary>
+        /// The custom animations the template declares.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public List<CustomAnimation> CustomAnimations { get; } = new List<CustomAnimation>();
 
-        public List<CustomEvent> CustomEvents { get; set; } = new List<CustomEvent>();
+        /// <summary>
+        /// The custom events the template declares.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public List<CustomEvent> CustomEvents { get; } = new List<CustomEvent>();
 
-        public List<CustomVariable> CustomVariables { get; set; } = new List<CustomVariable>();
+        /// <summary>
+        /// The custom variables the template declares.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public List<CustomVariable> CustomVariables { get; } = new List<CustomVariable>();
 
         /// <summary>
         /// The template's own properties, as the property dialog edits them.
