@@ -31,10 +31,19 @@ namespace LantaDex.HMI.Charts
 
         public HMINumericalAxis NumericalAxis { get; set; } = new HMINumericalAxis();
 
-        public ViewModel.HtColumnChartNumAxis ColumnNumericalAxis { get; set; } = new ViewModel.HtColumnChartNumAxis();
-
+        /// <summary>
+        /// The categories (declared before ColumnNumericalAxis: a file holds them as the chart's third
+        /// property element, where the variable replace reads them).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public ObservableCollection<HMIPieCategory> CategoryList { get; set; } = new ObservableCollection<HMIPieCategory>();
 
+        public ViewModel.HtColumnChartNumAxis ColumnNumericalAxis { get; set; } = new ViewModel.HtColumnChartNumAxis();
+
+        /// <summary>
+        /// The series.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
     }
 
@@ -45,6 +54,10 @@ namespace LantaDex.HMI.Charts
     {
         public string ChartHeader { get; set; }
 
+        /// <summary>
+        /// The categories.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public ObservableCollection<HMICategory> CategoryCollection { get; set; } = new ObservableCollection<HMICategory>();
     }
 

@@ -55,6 +55,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The series.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public SeriesModelCollection SeriesModelCollection { get; set; } = new SeriesModelCollection();
 
         /// <summary>

@@ -70,6 +70,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The series.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
 
         /// <summary>

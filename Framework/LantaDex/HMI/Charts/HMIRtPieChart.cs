@@ -33,6 +33,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The categories.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public ObservableCollection<HMIPieCategory> Items { get; set; } = new ObservableCollection<HMIPieCategory>();
 
         /// <summary>

@@ -59,6 +59,7 @@ namespace LantaDex.HMI.Charts.HtLineChart
         /// <summary>
         /// The series.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public HMISeriesCollection SeriesCollection { get; set; } = new HMISeriesCollection();
 
         /// <summary>

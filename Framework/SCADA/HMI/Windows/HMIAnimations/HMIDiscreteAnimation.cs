@@ -11,6 +11,7 @@ namespace SCADA.HMI.Windows.HMIAnimations
         /// <summary>
         /// The table rows, tried in order.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public ObservableCollection<HMIDiscreteItem> ExpressionTable { get; set; } = new ObservableCollection<HMIDiscreteItem>();
     }
 }

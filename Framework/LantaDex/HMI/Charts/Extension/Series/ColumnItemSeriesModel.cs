@@ -11,6 +11,7 @@ namespace LantaDex.HMI.Charts.Extension.Series
         /// <summary>
         /// The categories.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public ObservableCollection<HMIPieCategory> Items { get; set; } = new ObservableCollection<HMIPieCategory>();
 
         /// <summary>
