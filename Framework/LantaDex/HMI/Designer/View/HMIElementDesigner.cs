@@ -22,6 +22,7 @@ using LantaDex.HMI.Gauges;
 using LantaDex.HMI.WebBrowser;
 using LantaDex.RENNOTIX.TB.TrendChart;
 using SCADA.HMI.Windows.HMIControls;
+using SCADA.HMI.Windows.HMIGroups;
 using SCADA.HMI.Windows.HMIShapes;
 using SCADA.HMI.Windows.HMIWindows;
 
@@ -266,11 +267,11 @@ namespace LantaDex.HMI.Designer.View
         }
 
         /// <summary>
-        /// Renames the start of the elements' name paths (after the window was renamed).
+        /// Renames the start of the name paths of the panel and its elements (after the window was renamed).
         /// </summary>
         public void ReplaceNamePath(string oldNamePath, string newNamePath)
         {
-            foreach (var element in AllElements())
+            foreach (var element in AllElements().Concat(new HMIElement[] { ViewModel.DesignedPanel }))
             {
                 if (element.NamePath != null && (element.NamePath == oldNamePath || element.NamePath.StartsWith(oldNamePath + ".")))
                 {
@@ -331,7 +332,7 @@ namespace LantaDex.HMI.Designer.View
                 {
                     continue;
                 }
-                element.Name = UniqueName(element.Name);
+                NameElement(element, ViewModel.DesignedPanel.NamePath);
                 element.Left += 10;
                 element.Top += 10;
                 Add(element);
@@ -404,7 +405,7 @@ namespace LantaDex.HMI.Designer.View
             }
             if (placed != null)
             {
-                placed.Name = UniqueName(string.IsNullOrEmpty(placed.Name) ? DefaultName(placed) : placed.Name);
+                NameElement(placed, ViewModel.DesignedPanel.NamePath);
                 placed.Left = Snap(point.X);
                 placed.Top = Snap(point.Y);
                 Add(placed);
@@ -513,10 +514,26 @@ namespace LantaDex.HMI.Designer.View
             return found;
         }
 
-        private string UniqueName(string baseName)
+        /// <summary>
+        /// Names an element that enters the panel, and the elements of the groups it holds: each takes
+        /// a name no other element of the panel has (a window's names share one XAML namescope) and
+        /// its name path, the path of the panel or group holding it, a dot and its name.
+        /// </summary>
+        private void NameElement(HMIElement element, string parentPath, HashSet<string> names = null)
+        {
+            names = names ?? new HashSet<string>(AllElements().Select(e => e.Name));
+            element.Name = UniqueName(string.IsNullOrEmpty(element.Name) ? DefaultName(element) : element.Name, names);
+            names.Add(element.Name);
+            element.NamePath = parentPath + "." + element.Name;
+            foreach (var child in (element as HMIGroup)?.Children ?? Enumerable.Empty<HMIElement>())
+            {
+                NameElement(child, element.NamePath, names);
+            }
+        }
+
+        private static string UniqueName(string baseName, HashSet<string> names)
         {
             baseName = string.IsNullOrEmpty(baseName) ? "Element" : baseName.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
-            var names = new HashSet<string>(AllElements().Select(e => e.Name));
             for (int i = 1; ; i++)
             {
                 if (!names.Contains(baseName + i))
@@ -526,9 +543,13 @@ namespace LantaDex.HMI.Designer.View
             }
         }
 
-        private IEnumerable<HMIElement> AllElements()
+        /// <summary>
+        /// The elements of the panel (or of the given ones) and of the groups among them, at any depth.
+        /// </summary>
+        private IEnumerable<HMIElement> AllElements(IEnumerable<HMIElement> elements = null)
         {
-            return ViewModel == null ? Enumerable.Empty<HMIElement>() : ViewModel.DesignedPanel.Children;
+            elements = elements ?? (ViewModel == null ? Enumerable.Empty<HMIElement>() : ViewModel.DesignedPanel.Children);
+            return elements.SelectMany(e => new[] { e }.Concat(AllElements((e as HMIGroup)?.Children ?? Enumerable.Empty<HMIElement>())));
         }
 
         private HMIElement FindElement(Func<HMIElement, bool> match)
