@@ -55,6 +55,14 @@ namespace LantaDex.HMI.Core.HMI.Core
         }
 
         /// <summary>
+        /// The wrapped control shown as the Content is not saved with the element.
+        /// </summary>
+        public override bool ShouldSerializeContent()
+        {
+            return Content != InternalElement && base.ShouldSerializeContent();
+        }
+
+        /// <summary>
         /// What the control draws is drawn by the runtime, which is not here: a control that wraps
         /// none shows its bounds (dashed, on its background), so it can be seen and picked; one that
         /// wraps a control shows that control as its Content.
