@@ -552,6 +552,7 @@ namespace LantaDex.HMI.Report
 
         public override void BeginInit()
         {
+            base.BeginInit();
             ReportForDevelopmentTemp();
         }
 
