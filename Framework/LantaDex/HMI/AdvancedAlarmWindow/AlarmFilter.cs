@@ -8,6 +8,7 @@ namespace LantaDex.HMI.AdvancedAlarmWindow
         /// <summary>
         /// The filter's text (the alarm groups it shows, "Alarm.Group1...").
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string FilterName { get; set; }
 
         /// <summary>

@@ -64,11 +64,11 @@ namespace LantaDex.HMI.AdvancedAlarmWindow
         /// <summary>
         /// The filter of the real-time table.
         /// </summary>
-        public AlarmFilter RelAlarmFilter { get; set; } = new AlarmFilter();
+        public AlarmFilter RelAlarmFilter { get; set; } = new Model.Filter();
 
         /// <summary>
         /// The filter of the history table.
         /// </summary>
-        public AlarmFilter HtAlarmFilter { get; set; } = new AlarmFilter();
+        public AlarmFilter HtAlarmFilter { get; set; } = new Model.Filter();
     }
 }

@@ -7,6 +7,6 @@ namespace LantaDex.HMI.AdvancedAlarmWindow
     /// </summary>
     public class ScrollAlarm : HMIAdvancedControl
     {
-        public AlarmFilter AlarmFilter { get; set; } = new AlarmFilter();
+        public AlarmFilter AlarmFilter { get; set; } = new Model.Filter();
     }
 }
