@@ -10,6 +10,7 @@ namespace LantaDex.HMI.AdvancedRecipeBrowser
         /// <summary>
         /// The recipes shown, comma-separated ("R1,R2").
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string RecipeNameList { get; set; }
     }
 }

@@ -57,11 +57,13 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The expression of the maximum line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MaxLineVarExp { get; set; }
 
         /// <summary>
         /// The expression of the minimum line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MinLineVarExp { get; set; }
 
         /// <summary>

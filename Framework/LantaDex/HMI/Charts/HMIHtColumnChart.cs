@@ -20,11 +20,13 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The expression of the maximum line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MaxLineVarExps { get; set; }
 
         /// <summary>
         /// The expression of the minimum line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MinLineVarExps { get; set; }
 
         public HMICategoryAxis CategoryAxis { get; set; } = new HMICategoryAxis();

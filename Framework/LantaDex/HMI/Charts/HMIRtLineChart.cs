@@ -40,11 +40,13 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The expression of the upper limit line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MaxLineVarExp { get; set; }
 
         /// <summary>
         /// The expression of the lower limit line.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string MinLineVarExp { get; set; }
 
         /// <summary>

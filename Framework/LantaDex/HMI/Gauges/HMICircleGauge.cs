@@ -25,13 +25,15 @@ namespace LantaDex.HMI.Gauges
         public double PointerValue { get; set; }
 
         /// <summary>
-        /// The expression of the value.
+        /// The expression of the value; saved as <see cref="CircleVarExpValue"/>.
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         public HMIVarExpression VarValueExpression { get; set; } = new HMIVarExpression();
 
         /// <summary>
         /// The text of the value expression.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string CircleVarExpValue
         {
             get { return VarValueExpression == null ? null : VarValueExpression.Expression; }

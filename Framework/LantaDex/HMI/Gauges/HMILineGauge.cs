@@ -15,6 +15,7 @@ namespace LantaDex.HMI.Gauges
         /// <summary>
         /// The expression of the value.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string VarValueExpression { get; set; }
 
         /// <summary>

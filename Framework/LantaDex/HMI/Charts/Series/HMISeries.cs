@@ -26,6 +26,7 @@ namespace LantaDex.HMI.Charts.Series
         /// <summary>
         /// The variable expression of the values (X values for XY series).
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string VarExp { get; set; }
 
         /// <summary>

@@ -9,6 +9,7 @@ namespace LantaDex.HMI.Charts.Series
         /// <summary>
         /// The variable expression of the Y values.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string VarExpY { get; set; }
 
         /// <summary>

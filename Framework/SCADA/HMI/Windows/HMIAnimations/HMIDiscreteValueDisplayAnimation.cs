@@ -10,11 +10,13 @@ namespace SCADA.HMI.Windows.HMIAnimations
         /// <summary>
         /// Text shown when the expression is true.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string TrueText { get; set; }
 
         /// <summary>
         /// Text shown when the expression is false.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string FalseText { get; set; }
     }
 }

@@ -15,6 +15,7 @@ namespace SCADA.HMI.Windows.HMIControls
         /// <summary>
         /// The text.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string Text { get { return _text; } set { _text = value; Draw(); } }
 
         /// <summary>

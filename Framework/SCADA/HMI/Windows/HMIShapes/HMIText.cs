@@ -17,6 +17,7 @@ namespace SCADA.HMI.Windows.HMIShapes
         /// <summary>
         /// The text.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string Text { get { return _text; } set { _text = value; Draw(); } }
 
         /// <summary>
