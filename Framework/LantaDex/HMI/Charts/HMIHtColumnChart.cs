@@ -75,6 +75,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The expression of the value.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string ValuePath { get; set; }
 
         /// <summary>

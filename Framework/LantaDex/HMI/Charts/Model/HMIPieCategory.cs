@@ -21,6 +21,7 @@ namespace LantaDex.HMI.Charts.Model
         /// <summary>
         /// The variable giving the value.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string ValuePath { get; set; }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace SCADA.HMI.Windows.HMIFaceplate
     {
         public string Id { get; set; } = System.Guid.NewGuid().ToString("N");
 
+        [System.ComponentModel.DefaultValue(null)]
         public string Name { get; set; }
 
         public string Description { get; set; }
