@@ -1,8 +1,8 @@
 namespace LantaDex.HMI.AdvancedAlarmWindow.Model
 {
     /// <summary>
-    /// An alarm filter given by its text. The alarm window's and the scroll alarm's filters are
-    /// ones, so their files hold a &lt;Filter&gt;, where the designer's alarm group rename looks.
+    /// An alarm filter given by its text. The alarm window and the scroll alarm start with one, so
+    /// their files hold a &lt;Filter&gt;, where the designer's alarm group rename looks.
     /// </summary>
     public class Filter : AlarmFilter
     {
