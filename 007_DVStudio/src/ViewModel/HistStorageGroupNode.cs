@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Delta.Windows.ControlCommon;
@@ -32,6 +33,12 @@ namespace DVStudio.ViewModel
             {
                 new MenuItem
                 {
+                    Header = Resource.DbConfig,
+                    Command = new DelegateCommand<object>(param => DbConfig()),
+                    Icon = new Image { Source = BitmapToBitmapImage(Resource.DatabaseAccess), Width = 16, Height = 16 }
+                },
+                new MenuItem
+                {
                     Header = Resource.TreeContextMenuDelete,
                     Command = ApplicationCommands.Delete,
                     Icon = new Image { Source = BitmapToBitmapImage(Resource.Delete), Width = 16, Height = 16 }
@@ -49,6 +56,17 @@ namespace DVStudio.ViewModel
         public override object CreateView()
         {
             return new HistStorageGroupView(HistStorageGroupViewModel.GetInstance(_histStorageGroup));
+        }
+
+        /// <summary>
+        /// The group's database settings (connection, table, expired data): modal, centred on the main window.
+        /// </summary>
+        private void DbConfig()
+        {
+            Window window = new HistDbConfig(new HistDbConfigViewModel(_histStorageGroup));
+            window.Owner = Application.Current.MainWindow;
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            window.ShowDialog();
         }
 
         /// <summary>

@@ -22,6 +22,8 @@ using LantaDex.HMI.Gauges;
 using LantaDex.HMI.WebBrowser;
 using LantaDex.RENNOTIX.TB.TrendChart;
 using SCADA.HMI.Windows.HMIControls;
+using SCADA.HMI.Windows.HMIFaceplate;
+using SCADA.HMI.Windows.HMIFaceplate.Data;
 using SCADA.HMI.Windows.HMIGroups;
 using SCADA.HMI.Windows.HMIShapes;
 using SCADA.HMI.Windows.HMIWindows;
@@ -397,6 +399,15 @@ namespace LantaDex.HMI.Designer.View
                     placed = XamlReader.Load(XmlReader.Create(reader)) as HMIElement;
                 }
             }
+            else if (tool == ToolEnum.WindowFaceplate)
+            {
+                placed = PickFaceplate();
+                if (placed == null)
+                {
+                    AdornerLayer.OnModeChanged();
+                    return;
+                }
+            }
             else if (ToolTypes.TryGetValue(tool, out type))
             {
                 placed = (HMIElement)Activator.CreateInstance(type);
@@ -419,6 +430,54 @@ namespace LantaDex.HMI.Designer.View
             {
                 StartDrag(hit, point);
             }
+        }
+
+        /// <summary>
+        /// Asks which of the project's panel templates to place: an instance of it at the template's
+        /// size, or null when the choice is cancelled.
+        /// </summary>
+        private HMIFaceplateControl PickFaceplate()
+        {
+            var data = FaceplateData.TryGet();
+            var list = new ListBox { ItemsSource = Templates(data == null ? null : data.Root).ToList(), DisplayMemberPath = "Name", Margin = new Thickness(4) };
+            var dialog = new Window { Title = "Panel template", Width = 300, Height = 350, Owner = Window.GetWindow(this), WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            var ok = new Button { Content = "OK", IsDefault = true, MinWidth = 75, Margin = new Thickness(4) };
+            ok.Click += (s, e) =>
+            {
+                if (list.SelectedItem != null)
+                {
+                    dialog.DialogResult = true;
+                }
+            };
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            buttons.Children.Add(ok);
+            buttons.Children.Add(new Button { Content = "Cancel", IsCancel = true, MinWidth = 75, Margin = new Thickness(4) });
+            var panel = new DockPanel();
+            DockPanel.SetDock(buttons, Dock.Bottom);
+            panel.Children.Add(buttons);
+            panel.Children.Add(list);
+            dialog.Content = panel;
+            if (dialog.ShowDialog() != true)
+            {
+                return null;
+            }
+            var config = (FaceplateConfig)list.SelectedItem;
+            var template = HMIFaceplateManager.Instance.GetTemplate(config.Id);
+            return new HMIFaceplateControl
+            {
+                FaceplateId = config.Id,
+                FaceplateName = config.Name,
+                Width = template == null ? 100 : template.Width,
+                Height = template == null ? 40 : template.Height
+            };
+        }
+
+        /// <summary>
+        /// The templates of a folder of the tree, and of its folders.
+        /// </summary>
+        private static IEnumerable<FaceplateConfig> Templates(FaceplateConfig folder)
+        {
+            return folder == null ? Enumerable.Empty<FaceplateConfig>() : folder.Children.SelectMany(c => c.IsDir() ? Templates(c) : new[] { c });
         }
 
         /// <summary>

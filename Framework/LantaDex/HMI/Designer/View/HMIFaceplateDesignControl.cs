@@ -53,11 +53,24 @@ namespace LantaDex.HMI.Designer.View
         }
 
         /// <summary>
+        /// Writes the template to its file, and tells the windows it changed.
+        /// </summary>
+        public override bool SaveXaml()
+        {
+            if (!base.SaveXaml())
+            {
+                return false;
+            }
+            HMIFaceplateManager.Instance.OnUpdateTemplate(Faceplate.Id);
+            return true;
+        }
+
+        /// <summary>
         /// Writes the template to its file.
         /// </summary>
         public bool BaseSaveXaml()
         {
-            return SaveXaml();
+            return base.SaveXaml();
         }
     }
 }

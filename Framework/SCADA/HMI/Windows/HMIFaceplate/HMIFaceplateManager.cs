@@ -95,7 +95,10 @@ namespace SCADA.HMI.Windows.HMIFaceplate
             OnUpdateTemplate(id);
         }
 
-        private void OnUpdateTemplate(string id)
+        /// <summary>
+        /// Tells the windows the template of that id changed (it was saved).
+        /// </summary>
+        public void OnUpdateTemplate(string id)
         {
             var handler = UpdateTemplate;
             if (handler != null)
