@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
 
@@ -7,6 +8,7 @@ namespace SCADA.HMI.Windows.BaseDataStruct
     /// <summary>
     /// The points of a shape.
     /// </summary>
+    [TypeConverter(typeof(HMIPointCollectionConverter))]
     public class HMIPointCollection : ObservableCollection<Point>
     {
         /// <summary>
