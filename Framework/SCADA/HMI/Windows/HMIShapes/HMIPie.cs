@@ -8,7 +8,7 @@ namespace SCADA.HMI.Windows.HMIShapes
     public class HMIPie : HMIShape
     {
         private double _startAngle;
-        private double _sweepAngle;
+        private double _sweepAngle = 260;
 
         /// <summary>
         /// Angle where the slice starts.
