@@ -168,7 +168,9 @@ namespace DiaView.PropertyGrid
                 return;
             }
             var oldValues = targets.Select(t => item.PropertyInformation.GetValue(t)).ToList();
-            if (oldValues.All(v => Equals(v, newValue)))
+            // Compared as text: a converted collection or brush is a new object even when nothing was edited.
+            string newText = converter.ConvertToString(null, CultureInfo.CurrentCulture, newValue);
+            if (oldValues.All(v => converter.ConvertToString(null, CultureInfo.CurrentCulture, v) == newText))
             {
                 return;
             }
