@@ -433,13 +433,14 @@ namespace LantaDex.HMI.Designer.View
         }
 
         /// <summary>
-        /// Asks which of the project's panel templates to place: an instance of it at the template's
-        /// size, or null when the choice is cancelled.
+        /// Asks which of the project's panel templates to place (not the template edited here, which
+        /// would show itself without end): an instance of it at the template's size, or null when the
+        /// choice is cancelled.
         /// </summary>
         private HMIFaceplateControl PickFaceplate()
         {
             var data = FaceplateData.TryGet();
-            var list = new ListBox { ItemsSource = Templates(data == null ? null : data.Root).ToList(), DisplayMemberPath = "Name", Margin = new Thickness(4) };
+            var list = new ListBox { ItemsSource = Templates(data == null ? null : data.Root).Where(c => c.Id != ViewModel.DesignedPanel.Id).ToList(), DisplayMemberPath = "Name", Margin = new Thickness(4) };
             var dialog = new Window { Title = "Panel template", Width = 300, Height = 350, Owner = Window.GetWindow(this), WindowStartupLocation = WindowStartupLocation.CenterOwner };
             var ok = new Button { Content = "OK", IsDefault = true, MinWidth = 75, Margin = new Thickness(4) };
             ok.Click += (s, e) =>

@@ -96,7 +96,7 @@ namespace SCADA.HMI.Windows.HMIFaceplate
         }
 
         /// <summary>
-        /// Tells the windows the template of that id changed (it was saved).
+        /// Tells the windows the template of that id changed.
         /// </summary>
         public void OnUpdateTemplate(string id)
         {
