@@ -6,6 +6,7 @@ using LantaDex.RTDB.Config.Common;
 using LantaDex.RTDB.Config.Remoting.Mqtt.Service;
 using LantaDex.RTDB.Config.StartPage.Model;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.HMI;
 using SCADA.RTDB.Model.Remoting.MQTT;
 using SCADA.RTDB.Model.Variable;
 using Xunit;
@@ -62,6 +63,22 @@ namespace LantaDex.Tests.RtdbConfig
             var reloaded = ((VariableApplet)manager.LoadProject(file, false).ServerApplets["Variable"]).RootGroup;
             Assert.Equal("Var.Pumps1.Inlet.Run", reloaded.ChildGroups["Pumps1"].ChildGroups["Inlet"].ChildVariables["Run"].AbsolutePath);
             Assert.NotNull(reloaded.ChildGroups["Pumps"].FindVariable("Inlet.Run"));
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void AWindowAddedToTheHmiListIsKeptBySaveProjectConfiguration()
+        {
+            string file = Path.Combine(_root, "Hmi", "Hmi.project");
+            var manager = ProjectManager.CreateInstance();
+            var project = manager.LoadProject(file, true);
+            // WindowGroupNode's new window: the page joins the HMI list, then the project configuration is saved.
+            ((HMIApplet)project.ServerApplets["HMI"]).HmiAppletConfiguration.HMIAppletConfigurationElement.GraphicPages.Add("Main", @"GraphicPages\Main.xaml");
+            project.SaveProjectConfiguration();
+            manager.ExitProject(true);
+
+            var reloaded = (HMIApplet)manager.LoadProject(file, false).ServerApplets["HMI"];
+            Assert.NotNull(reloaded.HmiAppletConfiguration.HMIAppletConfigurationElement.GraphicPages.GetHMIPage("Main"));
             manager.ExitProject(true);
         }
 

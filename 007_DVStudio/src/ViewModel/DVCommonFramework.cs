@@ -56,7 +56,7 @@ namespace DVStudio.ViewModel
             string path;
             if (reports != null && reports.GetReportTemplates().TryGetValue(templateName, out path))
             {
-                return path;
+                return Path.ChangeExtension(path, extension);
             }
             return Path.Combine(GetProjectPath(), "ReportTemplates", templateName + extension);
         }

@@ -211,7 +211,8 @@ namespace SCADA.RTDB.Framework
         }
 
         /// <summary>
-        /// Writes the .project file: the settings and the names of the applets.
+        /// Writes the .project file (the settings and the names of the applets) and the page lists and start
+        /// pages of the HMI, web HMI and reports, which the designer saves with it.
         /// </summary>
         public void SaveProjectConfiguration()
         {
@@ -223,6 +224,10 @@ namespace SCADA.RTDB.Framework
             using (var encrypt = new Encrypt())
             {
                 File.WriteAllText(ProjectFile, encrypt.EncryptString(root.ToString(), "", ""), Encoding.UTF8);
+            }
+            foreach (var name in new[] { "HMI", "WebHMI", "Report" })
+            {
+                ServerApplets[name]?.OnSave();
             }
         }
 
