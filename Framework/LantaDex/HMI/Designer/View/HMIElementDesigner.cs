@@ -575,16 +575,17 @@ namespace LantaDex.HMI.Designer.View
         }
 
         /// <summary>
-        /// Names an element that enters the panel, and the elements of the groups it holds: each takes
-        /// a name no other element of the panel has (a window's names share one XAML namescope) and
-        /// its name path, the path of the panel or group holding it, a dot and its name.
+        /// Names an element that enters the panel, and the elements of the groups it holds: each keeps
+        /// its name while neither the panel nor another element has it (a window's names share one XAML
+        /// namescope), else takes a free one, and takes its name path, the path of the panel or group
+        /// holding it, a dot and its name (its name alone under a panel without a path).
         /// </summary>
         private void NameElement(HMIElement element, string parentPath, HashSet<string> names = null)
         {
-            names = names ?? new HashSet<string>(AllElements().Select(e => e.Name));
-            element.Name = UniqueName(string.IsNullOrEmpty(element.Name) ? DefaultName(element) : element.Name, names);
+            names = names ?? new HashSet<string>(AllElements().Select(e => e.Name)) { ViewModel.DesignedPanel.Name };
+            element.Name = !string.IsNullOrEmpty(element.Name) && !names.Contains(element.Name) ? element.Name : UniqueName(string.IsNullOrEmpty(element.Name) ? DefaultName(element) : element.Name, names);
             names.Add(element.Name);
-            element.NamePath = parentPath + "." + element.Name;
+            element.NamePath = string.IsNullOrEmpty(parentPath) ? element.Name : parentPath + "." + element.Name;
             foreach (var child in (element as HMIGroup)?.Children ?? Enumerable.Empty<HMIElement>())
             {
                 NameElement(child, element.NamePath, names);

@@ -45,14 +45,14 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                 XmlElement animationsElement = null;
                 // An "Id" in the state marks the table as belonging to a faceplate custom
                 // animation, so the matching HMICustomInstanceAnimation is used. Otherwise the
-                // first Animations element of the control is used.
+                // control's own ".Animations" child (<HMIButton.Animations>) is used.
                 if (crossRefModel.Parent.Parent.State.ContainsKey("Id"))
                 {
                     animationsElement = ((XmlElement)controll).GetElementsByTagName("HMICustomInstanceAnimation").OfType<XmlElement>().FirstOrDefault(it => it.GetAttribute("Id") == crossRefModel.Parent.Parent.State["Id"].ToString());
                 }
-                else if (((XmlElement)controll).GetElementsByTagName("Animations") is XmlNodeList list3 && list3.Count > 0)
+                else
                 {
-                    animationsElement = (XmlElement)list3[0];
+                    animationsElement = SearchAndReplaceHelper.GetChildrenXmlNodes(controll).FirstOrDefault(str => str.Name.EndsWith(".Animations")) as XmlElement;
                 }
                 if (animationsElement == null)
                 {
