@@ -583,7 +583,10 @@ namespace LantaDex.HMI.Designer.View
         private void NameElement(HMIElement element, string parentPath, HashSet<string> names = null)
         {
             names = names ?? new HashSet<string>(AllElements().Select(e => e.Name)) { ViewModel.DesignedPanel.Name };
-            element.Name = !string.IsNullOrEmpty(element.Name) && !names.Contains(element.Name) ? element.Name : UniqueName(string.IsNullOrEmpty(element.Name) ? DefaultName(element) : element.Name, names);
+            if (string.IsNullOrEmpty(element.Name) || names.Contains(element.Name))
+            {
+                element.Name = UniqueName(string.IsNullOrEmpty(element.Name) ? DefaultName(element) : element.Name, names);
+            }
             names.Add(element.Name);
             element.NamePath = string.IsNullOrEmpty(parentPath) ? element.Name : parentPath + "." + element.Name;
             foreach (var child in (element as HMIGroup)?.Children ?? Enumerable.Empty<HMIElement>())
