@@ -212,7 +212,9 @@ namespace DVStudio.ViewModel
 
         public string GetAbsoluteImagePath(string name)
         {
-            return Path.IsPathRooted(name) ? name : Path.Combine(GetProjectPath(), "Images", name);
+            // A bare name lies in the project's Image folder; "\Image\x.png" is from the project folder.
+            return !Path.IsPathRooted(name) ? Path.Combine(GetProjectPath(), "Image", name)
+                : name.StartsWith("\\") ? Path.Combine(GetProjectPath(), name.Trim('\\')) : name;
         }
 
         public string GetProjectPath()

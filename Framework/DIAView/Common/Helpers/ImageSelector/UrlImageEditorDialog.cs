@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using SCADA.RTDB.Framework;
 
 namespace DIAView.Common.Helpers.ImageSelector
 {
@@ -10,6 +13,8 @@ namespace DIAView.Common.Helpers.ImageSelector
     public class UrlImageEditorDialog : Window
     {
         private bool _allowConvertToResource;
+
+        private string _picked;
 
         private readonly TextBox _path = new TextBox { Margin = new Thickness(5), MinWidth = 300 };
 
@@ -32,11 +37,27 @@ namespace DIAView.Common.Helpers.ImageSelector
                 var dialog = new OpenFileDialog { Filter = IsNeedIco ? "Icons|*.ico" : "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif;*.ico|All files|*.*" };
                 if (dialog.ShowDialog(this) == true)
                 {
-                    _path.Text = dialog.FileName;
+                    _path.Text = _picked = dialog.FileName;
                 }
             };
             var ok = new Button { Content = "OK", Width = 75, Margin = new Thickness(5), IsDefault = true };
-            ok.Click += (sender, e) => DialogResult = true;
+            ok.Click += (sender, e) =>
+            {
+                // A picked file is taken into the project's Image folder (replacing one of its name, as
+                // the resource image selector does), and the value names it there.
+                if (_picked != null && _path.Text == _picked)
+                {
+                    string imageDir = Path.Combine(ProjectManager.CreateInstance().CurrentProject.GetProjectDirectory(), "Image");
+                    string file = Path.Combine(imageDir, Path.GetFileName(_picked));
+                    Directory.CreateDirectory(imageDir);
+                    if (!string.Equals(Path.GetFullPath(_picked), Path.GetFullPath(file), StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Copy(_picked, file, true);
+                    }
+                    _path.Text = "\\Image\\" + Path.GetFileName(_picked);
+                }
+                DialogResult = true;
+            };
             var cancel = new Button { Content = "Cancel", Width = 75, Margin = new Thickness(5), IsCancel = true };
 
             var row = new StackPanel { Orientation = Orientation.Horizontal };

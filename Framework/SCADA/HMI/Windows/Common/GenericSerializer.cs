@@ -1,11 +1,11 @@
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml.Serialization;
 
 namespace SCADA.HMI.Windows.Common
 {
     /// <summary>
-    /// Writes a serializable object to a file and reads it back (the export files of windows and
-    /// panels).
+    /// Writes an object to a file as XmlSerializer gives it and reads it back (the export files of
+    /// windows and panels, whose import reads the window name as XML).
     /// </summary>
     public static class GenericSerializer
     {
@@ -16,7 +16,7 @@ namespace SCADA.HMI.Windows.Common
         {
             using (var stream = File.Create(path))
             {
-                new BinaryFormatter().Serialize(stream, obj);
+                new XmlSerializer(typeof(T)).Serialize(stream, obj);
             }
         }
 
@@ -27,7 +27,7 @@ namespace SCADA.HMI.Windows.Common
         {
             using (var stream = File.OpenRead(path))
             {
-                return (T)new BinaryFormatter().Deserialize(stream);
+                return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
             }
         }
     }
