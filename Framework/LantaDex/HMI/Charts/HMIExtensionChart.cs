@@ -17,6 +17,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The chart title.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string ChartHeader { get; set; }
 
         /// <summary>
@@ -50,10 +51,19 @@ namespace LantaDex.HMI.Charts
         public ExtensionAxis YAxisType { get; set; } = new ExtensionAxis { Axis = ChartValueType.Double, AxisConfig = new NumericalAxisModel() };
 
         /// <summary>
-        /// The series.
+        /// The series (a file holds them under this name, where the variable search and replace read them).
         /// </summary>
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public List<SeriesModel> SeriesList { get; } = new List<SeriesModel>();
+        public List<SeriesModel> SeriesModelCollection { get; } = new List<SeriesModel>();
+
+        /// <summary>
+        /// The series (another name of the collection).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public List<SeriesModel> SeriesList
+        {
+            get { return SeriesModelCollection; }
+        }
 
         /// <summary>
         /// The expression of the maximum line.

@@ -11,6 +11,7 @@ namespace LantaDex.HMI.Charts
     /// </summary>
     public class HMIHtColumnChart : HMIAdvancedControl
     {
+        [System.ComponentModel.DefaultValue(null)]
         public string ChartHeader { get; set; }
 
         public bool IsShowLegend { get; set; } = true;
@@ -57,10 +58,32 @@ namespace LantaDex.HMI.Charts
         public string ChartHeader { get; set; }
 
         /// <summary>
+        /// The categories as a file holds them: the items of the chart's series, its first property element
+        /// (where the variable search and replace read them).
+        /// </summary>
+        public HMIDoughnutSeries3D Series
+        {
+            get { return new HMIDoughnutSeries3D { Items = CategoryCollection }; }
+            set { CategoryCollection = value.Items; }
+        }
+
+        /// <summary>
+        /// The categories.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public ObservableCollection<HMICategory> CategoryCollection { get; set; } = new ObservableCollection<HMICategory>();
+    }
+
+    /// <summary>
+    /// The series of a 3D pie chart: its categories.
+    /// </summary>
+    public class HMIDoughnutSeries3D
+    {
+        /// <summary>
         /// The categories.
         /// </summary>
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public ObservableCollection<HMICategory> CategoryCollection { get; set; } = new ObservableCollection<HMICategory>();
+        public ObservableCollection<HMICategory> Items { get; set; } = new ObservableCollection<HMICategory>();
     }
 
     /// <summary>

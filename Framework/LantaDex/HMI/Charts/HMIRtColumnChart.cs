@@ -15,6 +15,7 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The chart title.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string ChartHeader { get; set; }
 
         /// <summary>

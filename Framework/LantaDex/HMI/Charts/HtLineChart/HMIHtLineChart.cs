@@ -14,6 +14,7 @@ namespace LantaDex.HMI.Charts.HtLineChart
         /// <summary>
         /// The chart title.
         /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
         public string Header { get; set; }
 
         /// <summary>

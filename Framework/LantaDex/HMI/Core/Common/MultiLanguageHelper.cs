@@ -48,7 +48,14 @@ namespace LantaDex.HMI.Core.Common
             { "HMICheckBox", new List<string> { "Content" } },
             { "HMIComboBox", new List<string> { "Text" } },
             { "HMITextBox", new List<string> { "Text" } },
-            { "HMIWindow", new List<string> { "Title" } }
+            { "HMIWindow", new List<string> { "Title" } },
+            { "HMIRtLineChart", new List<string> { "Header" } },
+            { "HMIHtLineChart", new List<string> { "Header" } },
+            { "HMITrendChart", new List<string> { "Header" } },
+            { "HMIRtXyChart", new List<string> { "Header" } },
+            { "HMIExtensionChart", new List<string> { "ChartHeader" } },
+            { "HMIRtColumnChart", new List<string> { "ChartHeader" } },
+            { "HMIHtColumnChart", new List<string> { "ChartHeader" } }
         };
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace LantaDex.RENNOTIX.TB.TrendChart
     /// </summary>
     public class HMITrendChart : HMIAdvancedControl
     {
+        [System.ComponentModel.DefaultValue(null)]
         public string Header { get; set; }
 
         public HMIDateTimeAxis DateTimeAxis { get; set; } = new HMIDateTimeAxis();
@@ -17,10 +18,19 @@ namespace LantaDex.RENNOTIX.TB.TrendChart
         public HMINumericalAxis NumericalAxis { get; set; } = new HMINumericalAxis();
 
         /// <summary>
-        /// The series.
+        /// The series (a file holds them under this name, where the multi-language search and replace read them).
         /// </summary>
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public List<HMITrendChartSeries> SeriesList { get; } = new List<HMITrendChartSeries>();
+        public List<HMITrendChartSeries> SeriesCollection { get; } = new List<HMITrendChartSeries>();
+
+        /// <summary>
+        /// The series (another name of the collection).
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public List<HMITrendChartSeries> SeriesList
+        {
+            get { return SeriesCollection; }
+        }
     }
 
     /// <summary>
