@@ -42,12 +42,12 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The horizontal axis.
         /// </summary>
-        public ExtensionAxis XAxisType { get; set; } = new ExtensionAxis { Axis = ChartValueType.DateTime, AxisConfig = new DateTimeAxisModel() };
+        public HMIAxisConfig XAxisType { get; set; } = new HMIAxisConfig { Axis = ChartValueType.DateTime, AxisConfig = new DateTimeAxisModel() };
 
         /// <summary>
         /// The vertical axis.
         /// </summary>
-        public ExtensionAxis YAxisType { get; set; } = new ExtensionAxis { Axis = ChartValueType.Double, AxisConfig = new NumericalAxisModel() };
+        public HMIAxisConfig YAxisType { get; set; } = new HMIAxisConfig { Axis = ChartValueType.Double, AxisConfig = new NumericalAxisModel() };
 
         /// <summary>
         /// The series.

@@ -45,12 +45,12 @@ namespace LantaDex.HMI.Charts
         /// <summary>
         /// The category axis.
         /// </summary>
-        public ChartAxis XAxis { get; set; } = new ChartAxis { AxisModel = new CategoryAxisModel() };
+        public HMIAxisExt XAxis { get; set; } = new HMIAxisExt { AxisModel = new CategoryAxisModel() };
 
         /// <summary>
         /// The value axis.
         /// </summary>
-        public ChartAxis YAxis { get; set; } = new ChartAxis { AxisModel = new NumericalAxisModel() };
+        public HMIAxisExt YAxis { get; set; } = new HMIAxisExt { AxisModel = new NumericalAxisModel() };
 
         /// <summary>
         /// The series.

@@ -6,9 +6,19 @@ namespace LantaDex.HMI.Charts.Axis
     public class HMIDateTimeAxis
     {
         /// <summary>
-        /// The axis title.
+        /// The axis title (written as DevTextInfo).
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         public string Header { get; set; }
+
+        /// <summary>
+        /// The axis title as a text object, over Header.
+        /// </summary>
+        public DevTextInfo DevTextInfo
+        {
+            get { return new DevTextInfo { Text = Header }; }
+            set { Header = value == null ? null : value.Text; }
+        }
 
         /// <summary>
         /// The label format.

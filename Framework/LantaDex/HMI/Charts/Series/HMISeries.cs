@@ -6,8 +6,12 @@ namespace LantaDex.HMI.Charts.Series
     /// <summary>
     /// A series of a trend or XY chart.
     /// </summary>
-    public class HMISeries
+    public class HMISeries : System.ComponentModel.ISupportInitialize
     {
+        // ExtendedKeyValues as a window file gives it, set again on FixAxisConfig at EndInit: the file's
+        // FixAxisConfig element is read after the attributes and replaces the axis they were set on.
+        private string readKeyValues;
+
         /// <summary>
         /// The series name.
         /// </summary>
@@ -38,5 +42,51 @@ namespace LantaDex.HMI.Charts.Series
         /// The series' own vertical axis.
         /// </summary>
         public LantaDex.HMI.Charts.Axis.HMINumericalAxisExtend FixAxisConfig { get; set; } = new LantaDex.HMI.Charts.Axis.HMINumericalAxisExtend();
+
+        /// <summary>
+        /// The expressions of the own axis' range as window files hold them, a tag per set expression
+        /// (<c>&lt;MininumVariablePath&gt;A.B&lt;/MininumVariablePath&gt;&lt;MaxinumVariablePath&gt;C.D&lt;/MaxinumVariablePath&gt;</c>);
+        /// null when neither is set.
+        /// </summary>
+        [System.ComponentModel.DefaultValue(null)]
+        public string ExtendedKeyValues
+        {
+            get
+            {
+                string keyValues = GetTag("MininumVariablePath", FixAxisConfig.VarExpMin) + GetTag("MaxinumVariablePath", FixAxisConfig.VarExpMax);
+                return keyValues.Length == 0 ? null : keyValues;
+            }
+            set
+            {
+                readKeyValues = value;
+                FixAxisConfig.VarExpMin = GetTagText(value, "MininumVariablePath");
+                FixAxisConfig.VarExpMax = GetTagText(value, "MaxinumVariablePath");
+            }
+        }
+
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+            if (readKeyValues != null)
+            {
+                ExtendedKeyValues = readKeyValues;
+                readKeyValues = null;
+            }
+        }
+
+        private static string GetTag(string name, string text)
+        {
+            return string.IsNullOrEmpty(text) ? "" : "<" + name + ">" + text + "</" + name + ">";
+        }
+
+        // The text of a tag, matched as the variable replace matches it; null when there is none.
+        private static string GetTagText(string keyValues, string name)
+        {
+            System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(keyValues ?? "", "(?<=<" + name + ">).*?(?=</" + name + ">)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return match.Success ? match.Value : null;
+        }
     }
 }

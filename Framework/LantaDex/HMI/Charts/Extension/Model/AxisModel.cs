@@ -8,9 +8,19 @@ namespace LantaDex.HMI.Charts.Extension.Model
     public class AxisModel
     {
         /// <summary>
-        /// The axis title.
+        /// The axis title (written as DevTextInfo).
         /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         public string ExtendHeader { get; set; }
+
+        /// <summary>
+        /// The axis title as a text object, over ExtendHeader.
+        /// </summary>
+        public LantaDex.HMI.Charts.Axis.DevTextInfo DevTextInfo
+        {
+            get { return new LantaDex.HMI.Charts.Axis.DevTextInfo { Text = ExtendHeader }; }
+            set { ExtendHeader = value == null ? null : value.Text; }
+        }
 
         /// <summary>
         /// Whether the axis is drawn.

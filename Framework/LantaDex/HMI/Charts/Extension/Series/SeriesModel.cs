@@ -31,6 +31,6 @@ namespace LantaDex.HMI.Charts.Extension.Series
         /// <summary>
         /// The series' own vertical axis.
         /// </summary>
-        public LantaDex.HMI.Charts.Extension.Model.ExtensionAxis YResetAxisConfig { get; set; } = new LantaDex.HMI.Charts.Extension.Model.ExtensionAxis { AxisConfig = new LantaDex.HMI.Charts.Extension.Model.NumericalAxisModel() };
+        public LantaDex.HMI.Charts.Extension.Model.HMIAxisConfig YResetAxisConfig { get; set; } = new LantaDex.HMI.Charts.Extension.Model.HMIAxisConfig { AxisConfig = new LantaDex.HMI.Charts.Extension.Model.NumericalAxisModel() };
     }
 }

@@ -5,7 +5,7 @@ namespace LantaDex.HMI.Charts.Extension.Model
     /// <summary>
     /// An axis of a custom chart: its value kind and settings.
     /// </summary>
-    public class ExtensionAxis
+    public class HMIAxisConfig
     {
         /// <summary>
         /// The kind of the values.

@@ -3,7 +3,7 @@ namespace LantaDex.HMI.Charts.Extension.Model
     /// <summary>
     /// An axis of a column chart.
     /// </summary>
-    public class ChartAxis
+    public class HMIAxisExt
     {
         /// <summary>
         /// The axis settings.
