@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Text.RegularExpressions;
 using System.Windows.Media;
 using LantaDex.ChartsComponent;
 
@@ -6,11 +8,11 @@ namespace LantaDex.HMI.Charts.Series
     /// <summary>
     /// A series of a trend or XY chart.
     /// </summary>
-    public class HMISeries : System.ComponentModel.ISupportInitialize
+    public class HMISeries : ISupportInitialize
     {
         // ExtendedKeyValues as a window file gives it, set again on FixAxisConfig at EndInit: the file's
         // FixAxisConfig element is read after the attributes and replaces the axis they were set on.
-        private string readKeyValues;
+        private string _readKeyValues;
 
         /// <summary>
         /// The series name.
@@ -48,7 +50,7 @@ namespace LantaDex.HMI.Charts.Series
         /// (<c>&lt;MininumVariablePath&gt;A.B&lt;/MininumVariablePath&gt;&lt;MaxinumVariablePath&gt;C.D&lt;/MaxinumVariablePath&gt;</c>);
         /// null when neither is set.
         /// </summary>
-        [System.ComponentModel.DefaultValue(null)]
+        [DefaultValue(null)]
         public string ExtendedKeyValues
         {
             get
@@ -58,22 +60,22 @@ namespace LantaDex.HMI.Charts.Series
             }
             set
             {
-                readKeyValues = value;
+                _readKeyValues = value;
                 FixAxisConfig.VarExpMin = GetTagText(value, "MininumVariablePath");
                 FixAxisConfig.VarExpMax = GetTagText(value, "MaxinumVariablePath");
             }
         }
 
-        void System.ComponentModel.ISupportInitialize.BeginInit()
+        void ISupportInitialize.BeginInit()
         {
         }
 
-        void System.ComponentModel.ISupportInitialize.EndInit()
+        void ISupportInitialize.EndInit()
         {
-            if (readKeyValues != null)
+            if (_readKeyValues != null)
             {
-                ExtendedKeyValues = readKeyValues;
-                readKeyValues = null;
+                ExtendedKeyValues = _readKeyValues;
+                _readKeyValues = null;
             }
         }
 
@@ -85,7 +87,7 @@ namespace LantaDex.HMI.Charts.Series
         // The text of a tag, matched as the variable replace matches it; null when there is none.
         private static string GetTagText(string keyValues, string name)
         {
-            System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(keyValues ?? "", "(?<=<" + name + ">).*?(?=</" + name + ">)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            Match match = Regex.Match(keyValues ?? "", "(?<=<" + name + ">).*?(?=</" + name + ">)", RegexOptions.IgnoreCase);
             return match.Success ? match.Value : null;
         }
     }
