@@ -197,7 +197,7 @@ namespace DIAViewUpdate
                     }
                 }
 
-                // The version write and the success dialog run under the lock Cancel takes.
+                // The version write runs under the lock Cancel takes; the success dialog is queued.
                 // Cancellation is checked again on the UI thread, so a cancel that got in first
                 // suppresses the success dialog.
                 lock (lockObject)
@@ -205,7 +205,7 @@ namespace DIAViewUpdate
                     if (!source.IsCancellationRequested)
                     {
                         InstallerHelper.UpdateVersion("4.1.1");
-                        Dispatcher.Invoke(DispatcherPriority.Send, new Action(
+                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(
                         () =>
                         {
                             if (!source.IsCancellationRequested)
