@@ -258,6 +258,9 @@ namespace LantaDex.HMI.ClientService.Alarm
             }
 
             _countSyncWorker.CancelAsync();
+            _countSyncWorker = new BackgroundWorker();
+            _countSyncWorker.WorkerSupportsCancellation = true;
+            _countSyncWorker.DoWork += _countSyncWorker_DoWork;
 
             _alarmGroupMaps = null;
             _alarmIdMaps = null;
