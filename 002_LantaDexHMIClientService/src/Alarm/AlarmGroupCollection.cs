@@ -52,7 +52,7 @@ namespace LantaDex.HMI.ClientService.Alarm
 
         public void CopyTo(Array array, int index)
         {
-            _collectionList.CopyTo((AlarmGroup[]) array, index);
+            ((ICollection) _collectionList).CopyTo(array, index);
         }
 
         public int Count

@@ -62,9 +62,7 @@ namespace LantaDex.HMI.ClientService.GlobalFunction
 
         public void CopyTo(Array array, int index)
         {
-            // The array must be a ScriptFunction[]; any other array type throws
-            // InvalidCastException.
-            _collectionList.CopyTo((ScriptFunction[])(object)array, index);
+            ((System.Collections.ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

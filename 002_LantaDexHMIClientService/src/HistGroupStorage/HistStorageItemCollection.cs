@@ -61,9 +61,7 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
 
         public void CopyTo(Array array, int index)
         {
-            // The array must be a HistStorageItem[]; any other array type throws
-            // InvalidCastException.
-            _collectionList.CopyTo((HistStorageItem[])(object)array, index);
+            ((System.Collections.ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

@@ -102,9 +102,7 @@ namespace LantaDex.HMI.ClientService.IO
         /// <param name="index">The index.</param>
         public void CopyTo(Array array, int index)
         {
-            // The array must be an IoDataItem[]. Any other array type fails the cast with
-            // InvalidCastException.
-            _collectionList.CopyTo((IoDataItem[])array, index);
+            ((ICollection)_collectionList).CopyTo(array, index);
 
         }
 

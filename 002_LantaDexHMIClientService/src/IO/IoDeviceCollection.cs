@@ -57,12 +57,9 @@ namespace LantaDex.HMI.ClientService.IO
 
         #region ICollection
 
-        /// <summary>
-        /// The array must be an IoDevice[]; any other array type throws InvalidCastException.
-        /// </summary>
         public void CopyTo(Array array, int index)
         {
-            _collectionList.CopyTo((IoDevice[])array, index);
+            ((ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

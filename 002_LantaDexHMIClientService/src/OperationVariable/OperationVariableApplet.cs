@@ -419,9 +419,7 @@ namespace LantaDex.HMI.ClientService.OperationVariable
         /// <exception cref="System.InvalidCastException">无法自动将源数组中的类型 T 转换为目标数组的类型。</exception>
         public void CopyTo(Array array, int index)
         {
-            // The cast requires an array typed for OperationVariable; any other array throws
-            // InvalidCastException.
-            this._collectionList.CopyTo((Core.HMI.Client.OperationVariable[]) array, index);
+            ((System.Collections.ICollection)this._collectionList).CopyTo(array, index);
         }
 
         /// <summary>
@@ -571,7 +569,7 @@ namespace LantaDex.HMI.ClientService.OperationVariable
             get { return this._collectionList[index]; }
             set
             {
-                this._collectionList[index] = this.Cast(value);
+                this[index] = this.Cast(value);
             }
         }
 
@@ -691,7 +689,20 @@ namespace LantaDex.HMI.ClientService.OperationVariable
             get { return this._collectionList[index]; }
             set
             {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                var old = this._collectionList[index];
+                Core.HMI.Client.OperationVariable existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (this._collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                this._collectionDictionary.Remove(old.Name);
                 this._collectionList[index] = value;
+                this.AddItemToDictionary(value);
             }
         }
 
@@ -897,7 +908,7 @@ namespace LantaDex.HMI.ClientService.OperationVariable
         /// <exception cref="System.InvalidCastException">无法自动将源数组中的类型 T 转换为目标数组的类型。</exception>
         public void CopyTo(Array array, int index)
         {
-            this._collectionList.CopyTo((OperationVariableGroup[]) array, index);
+            ((System.Collections.ICollection)this._collectionList).CopyTo(array, index);
         }
 
         /// <summary>
@@ -1042,7 +1053,7 @@ namespace LantaDex.HMI.ClientService.OperationVariable
             get { return this._collectionList[index]; }
             set
             {
-                this._collectionList[index] = this.Cast(value);
+                this[index] = this.Cast(value);
             }
         }
 
@@ -1159,7 +1170,20 @@ namespace LantaDex.HMI.ClientService.OperationVariable
             get { return this._collectionList[index]; }
             set
             {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                var old = this._collectionList[index];
+                OperationVariableGroup existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (this._collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                this._collectionDictionary.Remove(old.Name);
                 this._collectionList[index] = value;
+                this.AddItemToDictionary(value);
             }
         }
 

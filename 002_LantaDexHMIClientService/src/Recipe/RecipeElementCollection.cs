@@ -50,7 +50,7 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public void CopyTo(Array array, int index)
         {
-            _collectionList.CopyTo((RecipeElement[])array, index);
+            ((ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

@@ -46,7 +46,7 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public void CopyTo(Array array, int index)
         {
-            _collectionList.CopyTo((RecipeItem[])array, index);
+            ((ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

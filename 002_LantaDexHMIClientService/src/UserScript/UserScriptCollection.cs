@@ -60,8 +60,7 @@ namespace LantaDex.HMI.ClientService.UserScript
 
         public void CopyTo(Array array, int index)
         {
-            // The array must be a UserScript[]. Any other array type throws InvalidCastException.
-            _collectionList.CopyTo((UserScript[]) array, index);
+            ((ICollection) _collectionList).CopyTo(array, index);
         }
 
         public int Count

@@ -59,8 +59,7 @@ namespace LantaDex.HMI.ClientService.UserScript
 
         public void CopyTo(Array array, int index)
         {
-            // The array must be a UserScriptGroup[], otherwise the cast throws.
-            _collectionList.CopyTo((UserScriptGroup[])array, index);
+            ((ICollection)_collectionList).CopyTo(array, index);
         }
 
         public int Count

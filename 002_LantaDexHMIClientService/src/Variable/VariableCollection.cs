@@ -56,7 +56,7 @@ namespace LantaDex.HMI.ClientService.Variable
 
         public void CopyTo(Array array, int index)
         {
-            this._collectionList.CopyTo((VariableBase[])array, index);
+            ((ICollection)this._collectionList).CopyTo(array, index);
         }
 
         public int Count
@@ -129,7 +129,7 @@ namespace LantaDex.HMI.ClientService.Variable
             }
             set
             {
-                this._collectionList[index] = this.Cast(value);
+                this[index] = this.Cast(value);
             }
         }
 
@@ -184,10 +184,16 @@ namespace LantaDex.HMI.ClientService.Variable
             {
                 return this._collectionList[index];
             }
-            // Replaces only the list entry; the name map and ParentGroup are left unchanged.
             set
             {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                this._collectionDictionary.Remove(this._collectionList[index].Name);
+                value.ParentGroup = this._parent;
                 this._collectionList[index] = value;
+                this.AddItemToDictionary(value);
             }
         }
 

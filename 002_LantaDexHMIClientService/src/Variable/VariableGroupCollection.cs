@@ -53,7 +53,7 @@ namespace LantaDex.HMI.ClientService.Variable
 
         public void CopyTo(Array array, int index)
         {
-            this._collectionList.CopyTo((VariableGroup[])array, index);
+            ((ICollection)this._collectionList).CopyTo(array, index);
         }
 
         public int Count
@@ -126,7 +126,7 @@ namespace LantaDex.HMI.ClientService.Variable
             }
             set
             {
-                this._collectionList[index] = this.Cast(value);
+                this[index] = this.Cast(value);
             }
         }
 
@@ -186,10 +186,23 @@ namespace LantaDex.HMI.ClientService.Variable
             {
                 return _collectionList[index];
             }
-            // Replaces only the list entry; the name map and ParentGroup are left unchanged.
             set
             {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                var old = this._collectionList[index];
+                VariableGroup existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (this._collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                this._collectionDictionary.Remove(old.Name);
+                value.ParentGroup = this._parent;
                 this._collectionList[index] = value;
+                this.AddItemToDictionary(value);
             }
         }
 
