@@ -127,7 +127,8 @@ namespace LantaDex.HMI.ClientService.Alarm
 
         /// <summary>
         /// Walks a dotted path one level per call. For "Plant.Line1.Pump" on Plant it looks up
-        /// child "Line1" and passes it "Line1.Pump". A path with no dot returns this group.
+        /// child "Line1" and passes it "Line1.Pump". A path equal to this group's name returns this
+        /// group.
         /// </summary>
         public AlarmGroup FindGroup(string path)
         {
@@ -136,7 +137,7 @@ namespace LantaDex.HMI.ClientService.Alarm
                 return null;
             }
 
-            if (!path.StartsWith(Name))
+            if (path != Name && !path.StartsWith($"{Name}."))
             {
                 return null;
             }
