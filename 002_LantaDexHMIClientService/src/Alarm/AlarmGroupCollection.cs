@@ -122,7 +122,7 @@ namespace LantaDex.HMI.ClientService.Alarm
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -179,7 +179,25 @@ namespace LantaDex.HMI.ClientService.Alarm
         public AlarmGroup this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                var old = _collectionList[index];
+                AlarmGroup existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+
+                _collectionDictionary.Remove(old.Name);
+                value.ParentGroup = _parent;
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         /// <summary>
