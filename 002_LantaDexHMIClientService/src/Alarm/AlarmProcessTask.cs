@@ -84,9 +84,9 @@ namespace LantaDex.HMI.ClientService.Alarm
             {
                 this.Items.TryAdd(SubscribleId, new ConcurrentQueue<AlarmDataRowState>());
             }
-            // Rows added here get no EventName, so FindItems groups them with removals.
+            // Rows added here are marked as Add, so FindItems groups them with additions.
             DataTable template = DataTableToListHelper.ToDataTable(new List<AlarmItem>());
-            AlarmDataRowState  row = new AlarmDataRowState() { Data = DataTableToListHelper.ToDataRow<AlarmItem>(item, template) };
+            AlarmDataRowState  row = new AlarmDataRowState() { Data = DataTableToListHelper.ToDataRow<AlarmItem>(item, template), EventName = "Add" };
             this.Items[SubscribleId].Enqueue(row);
         }
         /// <summary>
