@@ -248,7 +248,7 @@ namespace LantaDex.HMI.ClientService.Common
             Type impliedType = typeof(T);
             if (impliedType == typeof(object))
             {
-                impliedType = impliedType.GetType();
+                impliedType = items.Count > 0 && items[0] != null ? items[0].GetType() : impliedType;
             }
             PropertyInfo[] props = impliedType.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
@@ -465,7 +465,7 @@ namespace LantaDex.HMI.ClientService.Common
                     DataTable result = new DataTable(model.GetType().Name);
                     foreach (PropertyInfo pi in oProps)
                     {
-                        result.Columns.Add(new DataColumn(pi.Name, pi.PropertyType));
+                        result.Columns.Add(new DataColumn(pi.Name, GetCoreType(pi.PropertyType)));
                     }
 
                     if (result.Columns.Count > 0)
@@ -476,7 +476,7 @@ namespace LantaDex.HMI.ClientService.Common
                             PropertyInfo pf = oProps.FirstOrDefault(v => v.Name == result.Columns[i].ColumnName);
                             if (pf != null)
                             {
-                                newRow[result.Columns[i].ColumnName] = pf.FastGetValue(model);
+                                newRow[result.Columns[i].ColumnName] = pf.FastGetValue(model) ?? DBNull.Value;
                             }
                         }
 
