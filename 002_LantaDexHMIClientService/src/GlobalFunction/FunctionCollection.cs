@@ -131,7 +131,7 @@ namespace LantaDex.HMI.ClientService.GlobalFunction
         object System.Collections.IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set {  _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -193,7 +193,22 @@ namespace LantaDex.HMI.ClientService.GlobalFunction
         public ScriptFunction this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                ScriptFunction old = _collectionList[index];
+                if (String.IsNullOrEmpty(value.Name) || (_collectionDictionary.ContainsKey(value.Name) && !ReferenceEquals(_collectionDictionary[value.Name], old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
+                FunctionDictionary.Remove(old.Name);
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         #endregion
