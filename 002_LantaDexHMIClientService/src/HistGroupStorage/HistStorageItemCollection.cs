@@ -129,7 +129,7 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
         object System.Collections.IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set {  _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -189,7 +189,22 @@ namespace LantaDex.HMI.ClientService.HistGroupStorage
         public HistStorageItem this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                HistStorageItem old = _collectionList[index];
+                if ((value == null)) {
+                    throw new ArgumentNullException("value");
+                }
+                HistStorageItem existing;
+                if (String.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         #endregion
