@@ -247,7 +247,7 @@ namespace LantaDex.HMI.ClientService.IO
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         /// <summary>
@@ -358,7 +358,17 @@ namespace LantaDex.HMI.ClientService.IO
             }
             set
             {
+                if (value == null) throw new ArgumentNullException("value");
+
+                IoDataItem oldItem = _collectionList[index];
+                IoDataItem existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, oldItem)))
+                    throw new Exception("name is null or name already exists");
+
+                _collectionDictionary.Remove(oldItem.Name);
                 _collectionList[index] = value;
+                AddItemToDictionary(value);
             }
         }
 
