@@ -130,7 +130,7 @@ namespace LantaDex.HMI.ClientService.IO
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -192,7 +192,23 @@ namespace LantaDex.HMI.ClientService.IO
         public IoDevice this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+                var old = _collectionList[index];
+                IoDevice existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         #endregion
@@ -230,8 +246,8 @@ namespace LantaDex.HMI.ClientService.IO
             }
             if (!string.IsNullOrEmpty(item.Name) && _collectionDictionary.ContainsKey(item.Name))
             {
+                var t = _collectionDictionary[item.Name];
                 _collectionDictionary.Remove(item.Name);
-                var t = _collectionList.Find(n => n.Name == item.Name);
                 _collectionList.Remove(t);
             }
             if (!string.IsNullOrEmpty(item.Name) && !_collectionDictionary.ContainsKey(item.Name))
