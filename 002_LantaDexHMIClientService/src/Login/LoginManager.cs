@@ -13,8 +13,8 @@ namespace LantaDex.HMI.ClientService.Login
         private BackgroundWorker _backgroundWorker;
         /// <summary>
         /// concount is the attempt number. At 0 the next attempt calls Connect with the given
-        /// address, and above 0 it calls ReConnect. The field is never reset here, so it carries
-        /// over into later Login calls.
+        /// address, and above 0 it calls ReConnect. The field is reset to 0 at the start of each
+        /// retrying Login call.
         /// </summary>
         private int concount;
         public static LoginManager GetInstance()
@@ -106,8 +106,8 @@ namespace LantaDex.HMI.ClientService.Login
                             break;
                         }
 
-                        // Failure stops the loop only when concount equals _errorConTimes exactly.
-                        if (concount == _errorConTimes)
+                        // Failure stops the loop once concount reaches or passes _errorConTimes.
+                        if (concount >= _errorConTimes)
                         {
                             ProxyLogger.Info("Connect server fail，connect times：" + concount);
                             break;
