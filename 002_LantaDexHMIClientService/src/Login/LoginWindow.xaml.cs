@@ -251,7 +251,6 @@ namespace LantaDex.HMI.ClientService.Login
         {
             if (ScadaServerHelper.IsServerFileExist())
             {
-                DialogResult = true;
                 if (autoLogin.IsChecked==true)
                 {
                     AutoLoginWriteInFile(new AutoLoginConfig(){isoneclick=true});
@@ -265,6 +264,7 @@ namespace LantaDex.HMI.ClientService.Login
                 var closeAct = busyLoading.OpenBusyIndicator(new System.Resources.ResourceManager(typeof(Core.Resources.Resource)).GetString("StartRunning"), null, AnimationTypes.DiaView, null);
                 if (ScadaServerHelper.OneClickLogin())
                 {
+                    isSuccess = true;
                     this.Close();
                 }
                 else
@@ -387,6 +387,7 @@ namespace LantaDex.HMI.ClientService.Login
             if (e.Error != null)
             {
                 MessageBox.Show(e.Error.Message, "Error", MessageBoxButton.YesNo, MessageBoxImage.Hand);
+                LoginWindowHandleString(e.Error.Message);
             }
             else
             {
