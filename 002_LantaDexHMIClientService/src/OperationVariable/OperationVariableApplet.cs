@@ -183,14 +183,44 @@ namespace LantaDex.HMI.ClientService.OperationVariable
             {
                 // Only direct children of "Operation" are stored, keyed by path. Every project
                 // group builds its own chain, so when two groups share a top-level ancestor, the
-                // chain processed last replaces the earlier entry.
-                if (this._operationVariableGroupMaps.ContainsKey(group.ObjectPath))
+                // later chain is merged into the stored entry.
+                OperationVariableGroup existingGroup;
+                if (this._operationVariableGroupMaps.TryGetValue(group.ObjectPath, out existingGroup))
                 {
-                    this._operationVariableGroupMaps[group.ObjectPath] = group;
+                    this.MergeGroup(existingGroup, group);
                 }
                 else
                 {
                     this._operationVariableGroupMaps.TryAdd(group.ObjectPath, group);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Merges the variables and child groups of source into target.
+        /// </summary>
+        /// <param name="target">The stored group.</param>
+        /// <param name="source">The group to merge.</param>
+        private void MergeGroup(OperationVariableGroup target, OperationVariableGroup source)
+        {
+            foreach (var variable in source.OperationVariableCollection)
+            {
+                if (!target.OperationVariableCollection.ContainsName(variable.Name))
+                {
+                    target.OperationVariableCollection.Add(variable);
+                }
+            }
+
+            foreach (var child in source.OperationVariableGroupCollection)
+            {
+                var existingChild = target.OperationVariableGroupCollection[child.Name];
+                if (existingChild == null)
+                {
+                    target.OperationVariableGroupCollection.Add(child);
+                }
+                else
+                {
+                    this.MergeGroup(existingChild, child);
                 }
             }
         }
