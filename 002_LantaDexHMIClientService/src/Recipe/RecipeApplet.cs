@@ -106,14 +106,19 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             _id = 0;
             _idNameDic.Clear();
+            _recipeNames.Clear();
+            _rootGroup = null;
             _recipeMaps = new ConcurrentDictionary<string, Recipe>();
             _dts = new ConcurrentDictionary<string, DataTable>();
             InitRecipeGroup();
             Project project = Project.GetInstance();
-            _recipeTask = new RecipeProcessTask(this);
-            // The task is queued here; subscription queues are read from its Items by subscription
-            // id.
-            DataQueueManager.GetInstance().Add(_recipeTask);
+            if (_recipeTask == null)
+            {
+                _recipeTask = new RecipeProcessTask(this);
+                // The task is queued here; subscription queues are read from its Items by subscription
+                // id.
+                DataQueueManager.GetInstance().Add(_recipeTask);
+            }
 
             if (project != null)
             {
@@ -898,8 +903,7 @@ namespace LantaDex.HMI.ClientService.Recipe
 
             if (data != null && data.Rows.Count > 0)
             {
-                ImportFromDataTable(data, recipeName);
-                return true;
+                return ImportFromDataTable(data, recipeName);
             }
             return false;
         }
@@ -942,7 +946,7 @@ namespace LantaDex.HMI.ClientService.Recipe
             Message removedDataChanged;
             // The queue is drained after the check, so each batch of changes reports true once.
             // Later calls return false until new messages arrive for this id.
-            while (queueInfo.TryDequeue(out removedDataChanged))
+            while (queueInfo != null && queueInfo.TryDequeue(out removedDataChanged))
             {
             }
 
@@ -1130,7 +1134,6 @@ namespace LantaDex.HMI.ClientService.Recipe
                         result.Message = jsonResult.Message;
                     }
                 }
-                result.Succeed = true;
             }
             catch (Exception ex)
             {
@@ -1160,7 +1163,6 @@ namespace LantaDex.HMI.ClientService.Recipe
                         result.Message = jsonResult.Message;
                     }
                 }
-                result.Succeed = true;
             }
             catch (Exception ex)
             {
@@ -1192,7 +1194,6 @@ namespace LantaDex.HMI.ClientService.Recipe
                         result.Message = jsonResult.Message;
                     }
                 }
-                result.Succeed = true;
             }
             catch (Exception ex)
             {
@@ -1224,7 +1225,6 @@ namespace LantaDex.HMI.ClientService.Recipe
                         result.Message = jsonResult.Message;
                     }
                 }
-                result.Succeed = true;
             }
             catch (Exception ex)
             {
