@@ -117,9 +117,9 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             get { return _collectionList[index]; }
 
-            // This replaces only the list slot. The name dictionary, ParentGroup and the change
-            // event are left untouched.
-            set { _collectionList[index] = (Recipe)Cast(value); }
+            // This replaces the item through the typed indexer, which keeps the name dictionary,
+            // ParentGroup and the change event in step.
+            set { this[index] = (Recipe)Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -185,7 +185,19 @@ namespace LantaDex.HMI.ClientService.Recipe
             }
             set
             {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+                var old = _collectionList[index];
+                Recipe existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && existing != old))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
+                value.ParentGroup = _parent;
                 _collectionList[index] = value;
+                AddItemToDictionary(value);
             }
         }
 
