@@ -125,9 +125,7 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             get { return _collectionList[index]; }
 
-            // Replaces only the list slot. The name dictionary and the items' values are left as
-            // they were.
-            set { _collectionList[index] = (RecipeElement)Cast(value); }
+            set { this[index] = (RecipeElement)Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -201,7 +199,18 @@ namespace LantaDex.HMI.ClientService.Recipe
             }
             set
             {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+                var old = _collectionList[index];
+                RecipeElement existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && existing != old))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
                 _collectionList[index] = value;
+                AddItemToDictionary(value);
             }
         }
 

@@ -111,8 +111,7 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             get { return _collectionList[index]; }
 
-            // Replaces only the list slot. The name dictionary is left as it was.
-            set { _collectionList[index] = (RecipeItem)Cast(value); }
+            set { this[index] = (RecipeItem)Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -135,7 +134,7 @@ namespace LantaDex.HMI.ClientService.Recipe
         /// </summary>
         public void Remove(string itemName)
         {
-            var index = _collectionList.FindIndex(m => m.Name == itemName);
+            var index = _collectionList.FindIndex(m => string.Equals(m.Name, itemName, StringComparison.InvariantCultureIgnoreCase));
             if (index >= 0)
                 _collectionList.RemoveAt(index);
             _collectionDictionary.Remove(itemName);
@@ -187,7 +186,18 @@ namespace LantaDex.HMI.ClientService.Recipe
             }
             set
             {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+                var old = _collectionList[index];
+                RecipeItem existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && existing != old))
+                {
+                    throw new Exception("name is null or name already exists");
+                }
+                _collectionDictionary.Remove(old.Name);
                 _collectionList[index] = value;
+                AddItemToDictionary(value);
             }
         }
 
