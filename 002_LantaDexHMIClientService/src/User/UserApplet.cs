@@ -270,7 +270,7 @@ namespace LantaDex.HMI.ClientService.User
 
         public List<string> GetUserNames(int userType)
         {
-            return GetUserNamesOrdered().ToList();
+            return GetUserNamesOrdered()?.ToList();
         }
 
         public string GetUserSecurityAreas(string name)
@@ -289,7 +289,8 @@ namespace LantaDex.HMI.ClientService.User
         {
             // The reply is cast directly, so it must be a bool. CurrentUser is set only when the
             // login is accepted.
-            var isValid = (bool)_projectService.RPCInvoke(CommandName.UserCmd.ToString(), "Login", usernNme, password);
+            var invokeResult = _projectService.RPCInvoke(CommandName.UserCmd.ToString(), "Login", usernNme, password);
+            var isValid = invokeResult != null && (bool)invokeResult;
             if (isValid)
             {
                 CurrentUser.UserName = usernNme;
@@ -337,7 +338,8 @@ namespace LantaDex.HMI.ClientService.User
 
         public bool ValidateUserPassword(string userName, string password)
         {
-            var isValid = (bool)_projectService.RPCInvoke(CommandName.UserCmd.ToString(), "ValidateUserPassword", userName, password);
+            var invokeResult = _projectService.RPCInvoke(CommandName.UserCmd.ToString(), "ValidateUserPassword", userName, password);
+            var isValid = invokeResult != null && (bool)invokeResult;
             return isValid;
         }
 
@@ -516,6 +518,8 @@ namespace LantaDex.HMI.ClientService.User
             if (operUserName.Equals("SystemAdmin", StringComparison.OrdinalIgnoreCase))
                 return true;
             var users = this.GetUsers();
+            if (users == null)
+                return false;
             var targetUser = users.FirstOrDefault(u => u.Name.Equals(userName, StringComparison.OrdinalIgnoreCase));
             var operUser = users.FirstOrDefault(u => u.Name.Equals(operUserName, StringComparison.OrdinalIgnoreCase));
             // An unknown target, an unknown operator, or a user acting on themselves all give
@@ -611,7 +615,7 @@ namespace LantaDex.HMI.ClientService.User
         public User GetUsers(string userName)
         {
             // Match is case-insensitive. Returns null when no user has that name.
-            return this.GetUsers().FirstOrDefault(x => x.Name.Equals(userName, StringComparison.OrdinalIgnoreCase));
+            return this.GetUsers()?.FirstOrDefault(x => x.Name.Equals(userName, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -674,9 +678,9 @@ namespace LantaDex.HMI.ClientService.User
         /// <returns></returns>
         public UserIdPhotoInfo GetUserdPhotoInfoByUserId(int userId)
         {
-            // ToString runs on the raw reply. An empty result gives null, and a deserialisation
-            // failure is logged and gives null.
-            var data = _projectService.RPCInvoke(CommandName.UserCmd.ToString(), "GetUserdPhotoInfoByUserId", userId).ToString();
+            // ToString runs on the raw reply. No reply or an empty result gives null, and a
+            // deserialisation failure is logged and gives null.
+            var data = _projectService.RPCInvoke(CommandName.UserCmd.ToString(), "GetUserdPhotoInfoByUserId", userId)?.ToString();
             if (string.IsNullOrEmpty(data)) return null;
             try
             {
