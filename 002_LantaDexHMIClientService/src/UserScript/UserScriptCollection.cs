@@ -122,7 +122,7 @@ namespace LantaDex.HMI.ClientService.UserScript
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -183,7 +183,22 @@ namespace LantaDex.HMI.ClientService.UserScript
         public UserScript this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                UserScript old = _collectionList[index];
+                UserScript existing;
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.TryGetValue(value.Name, out existing) && !ReferenceEquals(existing, old)))
+                    throw new Exception("name is null or name already exists");
+
+                _collectionDictionary.Remove(old.Name);
+                value.ParentGroup = _parent;
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         private int AddHelper(UserScript item)
