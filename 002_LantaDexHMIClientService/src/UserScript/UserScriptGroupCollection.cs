@@ -121,7 +121,7 @@ namespace LantaDex.HMI.ClientService.UserScript
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
@@ -183,7 +183,21 @@ namespace LantaDex.HMI.ClientService.UserScript
         public UserScriptGroup this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                var old = _collectionList[index];
+                if (string.IsNullOrEmpty(value.Name) ||
+                    (_collectionDictionary.ContainsKey(value.Name) && !ReferenceEquals(_collectionDictionary[value.Name], old)))
+                    throw new Exception("name is null or name already exists");
+
+                _collectionDictionary.Remove(old.Name);
+                value.ParentGroup = _parent;
+                _collectionList[index] = value;
+                AddItemToDictionary(value);
+            }
         }
 
         private UserScriptGroup Cast(object value)
