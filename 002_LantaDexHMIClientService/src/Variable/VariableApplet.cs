@@ -220,7 +220,7 @@ namespace LantaDex.HMI.ClientService.Variable
             // lookup returns null.
             DataCenter.GetInstance().AddSubscribe(keypath);
             if (null == VariableMaps || VariableMaps.Count == 0 || string.IsNullOrEmpty(keypath)) return null;
-            return VariableMaps.ContainsKey(keypath) ? VariableMaps[keypath].Variable.Value : null;
+            return VariableMaps.ContainsKey(keypath) ? VariableMaps[keypath].Variable?.Value : null;
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace LantaDex.HMI.ClientService.Variable
         {
             // 0 means the path is unknown or the map is empty.
             if (null == VariableMaps || VariableMaps.Count == 0 || string.IsNullOrEmpty(variablePath)) return 0;
-            return (VariableMaps.ContainsKey(variablePath) && VariableMaps[variablePath] != null) ? VariableMaps[variablePath].Variable.UniqueIdentifier : 0;
+            return (VariableMaps.ContainsKey(variablePath) && VariableMaps[variablePath] != null) ? VariableMaps[variablePath].Variable?.UniqueIdentifier ?? 0 : 0;
         }
 
         /// <summary>
@@ -369,7 +369,8 @@ namespace LantaDex.HMI.ClientService.Variable
             if (null == VariableMaps || VariableMaps.Count == 0 || string.IsNullOrEmpty(varPath)) return false;
             if (VariableMaps.ContainsKey(varPath))
             {
-                VariableMaps[varPath].Variable.Value = value;
+                var variable = VariableMaps[varPath].Variable;
+                if (variable != null) variable.Value = value;
             }
             return true;
         }
@@ -385,7 +386,8 @@ namespace LantaDex.HMI.ClientService.Variable
                 // Subscribes before writing, so the value pushed back after the write reaches this
                 // client.
                 DataCenter.GetInstance().AddSubscribe(varPath);
-                VariableMaps[varPath].Variable.Value = value;
+                var variable = VariableMaps[varPath].Variable;
+                if (variable != null) variable.Value = value;
             }
             return true;
         }
@@ -415,6 +417,7 @@ namespace LantaDex.HMI.ClientService.Variable
                 if (!(VariableMaps?.ContainsKey(varPaths[i]?.ToString()) ?? false)) continue;
 
                 var v = VariableMaps[varPaths[i].ToString()].Variable;
+                if (v == null) continue;
                 // There is no catch, so an exception from one setter ends the loop and BatchWrite
                 // is never reached. Nothing from this call is then sent.
                 try
