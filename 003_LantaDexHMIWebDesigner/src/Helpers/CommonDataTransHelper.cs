@@ -926,9 +926,9 @@ namespace LantaDex.HMI.WebDesigner.Helpers
         }
         public static string stringifyToRGBA(System.Windows.Media.Color color)
         {
-            // ScA is alpha as a float from 0 to 1. A = 255 gives "rgba(r,g,b,1)", and A = 128
-            // gives about 0.502.
-            return string.Format("rgba({0},{1},{2},{3})", color.R, color.G, color.B, color.ScA);
+            // ScA is alpha as a float from 0 to 1, rounded to two decimals. A = 255 gives
+            // "rgba(r,g,b,1)", and A = 128 gives 0.5.
+            return string.Format("rgba({0},{1},{2},{3})", color.R, color.G, color.B, Math.Round(color.ScA, 2));
         }
 
         /// <summary>
@@ -1406,9 +1406,9 @@ namespace LantaDex.HMI.WebDesigner.Helpers
             if (focus > 0.0)
             {
                 double w = (1.0 - focus);
-                for (int i = 0; i < rgbbrush.GradientStops.Count; i++)
+                for (int i = 0; i < gcc.Count; i++)
                 {
-                    gcc[i].Offset = (focus) + rgbbrush.GradientStops[i].Offset * w;
+                    gcc[i].Offset = (focus) + gcc[i].Offset * w;
                 }
                 GradientStop gs = new GradientStop(gcc[0].Color, 0.0);
                 gcc.Insert(0, gs);
