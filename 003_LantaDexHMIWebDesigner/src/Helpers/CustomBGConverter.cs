@@ -1,6 +1,7 @@
 using LantaDex.HMI.WebDesigner.WebHMI.Media;
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 
@@ -45,7 +46,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
                     {
                         // Percentages become fractions: "50%" gives 0.5, and a bare "25" gives
                         // 0.25.
-                        convertedString += propertyName + ":" + ( Convert.ToDouble(reader.ReadAsString().Replace("%",""))/100).ToString() + ",";
+                        convertedString += propertyName + ":" + ( Convert.ToDouble(reader.ReadAsString().Replace("%",""), CultureInfo.InvariantCulture)/100).ToString(CultureInfo.InvariantCulture) + ",";
                     }
                     else if(propertyName == "Pattern")
                     {
@@ -55,7 +56,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
                     {
                         // Every other value is written quoted, whatever its JSON type;
                         // deserialization converts it back to the property's type.
-                        convertedString += propertyName + ":'" + reader.ReadAsString() + "',";
+                        convertedString += propertyName + ":" + JsonConvert.ToString(reader.ReadAsString(), '\'') + ",";
                     }
                 }
                 else if (tokenType == JsonToken.EndObject)
