@@ -103,7 +103,7 @@ namespace LantaDex.HMI.WebDesigner.View
         {
             // Hiding the load bar also enables select all, grid, snap, ruler and pan, because
             // canDoCommand checks for Hidden.
-            StopGifAnimation();
+            this.Dispatcher.Invoke(() => StopGifAnimation());
             _viewModel.LoadBarVisibility = Visibility.Hidden;
             OpenFile(_filePath);
             _viewModel.NotifyWebWindowLoaded();
