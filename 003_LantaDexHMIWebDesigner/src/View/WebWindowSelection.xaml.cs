@@ -126,6 +126,7 @@ namespace LantaDex.HMI.WebDesigner.View
         /// </summary>
         public bool Initial(string nameDict)
         {
+            if (_configApplet == null) return false;
             ObjectTreeNode webWindowTreeNode = WebWindowSelectionInitial();
             if (webWindowTreeNode == null || webWindowTreeNode.Children == null) return false;
             SetAllUIDict(webWindowTreeNode);
