@@ -65,15 +65,21 @@ namespace LantaDex.HMI.WebDesigner.WebHMI.Collection
 
             set
             {
-                int i = 0;
+                int i = -1;
                 for (int j = 0; j < _extendProperties.Count; j++)
                 {
-                    // This lookup compares names with ordinal, case-sensitive equality.
-                    if (_extendProperties[j].Name == name)
+                    // This lookup compares names case-insensitively, matching the getter.
+                    if (_extendProperties[j].Name.Equals(name, StringComparison.OrdinalIgnoreCase))
                     {
                         i = j;
                         break;
                     }
+                }
+
+                if (i < 0)
+                {
+                    _extendProperties.Add(value);
+                    return;
                 }
 
                 // Removing and reinserting at the same index keeps the replaced entry in its
