@@ -1049,7 +1049,7 @@ namespace LantaDex.HMI.WebDesigner.Helpers
             foreach (Point p in points)
             {
                 // Each point becomes "x,y", so (10, 20.5) gives "10,20.5".
-                hmiPoints.Add(p.X.ToString() + "," + p.Y.ToString());
+                hmiPoints.Add(p.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + p.Y.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             return hmiPoints.ToArray();
         }

@@ -9,6 +9,7 @@ using SCADA.HMI.Windows.HMIShapes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 
@@ -75,13 +76,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             List<Point> points = new List<Point>();
             // Points must not be null. Each entry is "x,y", so "12.5,40" gives Point(12.5, 40).
             // Entries that do not split into exactly two parts, such as "1,2,3", are dropped.
-            // double.Parse uses the current culture.
+            // double.Parse uses the invariant culture.
             foreach (var item in Points)
             {
                 string[] pointArr = item.Split(',');
                 if (pointArr.Length == 2)
                 {
-                    points.Add(new Point(double.Parse(pointArr[0]), double.Parse(pointArr[1])));
+                    points.Add(new Point(double.Parse(pointArr[0], CultureInfo.InvariantCulture), double.Parse(pointArr[1], CultureInfo.InvariantCulture)));
                 }
             }
             result.Points = new HMIPointCollection(new PointCollection(points));

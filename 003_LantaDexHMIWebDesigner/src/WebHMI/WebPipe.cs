@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using AutoMapper;
@@ -88,7 +89,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 // while "5" or "1,2,3" is skipped without an error. A part that is not a number
                 // makes double.Parse throw.
                 if (strArr.Length == 2)
-                    p.Add(new Point(double.Parse(strArr[0]), double.Parse(strArr[1])));
+                    p.Add(new Point(double.Parse(strArr[0], CultureInfo.InvariantCulture), double.Parse(strArr[1], CultureInfo.InvariantCulture)));
             }
             // The surviving points keep their original order, which is the order the pipe is drawn
             // in.

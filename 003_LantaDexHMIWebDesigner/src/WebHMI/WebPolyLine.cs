@@ -4,6 +4,7 @@ using LantaDex.HMI.WebDesigner.Helpers;
 using SCADA.HMI.Windows.BaseDataStruct;
 using SCADA.HMI.Windows.HMIShapes;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Media;
 using System.Windows;
 using LantaDex.HMI.WebDesigner.WebHMI.Base;
@@ -91,7 +92,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 string[] p = point.Split(',');
                 if (p.Length == 2)
                 {
-                    list.Add(new Point(double.Parse(p[0]), double.Parse(p[1])));
+                    list.Add(new Point(double.Parse(p[0], CultureInfo.InvariantCulture), double.Parse(p[1], CultureInfo.InvariantCulture)));
                 }
             }
 
