@@ -131,9 +131,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 // 添加自动忽略的匹配规则
                 cfg.ShouldMapField = field => false;
 
-                // Date and Time both read SelectedDate.Value, so a source with no selected date
-                // fails the mapping. Events also reads src.Parent.Name, so the source must have a
-                // parent.
+                // Date and Time stay null when the source has no selected date. Events also reads
+                // src.Parent.Name, so the source must have a parent.
                 cfg.CreateMap<HMIDateTimePicker, WebDateTimePicker>()
                     .ForMember(p => p.Events, opt => opt.Ignore())
                     .ForMember(p => p.Animations, opt => opt.Ignore())
@@ -149,8 +148,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     .ForMember(d => d.MinValue, opt => opt.MapFrom(src => src.MinValue))
                     .ForMember(d => d.MaxValue, opt => opt.MapFrom(src => src.MaxValue))
                     .ForMember(d => d.DateFormat, opt => opt.MapFrom(src => src.TimeFormatString))
-                    .ForMember(d => d.Date, opt => opt.MapFrom(src => src.SelectedDate.Value.ToString("yyyy-MM-dd")))
-                    .ForMember(d => d.Time, opt => opt.MapFrom(src => src.SelectedDate.Value.ToString("HH:mm")))
+                    .ForMember(d => d.Date, opt => opt.MapFrom(src => src.SelectedDate.HasValue ? src.SelectedDate.Value.ToString("yyyy-MM-dd") : null))
+                    .ForMember(d => d.Time, opt => opt.MapFrom(src => src.SelectedDate.HasValue ? src.SelectedDate.Value.ToString("HH:mm") : null))
                     .AfterMap((src, dest) =>
                     {
                         // Empty lists become null, so Animations and Events are either null or
@@ -191,9 +190,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             if (!string.IsNullOrEmpty(Date) && !string.IsNullOrEmpty(Time))
                 hmiElement.SelectedDate = DateTime.Parse(Date + " " + Time);
 
-            // This value was filled from TimeFormatString in CreateMapperInstance, but it is
-            // written back to FormateString.
-            hmiElement.FormateString = DateFormat;
+            // This value was filled from TimeFormatString in CreateMapperInstance, and it is
+            // written back to TimeFormatString.
+            hmiElement.TimeFormatString = DateFormat;
             hmiElement.FontSize = FontSize;
             // Only the exact lowercase "italic" gives Italic; every other value gives Normal. A
             // null FontStyle throws.
