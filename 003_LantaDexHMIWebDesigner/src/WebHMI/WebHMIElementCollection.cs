@@ -97,16 +97,16 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         object IList.this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { SetHelper(index, Cast(value)); }
         }
         public bool IsReadOnly { get; private set; }
         public bool IsFixedSize { get; private set; }
 
         public void Remove(WebHMIElement item)
         {
-            _collectionList.Remove(item);
             // Removal by name also ignores case, matching how the entry was stored.
-            _collectionDictionary.Remove(item.Name);
+            if (_collectionList.Remove(item))
+                _collectionDictionary.Remove(item.Name);
         }
         public void Add(WebHMIElement item)
         {
@@ -141,7 +141,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         public WebHMIElement this[int index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set { SetHelper(index, value); }
         }
         private WebHMIElement Cast(object value)
         {
@@ -283,6 +283,21 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             // Non-JObject values and JObjects without KEY are cast directly; anything not a
             // WebHMIElement throws InvalidCastException.
             return (WebHMIElement)value;
+        }
+        private void SetHelper(int index, WebHMIElement item)
+        {
+            if (item == null)
+                throw new ArgumentNullException("item");
+            WebHMIElement old = _collectionList[index];
+            WebHMIElement existing;
+            if (string.IsNullOrEmpty(item.Name) || (_collectionDictionary.TryGetValue(item.Name, out existing) && existing != old))
+            {
+                throw new Exception("name is null or name already exists");
+            }
+            _collectionList[index] = item;
+            if (old.Name != null)
+                _collectionDictionary.Remove(old.Name);
+            AddItemToDictionary(item);
         }
         private int AddHelper(WebHMIElement item)
         {
