@@ -146,7 +146,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                         Color = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(item.Color)),
                         Value = item.Value,
                         Category = item.Name,
-                        ValuePath = item.Express == null ? "" : item.Express.Substring(0, item.Express.LastIndexOf('.'))
+                        ValuePath = item.Express == null ? "" : item.Express
                     });
                 }
             }
