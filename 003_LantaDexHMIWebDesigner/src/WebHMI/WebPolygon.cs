@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using AutoMapper;
 using Newtonsoft.Json;
 using DIAView.Common.Script;
@@ -119,9 +120,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 string[] p = point.Split(',');
                 if (p.Length == 2)
                 {
-                    // double.Parse uses the current culture, and a part that is not a number
+                    // double.Parse uses the invariant culture, and a part that is not a number
                     // throws.
-                    list.Add(new Point(double.Parse(p[0]), double.Parse(p[1])));
+                    list.Add(new Point(double.Parse(p[0], CultureInfo.InvariantCulture), double.Parse(p[1], CultureInfo.InvariantCulture)));
                 }
             }
 
