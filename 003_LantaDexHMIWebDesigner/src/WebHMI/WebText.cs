@@ -99,7 +99,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 }
                 catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
 
