@@ -157,14 +157,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                                     // Exact type-name check. Any other FastLine series is cast to
                                     // HMIXySeriesConfig, and that cast throws if the series is not
                                     // of that type.
-                                    if (serie.GetType().Name == "HMIRtXyFastLineSeries")
+                                    if (serie.GetType().Name == "HMIHtXyFastLineSeries")
                                     {
-                                        var xySerie = (Charts.Series.HMIRtXyFastLineSeries)serie;
-                                        // ExpressX/ExpressY get ".Value" appended, while
-                                        // ExpressLookX/Y keep the bare expression. For example,
-                                        // "Tank1.Level" gives ExpressX "Tank1.Level.Value". Only
+                                        var xySerie = (Charts.Series.HMIHtXyFastLineSeries)serie;
+                                        // Historical series keep ExpressX/ExpressY equal to the
+                                        // bare expression, like ExpressLookX/Y. Only
                                         // the Look values are read back in ConvertToHMIElement.
-                                        dest.RealSeries.Add(new RealSerie { Color = CommonDataTransHelper.stringifyToRGBA(CommonDataTransHelper.parseColor(serie.Interior.ToString())), ExpressLookX = xySerie.VarExp, ExpressLookY = xySerie.VarExpY, ExpressX = xySerie.VarExp + ".Value", ExpressY = xySerie.VarExpY + ".Value", Index = i++, Name = xySerie.Name, Show = xySerie.IsVisible, Type = "line", uid = System.Guid.NewGuid().ToString(), ValueChange = xySerie.ChangeDataUpdate.ToString() });
+                                        dest.HisSeries.Add(new HisSerie { Color = CommonDataTransHelper.stringifyToRGBA(CommonDataTransHelper.parseColor(serie.Interior.ToString())), ExpressLookX = xySerie.VarExp, ExpressLookY = xySerie.VarExpY, ExpressX = xySerie.VarExp, ExpressY = xySerie.VarExpY, Index = i++, Name = xySerie.Name, Show = xySerie.IsVisible, Type = "line", uid = System.Guid.NewGuid().ToString(), ValueChange = xySerie.ChangeDataUpdate.ToString() });
                                     }
                                     else
                                     {
@@ -304,11 +303,12 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             {
                 foreach (var x in RealSeries)
                 {
-                    // The match is case-sensitive against "FastLine", "Spline" and "Column". Any
-                    // other Type string, including a different case, adds no series.
+                    // The match is case-sensitive against "FastLine", "Spline" and "Column" and the
+                    // mapped "line", "spline" and "column". Any other Type string adds no series.
                     switch (x.Type)
                     {
                         case "FastLine":
+                        case "line":
                             Charts.Series.HMIRtXyFastLineSeries series = new Charts.Series.HMIRtXyFastLineSeries();
                             series.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             // Only the Look expressions are read, so the ".Value" suffix added
@@ -321,6 +321,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                             coll.Add(series);
                             break;
                         case "Spline":
+                        case "spline":
                             Charts.Series.HMIRtXySplineSeries series1 = new Charts.Series.HMIRtXySplineSeries();
                             series1.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             series1.VarExp = x.ExpressLookX;
@@ -331,6 +332,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                             coll.Add(series1);
                             break;
                         case "Column":
+                        case "column":
                             Charts.Series.HMIRtXyColumnSeries series2 = new Charts.Series.HMIRtXyColumnSeries();
                             series2.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             series2.VarExp = x.ExpressLookX;
@@ -352,6 +354,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     switch (x.Type)
                     {
                         case "FastLine":
+                        case "line":
                             Charts.Series.HMIHtXyFastLineSeries series = new Charts.Series.HMIHtXyFastLineSeries();
                             series.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             series.VarExp = x.ExpressLookX;
@@ -362,6 +365,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                             coll.Add(series);
                             break;
                         case "Spline":
+                        case "spline":
                             Charts.Series.HMIHtXySplineSeries series1 = new Charts.Series.HMIHtXySplineSeries();
                             series1.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             series1.VarExp = x.ExpressLookX;
@@ -372,6 +376,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                             coll.Add(series1);
                             break;
                         case "Column":
+                        case "column":
                             Charts.Series.HMIHtXyColumnSeries series2 = new Charts.Series.HMIHtXyColumnSeries();
                             series2.Interior = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(x.Color));
                             series2.VarExp = x.ExpressLookX;
