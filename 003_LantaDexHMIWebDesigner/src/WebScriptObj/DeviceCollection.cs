@@ -55,13 +55,38 @@ namespace LantaDex.HMI.WebDesigner.WebScriptObj
         public IODevice this[Int32 index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = value; }
+            set { SetHelper(index, value); }
         }
 
         Object IList.this[Int32 index]
         {
             get { return _collectionList[index]; }
-            set { _collectionList[index] = Cast(value); }
+            set { SetHelper(index, Cast(value)); }
+        }
+
+        /// <summary>
+        /// SetHelper
+        /// </summary>
+        /// <param name="index">Int32</param>
+        /// <param name="item">IODevice</param>
+        private void SetHelper(Int32 index, IODevice item)
+        {
+            if (item == null) throw new ArgumentNullException("item");
+
+            IODevice old = _collectionList[index];
+            IODevice existing;
+            if (String.IsNullOrEmpty(item.Name) ||
+                (_collectionDictionary.TryGetValue(item.Name, out existing) && !ReferenceEquals(existing, old)))
+            {
+                throw new Exception("name is null or name already exists");
+            }
+
+            if (old.Name != null)
+            {
+                _collectionDictionary.Remove(old.Name);
+            }
+            _collectionList[index] = item;
+            AddItemToDictionary(item);
         }
 
         /// <summary>
