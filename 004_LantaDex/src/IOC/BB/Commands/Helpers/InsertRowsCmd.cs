@@ -58,7 +58,18 @@ namespace LantaDex.IOC.BB.Commands.Helpers
         {
             // Deleting means shifting the rows after the range up over it. Index 2 with count 3
             // moves rows 5 onward up to start at row 2.
-            sheet.ShiftRows(indexToBeDeleted + rowCount, sheet.LastRowNum, -rowCount, true, false);
+            for (int rowIndex = indexToBeDeleted; rowIndex < indexToBeDeleted + rowCount && rowIndex <= sheet.LastRowNum; rowIndex++)
+            {
+                IRow row = sheet.GetRow(rowIndex);
+                if (row != null)
+                {
+                    sheet.RemoveRow(row);
+                }
+            }
+            if (indexToBeDeleted + rowCount <= sheet.LastRowNum)
+            {
+                sheet.ShiftRows(indexToBeDeleted + rowCount, sheet.LastRowNum, -rowCount, true, false);
+            }
         }
 
         /// <summary>
@@ -137,7 +148,19 @@ namespace LantaDex.IOC.BB.Commands.Helpers
         {
             // Columns after the range shift left over it. Index 1 with count 2 moves columns from
             // 3 up to the column count left, starting at 1.
-            sheet.ShiftColumns(indexToBeDeleted + colCount, sheet.GetColumnNumber(), -colCount);
+            int colNum = sheet.GetColumnNumber();
+            foreach (IRow row in sheet)
+            {
+                for (int colIndex = indexToBeDeleted; colIndex < indexToBeDeleted + colCount; colIndex++)
+                {
+                    ICell cell = row.GetCell(colIndex);
+                    if (cell != null)
+                    {
+                        row.RemoveCell(cell);
+                    }
+                }
+            }
+            sheet.ShiftColumns(indexToBeDeleted + colCount, colNum, -colCount);
         }
     }
 
