@@ -654,12 +654,15 @@ namespace LantaDex.IOC.BB.ViewModel
         }
 
         /// <summary>
-        /// Accepts a name only if its record part is not already an item in the total planned
+        /// Accepts an empty name, so the field can be cleared. Any other name is accepted only if
+        /// its record part is not already an item in the total planned
         /// time's history group and is a valid identifier. The name is expected in the expression
         /// form that GenName returns, with one leading character that is stripped.
         /// </summary>
         private bool CheckName(string name)
         {
+            if (string.IsNullOrEmpty(name))
+                return true;
             var nInfos = HistoryFunctionEngine.GetInstance().GetField(name.Substring(1)).Split('.');
             // Only the last dot-separated segment of the resolved field, the record name, is
             // looked up and validated.
