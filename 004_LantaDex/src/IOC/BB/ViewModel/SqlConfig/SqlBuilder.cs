@@ -58,9 +58,13 @@ namespace LantaDex.IOC.BB.ViewModel.SqlConfig
                 for (int i = 0; i < _vm.Filters.Count; i++)
                 {
                     var filter = _vm.Filters[i];
+                    if (filter.SelectedColumn == null)
+                    {
+                        continue;
+                    }
                     // The first filter has no leading condition. Each later filter starts with its
                     // Condition, which joins it to the one before.
-                    text += i == 0 ?
+                    text += text.Length == 0 ?
                         filter.SelectedColumn.ColumnName + " " + filter.SqlOperator + " " + filter.FormatFilterValue() + " " :
                         filter.Condition + " " + filter.SelectedColumn.ColumnName + " " + filter.SqlOperator + " " + filter.FormatFilterValue() + " ";
                 }
