@@ -110,8 +110,14 @@ namespace LantaDex.IOC.BB.ViewModel.SqlConfig
                 return "'" + Value?.Replace("'", "''") + "'";
             }
 
-            // Other column types are inserted exactly as typed, and as null when empty.
-            return Value;
+            // Other column types are inserted as typed when the value is a number, and as null when
+            // empty; any other text is quoted like a string.
+            decimal number;
+            if (string.IsNullOrEmpty(Value) || decimal.TryParse(Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+            {
+                return Value;
+            }
+            return "'" + Value.Replace("'", "''") + "'";
         }
     }
 }
