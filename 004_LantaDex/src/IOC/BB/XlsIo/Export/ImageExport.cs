@@ -185,9 +185,9 @@ namespace LantaDex.IOC.BB.XlsIo.Export
 
         /// <summary>
         /// Adds column widths (row heights) from the image's start until they reach its width
-        /// (height). The loop ends one past the last cell used, and - 2 turns that into the
-        /// zero-based index of that last cell. ColumnIndex 3, widths 60 and 60 and an image width
-        /// of 100 stop at col 5, giving right 3. A zero width gives right = ColumnIndex - 2.
+        /// (height). The loop ends one past the last cell used, and - 1 turns that into the
+        /// zero-based index just past that last cell. ColumnIndex 3, widths 60 and 60 and an image width
+        /// of 100 stop at col 5, giving right 4. A zero width gives right = ColumnIndex - 1.
         /// </summary>
         private static void GetImageRowsColumns(GridModel grid, GraphicCellSpanInfo cellInfo, out int right, out int bottom)
         {
@@ -210,8 +210,8 @@ namespace LantaDex.IOC.BB.XlsIo.Export
                 row++;
             }
 
-            right = col - 2;
-            bottom = row - 2;
+            right = col - 1;
+            bottom = row - 1;
         }
 
         /// <summary>
