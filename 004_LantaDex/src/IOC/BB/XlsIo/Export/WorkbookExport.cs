@@ -135,6 +135,9 @@ namespace LantaDex.IOC.BB.XlsIo.Export
             toCellStyle.IsHidden = fromCellStyle.IsHidden;
             toCellStyle.VerticalAlignment = fromCellStyle.VerticalAlignment;
             toCellStyle.WrapText = fromCellStyle.WrapText;
+            Model.IFont toFont = toWorkbook.CreateFont();
+            CopyFont(toFont, fromCellStyle.GetFont(fromWorkbook), fromWorkbook, toWorkbook, isXlsx);
+            toCellStyle.SetFont(toFont);
         }
 
         /// <summary>
@@ -274,7 +277,7 @@ namespace LantaDex.IOC.BB.XlsIo.Export
                     break;
                 //  Error
                 case Model.CellType.Error:
-                    newCell.SetCellValue(oldCell.ErrorCellValue);
+                    newCell.SetCellErrorValue(oldCell.ErrorCellValue);
                     break;
                 //  Formula
                 case Model.CellType.Formula:
@@ -335,9 +338,10 @@ namespace LantaDex.IOC.BB.XlsIo.Export
             {
                 return;
             }
-            // Source style n is taken to sit at destination index n + 1, e.g. source style 3 maps
-            // to destination style 4.
-            newCell.CellStyle = newCell.Sheet.Workbook.GetCellStyleAt((short)(oldCell.CellStyle.Index + 1));
+            // Source style n is taken to sit at n past the start of the latest copied block, which
+            // ends the destination's style list.
+            Model.IWorkbook destBook = newCell.Sheet.Workbook;
+            newCell.CellStyle = destBook.GetCellStyleAt((short)(destBook.NumCellStyles - oldCell.Sheet.Workbook.NumCellStyles + oldCell.CellStyle.Index));
         }
 
         /// <summary>
@@ -386,12 +390,12 @@ namespace LantaDex.IOC.BB.XlsIo.Export
         {
             // Black is the fallback when no palette colour is found.
             SolidColorBrush brush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 0, 0, 0));
-            // Only a legacy source has a palette to read; for any other source the colour stays
-            // black.
-            if (sourcebook is HSSFWorkbook)
+            // A legacy source has its own palette to read; any other source uses the default
+            // palette.
+            HSSFWorkbook paletteBook = sourcebook as HSSFWorkbook ?? new HSSFWorkbook();
             {    // xls
                 // Returns null for an index not in the palette, which leaves black.
-                NPOI.HSSF.Util.HSSFColor xlsColor = (sourcebook as HSSFWorkbook).GetCustomPalette().GetColor(color);
+                NPOI.HSSF.Util.HSSFColor xlsColor = paletteBook.GetCustomPalette().GetColor(color);
                 if (xlsColor != null)
                 {
                     byte[] rgb = xlsColor.RGB;
