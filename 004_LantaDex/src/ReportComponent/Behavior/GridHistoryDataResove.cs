@@ -28,6 +28,7 @@ namespace LantaDex.ReportComponent.Behavior
         IWorkbook workbook;
         CellStyleInstancecs cellStyleInstance;
         ExcelVersion _version;
+        int currentSheetIndex;
         public IWorkbook Workbook
         {
             get { return workbook; }
@@ -358,6 +359,7 @@ namespace LantaDex.ReportComponent.Behavior
         /// </summary>
         public void ResoveTemplate(ModelObject mode, ISheet sheet, IHistoryDataSource dataSource,int sheetIndex)
         {
+            currentSheetIndex = sheetIndex;
             if (dataSource==null || dataSource.GroupCount == 0)
             {
                 return;
@@ -403,10 +405,12 @@ namespace LantaDex.ReportComponent.Behavior
             {
                 return;
             }
-            // Group g goes to 0-based row RowIndex - 1 + g, directly below the first data row.
-            // E.g. with RowIndex 3, group 1 lands on 0-based row 3 (Excel row 4). The last group
-            // handled is GroupCount - 1.
-            for (int i = rowInfo.RowIndex, groupIndex = 1; i < (dataSource.GroupCount + rowInfo.RowIndex - 1) && groupIndex < dataSource.GroupCount; i++, groupIndex++)
+            // Each group takes h rows, the height of the data row's tallest merge (1 without one),
+            // so group g goes to 0-based row RowIndex - 1 + g*h, directly below the group before.
+            // E.g. with RowIndex 3 and h = 1, group 1 lands on 0-based row 3 (Excel row 4). The
+            // last group handled is GroupCount - 1.
+            int h = rowInfo.DT.Max(w => w.Bottom - w.Top) + 1;
+            for (int i = rowInfo.RowIndex - 1 + h, groupIndex = 1; groupIndex < dataSource.GroupCount; i += h, groupIndex++)
             {
                 for (int j = rowInfo.StartCol - 1; j < rowInfo.EndCol; j++)
                 {
@@ -415,12 +419,12 @@ namespace LantaDex.ReportComponent.Behavior
                     if (row != null)
                     {
                         CopyRange(rowInfo.RowIndex - 1, j, i, j, dataSource.GetCellData(groupIndex, row.dtColumnIndex));
-                        if (row != null && row.IsMerge)
+                        if (row != null && row.IsMerge && j + 1 == row.Left)
                         {
-                            // The merged rows scale with i by the merge height h, running from h*i
-                            // to h*(i+1)-1. With h = 1 this is just row i.
-                            int ri = (row.Bottom - row.Top + 1) * (i);
-                            int ri2 = (i + 1) * (row.Bottom - row.Top + 1) - 1;
+                            // The merge starts at the group's row i and keeps its template height,
+                            // within the group's h rows. A one-row merge is just row i.
+                            int ri = i;
+                            int ri2 = i + (row.Bottom - row.Top);
                             sheet.AddMergedRegion(new CellRangeAddress(ri, ri2, row.Left - 1, row.Right - 1));
 
 
@@ -455,21 +459,21 @@ namespace LantaDex.ReportComponent.Behavior
 
         /// <summary>
         /// Copies one cell's style onto another and writes cellValue as text, both on the
-        /// workbook's active sheet. Nothing is written if the source row or cell is missing. A
+        /// sheet being built. Nothing is written if the source row or cell is missing. A
         /// newly created target row takes the source row's height.
         /// </summary>
         private void CopyRange(int fromRowIndex, int fromColIndex, int toRowIndex, int toColIndex, string cellValue)
         {
-            IRow fromRow = Workbook.GetSheetAt(Workbook.ActiveSheetIndex).GetRow(fromRowIndex);
+            IRow fromRow = Workbook.GetSheetAt(currentSheetIndex).GetRow(fromRowIndex);
             ICell fromCell = fromRow != null ? fromRow.GetCell(fromColIndex) : null;
             if (fromRow != null && fromCell != null)
             {
                 IRow toRow = null;
                 ICell toCell = null;
-                toRow = Workbook.GetSheetAt(Workbook.ActiveSheetIndex).GetRow(toRowIndex);
+                toRow = Workbook.GetSheetAt(currentSheetIndex).GetRow(toRowIndex);
                 if (toRow == null)
                 {
-                    toRow = Workbook.GetSheetAt(Workbook.ActiveSheetIndex).CreateRow(toRowIndex);
+                    toRow = Workbook.GetSheetAt(currentSheetIndex).CreateRow(toRowIndex);
                     toRow.HeightInPoints = fromRow.HeightInPoints;
                 }
 
