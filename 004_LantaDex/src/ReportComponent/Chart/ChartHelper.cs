@@ -1,3 +1,4 @@
+using System;
 using LantaDex.ReportComponent.GridControl;
 using NPOI.SS.Util;
 using System.Collections.ObjectModel;
@@ -57,8 +58,12 @@ namespace LantaDex.ReportComponent.Chart
                 DataRow row = table.NewRow();
                 for (int c = 0; c < Arrays.GetLength(1); c++)
                 {
-                    // Values are assigned as strings; a double column converts them on assignment.
-                    row[c] = Arrays[r, c];
+                    // Values are assigned as strings; a double column converts them on assignment,
+                    // and a cell there that does not parse is left empty.
+                    double v;
+                    row[c] = table.Columns[c].DataType == typeof(double) && !double.TryParse(Arrays[r, c].ToString(), out v)
+                        ? (object)DBNull.Value
+                        : Arrays[r, c];
                 }
                 table.Rows.Add(row);
             }
