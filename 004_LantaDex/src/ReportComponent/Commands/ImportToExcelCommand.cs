@@ -27,8 +27,6 @@ namespace LantaDex.ReportComponent.Commands
             {
                 try
                 {
-                    // Set before the file is read, so it stays true even when reading fails.
-                    this.AssociatedControl.IsChange = true;
                     // The WinForms wait cursor is reset in finally, whatever the import does.
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                     string strExtension = Path.GetExtension(dlg.FileName);
@@ -46,14 +44,20 @@ namespace LantaDex.ReportComponent.Commands
                     {
                         CommandHelper.ReadCsv(AssociatedControl, dlg.FileName);
                     }
+                    // Set once the file has been read without error.
+                    this.AssociatedControl.IsChange = true;
                 }
                 catch (Exception ex)
                 {
-                        // Only an IOException gets a message, telling the user the file is already
-                        // open. Any other exception ends the import silently.
+                        // An IOException tells the user the file is already open.
+                        // Any other exception shows its own message.
                         if(ex is IOException)
                         {
                         MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
+                        }
+                        else
+                        {
+                        MessageBox.Show(ex.Message);
                         }
                 }
                 finally
