@@ -51,7 +51,7 @@ namespace LantaDex.ReportComponent.Commands
 
                     // The file is read fully into memory and the reader closed before decoding, so
                     // the bitmap decodes from the MemoryStream rather than the file.
-                    BinaryReader br = new BinaryReader(File.Open(dlg.FileName, FileMode.Open));
+                    BinaryReader br = new BinaryReader(File.Open(dlg.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                     FileInfo fileInfo = new FileInfo(dlg.FileName);
                     byte[] filebytes = br.ReadBytes((int)fileInfo.Length);
                     br.Close();
