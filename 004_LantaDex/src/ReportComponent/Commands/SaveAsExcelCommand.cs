@@ -87,11 +87,15 @@ namespace LantaDex.ReportComponent.Commands
                 }
                 catch (Exception ex)
                 {
-                    // Only an IOException is reported, with the file-already-open message; any
-                    // other exception ends the save with no message.
+                    // An IOException is reported with the file-already-open message; any
+                    // other exception is reported with its own message.
                     if (ex is IOException)
                     {
                         MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
+                    }
+                    else
+                    {
+                        MessageBox.Show(ex.Message);
                     }
                 }
 
