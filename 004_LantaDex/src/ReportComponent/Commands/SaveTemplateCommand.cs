@@ -31,12 +31,14 @@ namespace LantaDex.ReportComponent.Commands
             {
                 try
                 {
-                    // Any failure while writing the template is discarded, so the user sees no
-                    // message.
+                    // Any failure while writing the template is reported to the user in a
+                    // message box.
                     CommandHelper.SaveFileDataTemplate(AssociatedControl, dlg.FileName);
                 }
-                catch (Exception)
-                { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, dlg.Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             base.ExecuteCommand(parameter);
         }
