@@ -122,7 +122,7 @@ namespace LantaDex.ReportComponent
 
         private Dictionary<int, DTShowInfo> datas = new Dictionary<int, DTShowInfo>();
         //时间格式
-        public string DateTimeFormat = "yyyy-MM-dd hh:mm:ss";
+        public string DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
         #endregion
 
         #region 初始化
@@ -417,7 +417,10 @@ namespace LantaDex.ReportComponent
                 // that already has rowCount rows is left alone.
                 for (int i = sheet.LastRowNum; i < rowCount; i++)
                 {
-                    sheet.CreateRow(i);
+                    if (null == sheet.GetRow(i))
+                    {
+                        sheet.CreateRow(i);
+                    }
                 }
             }
         }
@@ -1809,7 +1812,7 @@ namespace LantaDex.ReportComponent
             // Every sheet is shown through the one spreadsheet control. Switching sheets copies
             // the sheet's model into it instead of swapping controls.
             grid1.Model.Apply(this.ActiveModel.Model);
-            tabControl1.SelectedIndex = lbox.SelectedIndex + (int)((this.Page == 0 ? 1 : this.Page) - 1) * (int)this.newPageSize;
+            tabControl1.SelectedIndex = index;
             slider0.DataContext = ActiveModel;
             
             if (this.OnUpdateSheetIndexEvent != null)
@@ -1903,6 +1906,7 @@ namespace LantaDex.ReportComponent
             {
                 dt = datas[sheetIndex].Data;
                 DataTable dtClone = dt.Clone();
+                bool readComplete = true;
                 int rowCount = this[sheetIndex].Model.RowCount;
                 try
                 {
@@ -1935,6 +1939,7 @@ namespace LantaDex.ReportComponent
                 }
                 catch (Exception ex)
                 {
+                    readComplete = false;
                     MessageBox.Show(ex.Message);
                 }
                 // Rows read back from the grid that differ from the registered table are matched
@@ -1959,12 +1964,12 @@ namespace LantaDex.ReportComponent
                     }
                 }
                 // Registered rows that no longer appear in the grid are removed when their key is
-                // absent from the grid rows.
+                // absent from the grid rows, provided the grid was read to the end.
                 var bb = dt.AsEnumerable().Except(dtClone.AsEnumerable(), new DataRowEqualityComparer(dt.Columns.Count)).ToList();
                 foreach (var a in bb)
                 {
                     var c = dtClone.AsEnumerable().ToList().Find(w => w[dt.Columns[mainKey].ColumnName].ToString().Trim().ToLower() == a[dt.Columns[mainKey].ColumnName].ToString().Trim().ToLower());
-                    if (null == c)                       //主键找不到啦~~~~~
+                    if (null == c && readComplete)                       //主键找不到啦~~~~~
                     {
                         DataRow r = dt.AsEnumerable().ToList().Find(w => w[dt.Columns[mainKey].ColumnName].ToString().Trim().ToLower() == a[dt.Columns[mainKey].ColumnName].ToString().Trim().ToLower());
                         dt.Rows.Remove(r);

@@ -2087,17 +2087,17 @@ namespace LantaDex.HMI.Report
                     break;
 
                 case 6:
-                    _dateTimeFormat = "yyyy-MM-dd hh:mm:ss.fff";
+                    _dateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
                     _idataLogic.Service.SetDateTimeFormat(0);
                     break;
 
                 case 7:
-                    _dateTimeFormat = "yyyy-MM-dd hh:mm:00";
+                    _dateTimeFormat = "yyyy-MM-dd HH:mm:00";
                     _idataLogic.Service.SetDateTimeFormat(2);
                     break;
 
                 case 8:
-                    _dateTimeFormat = "yyyy-MM-dd hh:00:00";
+                    _dateTimeFormat = "yyyy-MM-dd HH:00:00";
                     _idataLogic.Service.SetDateTimeFormat(3);
                     break;
 
