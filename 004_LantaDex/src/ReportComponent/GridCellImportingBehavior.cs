@@ -92,8 +92,8 @@ namespace LantaDex.ReportComponent
                     return;
                 }
 
-                // For RemoveAt 3 and Count 2, the arguments are 1 and 3.
-                ExcelExtension.SheetExtend.RemoveRows(_sheet, e.RemoveAt - 2, e.RemoveAt + e.Count-2);
+                // For RemoveAt 3 and Count 2, the arguments are 2 and 3.
+                ExcelExtension.SheetExtend.RemoveRows(_sheet, e.RemoveAt - 1, e.RemoveAt + e.Count-2);
                 Logger.Debug("Count:" + (_sheet.LastRowNum + 1));
             }
         }
