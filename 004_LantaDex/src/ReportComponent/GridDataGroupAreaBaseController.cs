@@ -354,6 +354,9 @@ namespace LantaDex.ReportComponent
             if ((Grid == null) || (TableModel == null) || (Table == null))
                 return false;
 
+            if (ColumnChooserGrid == null)
+                return false;
+
             Point mouseLocation = Mouse.GetPosition((ColumnChooserGrid.Grid));
             Rect rect = new Rect(0, 0, columnChooserGrid.Grid.ActualWidth, columnChooserGrid.Grid.ActualHeight);
             if (rect.Contains(mouseLocation))
