@@ -368,9 +368,7 @@ namespace LantaDex.ReportComponent
                 LinearGradientBrush b = new LinearGradientBrush(new GradientStopCollection
 				{
 					new GradientStop(GridUtil.GetXamlConvertedValue<Color>("#FFEFF7FD"), 0.056),
-					new GradientStop(GridUtil.GetXamlConvertedValue<Color>("#FFDEEEF9"), 0.944),
-					new GradientStop(GridUtil.GetXamlConvertedValue<Color>("#FFFFD767"), 0.507),
-					new GradientStop(GridUtil.GetXamlConvertedValue<Color>("#FFFFE59C"), 1.0)
+					new GradientStop(GridUtil.GetXamlConvertedValue<Color>("#FFDEEEF9"), 0.944)
 				});
                 b.StartPoint = new Point(0.5, 0.0);
                 b.EndPoint = new Point(0.5, 1.0);
