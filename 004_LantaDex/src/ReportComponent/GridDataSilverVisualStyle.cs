@@ -237,8 +237,8 @@ namespace LantaDex.ReportComponent
             {
                 if (alternateRowBackground == null)
                 {
-                    // Dark grey for alternate rows, while RowBackground is white.
-                    alternateRowBackground = new SolidColorBrush(GridUtil.GetXamlConvertedValue<Color>("#FF414141"));
+                    // Light silver for alternate rows, while RowBackground is white.
+                    alternateRowBackground = new SolidColorBrush(GridUtil.GetXamlConvertedValue<Color>("#FFEDEFF0"));
                 }
                 return alternateRowBackground;
             }
