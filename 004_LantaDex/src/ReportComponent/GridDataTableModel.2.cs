@@ -91,7 +91,7 @@ namespace LantaDex.ReportComponent
                         {
                             // Grid columns beyond the last visible column, such as padding
                             // columns, get no row colour.
-                            provideStyle = GridDataTableModelHelper.ResolvePositionToVisibleColumnIndex(this, e.Cell.ColumnIndex) < TableProperties.VisibleColumns.Count ? true : false;
+                            provideStyle = provideStyle && GridDataTableModelHelper.ResolvePositionToVisibleColumnIndex(this, e.Cell.ColumnIndex) < TableProperties.VisibleColumns.Count;
                         }
                         else
                         {
