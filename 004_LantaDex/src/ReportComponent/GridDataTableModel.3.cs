@@ -474,7 +474,7 @@ namespace LantaDex.ReportComponent
 
                         #region Filter
 
-                        var parent = this.Grid.FindParentElementOfType<GridDataControl>();
+                        var parent = this.Grid != null ? this.Grid.FindParentElementOfType<GridDataControl>() : null;
 
                         // Filter predicates are applied only when paging is off and the parent
                         // control has a filter. An empty list leaves the view's predicates as they
