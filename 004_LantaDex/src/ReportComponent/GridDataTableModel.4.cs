@@ -106,11 +106,10 @@ namespace LantaDex.ReportComponent
                                 if (childModel.ParentRecord != null && childModel.ParentRecord.Table != null && childModel.ParentRecord.Table.Model.grid != null
                                     && childModel.ParentTable.Model.Grid.Dispatcher.Thread != System.Threading.Thread.CurrentThread)
                                 {
-                                    // BeginInvoke only queues the work on the parent grid's
-                                    // dispatcher, so this record is returned before its child
-                                    // views are filled. The grid branch above uses Invoke and
-                                    // waits.
-                                    childModel.ParentTable.Model.Grid.Dispatcher.BeginInvoke(new System.Action(() => {
+                                    // Invoke runs the work on the parent grid's dispatcher and
+                                    // waits, so this record is returned after its child views
+                                    // are filled, as in the grid branch above.
+                                    childModel.ParentTable.Model.Grid.Dispatcher.Invoke(new System.Action(() => {
 
                                         CreateDataTableNestedCollection(record, parentView);
                                     }));
@@ -165,7 +164,8 @@ namespace LantaDex.ReportComponent
                 {
                     i++;
                     GridDataRecord dataRecord = record as GridDataRecord;
-                    dataRecord.ChildViews = new Dictionary<string, NestedRecordEntry>();
+                    if (i == 1)
+                        dataRecord.ChildViews = new Dictionary<string, NestedRecordEntry>();
                     GridDataChildTableModel model = new GridDataChildTableModel(item);
                     model.ParentRecord = dataRecord;
                     model.TableProperties = new GridDataTableProperties();
@@ -202,7 +202,8 @@ namespace LantaDex.ReportComponent
                 {
                     i++;
                     GridDataRecord dataRecord = record as GridDataRecord;
-                    dataRecord.ChildViews = new Dictionary<string, NestedRecordEntry>();
+                    if (i == 1)
+                        dataRecord.ChildViews = new Dictionary<string, NestedRecordEntry>();
                     GridDataChildTableModel model = new GridDataChildTableModel(item);
                     model.ParentRecord = dataRecord;
                     model.TableProperties = new GridDataTableProperties();
@@ -211,6 +212,9 @@ namespace LantaDex.ReportComponent
                     model.TableProperties.ResumeEvents();
 
                     var list = dataRecord.GetChildSource(item.RelationalColumn, this.IsLegacyDataTable, parentView);
+                    // A relation with no child source gets no child view or model, as above.
+                    if (list == null)
+                        continue;
                     var collection = model.CreateCollectionViewAdv(list);
 
                     // Gives the child view the grid's dispatcher, or null when this model has no
