@@ -238,7 +238,7 @@ namespace LantaDex.ReportComponent
             if (this.Table.HasTableSummaries)
             {
                 if (this.TableProperties.TableSummaryPosition == TableSummaryPosition.CaptionSummaryRow)
-                    this.InvalidateCell(GridRangeInfo.Rows(this.HeaderRows, this.FrozenRows - this.HeaderRows));
+                    this.InvalidateCell(GridRangeInfo.Rows(this.HeaderRows, this.FrozenRows - 1));
                 else
                     this.InvalidateCell(GridRangeInfo.Rows(this.RowCount - this.FooterRows, this.RowCount));
             }
