@@ -539,7 +539,11 @@ namespace LantaDex.ReportComponent.GridPrint
 
                                 for (int i = up; i <= down; i++)
                                 {
-                                    totalHeight += pdfUnit.ConvertToPixels((float)_sheet.GetRow(i).HeightInPoints, LantaDex.ReportComponent.XlsIo.PdfGraphicsUnit.Point);
+                                    IRow mergedRow = _sheet.GetRow(i);
+                                    if (mergedRow != null)
+                                    {
+                                        totalHeight += pdfUnit.ConvertToPixels((float)mergedRow.HeightInPoints, LantaDex.ReportComponent.XlsIo.PdfGraphicsUnit.Point);
+                                    }
                                 }
                                 width = totalWidth;
                                 height = totalHeight;
@@ -583,12 +587,12 @@ namespace LantaDex.ReportComponent.GridPrint
                             else if (style.Alignment == NPOI.SS.UserModel.HorizontalAlignment.Right)
                             {
                                 formatedText.TextAlignment = TextAlignment.Right;
-                                formatedTextOrigin.X = cellRect.Location.X + cellRect.Width;
+                                formatedTextOrigin.X = cellRect.Location.X;
                             }
                             else if (style.Alignment == NPOI.SS.UserModel.HorizontalAlignment.Center)
                             {
                                 formatedText.TextAlignment = TextAlignment.Center;
-                                formatedTextOrigin.X = cellRect.Location.X + cellRect.Width / 2;
+                                formatedTextOrigin.X = cellRect.Location.X;
                             }
 
                             // Top, and any other vertical alignment, leaves the text at the cell's
@@ -666,7 +670,7 @@ namespace LantaDex.ReportComponent.GridPrint
                         {
                             continue;
                         }
-                        VisibleLineInfo row = rowsInfo.Keys.First(w => w.LineIndex == info.MinRow);
+                        VisibleLineInfo row = rowsInfo.Keys.FirstOrDefault(w => w.LineIndex == info.MinRow);
                         if (null == row || !rowsInfo.ContainsKey(row))
                         {
                             continue;
@@ -827,8 +831,12 @@ namespace LantaDex.ReportComponent.GridPrint
                 case CellType.Formula:
                     // EvaluateInCell replaces the formula in the sheet with its result, so
                     // printing changes the workbook. An error result prints as "0".
-                    cell = new HSSFFormulaEvaluator(book).EvaluateInCell(cell);
-                    if (cell.CellType != CellType.Error)
+                    cell = book.GetCreationHelper().CreateFormulaEvaluator().EvaluateInCell(cell);
+                    if (cell.CellType == CellType.String || cell.CellType == CellType.Boolean)
+                    {
+                        value = GetCellValue(cell, book);
+                    }
+                    else if (cell.CellType != CellType.Error)
                     {
                         var dataValue = cell.NumericCellValue;
                         value = dataValue.ToString();
