@@ -181,7 +181,7 @@ namespace LantaDex.ReportComponent
             shownPage = pageNumber;
             DocumentPage page = paginator.GetPage(pageNumber);
             EventHandler<PageChangedEventArgs> handler = PageChanged;
-            if (page != null && handler != null)
+            if (page != DocumentPage.Missing && handler != null)
             {
                 handler(this, new PageChangedEventArgs(page));
             }

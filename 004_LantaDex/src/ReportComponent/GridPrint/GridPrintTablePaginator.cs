@@ -46,8 +46,8 @@ namespace LantaDex.ReportComponent.GridPrint
             }
             else
             {
-                // A null page means the grid returned no visual for this page number.
-                return null;
+                // DocumentPage.Missing means the grid returned no visual for this page number.
+                return DocumentPage.Missing;
             }            
         }
 

@@ -70,8 +70,8 @@ namespace LantaDex.ReportComponent.GridPrint
             }
             else
             {
-                // A page with no stored layout, or one that failed to draw, comes back as null.
-                return null;
+                // A page with no stored layout, or one that failed to draw, comes back as DocumentPage.Missing.
+                return DocumentPage.Missing;
             }
         }
 
