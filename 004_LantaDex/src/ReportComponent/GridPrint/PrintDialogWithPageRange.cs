@@ -57,6 +57,7 @@ namespace LantaDex.ReportComponent.GridPrint
             FixedDocumentSequence fds = xpsDoc.GetFixedDocumentSequence();
 
             VisualsToXpsDocument vtx = (VisualsToXpsDocument)PrintQueue.CreateXpsDocumentWriter(PrintQueue).CreateVisualsCollator();
+            vtx.BeginBatchWrite();
             for (int i = PageRange.PageFrom - 1; i < PageRange.PageTo; i++)
             {
                 Visual vs = fds.DocumentPaginator.GetPage(i).Visual;
