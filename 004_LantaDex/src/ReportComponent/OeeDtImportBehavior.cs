@@ -76,6 +76,7 @@ namespace LantaDex.ReportComponent
             }
             CellInfo topLeftCell = firstCells[0];
             spanrow =  topLeftCell.Bottom - topLeftCell.Top+1;
+            dtRowCount = _dt.Rows.Count * spanrow;
             int spancols = topLeftCell.Right - topLeftCell.Left+1;
             int dtColCount = _dt.Columns.Count * spancols;
 
