@@ -211,9 +211,9 @@ namespace LantaDex.ReportComponent.Parsing
                         break;
                     }
                 }
-                if (!isEqual)
-                    SetSelectedIndex(index.ToArray());
             }
+            if (!isEqual && index.Count > 0)
+                SetSelectedIndex(index.ToArray());
             if (Dictionary.ContainsKey("V"))
             {
                 IPdfPrimitive value = CrossTable.GetObject(Dictionary["V"]);
