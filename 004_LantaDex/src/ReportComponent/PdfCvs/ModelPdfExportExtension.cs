@@ -293,6 +293,10 @@ namespace LantaDex.ReportComponent.PdfCvs
         }
         private static void CopyAlignment(PdfGridCell pdfGridCell, CellInfo style)
         {
+            if (style.Cell.Font == null)
+            {
+                return;
+            }
             switch (style.Cell.Font.HorizontalAlignment)
             {
                 case HorizontalAlignment.Center:
@@ -433,7 +437,7 @@ namespace LantaDex.ReportComponent.PdfCvs
                 {
                     CellInfo cellInfo = (CellInfo)w.Clone();
                     cellInfo.DtIndex = i;
-                    cellInfo.RowIndex = model.FirstDataIndex + i;
+                    cellInfo.RowIndex = model.FirstDataIndex + i * addRowCount;
                     if (cellInfo.IsMerge)
                     {
                         // A merged data cell is moved to its record's row while keeping its
@@ -450,11 +454,11 @@ namespace LantaDex.ReportComponent.PdfCvs
                 {
                     if (w.ColumnIndex <= maxColumn)
                     {
-                        // The template data row occupies one row and n records occupy n rows, so
-                        // later rows move down by n - 1. For example, FirstDataIndex = 5, a cell
-                        // at row 7 and 3 records give row 9. Cells right of maxColumn keep their
-                        // row.
-                        w.RowIndex = w.RowIndex + dtCount - 1;
+                        // The template data row occupies addRowCount rows and n records occupy n
+                        // times that, so later rows move down by (n - 1) * addRowCount. For
+                        // example, FirstDataIndex = 5, a cell at row 7 and 3 one-row records give
+                        // row 9. Cells right of maxColumn keep their row.
+                        w.RowIndex = w.RowIndex + (dtCount - 1) * addRowCount;
                         if (w.IsMerge)
                         {
                             int addCount = (w.Bottom - w.Top);
@@ -520,7 +524,7 @@ namespace LantaDex.ReportComponent.PdfCvs
                 {
                     CellInfo cellInfo = (CellInfo)w.Clone();
                     cellInfo.DtIndex = i;
-                    cellInfo.RowIndex = model.FirstDataIndex + i;
+                    cellInfo.RowIndex = model.FirstDataIndex + i * addRowCount;
                     if (cellInfo.IsMerge)
                     {
                         cellInfo.Top = cellInfo.RowIndex;
@@ -536,8 +540,9 @@ namespace LantaDex.ReportComponent.PdfCvs
                     if (w.ColumnIndex <= maxColumn)
                     {
                         // The shift works the same way as in the overload without images: later
-                        // rows move down by the number of records minus one.
-                        w.RowIndex = w.RowIndex + dtCount - 1;
+                        // rows move down by the number of records minus one, times the rows per
+                        // record.
+                        w.RowIndex = w.RowIndex + (dtCount - 1) * addRowCount;
                         if (w.IsMerge)
                         {
                             int addCount = (w.Bottom - w.Top);
