@@ -763,8 +763,8 @@ namespace LantaDex.ReportComponent.PdfCvs
 
         }
         /// <summary>
-        /// Converts a cell to display text. book is needed only for formula cells, which are
-        /// evaluated against it.
+        /// Converts a cell to display text. book is used only for formula cells, which are
+        /// evaluated against it, or against the cell's own workbook when it is null.
         /// </summary>
         public static string GetCellValue(ICell cell, IWorkbook book = null)
         {
@@ -784,13 +784,12 @@ namespace LantaDex.ReportComponent.PdfCvs
                         //先对日期格式进行判断处理
                         if (DateUtil.IsCellDateFormatted(cell))
                         {
-                            // Date cells use the cell's format string directly as a .NET date
-                            // format. Without one, the current culture's default date text is
-                            // used.
+                            // Date cells are formatted with the cell's Excel format string.
+                            // Without one, the current culture's default date text is used.
                             string datafmt = cell.CellStyle.GetDataFormatString();
                             if (!string.IsNullOrEmpty(datafmt))
                             {
-                                cellValue = cell.DateCellValue.ToString(datafmt);
+                                cellValue = new DataFormatter().FormatCellValue(cell);
                             }
                             else
                             {
@@ -823,9 +822,11 @@ namespace LantaDex.ReportComponent.PdfCvs
                         // EvaluateInCell writes the result into the cell and drops the formula
                         // from the loaded workbook, so later reads see a plain value. An error
                         // result is shown as "0".
-                        cell = new NPOI.HSSF.UserModel.HSSFFormulaEvaluator(book).EvaluateInCell(cell);
-                        if (cell.CellType != CellType.Error)
+                        cell = new NPOI.HSSF.UserModel.HSSFFormulaEvaluator(book ?? cell.Sheet.Workbook).EvaluateInCell(cell);
+                        if (cell.CellType == CellType.Numeric)
                             cellValue = cell.NumericCellValue.ToString();
+                        else if (cell.CellType != CellType.Error)
+                            cellValue = cell.ToString();
                         else
                             cellValue = "0";
                         break;
@@ -958,12 +959,12 @@ namespace LantaDex.ReportComponent.PdfCvs
                 grid.Columns.Add(columnCount);
 
                 AddSheetData2PdfGrid(ref grid, title, titleSheet, columnCount, 0, titleSheet.LastRowNum + 1);
-                // A page whose chunk differs from the previous chunk's row count by two or more is
-                // drawn with the previous count instead. On a short final page this pads the grid.
+                // A page whose chunk is two or more rows shorter than the previous chunk is drawn
+                // with the previous count instead. On a short final page this pads the grid.
                 // For example, chunks of 30, 30 and 8 rows draw 30 data rows on page three, and
                 // the 22 rows past the sheet end come out blank at the last real row's height.
                 AddSheetData2PdfGrid(ref grid, data, dataSheet, columnCount, dataItems[i].StartRowIndex,
-                    Math.Abs(dataItems[i].RowCount - lastPageRowCount) >= 2 ? lastPageRowCount : dataItems[i].RowCount,
+                    lastPageRowCount - dataItems[i].RowCount >= 2 ? lastPageRowCount : dataItems[i].RowCount,
                     0, 0);
                 // Only the footer gets page numbers, 1-based, written into its last row.
                 AddSheetData2PdfGrid(ref grid, foot, footSheet, columnCount, 0, footSheet.LastRowNum + 1, i + 1, dataItems.Count);
