@@ -1197,7 +1197,7 @@ namespace LantaDex.ReportComponent
     /// <summary>
     /// Specifies if hidden cells should be include to resize columns to fit.
     /// </summary>
-    IncludeHiddenCells = NoShrinkSize | IncludeCellsWithinCoveredRange
+    IncludeHiddenCells = 0x10
   }
 
   /// <summary>
