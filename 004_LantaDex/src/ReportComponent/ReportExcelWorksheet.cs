@@ -37,8 +37,6 @@ namespace LantaDex.ReportComponent
 		/// </summary>
 		private string _dateFormat = "yyyy/MM/dd HH:mm:ss";
 
-		private ExcelVersion version;
-
 		private IWorkbook workBook;
 
 		public ReportExcelWorksheet()
@@ -175,6 +173,10 @@ namespace LantaDex.ReportComponent
 					if (types[i].ToLower() == ConstStatic.TimeColumn.ToLower() || types[i] == ConstStatic.TimeType || types[i].ToLower() == ConstStatic.TimeColumn.ToLower())
 					{
 						columnName = ConstStatic.TimeColumn;
+						if (cell == null)
+						{
+							cell = (row ?? sheet.CreateRow(startRowIndex - 1)).CreateCell(i + startColumnIndex - 1);
+						}
 						ICellStyle cellStyle = view.Workbook.CreateCellStyle();
 						cellStyle.CloneStyleFrom(cell.CellStyle);
 						IDataFormat dataFormat = view.Workbook.CreateDataFormat();
@@ -523,6 +525,10 @@ namespace LantaDex.ReportComponent
 							// the date format is set, because NPOI cell styles are shared workbook
 							// objects and changing one in place would restyle every cell that uses
 							// it.
+							if (targetCell == null)
+							{
+								targetCell = (targetRow ?? sheet.CreateRow(i - 1)).CreateCell(item.ColumnIndex - 1);
+							}
 							ICellStyle cellStyle = targetCell.CellStyle;
 							if (IOC.BB.CellDataFormat.CellDataFormatter.GetDataFormatType(cellStyle.GetDataFormatString()) != IOC.BB.Model.MenuConfig.CellFormatEnum.DateTimeType)
 							{
@@ -619,7 +625,7 @@ namespace LantaDex.ReportComponent
 					{
 						if (imageBytes.Length != 0)
 						{
-							if (this.version == ExcelVersion.Excel97)
+							if (sheet is HSSFSheet)
 							{
 								HSSFPatriarch hSSFPatriarch = (HSSFPatriarch)sheet.CreateDrawingPatriarch();
 								HSSFClientAnchor hSSFClientAnchor = new HSSFClientAnchor(50, 50, 0, 0, cellInfo.Left - 1, cellInfo.Top - 1, cellInfo.Right, cellInfo.Bottom);
@@ -753,7 +759,7 @@ namespace LantaDex.ReportComponent
 				// an entry keep their height.
 				if (i + 1 < smodel.RowHeight.Count)
 				{
-					workSheet.CreateRow(i).HeightInPoints = (float)smodel.RowHeight[i + 1].Height;
+					(workSheet.GetRow(i) ?? workSheet.CreateRow(i)).HeightInPoints = (float)smodel.RowHeight[i + 1].Height;
 				}
 			}
 		}
