@@ -246,9 +246,14 @@ namespace LantaDex.ReportComponent
                 sheet.PrintSetup.Scale = (Int16)scale;
                 var sheetName = Path.GetFileNameWithoutExtension(path);
                 int columnCount = 0;
-                for (int rowIndex = 0; rowIndex < sheet.LastRowNum; rowIndex++)
+                for (int rowIndex = 0; rowIndex <= sheet.LastRowNum; rowIndex++)
                 {
                     var row = sheet.GetRow(rowIndex);
+                    if (row == null)
+                    {
+                        continue;
+                    }
+
                     var count = row.LastCellNum;
                     if (count >= 0 && columnCount < count)
                     {
@@ -312,7 +317,7 @@ namespace LantaDex.ReportComponent
                 }
 
                 int columnCount = 0;
-                for (int rowIndex = 0; rowIndex < sheet.LastRowNum; rowIndex++)
+                for (int rowIndex = 0; rowIndex <= sheet.LastRowNum; rowIndex++)
                 {
                     var row = sheet.GetRow(rowIndex);
                     // Rows missing from the sheet are skipped here.
@@ -331,7 +336,7 @@ namespace LantaDex.ReportComponent
 
                 // A print area looks like "Sheet1!$A$1:$D$20", and the part after '!' is the cell
                 // range. With no '!', IndexOf gives -1, so the whole string is used.
-                var areaReference = workbook.GetPrintArea(0);
+                var areaReference = workbook.GetPrintArea(worksheetIndex);
                 if (!string.IsNullOrEmpty(areaReference))
                 {
                     var splitString = areaReference.Substring(areaReference.IndexOf('!') + 1);
@@ -408,9 +413,14 @@ namespace LantaDex.ReportComponent
 
                 var sheetName = Path.GetFileNameWithoutExtension(path);
                 int columnCount = 0;
-                for (int rowIndex = 0; rowIndex < sheet.LastRowNum; rowIndex++)
+                for (int rowIndex = 0; rowIndex <= sheet.LastRowNum; rowIndex++)
                 {
                     var row = sheet.GetRow(rowIndex);
+                    if (row == null)
+                    {
+                        continue;
+                    }
+
                     var count = row.LastCellNum;
                     if (count >= 0 && columnCount < count)
                     {
