@@ -896,7 +896,7 @@ namespace LantaDex.ReportComponent.ViewModel
                 if ((c as IPassingActiveControl).Control.ActiveGrid.CurrentCell.IsEditing)
                     return false;
             }
-            return true;
+            return DefaultCanExcute(c);
         }
         #endregion
 
