@@ -95,6 +95,7 @@ namespace LantaDex.ReportComponent.ViewModel
                     Control.Workbook.GetSheetAt(index).CopySheet(_sheetName);
 
                     Control.Workbook.RemoveSheetAt(index);
+                    Control.Workbook.SetSheetOrder(_sheetName, index);
                 }
                 Model.SheetName = _sheetName;
                 RaisePropertyChanged("SheetName");
