@@ -74,6 +74,7 @@ namespace LantaDex.ReportComponent.Views
                 this.cmbPageSize.SelectedItem = index;
             }
             //加载其他参数
+            this.CurrentSizeF = model.PdfSize;
             this.cbShowBorder.IsChecked = model.IshowPdfBorder;
             // The cast drops any fractional part of the stored margin.
             this.pageMargin.Value = (int)model.PdfMargin;
@@ -86,7 +87,7 @@ namespace LantaDex.ReportComponent.Views
         private void OnSubmit(object sender, RoutedEventArgs e)
         {
             //获取设置参数
-            this.CurrentSizeF = (this.cmbPageSize.SelectedItem as PdfSizeSN).Size;
+            this.CurrentSizeF = (this.cmbPageSize.SelectedItem as PdfSizeSN)?.Size ?? this.CurrentSizeF;
             // IsChecked is nullable; only true counts as showing the border.
             this.IsShowBorder = this.cbShowBorder.IsChecked == true;
             // Value is null when the box is empty, which is why Margin is int?.
