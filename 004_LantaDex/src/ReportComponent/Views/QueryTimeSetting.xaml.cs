@@ -165,13 +165,13 @@ namespace LantaDex.ReportComponent.Views
 
         /// <summary>
         /// Start, end and interval changes all re-run CheckCount, so the view model's unit state
-        /// follows the current range. It runs only when both ends are set.
+        /// follows the current range. It runs only when both ends and the interval are set.
         /// </summary>
         private void StartTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             if (e.NewValue != null)
             {
-                if (EndTime.Value !=null)
+                if (EndTime.Value !=null && !string.IsNullOrEmpty(IntervalText.Text))
                 {
                     TimeRangeHelper.CheckCount(Convert.ToDateTime(e.NewValue), Convert.ToDateTime(EndTime.Value), _viewModel,
                         Convert.ToInt32(IntervalText.Text));
@@ -183,7 +183,7 @@ namespace LantaDex.ReportComponent.Views
         {
             if (e.NewValue!=null)
             {
-                if (StartTime.Value != null)
+                if (StartTime.Value != null && !string.IsNullOrEmpty(IntervalText.Text))
                 { 
                     TimeRangeHelper.CheckCount(Convert.ToDateTime(StartTime.Value), Convert.ToDateTime(e.NewValue), _viewModel, Convert.ToInt32(IntervalText.Text));
                 }
