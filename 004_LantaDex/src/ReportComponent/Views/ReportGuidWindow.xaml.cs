@@ -206,9 +206,6 @@ namespace LantaDex.ReportComponent.Views
             reportType.Items.Add(Resource.Guide_Month);
             reportType.Items.Add(Resource.Guide_Quarter);
             reportType.Items.Add(Resource.Guide_Year);
-            // Setting SelectedIndex raises reportType_SelectionChanged, which fills the duration,
-            // frequency and start time before the first page is shown.
-            reportType.SelectedIndex = 0;
 
             valueType.Items.Add(Resource.Guide_SpurtValue);
             valueType.Items.Add(Resource.Guide_AverageValue);
@@ -229,6 +226,9 @@ namespace LantaDex.ReportComponent.Views
             freqDanWei.Items.Add(Resource.Guide_Hour);
             freqDanWei.Items.Add(Resource.Guide_OneDay);
             freqDanWei.Items.Add(Resource.Guide_OneMonth);
+            // Setting SelectedIndex raises reportType_SelectionChanged, which fills the duration,
+            // frequency and start time before the first page is shown.
+            reportType.SelectedIndex = 0;
 
             // Header and axis labels here are overwritten from the title boxes on OK. Size is set
             // only here.
@@ -263,7 +263,7 @@ namespace LantaDex.ReportComponent.Views
             // value 4. timePicker_ValueChanged relies on the same mapping.
             this.ReportParam.ReportType = (ReportTypeEnum)this.reportType.SelectedIndex + 1;
             this.ReportParam.ValueType = (ValueTypeEnum)this.valueType.SelectedIndex;
-            this.ReportParam.StartTime = this.timePicker.Value.Value;
+            this.ReportParam.StartTime = this.timePicker.Value ?? DateTime.Now;
             this.ReportParam.TimeUnit = (TimeUnitEnum)this.durationDanWei.SelectedIndex;
             // Convert.ToInt32 rounds half to even, so a duration of 7.5 is stored as 8. The cast
             // used for the preview at 401 gives 7.
