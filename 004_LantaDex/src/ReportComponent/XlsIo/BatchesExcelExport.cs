@@ -353,8 +353,8 @@ namespace LantaDex.ReportComponent.XlsIo
             // limited number of styles.
             var styleInternal = cellStyleInstance.CreateCellStyle(cellStyle);
             // For a function cell the first character of value is dropped to form the formula
-            // text, so value must not be empty.
-            if (temp.IsCommonFunc)
+            // text; an empty value is written as plain text.
+            if (temp.IsCommonFunc && !string.IsNullOrEmpty(value))
             {
                 cell.CellFormula = value.Substring(1);
                 cell.SetCellValue(value);
@@ -476,16 +476,16 @@ namespace LantaDex.ReportComponent.XlsIo
             }
 
             var firstCellInfo = FirstCellInfo[0];
-            // startIndex holds the 1-based row written last; each clone goes one block height
-            // below it.
-            startIndex = firstCellInfo.RowIndex;
+            // startIndex holds the 1-based row written last; each block row goes one row below
+            // it, so a later call appends after the rows already in the sheet.
+            startIndex = Math.Max(firstCellInfo.Bottom, sheet.LastRowNum + 1);
             for (; curRow < data.GroupCount; curRow++)
             {
                 for (int g = firstCellInfo.Top; g <= firstCellInfo.Bottom; g++)
                 {
                     var cells = mode.Cells.FindAll(w => w.RowIndex == g);
                     var newClones = new List<CellInfo> ();
-                    var rowpos = 0;
+                    var rowpos = startIndex + 1;
                     cells.ForEach(w =>
                     {
                         // Working on clones leaves the template cells unchanged for later groups
@@ -493,14 +493,11 @@ namespace LantaDex.ReportComponent.XlsIo
                         var newClone = w.Clone() as CellInfo;
                         // Example for a one-row block on template row 5: groups 1, 2, 3 land on
                         // rows 6, 7, 8.
-                        newClone.RowIndex = startIndex + (w.Bottom - w.Top + 1);
-                        // Only on the block's first row does Top follow the clone; Bottom keeps
-                        // the template's merge height.
-                        if (g == firstCellInfo.Top)
-                        {
-                            newClone.Top = newClone.RowIndex;
-                        }
-                        newClone.Bottom = newClone.Top + w.Bottom - w.Top;
+                        newClone.RowIndex = startIndex + 1;
+                        // Top and Bottom move by the same rows as the clone, so merges keep
+                        // the template's height.
+                        newClone.Top = w.Top + newClone.RowIndex - w.RowIndex;
+                        newClone.Bottom = w.Bottom + newClone.RowIndex - w.RowIndex;
                         newClones.Add(newClone);
                         rowpos = (int)newClone.RowIndex;
                     });
