@@ -3,6 +3,7 @@ using LantaDex.ReportComponent.Helper;
 using LantaDex.ReportComponent.PdfCvs;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 using System;
 using System.Linq;
@@ -65,8 +66,8 @@ namespace LantaDex.ReportComponent.XlsIo
                     ds = ds.Take(65534).ToList();
                 }
 
-                // The sheet takes the file name without its extension.
-                ISheet sheet = Workbook.CreateSheet(Path.GetFileNameWithoutExtension(fileName));
+                // The sheet takes the file name without its extension, made safe as a sheet name.
+                ISheet sheet = Workbook.CreateSheet(WorkbookUtil.CreateSafeSheetName(Path.GetFileNameWithoutExtension(fileName)));
                 IRow headRow = sheet.CreateRow(0);
                 int columnIndex = 0;
 
