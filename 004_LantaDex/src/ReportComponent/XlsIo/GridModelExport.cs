@@ -227,6 +227,7 @@ namespace LantaDex.ReportComponent.XlsIo
                     // exporting the same range twice does not leave overlapping merged regions.
                     UnMergeCell(workSheet, range);
                     workSheet.AddMergedRegion(cra);
+                    cell.CellStyle = cellstyle;
                     // When borders are set, the style goes only onto the edge cells that carry
                     // each border, so the border is drawn around the whole merged area.
                     if (cl.BorderLeft != 0)
@@ -602,12 +603,12 @@ namespace LantaDex.ReportComponent.XlsIo
         #region Range Converts
         private GridControl.GridRangeInfo GetExpandedRange(GridControl.GridRangeInfo range, GridControl.GridModel gridModel)
         {
-            // A whole-column selection becomes rows Top+1 to RowCount of that column. A whole-row
-            // selection becomes columns Left+1 to ColumnCount. A whole-table selection becomes
-            // everything from (Top+1, Left+1) to the last row and column.
+            // A whole-column selection becomes rows Top+1 to RowCount-1 of that column. A
+            // whole-row selection becomes columns Left+1 to ColumnCount. A whole-table selection
+            // becomes everything from (Top+1, Left+1) to the last row and column.
             if (range.IsCols)
             {
-                range = range.ExpandRange(range.Top + 1, range.Left, gridModel.RowCount, range.Left);
+                range = range.ExpandRange(range.Top + 1, range.Left, gridModel.RowCount - 1, range.Left);
             }
 
             if (range.IsRows)
@@ -617,7 +618,7 @@ namespace LantaDex.ReportComponent.XlsIo
 
             if (range.IsTable)
             {
-                range = range.ExpandRange(range.Top + 1, range.Left + 1, gridModel.RowCount,
+                range = range.ExpandRange(range.Top + 1, range.Left + 1, gridModel.RowCount - 1,
                                           gridModel.ColumnCount);
             }
 
