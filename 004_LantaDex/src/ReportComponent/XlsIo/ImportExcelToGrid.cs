@@ -761,14 +761,17 @@ namespace LantaDex.ReportComponent.XlsIo
                                     IRow ri = ISheet.GetRow(i);
                                     if (ri == null)
                                     {
-                                        grid.RowCount = bottomRow + 2;
+                                        if (grid.RowCount < bottomRow + 2)
+                                        {
+                                            grid.RowCount = bottomRow + 2;
+                                        }
                                         height += 20;
                                     }
                                     else
                                     {
                                         // Chart heights are summed in points with no pixel
-                                        // conversion. A missing row counts as 20 and also sets the
-                                        // row count to bottomRow + 2.
+                                        // conversion. A missing row counts as 20 and also raises
+                                        // the row count to at least bottomRow + 2.
                                         height += ri.HeightInPoints;
                                     }
                                 }
