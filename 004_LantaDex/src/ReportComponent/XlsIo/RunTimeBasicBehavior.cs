@@ -57,11 +57,10 @@ namespace LantaDex.ReportComponent.XlsIo
             IRow row = _sheet.GetRow(e.Cell.RowIndex - 1);
             if (row == null)
                 row = _sheet.CreateRow(e.Cell.RowIndex - 1);
-            // A missing row is created, but a missing cell ends the write. Only cells already in
-            // the sheet take the edit.
+            // A missing row or cell is created so that the edit always reaches the sheet.
             ICell cell = row.GetCell(e.Cell.ColumnIndex - 1);
             if (cell == null)
-                return;
+                cell = row.CreateCell(e.Cell.ColumnIndex - 1);
             _export.SetSheetCell(e.Style, cell, _sheet, grid, true, true);
         }
 
@@ -153,7 +152,7 @@ namespace LantaDex.ReportComponent.XlsIo
                         return;
                     // Pixels become points on the zero-based sheet row. Only the range's top row
                     // is set.
-                    _sheet.GetRow(args.Rows.Top - 1).HeightInPoints = _univconv.ConvertFromPixels((float)args.Height, PdfGraphicsUnit.Point);
+                    (_sheet.GetRow(args.Rows.Top - 1) ?? _sheet.CreateRow(args.Rows.Top - 1)).HeightInPoints = _univconv.ConvertFromPixels((float)args.Height, PdfGraphicsUnit.Point);
                 }
             }
         }
