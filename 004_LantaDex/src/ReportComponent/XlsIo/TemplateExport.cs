@@ -582,13 +582,13 @@ namespace LantaDex.ReportComponent.XlsIo
                     while (tempHeight < height)
                     {
                         actualStartRowIndex++;
-                        tempHeight += (float)gridModel.RowHeights[actualStartRowIndex];
+                        tempHeight += (float)gridModel.RowHeights[actualStartRowIndex + 1];
                     }
                     var tempWidth = gridModel.ColumnWidths[actualStartColumnIndex + 1] - sp.OffsetX;
                     while (tempWidth < width)
                     {
                         actualStartColumnIndex++;
-                        tempWidth += gridModel.ColumnWidths[actualStartColumnIndex];
+                        tempWidth += gridModel.ColumnWidths[actualStartColumnIndex + 1];
                     }
                     // One is added so Row2 and Col2 lie past the last covered row and column. With
                     // Dx2 and Dy2 left at 0, the picture ends at the top-left corner of that cell.
