@@ -314,7 +314,10 @@ namespace LantaDex.HMI.Report.Implement
                         }
                         else
                         {
-                            subCellInfos.Add(new SubCellInfo() { Path = path, Cell = cell });
+                            lock (subCellInfos)
+                            {
+                                subCellInfos.Add(new SubCellInfo() { Path = path, Cell = cell });
+                            }
                         }
                     }
                 }
@@ -418,9 +421,14 @@ namespace LantaDex.HMI.Report.Implement
 
             foreach (KeyValuePair<string, SubReportInfo> keyValuePair in _subReportInfo)
             {
-                if (_subReportInfo[keyValuePair.Key].Mode != 1)
+                if (keyValuePair.Value.Mode != 1)
                 {
-                    foreach (SubCellInfo subCellInfo in _subReportInfo[keyValuePair.Key].SubCellInfos)
+                    List<SubCellInfo> subCellInfos;
+                    lock (keyValuePair.Value.SubCellInfos)
+                    {
+                        subCellInfos = keyValuePair.Value.SubCellInfos.ToList();
+                    }
+                    foreach (SubCellInfo subCellInfo in subCellInfos)
                     {
                         if (_updateWorker.CancellationPending)
                         {
@@ -637,9 +645,25 @@ namespace LantaDex.HMI.Report.Implement
                 // The merge range is inclusive on both ends, so Top..Bottom and Left..Right each
                 // shift down by one.
                 NPOI.SS.Util.CellRangeAddress cellrangeaddress = new NPOI.SS.Util.CellRangeAddress(cellInfo.Top - 1, cellInfo.Bottom - 1, cellInfo.Left - 1, cellInfo.Right - 1);
-                sheet.AddMergedRegion(cellrangeaddress);
+                if (!HasMergedRegion(sheet, cellrangeaddress))
+                {
+                    sheet.AddMergedRegion(cellrangeaddress);
+                }
             }
             newCell.SetCellValue(value);
+        }
+
+        private static bool HasMergedRegion(ISheet sheet, NPOI.SS.Util.CellRangeAddress range)
+        {
+            for (int i = 0; i < sheet.NumMergedRegions; i++)
+            {
+                NPOI.SS.Util.CellRangeAddress r = sheet.GetMergedRegion(i);
+                if (r != null && r.FirstRow == range.FirstRow && r.LastRow == range.LastRow && r.FirstColumn == range.FirstColumn && r.LastColumn == range.LastColumn)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
         #endregion SetCellValue
     }
