@@ -116,7 +116,7 @@ namespace LantaDex.HMI.Report.Implement
             {
                 return;
             }
-            // Exceptions from filling or saving end the export here and are not passed to the
+            // Exceptions from filling or saving end the export here and are passed on to the
             // caller.
             try
             {
@@ -133,7 +133,7 @@ namespace LantaDex.HMI.Report.Implement
             }
             catch
             {
-
+                throw;
             }
         }
 
