@@ -183,7 +183,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
 
             foreach (var context in _sheetContextDic.Values)
             {
-                context.SetTotalRowCount(totalRowCount);
+                context.SetMainVariable(null, totalRowCount);
                 context.IsClear = _isClearOld;
             }
 
@@ -354,6 +354,12 @@ namespace LantaDex.RENNOTIX.BB.Actions
         /// </summary>
         public void SetMainVariable(string mainVar, int totalCount)
         {
+            if (_mainVariable != null)
+            {
+                _tagVariables.Add(_mainVariable);
+                _mainVariable = null;
+            }
+
             var mainTag = _tagVariables.Find(x => x.Variable == mainVar);
             if (mainTag != null)
             {
@@ -523,7 +529,19 @@ namespace LantaDex.RENNOTIX.BB.Actions
             if (merge != null)
             {
                 var area = new NPOI.SS.Util.CellRangeAddress(merge.CurrentTop, merge.CurrentBottom, merge.Left, merge.Right);
-                _sheet.AddMergedRegion(area);
+                bool exists = false;
+                for (int i = 0; i < _sheet.NumMergedRegions; i++)
+                {
+                    var region = _sheet.GetMergedRegion(i);
+                    if (region != null && region.FirstRow == area.FirstRow && region.LastRow == area.LastRow
+                        && region.FirstColumn == area.FirstColumn && region.LastColumn == area.LastColumn)
+                    {
+                        exists = true;
+                        break;
+                    }
+                }
+                if (!exists)
+                    _sheet.AddMergedRegion(area);
             }
 
             SetValue(icell, value);
