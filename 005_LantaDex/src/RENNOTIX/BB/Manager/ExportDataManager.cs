@@ -228,42 +228,48 @@ namespace LantaDex.RENNOTIX.BB.Manager
 
             var t = Task.Run(() =>
             {
-                Logger.Debug("End  SetExcelTemplateCopy");
-                this.SetDateFormat(dateFormat);
-
-                // Only the extension of filePath is checked here; the workbook is saved to the
-                // path given to SetExcelTemplateCopy. Other extensions write nothing but still
-                // clear state and close the window.
-                if (filePath.ToLower().EndsWith(ConstStatic.Xls)
-                    || filePath.ToLower().EndsWith(ConstStatic.Xlsx))
+                try
                 {
-                    _progressBarViewModel.UpdateProgressBarNum(25);
-                    this.FillDataToWorkbook();
-                    _progressBarViewModel.UpdateProgressBarNum(50);
-                    Logger.Debug("End  FillDataToWorkbook");
+                    Logger.Debug("End  SetExcelTemplateCopy");
+                    this.SetDateFormat(dateFormat);
 
-                    this.SaveWorkbookToXls(this._workbook);                    
-                }
-                else if (filePath.ToLower().EndsWith(ConstStatic.Pdf))
-                {
-                    // The PDF branch does its own filling from the fill instances.
-                    ExportPDFManager expPDFManager = new ExportPDFManager(sheetIndex, this._exportSheetModelsDic.Values.ToList(), this._workbook, this._fillDatasDic,_progressBarViewModel);
-                    expPDFManager.SaveSheetToPDF(filePath);
-                }
-
-                Logger.Debug("Export End");
-                
-                // Dropped so a later export cannot reuse a workbook that was already written and,
-                // for xlsx, disposed.
-                _workbook = null;
-                this._fillDatasDic.Clear();
-                this._exportSheetModelsDic.Clear();
-
-                if (_dispatcher != null)
-                    _dispatcher.Invoke(new Action(() =>
+                    // Only the extension of filePath is checked here; the workbook is saved to the
+                    // path given to SetExcelTemplateCopy. Other extensions write nothing but still
+                    // clear state and close the window.
+                    if (filePath.ToLower().EndsWith(ConstStatic.Xls)
+                        || filePath.ToLower().EndsWith(ConstStatic.Xlsx))
                     {
-                        win.Close();
-                    }));
+                        _progressBarViewModel.UpdateProgressBarNum(25);
+                        this.FillDataToWorkbook();
+                        _progressBarViewModel.UpdateProgressBarNum(50);
+                        Logger.Debug("End  FillDataToWorkbook");
+
+                        this.SaveWorkbookToXls(this._workbook);                    
+                    }
+                    else if (filePath.ToLower().EndsWith(ConstStatic.Pdf))
+                    {
+                        // The PDF branch does its own filling from the fill instances.
+                        ExportPDFManager expPDFManager = new ExportPDFManager(sheetIndex, this._exportSheetModelsDic.Values.ToList(), this._workbook, this._fillDatasDic,_progressBarViewModel);
+                        expPDFManager.SaveSheetToPDF(filePath);
+                    }
+
+                    Logger.Debug("Export End");
+                }
+                finally
+                {
+                
+                    // Dropped so a later export cannot reuse a workbook that was already written and,
+                    // for xlsx, disposed.
+                    _workbook = null;
+                    this._fillDatasDic.Clear();
+                    this._exportSheetModelsDic.Clear();
+
+                    if (_dispatcher != null)
+                        _dispatcher.Invoke(new Action(() =>
+                        {
+                            win.Close();
+                        }));
+                }
             });
 
             return t;
