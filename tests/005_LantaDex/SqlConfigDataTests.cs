@@ -57,8 +57,8 @@ namespace LantaDex.Tests.ReportRuntime
             var merged = HmiClientReportSqlConfigData.UpdateRunTimeConfig("report", new List<ReportSqlConfig> { edited, unedited, moved }, local).HmiClientSqlConfigs;
 
             // The edit on its sheet survives, the unedited one follows the designer, and an edit
-            // whose sheet no longer matches the designer's placement is dropped.
-            Assert.Equal(new[] { "select a where x = 1", "select b2" }, merged.ConvertAll(c => c.SqlConfig.Sql));
+            // whose sheet no longer matches the designer's placement is rebuilt from the designer.
+            Assert.Equal(new[] { "select a where x = 1", "select b2", "select c" }, merged.ConvertAll(c => c.SqlConfig.Sql));
             Assert.Same(local[0], merged[0]);
         }
 

@@ -91,7 +91,8 @@ namespace LantaDex.RENNOTIX.BB.Model
         /// <summary>
         /// Merges designer defaults with local edits for one report. The result follows the
         /// designer list: local entries whose config is gone from it are dropped, and an edited
-        /// local entry survives only while the designer still places that config on the same sheet.
+        /// local entry survives only while the designer still places that config on the same sheet;
+        /// otherwise the designer's copy takes its place.
         /// </summary>
         public static HmiClientReportSqlConfigData UpdateRunTimeConfig(string id, List<ReportSqlConfig> originalData, List<HmiClientReportSqlConfig> localData)
         {
@@ -109,9 +110,10 @@ namespace LantaDex.RENNOTIX.BB.Model
                 // Matching is by SqlConfig.Id; if localData holds duplicates, the first one wins.
                 var localConfig = localData?.Find(x => x.SqlConfig.Id == item.Id);
 
-                // Missing or unedited local entries are rebuilt from the designer's current copy,
-                // so designer changes reach them.
-                if (localConfig == null || !localConfig.IsChanged)
+                // Missing or unedited local entries, and edited ones the designer has placed on
+                // another sheet, are rebuilt from the designer's current copy, so designer changes
+                // reach them.
+                if (localConfig == null || !localConfig.IsChanged || !item.ReportRefs.Exists(x => x.ReportId == id && x.SheetId == localConfig.SheetId))
                 {
                     var reportRefs = item.ReportRefs.Find(x => x.ReportId == id);
 
