@@ -37,7 +37,18 @@ namespace LantaDex.RENNOTIX.BB.Model
         {
             var sqlConfigDataStatic = RunTimeLoad();
 
+            if (sqlConfigDataStatic == null)
+            {
+                _reportSqlConfig = null;
+                return null;
+            }
+
             _reportSqlConfig= sqlConfigDataStatic.HmiClientSqlConfigs.SingleOrDefault(it => it.SqlConfig.Id == id);
+
+            if (_reportSqlConfig == null)
+            {
+                return null;
+            }
 
             // The text captured here is what Save compares against.
             _oldSql = _reportSqlConfig.SqlConfig.Sql;
@@ -75,7 +86,14 @@ namespace LantaDex.RENNOTIX.BB.Model
         {
             var runTimeLoad = RunTimeLoad();
 
-            return runTimeLoad.HmiClientSqlConfigs.SingleOrDefault(it => it.SqlConfig.Name == name).SqlConfig;
+            if (runTimeLoad == null)
+            {
+                return null;
+            }
+
+            var found = runTimeLoad.HmiClientSqlConfigs.SingleOrDefault(it => it.SqlConfig.Name == name);
+
+            return found == null ? null : found.SqlConfig;
         }
 
         public ReportSqlConfigData Reload()
@@ -91,6 +109,9 @@ namespace LantaDex.RENNOTIX.BB.Model
             {
                 throw new ArgumentNullException("data");
             }
+
+            // Read the file first so that entries for other ids are kept in _dicData.
+            RunTimeLoad();
 
             _dataRun = data;
 
