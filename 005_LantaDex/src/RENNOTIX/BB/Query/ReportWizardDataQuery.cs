@@ -215,9 +215,10 @@ namespace LantaDex.RENNOTIX.BB.Query
 
                             for (int j = 0; j < values.Length; j++)
                             {
-                                // double.Parse throws on a non-numeric cell here, unlike the
-                                // TryParse used by the other modes.
-                                values[j] = double.Parse(rows[index][j + 1].ToString());
+                                // A non-numeric cell here gives NaN, which is written as DBNull
+                                // below.
+                                double d;
+                                values[j] = double.TryParse(rows[index][j + 1].ToString(), out d) ? d : double.NaN;
                             }
                             count = 1;
                             // Skips the rest of the bucket and stops at the first row at or after
@@ -239,7 +240,9 @@ namespace LantaDex.RENNOTIX.BB.Query
                 oCells.Add(tempDateTime - spanFilter);
                 for (int col = 0; col < values.Length; col++)
                 {
-                    if (count == 0)
+                    if (count == 0 || double.IsNaN(values[col])
+                        || (reportItem.ValueType == ValueTypeEnum.Min && values[col] == double.MaxValue)
+                        || (reportItem.ValueType == ValueTypeEnum.Max && values[col] == double.MinValue))
                     {
                         oCells.Add(DBNull.Value);
                     }
