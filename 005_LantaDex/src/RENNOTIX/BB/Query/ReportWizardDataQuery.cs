@@ -281,9 +281,13 @@ namespace LantaDex.RENNOTIX.BB.Query
           
             var reportItem = (ReportItem)QueryTime.ReportItem;
             ChartWindow win = new ChartWindow(SheetModel.DtStorage, reportItem);
-            // Blocks until the chart window closes. Its ChartImage is used whatever dialog result
-            // comes back.
+            // Blocks until the chart window closes. Its ChartImage is used only when the chart was
+            // built, which the window reports with a true dialog result.
             var dialogResult = win.ShowDialog();
+            if (dialogResult != true)
+            {
+                return;
+            }
 
             int timeCount = reportItem.TimeCount;
             if (reportItem.ReportType == ReportTypeEnum.Month)

@@ -59,6 +59,12 @@ namespace LantaDex.RENNOTIX.BB.Views
         /// </summary>
         private void _worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                DialogResult = false;
+                return;
+            }
+
             ChartImage=chart.Save();
             
             DialogResult = true;
