@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -277,7 +278,21 @@ namespace LantaDex.RTDB.Config.Alarm.View
         /// </summary>
         private void EndCallBack(IAsyncResult ar)
         {
+            Exception error = null;
+            try
+            {
+                ((Action)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
             Dispatcher.Invoke(new Action(CloseBusyIndicator), null);
+            if (error != null)
+            {
+                Logger.Trace(error.ToString());
+                Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, error.Message)));
+            }
         }
 
         /// <summary>

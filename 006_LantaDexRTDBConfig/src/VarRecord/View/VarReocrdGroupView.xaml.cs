@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -369,9 +370,23 @@ namespace LantaDex.RTDB.Config.VarRecord.View
         /// <param name="ar"></param>
         private void EndCallBack(IAsyncResult ar)
         {
+            Exception error = null;
+            try
+            {
+                ((Action)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
             // The callback runs on the worker thread while the busy window belongs to the UI
             // thread, so the close goes through the Dispatcher.
             this.Dispatcher.Invoke(CloseBusyIndicator);
+            if (error != null)
+            {
+                Logger.Trace(error.ToString());
+                this.Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, error.Message)));
+            }
         }
         #endregion
 
