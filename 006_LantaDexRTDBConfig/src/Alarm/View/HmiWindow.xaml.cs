@@ -254,10 +254,11 @@ namespace LantaDex.RTDB.Config.Alarm.View
         {
             if (AlarmCircuitWindow.Items.Count > 0)
             {
-                // Stores the page caption, not its path. With an empty list AlarmCircuit keeps its
-                // previous value.
+                // Stores the page caption, not its path. With an empty list AlarmCircuit is
+                // cleared, unless the list was never filled (no HMI pages to show).
                 AlarmViewModel.AlarmCircuit = AlarmCircuitWindow.Items[0].ToString();
             }
+            else if (AlarmCiruitUiDict != null) AlarmViewModel.AlarmCircuit = string.Empty;
             // Runs whether or not a page is listed.
             AlarmViewModel.CloneToAlarmViewModel();
             this.Close();
