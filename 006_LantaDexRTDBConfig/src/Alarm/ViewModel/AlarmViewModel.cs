@@ -1171,9 +1171,9 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
         }
 
         /// <summary>
-        /// Returns a new alarm, leaving the wrapped one untouched. Any of the Source, Off, OffToOn
-        /// or Expression flags, or a digital wrapped alarm, selects DigitalAlarm; otherwise
-        /// AnalogAlarm is used.
+        /// Returns a new alarm, leaving the wrapped one untouched. Any of the Source, Off or OffToOn
+        /// flags, the Expression flag on an alarm that is not analog, or a digital wrapped alarm,
+        /// selects DigitalAlarm; otherwise AnalogAlarm is used.
         /// </summary>
         public AlarmBase Clone()
         {
@@ -1181,7 +1181,7 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
             if (Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Source)) ||
                 Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Off)) ||
                 Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.OffToOn)) ||
-                Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Expression)) ||
+                (Convert.ToBoolean(AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Expression)) && !(_alarmVariable is AnalogAlarm)) ||
                 _alarmVariable is DigitalAlarm)
                 alarmVariable = new DigitalAlarm(Name);
             else
@@ -1195,8 +1195,8 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
         /// <summary>
         /// Serializes the fixed-value children for the FixValueAlarm spreadsheet column. Each child
         /// becomes four bracketed "label:value" fields inside braces, with children separated by
-        /// commas. The labels are the localized Resource strings. The trailing "}}" is emitted as a
-        /// single "}" by string.Format. Example, shown with placeholder labels, for one enabled
+        /// commas. The labels are the localized Resource strings, and each child ends with a
+        /// single "}". Example, shown with placeholder labels, for one enabled
         /// child 5 / "Hi" / "d": "{[En:True],[Val:5],[Text:Hi],[Desc:d]}". An empty list gives an
         /// empty string.
         /// </summary>
@@ -1206,10 +1206,10 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
             foreach (var prop in lists)
             {
                 tempStr += string.IsNullOrEmpty(tempStr) ? "{" : ",{";
-                tempStr += string.Format("[" + Resource.IsEnable + ":" + prop.IsEnable + "]");
-                tempStr += string.Format (",[" + Resource.SettingValue + ":" + prop.SettingValue + "]");
-                tempStr += string.Format(",[" + Resource.AlarmText + ":" + prop.SettingValueContent + "]");
-                tempStr += string.Format(",[" + Resource.Description + ":" + prop.Description + "]}}");
+                tempStr += "[" + Resource.IsEnable + ":" + prop.IsEnable + "]";
+                tempStr += ",[" + Resource.SettingValue + ":" + prop.SettingValue + "]";
+                tempStr += ",[" + Resource.AlarmText + ":" + prop.SettingValueContent + "]";
+                tempStr += ",[" + Resource.Description + ":" + prop.Description + "]}";
             }
             return tempStr;
         }
@@ -1631,11 +1631,11 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
                 }
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.EXPRESSION && child?.ModelInfo?.TypeInfo?.DisplayType == "CustomerExpressionValue")
                 {
-                    CustomerExpressionValue = node.Children[0].ModelInfo.Text;
+                    CustomerExpressionValue = child.ModelInfo.Text;
                 }
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.EXPRESSION && child?.ModelInfo?.TypeInfo?.DisplayType == "CustomerExpressionValueOnOff")
                 {
-                    CustomerExpressionValueOnOff = node.Children[0].ModelInfo.Text;
+                    CustomerExpressionValueOnOff = child.ModelInfo.Text;
                 }
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.LANGUAGE)
                 {
@@ -1672,11 +1672,11 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
                 }
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.EXPRESSION && child?.ModelInfo?.TypeInfo?.DisplayType == "CustomerExpressionValue")
                 {
-                    CustomerExpressionValue = node.Children[0].ModelInfo.Text;
+                    CustomerExpressionValue = child.ModelInfo.Text;
                 }
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.EXPRESSION && child?.ModelInfo?.TypeInfo?.DisplayType == "CustomerExpressionValueOnOff")
                 {
-                    CustomerExpressionValueOnOff = node.Children[0].ModelInfo.Text;
+                    CustomerExpressionValueOnOff = child.ModelInfo.Text;
                 }
 
                 else if (child.ModelInfo.TypeInfo.CrossRefType == CrossRefType.LANGUAGE)
