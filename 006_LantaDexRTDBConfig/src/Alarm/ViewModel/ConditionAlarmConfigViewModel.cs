@@ -111,11 +111,15 @@ namespace LantaDex.RTDB.Config.Alarm.ViewModel
 
         private void Init()
         {
-            // Goes through the property setters, so the stored setting value is registered in the
-            // shared list.
+            // Goes through the property setters, except the stored setting value, which is kept as
+            // loaded and registered in the shared list.
             IsEnable = AnalogConditionAlarm.IsEnable;
             ConditionType = AnalogConditionAlarm.ConditionType;
-            SettingValue = AnalogConditionAlarm.SettingValue;
+            _settingValue = AnalogConditionAlarm.SettingValue;
+            if (!AlarmLevel.FixValueList.Contains(_settingValue))
+            {
+                AlarmLevel.FixValueList.Add(_settingValue);
+            }
             // A null or empty label shows as "Fixed alarm", and Save writes that label back to the
             // alarm.
             SettingValueContent = string.IsNullOrEmpty(AnalogConditionAlarm.SettingValueContent) ? "Fixed alarm" : AnalogConditionAlarm.SettingValueContent;
