@@ -270,6 +270,10 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.SoundAlarm
         /// </summary>
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
+            if (!string.IsNullOrEmpty(this.AlarmAudioFormat.AudioFile?.FilePath))
+            {
+                this.AlarmAudioFormat.StopPlayer();
+            }
             this.AlarmAudioFormat.AudioFile = null;
 
             this._alarmAudioFormatViewModel.ResourceName = "";
@@ -301,7 +305,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.SoundAlarm
         /// </summary>
         public void Dispose()
         {
-            if (!string.IsNullOrEmpty(this.AlarmAudioFormat.AudioFile.FilePath))
+            if (!string.IsNullOrEmpty(this.AlarmAudioFormat.AudioFile?.FilePath))
             {
                 this.AlarmAudioFormat.StopPlayer();
             }
