@@ -26,7 +26,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.WindowAlarm
     {
         /// <summary>
         /// Held weakly so UpdateWindows can reach the open view without keeping a closed one alive.
-        /// Each constructor replaces it and Dispose clears it.
+        /// Each constructor replaces it and Dispose clears it while it still refers to that view.
         /// </summary>
         public static WeakReference<WindowAlarmView> CurrentInstance { get; set; }
 
@@ -150,7 +150,9 @@ namespace LantaDex.RTDB.Config.AlarmHandle.View.WindowAlarm
         public void Dispose()
         {
             if (this.ViewMode?.WindowAlarmViewModel != null) this.ViewMode.WindowAlarmViewModel.UpdateError -= this.WindowAlarmViewModel_UpdateError;
-            CurrentInstance = null;
+            WindowAlarmView current;
+            if (CurrentInstance != null && CurrentInstance.TryGetTarget(out current) && ReferenceEquals(current, this))
+                CurrentInstance = null;
         }
 
         /// <summary>
