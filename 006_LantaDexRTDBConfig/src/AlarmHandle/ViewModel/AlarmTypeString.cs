@@ -97,8 +97,8 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel
                 // here.
                 return _sendModeDictionary ?? (_sendModeDictionary = new Dictionary<SendMode, string>(){
                     {SendMode.Auto, "AutoPDU"},
-                    {SendMode.Chinese, "Default7BitPDU"},
-                    {SendMode.English, "UCS_2PDU"},
+                    {SendMode.Chinese, "UCS_2PDU"},
+                    {SendMode.English, "Default7BitPDU"},
                     });
             }
             set { _sendModeDictionary = value; }
