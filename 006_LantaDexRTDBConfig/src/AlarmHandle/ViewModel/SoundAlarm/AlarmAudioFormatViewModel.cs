@@ -191,6 +191,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
             _alarmSourceAudioFormat.IsLoopSpeech = _alarmAudioFormat.IsLoopSpeech;
             _alarmSourceAudioFormat.IsLoopSystemSound = _alarmAudioFormat.IsLoopSystemSound;
             _alarmSourceAudioFormat.SoundAlarmType = _alarmAudioFormat.SoundAlarmType;
+            _alarmSourceAudioFormat.SystemSound = _alarmAudioFormat.SystemSound;
 
             // Runs only after every field is copied back, so the handler saves the updated source.
             _alarmHandle.Save(false);
