@@ -500,7 +500,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
             // warning.
             int count = alarmVariable.AlarmVariablePath == alarmvar ? 1 : 0;
             AlarmTypeFlags alarmTypeFlags = alarmVariable.AlarmTypeFlags;
-            if (list.Count > 1 && alarmTypeFlags != 0)
+            if (list.Count > count && alarmTypeFlags != 0)
             {
                 // Each type set on the edited variable is checked against the other entries with
                 // the same path. The first clash shows one message and leaves the path unchanged.
