@@ -62,7 +62,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.WindowAlarm
         {
             HMIApplet hmiapplet = ProjectManager.CreateInstance().CurrentProject.ServerApplets["HMI"] as HMIApplet;
             // Refreshes the page list before it is read, so newly added pages appear.
-            hmiapplet.UpdateGraphicPages();
+            hmiapplet?.UpdateGraphicPages();
             return hmiapplet?.AllGraphicPages;
         }
 
