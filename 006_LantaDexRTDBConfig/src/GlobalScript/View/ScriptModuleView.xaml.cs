@@ -146,8 +146,9 @@ namespace LantaDex.RTDB.Config.GlobalScript.View
 
         private void ExcuteSave(object sender, ExecutedRoutedEventArgs e)
         {
-            // Moving focus to the grid takes it from an open cell TextBox. The default LostFocus
-            // trigger then pushes that text to its source before Save.
+            // Commits the open cell edit so typed text reaches the view model before Save, then
+            // moves focus to the grid.
+            ScriptFunctionDatagrid.CommitEdit();
             ScriptFunctionDatagrid.Focus();
             _scriptModuleViewModel.Save();
         }
