@@ -26,6 +26,7 @@ namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
         private string _oldName;
         private string _newName;
         private string[] _moduleNames;
+        private Dictionary<string, List<CrossRefInfo>> _refFuncDictionary = null;
 
         /// <summary>
         /// Built on the first GetRefObjDic call and reused for the life of this instance, so later
@@ -79,6 +80,7 @@ namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
             var map = CrossRefMap.Search();
             var list = map.GetTerminals();
             var dic = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
+            var funcDic = new Dictionary<string, List<CrossRefInfo>>(StringComparer.InvariantCultureIgnoreCase);
            
             var scriptList = new List<string>();
             var crossRefModelList = new List<CrossRefModel>();
@@ -140,10 +142,12 @@ namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
                    // keeps the function name.
                    var refInfo = new CrossRefInfo(new RefScriptInfo(item) { Value = split[0] }, crossRefModelList[i]);
                    Helper.AddKeyValue(dic, split[0], refInfo);
+                   Helper.AddKeyValue(funcDic, item.Name, refInfo);
 
                }
            }
 
+           _refFuncDictionary = funcDic;
            _refObjDictionary = dic;
            return dic;
         }
@@ -216,7 +220,8 @@ namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
             var moduleNameDic = GetModuleNames();
             if(moduleNameDic.Count == 0)
                 return null ; 
-            var list = GetRefObjDic();
+            GetRefObjDic();
+            var list = _refFuncDictionary;
             return GetModuleDic( list , moduleNameDic); 
         }
 
