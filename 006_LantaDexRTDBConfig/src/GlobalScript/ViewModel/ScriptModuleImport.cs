@@ -86,8 +86,9 @@ namespace LantaDex.RTDB.Config.GlobalScript.ViewModel
                         System.Windows.Forms.MessageBox.Show(Resource.ImportFailure + ":" + Environment.NewLine + sZipPathOnly, Resource.Warning);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(Resource.ImportFailure + ":" + Environment.NewLine + ex.Message, Resource.Warning);
                 }
                 finally
                 {
