@@ -46,10 +46,11 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View
                 {
                     var now = DateTime.Now;
                     var end = _histConditionsConfigViewModel.EndTime;
-                    // The end time's clock part is moved onto today's date, but StartTime is
-                    // compared as a full DateTime. For example, a start of 09:00 today against an
+                    var start = _histConditionsConfigViewModel.StartTime;
+                    // The clock parts of both start and end times are moved onto today's date
+                    // before comparing. For example, a start of 09:00 against an
                     // end of 08:00 is rejected.
-                    if (_histConditionsConfigViewModel.StartTime >= new DateTime(now.Year, now.Month, now.Day, end.Hour, end.Minute, end.Second))
+                    if (new DateTime(now.Year, now.Month, now.Day, start.Hour, start.Minute, start.Second) >= new DateTime(now.Year, now.Month, now.Day, end.Hour, end.Minute, end.Second))
                     {
                       MessageBox.Show(Resource.StartTime1.TrimEnd(':') + " >= " + Resource.EndTime1.TrimEnd(':'), Resource.Error, MessageBoxButton.OK, MessageBoxImage.Hand);
                         return;
