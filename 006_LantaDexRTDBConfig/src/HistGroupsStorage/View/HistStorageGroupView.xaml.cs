@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -132,9 +133,9 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View
 
         private void Combobox_OnLoaded(object sender, RoutedEventArgs e)
         {
-            // This reads the grid's selected item, not the row's own data, so it relies on the
-            // edited row being selected.
-            var histStorageItemViewModel = HistGroupsStorageDataGrid.SelectedItem as HistStorageItemViewModel;
+            // This reads the combo box's own row data, so it does not depend on the grid's
+            // selection.
+            var histStorageItemViewModel = sender is FrameworkElement ? ((FrameworkElement)sender).DataContext as HistStorageItemViewModel : null;
             if (histStorageItemViewModel != null && sender is ComboBox)
             {
                 (sender as ComboBox).SelectedIndex = new Func<int>(
@@ -358,10 +359,24 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View
 
         private void EndCallBack(IAsyncResult ar)
         {
+            Exception error = null;
+            try
+            {
+                ((Action)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
             // The callback runs on the pool thread, so closing is marshalled to the UI thread.
             // That thread is pumping the busy dialog's modal loop, so the close ends that
             // ShowDialog.
             Dispatcher.Invoke(new Action(CloseBusyIndicator));
+            if (error != null)
+            {
+                Logger.Trace(error.ToString());
+                Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, error.Message)));
+            }
         }
 
         private void OpenBusyIndicator(bool isBusy, string header, AnimationTypes animationType = AnimationTypes.BouncingBalls)
