@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -381,7 +382,22 @@ namespace LantaDex.RTDB.Config.HistoryVariable.View
 		{
 			// This is called on the worker thread. Invoke marshals the close to the UI thread and
 			// blocks the worker until it is done.
-			Dispatcher.Invoke(new Action(CloseBusyIndicator));
+			Exception error = null;
+			try
+			{
+				((Action)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+			}
+			catch (Exception ex)
+			{
+				error = ex;
+				Logger.Trace(ex.ToString());
+			}
+			Dispatcher.Invoke(new Action(() =>
+			{
+				CloseBusyIndicator();
+				if (error != null)
+					MessageBox.Show(Application.Current.MainWindow, error.Message);
+			}));
 		}
 
 		/// <summary>
