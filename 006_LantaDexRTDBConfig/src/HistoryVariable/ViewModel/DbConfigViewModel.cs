@@ -101,7 +101,7 @@ namespace LantaDex.RTDB.Config.HistoryVariable.ViewModel
 
             BufferLength = 20000;
 
-            IntervalTime = 10000;
+            IntervalTime = 10;
 
             Project currentProject = ProjectManager.CreateInstance().CurrentProject;
 
