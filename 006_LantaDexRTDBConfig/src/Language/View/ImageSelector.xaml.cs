@@ -194,14 +194,15 @@ namespace LantaDex.RTDB.Config.Language.View
 				
 				return;
 			}
-			_fileName = imagePath;
 			try
 			{
-				string suffix = System.IO.Path.GetExtension(_fileName).ToLower();
+				string suffix = System.IO.Path.GetExtension(imagePath).ToLower();
 				// GIFs skip the extension and size checks.
 				IsGifImage = suffix.ToLower() == ".gif";
 				if (IsGifImage)
 				{
+					_fileName = imagePath;
+					IsEdited = false;
 					ImageViewer.ImageLocation = _fileName;
 					_currentImageFormat = ImageFormat.Gif;
 				}
@@ -215,7 +216,7 @@ namespace LantaDex.RTDB.Config.Language.View
 							string.Format(Resource.NotSupportImageFormat, pathextension));
 						return;
 					}
-					var fileInfo = new System.IO.FileInfo(_fileName);
+					var fileInfo = new System.IO.FileInfo(imagePath);
 					var sizeConfig = ConfigurationManager.AppSettings["ImageSizeConfig"];
 					// Sizes are compared in whole KB, with the limit from the ImageSizeConfig app
 					// setting. For example, 1,536,000 bytes is 1500 KB, and 1023 bytes counts as
@@ -226,7 +227,9 @@ namespace LantaDex.RTDB.Config.Language.View
 						DIAViewMessageBoxHelper.ShowErrorMessageBox(Resource.SizeError);
 						return;
 					}
-					ImageViewer.Image = ImageHelper.ToImage(_fileName);
+					ImageViewer.Image = ImageHelper.ToImage(imagePath);
+					_fileName = imagePath;
+					IsEdited = false;
 				}
 			}
 			catch (Exception exception)
@@ -306,7 +309,13 @@ namespace LantaDex.RTDB.Config.Language.View
 						ImageViewer.Image.Width - _cropAreaRectangle.Rect.X
 						:
 						newWidth;
-				_cropAreaRectangle.Rect.Height = (int)(_cropAreaRectangle.Rect.Height / heightRatio);
+				var newHeight = (int)(_cropAreaRectangle.Rect.Height / heightRatio);
+				_cropAreaRectangle.Rect.Height =
+					_cropAreaRectangle.Rect.Y + newHeight > ImageViewer.Image.Height
+						?
+						ImageViewer.Image.Height - _cropAreaRectangle.Rect.Y
+						:
+						newHeight;
 
 				Bitmap bitmap = new Bitmap(this.ImageViewer.Image);
 				// The clone reads the rectangle, so SelectArea(true), which moves it off-screen,
