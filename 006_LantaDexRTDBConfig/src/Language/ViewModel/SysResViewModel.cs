@@ -253,8 +253,11 @@ namespace LantaDex.RTDB.Config.Language.ViewModel
                 foreach (var resourceItem in re)
                 {
                     if (RowNameIndex.ContainsKey(resourceItem.Name))
+                    {
                         ResourceDt.Rows[RowNameIndex[resourceItem.Name].RowIndex][culture] =
                             resourceItem.Value;
+                        resourceItem.Guid = RowNameIndex[resourceItem.Name].Guid;
+                    }
                 }
             }
             else
