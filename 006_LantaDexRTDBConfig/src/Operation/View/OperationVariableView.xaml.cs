@@ -8,6 +8,7 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -261,8 +262,20 @@ namespace LantaDex.RTDB.Config.Operation.View
         {
             // The callback runs on a worker thread, while the busy window belongs to the UI
             // thread, so closing it must go through the dispatcher.
+            Exception error = null;
+            try
+            {
+                ((Action)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+                Logger.Trace(ex.ToString());
+            }
             Dispatcher.Invoke(new Action(CloseBusyIndicator)
                               );
+            if (error != null)
+                Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, error.Message)));
         }
 
         #endregion
