@@ -399,7 +399,7 @@ namespace LantaDex.RTDB.Config.Operation.ViewModel
         {
             // Saves every cached group, including ones closed with pending changes, then persists
             // the whole applet once through this group's context.
-            foreach (var item in InstanceDictionary)
+            foreach (var item in InstanceDictionary.ToList())
             {
                 item.Value.Save(false);
             }
@@ -705,7 +705,7 @@ namespace LantaDex.RTDB.Config.Operation.ViewModel
         private CrossRefModel GetVariableCrossRefModel()
         {
             //如果有缓存，则直接返回
-            var rootName = OperationGroup.ParentGroup == null ? "Op" : OperationGroup.Name;
+            var rootName = OperationGroup.ParentGroup == null ? "Op" : OperationGroup.AbsolutePath;
             // The cached node covers only this group's own entries. Child groups are gathered live
             // below. IsEditing is passed in and reset right after, so each change is reported to
             // the cache only once.
@@ -783,14 +783,9 @@ namespace LantaDex.RTDB.Config.Operation.ViewModel
         /// </summary>
         public void UpdateVariableRefenceIndex()
         {
-            //操作组的名称，从root名词以后取名，以便再次搜索引用的时候直接取到
-
-            var rootName = OperationGroup.ParentGroup == null ? "Op" : OperationGroup.Name;
             // Rebuilds the cached index from the current entries after a save.
-            CrossRefCacheHelper.GetInstance().UpdateCrossIndex("Operation", rootName, () =>
-            {
-                return GetVariableCrossRefModel();
-            });
+            IsEditing = true;
+            GetVariableCrossRefModel();
             IsEditing = false;
         }
 

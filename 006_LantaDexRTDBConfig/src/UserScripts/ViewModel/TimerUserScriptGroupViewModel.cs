@@ -728,13 +728,13 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         }
 
         /// <summary>
-        /// This group's own scripts come from the "Script" cache under userScriptPath. Child groups
+        /// This group's own scripts come from the "Script" cache under its absolute path. Child groups
         /// are searched fresh each time.
         /// </summary>
         private CrossRefModel GetVariableCrossRefModel()
         {
             string userScriptPath = (_userScriptGroup.ParentGroup == null ? "TimeScript" : _userScriptGroup.Name);
-            var cache = CrossRefCacheHelper.GetInstance().GetCrossRefIndex("Script", userScriptPath,
+            var cache = CrossRefCacheHelper.GetInstance().GetCrossRefIndex("Script", _userScriptGroup.ParentGroup == null ? userScriptPath : "TimeScript." + _userScriptGroup.AbsolutePath,
                             () =>
                             {
                                 CrossRefModel timerUserScriptGroupCRM = new CrossRefModel(userScriptPath)
@@ -808,14 +808,8 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         /// </summary>
         public void UpdateVariableRefenceIndex()
         {
-            string userScriptPath = (_userScriptGroup.ParentGroup == null ? "TimeScript" : _userScriptGroup.Name);
-
-            CrossRefCacheHelper.GetInstance().UpdateCrossIndex("Script", userScriptPath, () =>
-            {
-                return GetVariableCrossRefModel();
-            });
-
-
+            IsEditing = true;
+            GetVariableCrossRefModel();
             IsEditing = false;
         }
     }
