@@ -174,11 +174,12 @@ namespace LantaDex.RTDB.Config.ProjectConfig.View
         {
             this._isWeb = isWeb;
 
-            var hmiApplet = this.GetHmiApplet();
-            if (hmiApplet == null)
+            var webHmiApplet = isWeb ? this.GetWebHmiApplet() : null;
+            var hmiApplet = isWeb ? null : this.GetHmiApplet();
+            if (hmiApplet == null && webHmiApplet == null)
                 return false;
 
-            var hmiUiTreeRoot = this.HmiUiInitial(hmiApplet);
+            var hmiUiTreeRoot = isWeb ? this.HmiUiInitial(webHmiApplet) : this.HmiUiInitial(hmiApplet);
             if (hmiUiTreeRoot == null || hmiUiTreeRoot.Children == null)
                 return false;
 
