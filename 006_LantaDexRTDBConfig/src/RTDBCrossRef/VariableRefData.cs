@@ -108,6 +108,10 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     {
                         continue;
                     }
+                    if (key.Length <= lastName.Length)
+                    {
+                        continue;
+                    }
                     // Drops the last segment and one separator character. For example, "A.B.P" (5
                     // chars) with last segment "P" gives Remove(3) = "A.B".
                     var newVariableName = key.Remove(key.Length - lastName.Length - 1);
@@ -182,6 +186,10 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                 {
                     var lastName = DIAView.Common.CrossReferenceModel.Common.PathHelper.LastStr(key);
                     if (!_keysDic.ContainsKey(lastName))
+                    {
+                        continue;
+                    }
+                    if (key.Length <= lastName.Length)
                     {
                         continue;
                     }
