@@ -414,14 +414,14 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
                 if (!recipe.ChildItemViewModels.ContainsKey(newElement.Name)) { recipe.ChildItemViewModels.Add(newElement.Name, newElement); }
 
                 // Each recipe item gets a value for the new element, taken from the item with the
-                // same name in the source element's parent. The value is looked up under the new
-                // name and is null if absent. Items with no match there get no entry.
+                // same name in the source element's parent. The value is looked up under the source
+                // element's name and is null if absent. Items with no match there get no entry.
                 foreach (var formula in recipe.RecipeItems)
                 {
                     if (recieTemp.Parent.ChildItemViewModels.ContainsKey(formula.Name) && recieTemp.Parent.ChildItemViewModels[formula.Name] is RecipeItemViewModel)
                     {
                         RecipeItemViewModel virdualFormula = recieTemp.Parent.ChildItemViewModels[formula.Name] as RecipeItemViewModel;
-                        object value = virdualFormula.RecipeValues.ContainsKey(newVariableName) ? virdualFormula.RecipeValues[newVariableName] : null;
+                        object value = virdualFormula.RecipeValues.ContainsKey(variableName) ? virdualFormula.RecipeValues[variableName] : null;
                         formula.RecipeValues.Add(recipeElement.Name, value);
                     }
                 }
