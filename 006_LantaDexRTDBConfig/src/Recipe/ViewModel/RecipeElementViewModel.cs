@@ -224,9 +224,9 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel {
         [XmlIgnore, TemplateMarkerAttributes]
         public string DisplayVariableType {
             get {
-                this.VariableType = string.IsNullOrEmpty(this.VariableType) ? typeof (AnalogVariable).Name : this.VariableType;
+                var type = string.IsNullOrEmpty(this.VariableType) ? typeof (AnalogVariable).Name : this.VariableType;
                 // Maps the internal type name to its UI label through VariableType.VariableTypes.
-                return LantaDex.RTDB.Config.Recipe.ViewModel.VariableType.VariableTypes[this.VariableType];
+                return LantaDex.RTDB.Config.Recipe.ViewModel.VariableType.VariableTypes[type];
             }
             set {
                 if (!string.IsNullOrEmpty(this.VariableType)) {
