@@ -463,6 +463,7 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
 			}
 			catch (Exception)
 			{
+				throw;
             
 			}
 			return recipeViewModel.RecipeItems.Count;
@@ -573,9 +574,12 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
 								}
 								else
 								{
-									rvm.ConvertToRecipe(dt, errorList);
-									RecipeView.UpdateViewData(rvm);
-									rvm.Save(false);
+									dispatcher.Invoke((Action)delegate
+									{
+										rvm.ConvertToRecipe(dt, errorList);
+										RecipeView.UpdateViewData(rvm);
+										rvm.Save(false);
+									});
 								}
 
 							}
@@ -637,6 +641,17 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
 						{
 							this.busyIndicator.CloseBusyIndicator();
 						}), DispatcherPriority.Send);
+						try
+						{
+							act.EndInvoke(p);
+						}
+						catch (Exception ex)
+						{
+							dispatcher.Invoke((Action)delegate
+							{
+								DIAViewMessageBoxHelper.ShowErrorMessageBox(ex.Message, Application.Current.MainWindow);
+							});
+						}
 					}, "ExcuteImportFromExcel");
 
 					this.busyIndicator.OpenBusyIndicator(true, Resource.ImportRecipe, AnimationTypes.StyleThree);
