@@ -142,7 +142,7 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.Service {
             this._mqttApplet.Configuration.ClientConfigs.Add(newMqttClientConfig);
 
             this._mqttApplet.OnSave();
-            this.ClientAdded?.Invoke(modelSource);
+            this.ClientAdded?.Invoke(newMqttClientConfig);
             return newMqttClientConfig;
         }
 
