@@ -184,7 +184,7 @@ namespace LantaDex.RTDB.Config.RtspVideo.ViewModel
         /// <summary>
         /// Inserts a row cloned from the last selected row, at that row's position, which pushes
         /// the row down. A single selection that is not a source row appends instead. With nothing
-        /// selected, the row is cloned from and inserted at index 0.
+        /// selected, the row is inserted at index 0, cloned from the row there if there is one.
         /// </summary>
         public RtspVideoSourceItemViewMode InsertRtspVideoSourceItem(IList selectedModels)
         {
@@ -198,7 +198,7 @@ namespace LantaDex.RTDB.Config.RtspVideo.ViewModel
             {
                 index = Children.IndexOf(selectedModels.OfType<RtspVideoSourceItemViewMode>().Last());
             }
-            RtspVideoSourceItem item = CreatNewRtspVideoSourceItem(index);
+            RtspVideoSourceItem item = CreatNewRtspVideoSourceItem(Children.Count == 0 ? -1 : index);
             RtspVideoSourceItemViewMode viewModel = new RtspVideoSourceItemViewMode(item, this);
 
             Children.Insert(index, viewModel);
