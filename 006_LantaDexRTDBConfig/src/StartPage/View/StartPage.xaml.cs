@@ -42,6 +42,11 @@ namespace LantaDex.RTDB.Config.StartPage.View
         /// </summary>
         private BusyWindows _busyIndicator;
 
+        /// <summary>
+        /// Holds the exception thrown by the last background work, or null when it ended normally.
+        /// </summary>
+        private Exception _asyncError;
+
         #endregion
 
         #region Commands
@@ -173,9 +178,10 @@ namespace LantaDex.RTDB.Config.StartPage.View
             // The setting is looked up by the new path, not the old one.
             ProjectSetting newProjectSetting = ScadaServer.GetProjectSetting(newProjectFullPath);
             //修改配置文件中的修改时间
-            newProjectSetting.ModificationTime = DateTime.Now;
+            if (newProjectSetting != null)
+                newProjectSetting.ModificationTime = DateTime.Now;
             //同时修改修改时间
-            record.ModifyTime = newProjectSetting.ModificationTime;
+            record.ModifyTime = newProjectSetting?.ModificationTime ?? DateTime.Now;
 
             ProjectRecordList.Save(ProjectRecordList.DeafalutSavePath);
         }
@@ -517,8 +523,14 @@ namespace LantaDex.RTDB.Config.StartPage.View
                 // EndCallBack closes the wait window when it ends. The callback uses
                 // Dispatcher.Invoke, which cannot run until the UI thread pumps messages inside
                 // ShowDialog below. By then _busyIndicator is already assigned.
-                action.BeginInvoke(EndCallBack, null);
+                _asyncError = null;
+                action.BeginInvoke(EndCallBack, action);
                 OpenBusyIndicator(true, Resource.BackUpProjecting, AnimationTypes.Windmill);
+                if (_asyncError != null)
+                {
+                    MessageBox.Show(_asyncError.Message, Resource.Tips);
+                    return;
+                }
                 // ShowDialog only returns after the callback has closed the wait window, so this
                 // question appears once the zip call has ended.
                 if (MessageBox.Show(Resource.BackupCompleteAndAskIfYouWantToOpentheFolder, Resource.Tips, MessageBoxButton.YesNoCancel) == MessageBoxResult.Yes)
@@ -534,6 +546,14 @@ namespace LantaDex.RTDB.Config.StartPage.View
         /// <param name="ar"></param>
         private void EndCallBack(IAsyncResult ar)
         {
+            try
+            {
+                ((Action)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                _asyncError = ex;
+            }
             // This runs on the worker thread that did the work. The window belongs to the UI
             // thread, so closing it must go through the Dispatcher.
             this.Dispatcher.Invoke(new Action(CloseBusyIndicator));
@@ -653,8 +673,14 @@ namespace LantaDex.RTDB.Config.StartPage.View
             }
 
             Action action = () => ProjectRecordList.RecoveryProject(sourcePath, directoryPath);
-            action.BeginInvoke(EndCallBack, null);
+            _asyncError = null;
+            action.BeginInvoke(EndCallBack, action);
             OpenBusyIndicator(true, Resource.RecoveryProjecting, AnimationTypes.Windmill);
+            if (_asyncError != null)
+            {
+                MessageBox.Show(Resource.RecoveryProjectFailedAndReasonIs + _asyncError.Message);
+                return;
+            }
             // The wait window's ShowDialog has returned at this point, so the recovery call has
             // ended before the last row is selected.
             if (MyDataGrid.Items.Count > 0)
