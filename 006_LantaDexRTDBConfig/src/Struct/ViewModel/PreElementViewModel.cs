@@ -267,7 +267,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
                     _decimalPlaces = value;
                     // A null InitValue converts to 0. Non-numeric text throws FormatException, and
                     // it is not caught here.
-                    double num = Convert.ToDouble(InitValue);
+                    double num = Convert.ToDouble(InitValue, CultureInfo.InvariantCulture);
                     // Stored with the invariant culture, matching how Init formats the analog
                     // initial value.
                     _initValue = Math.Round(num, DecimalPlaces.HasValue ? DecimalPlaces.Value : 0).ToString(CultureInfo.InvariantCulture);
@@ -342,6 +342,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
             }
 
             _isInitValueSaved = _element != null && _element.IsInitValueSaved;
+            _isVariablePersistent = _element != null && _element.IsVariablePersistent;
             _description = _element != null && _element.Description != null ? _element.Description : "";
 
             // Analog-only fields are cleared first, so digital and text members carry no limits,

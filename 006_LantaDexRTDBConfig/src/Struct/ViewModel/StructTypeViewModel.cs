@@ -610,7 +610,7 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
                 {
                     try
                     {
-                        var val = System.Convert.ToDouble(viewModel.InitValue);
+                        var val = System.Convert.ToDouble(viewModel.InitValue, System.Globalization.CultureInfo.InvariantCulture);
                         // The value is rounded to DecimalPlaces (0 when unset) before the range
                         // check. For example, "9.996" with 2 places becomes 10.00 and passes a
                         // minimum of 10. A DecimalPlaces value outside 0 to 15 makes Math.Round
