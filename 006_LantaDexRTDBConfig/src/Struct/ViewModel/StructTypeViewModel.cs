@@ -682,11 +682,11 @@ namespace LantaDex.RTDB.Config.Struct.ViewModel
         {
             try
             {
-                var dic = new Dictionary<string, int>();
+                var dic = new Dictionary<string, int>(System.StringComparer.InvariantCultureIgnoreCase);
                 for (var i = 0; i < Children.Count; i++)
                 {
                     var vm = Children[i];
-                    dic.Add(vm.Name, i);
+                    if (!dic.ContainsKey(vm.Name)) dic.Add(vm.Name, i);
                 }
 
                 foreach (var e in list)
