@@ -37,7 +37,6 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
             DataContext = userTypeGroupViewModel;
             UserTypeGroupViewModel = userTypeGroupViewModel;
             InitializeComponent();
-            UserTypeGroupViewModel.Children.UpdateError += Children_UpdateError;
         }
 
         private UserTypeGroupViewModel _userTypeGroupViewModel;
