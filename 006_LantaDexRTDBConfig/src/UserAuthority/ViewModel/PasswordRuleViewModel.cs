@@ -132,6 +132,7 @@ namespace LantaDex.RTDB.Config.UserAuthority.ViewModel
                 _isSettingPwdStrength = value;
                 _isChanged = true;
                 RaisePropertyChanged("IsSettingPwdStrength");
+                RaisePropertyChanged("SettingPasswordStrength");
             }
         }
 
