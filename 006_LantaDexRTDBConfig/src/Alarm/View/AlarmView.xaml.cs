@@ -661,7 +661,7 @@ namespace LantaDex.RTDB.Config.Alarm.View
                 if (!ReferenceEquals(_alarmGroupViewModel.AlarmViewModels[itemname], null))
                 {
                     AlarmVariableDataGrid.ScrollIntoView(_alarmGroupViewModel.AlarmViewModels[itemname]);
-                    AlarmVariableDataGrid.SelectedIndex = _alarmGroupViewModel.Children.IndexOf(_alarmGroupViewModel.AlarmViewModels[itemname]);
+                    AlarmVariableDataGrid.SelectedIndex = AlarmVariableDataGrid.Items.IndexOf(_alarmGroupViewModel.AlarmViewModels[itemname]);
                 }
             }
         }

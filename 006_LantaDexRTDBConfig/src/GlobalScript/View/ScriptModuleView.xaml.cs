@@ -342,7 +342,7 @@ namespace LantaDex.RTDB.Config.GlobalScript.View
         public void SelectDataGridToline(string itemname)
         {
             // Jumps to a function by name. Nothing happens if the name is absent or maps to null.
-            // The row is found by its position in Children.
+            // The row is found by its position in the grid's current view, so sorting is respected.
             if (_scriptModuleViewModel.ScriptFunctions == null)
                 return;
             if (_scriptModuleViewModel.ScriptFunctions.ContainsKey(itemname))
@@ -350,7 +350,7 @@ namespace LantaDex.RTDB.Config.GlobalScript.View
                 if (_scriptModuleViewModel.ScriptFunctions[itemname] != null)
                 {
                     ScriptFunctionDatagrid.ScrollIntoView(_scriptModuleViewModel.ScriptFunctions[itemname]);
-                    ScriptFunctionDatagrid.SelectedIndex = _scriptModuleViewModel.Children.IndexOf(_scriptModuleViewModel.ScriptFunctions[itemname]);
+                    ScriptFunctionDatagrid.SelectedIndex = ScriptFunctionDatagrid.Items.IndexOf(_scriptModuleViewModel.ScriptFunctions[itemname]);
                 }
             }
         }

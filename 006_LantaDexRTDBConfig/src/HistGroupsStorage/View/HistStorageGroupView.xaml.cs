@@ -407,7 +407,7 @@ namespace LantaDex.RTDB.Config.HistGroupsStorage.View
                 if (_histGroupStorageViewModel.ItemViewModels[itemname] != null)
                 {
                     HistGroupsStorageDataGrid.ScrollIntoView(_histGroupStorageViewModel.ItemViewModels[itemname]);
-                    HistGroupsStorageDataGrid.SelectedIndex = _histGroupStorageViewModel.Children.IndexOf(_histGroupStorageViewModel.ItemViewModels[itemname]);
+                    HistGroupsStorageDataGrid.SelectedIndex = HistGroupsStorageDataGrid.Items.IndexOf(_histGroupStorageViewModel.ItemViewModels[itemname]);
                 }
             }
         }

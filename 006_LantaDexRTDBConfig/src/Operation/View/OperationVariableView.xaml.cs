@@ -370,8 +370,8 @@ namespace LantaDex.RTDB.Config.Operation.View
                 if (_operationVariableGroupViewModel.OperationVariableViewModels[itemname] != null)
                 {
                     OperationVariableDataGrid.ScrollIntoView(_operationVariableGroupViewModel.OperationVariableViewModels[itemname]);
-                    // The index is taken from Children, the collection the grid is bound to.
-                    OperationVariableDataGrid.SelectedIndex = _operationVariableGroupViewModel.Children.IndexOf(_operationVariableGroupViewModel.OperationVariableViewModels[itemname]);
+                    // The index is taken from the grid's current view, so sorting is respected.
+                    OperationVariableDataGrid.SelectedIndex = OperationVariableDataGrid.Items.IndexOf(_operationVariableGroupViewModel.OperationVariableViewModels[itemname]);
                 }
             }
         }

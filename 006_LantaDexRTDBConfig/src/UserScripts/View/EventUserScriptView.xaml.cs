@@ -428,9 +428,9 @@ namespace LantaDex.RTDB.Config.UserScripts.View
                 if (_eventUserScriptGroupViewModel.EventUserScriptViewModels[itemname] != null)
                 {
                     // The row is scrolled into view before selection so its container exists. The
-                    // index comes from the order of Children.
+                    // index comes from the grid's current view, so sorting is respected.
                     EventScriptDatagrid.ScrollIntoView(_eventUserScriptGroupViewModel.EventUserScriptViewModels[itemname]);
-                    EventScriptDatagrid.SelectedIndex = _eventUserScriptGroupViewModel.Children.IndexOf(_eventUserScriptGroupViewModel.EventUserScriptViewModels[itemname]);
+                    EventScriptDatagrid.SelectedIndex = EventScriptDatagrid.Items.IndexOf(_eventUserScriptGroupViewModel.EventUserScriptViewModels[itemname]);
                 }
             }
         }

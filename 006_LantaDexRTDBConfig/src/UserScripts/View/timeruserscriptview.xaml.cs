@@ -307,16 +307,16 @@ namespace LantaDex.RTDB.Config.UserScripts.View
         {
             if (_timerUserScriptGroupViewModel.TimerUserScriptViewModels == null)
                 return;
-            // Lookup is by name in TimerUserScriptViewModels, but the row index comes from
-            // Children. If the item is missing from Children, IndexOf gives -1 and the selection
-            // is cleared.
+            // Lookup is by name in TimerUserScriptViewModels; the row index comes from the grid's
+            // current view, so sorting is respected. If the item is missing from the grid, IndexOf
+            // gives -1 and the selection is cleared.
             if (_timerUserScriptGroupViewModel.TimerUserScriptViewModels.ContainsKey(itemname))
             {
                 if (_timerUserScriptGroupViewModel.TimerUserScriptViewModels[itemname] != null)
                 {
                     // Scroll first so the row is realized before it is selected.
                     TimerScriptDatagrid.ScrollIntoView(_timerUserScriptGroupViewModel.TimerUserScriptViewModels[itemname]);
-                    TimerScriptDatagrid.SelectedIndex = _timerUserScriptGroupViewModel.Children.IndexOf(_timerUserScriptGroupViewModel.TimerUserScriptViewModels[itemname]);
+                    TimerScriptDatagrid.SelectedIndex = TimerScriptDatagrid.Items.IndexOf(_timerUserScriptGroupViewModel.TimerUserScriptViewModels[itemname]);
                 }
             }
         }

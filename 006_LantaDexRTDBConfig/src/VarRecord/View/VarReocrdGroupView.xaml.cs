@@ -457,14 +457,14 @@ namespace LantaDex.RTDB.Config.VarRecord.View
         public void SelectDataGridToline(string itemname)
         {
             // Nothing is selected when the name is unknown or maps to null. The row is scrolled
-            // into view before its index in Children is selected.
+            // into view before its index in the grid's current view is selected.
             if (_varRecordGroupViewModel.VarRecordViewModels==null) return;
             if (_varRecordGroupViewModel.VarRecordViewModels.ContainsKey(itemname))
             {
                 if (_varRecordGroupViewModel.VarRecordViewModels[itemname] != null)
                 {
                     vrDatagrid.ScrollIntoView(_varRecordGroupViewModel.VarRecordViewModels[itemname]);
-                    vrDatagrid.SelectedIndex = _varRecordGroupViewModel.Children.IndexOf(
+                    vrDatagrid.SelectedIndex = vrDatagrid.Items.IndexOf(
                         _varRecordGroupViewModel.VarRecordViewModels[itemname]);
                 }
             }
