@@ -70,13 +70,13 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
                 {
                     // Re-keys the renamed group itself and every cached group whose path starts
                     // with the old path, so descendants follow a parent rename.
-                    if (System.Text.RegularExpressions.Regex.IsMatch(key, "^" + oldPath + ".") || key == oldPath)
+                    if (key.StartsWith(oldPath + ".", StringComparison.Ordinal) || key == oldPath)
                     {
                         var so = InstanceDictionary[key];
                         // Remove comes before Add. Add throws if another instance is already
                         // cached under the new path.
                         InstanceDictionary.Remove(key);
-                        InstanceDictionary.Add(System.Text.RegularExpressions.Regex.Replace(key, "^" + oldPath, currentObj.AbsolutePath), so);
+                        InstanceDictionary.Add(currentObj.AbsolutePath + key.Substring(oldPath.Length), so);
                     }
                 }
             }
@@ -670,9 +670,10 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         private DIAView.Common.CrossReferenceModel.Model.CrossRefModel GetVariableCrossRefModel()
         {
             string eventScriptPath = _userScriptGroup.ParentGroup == null ? "EventScript" : _userScriptGroup.Name;
+            string cacheKey = _userScriptGroup.ParentGroup == null ? "EventScript" : "EventScript." + _userScriptGroup.AbsolutePath;
             var cacheModel =
                 DIAView.Common.CrossReferenceModel.CrossRefCacheHelper.GetInstance().GetCrossRefIndex("Script",
-                    eventScriptPath,
+                    cacheKey,
                     () =>
                     {
                         DIAView.Common.CrossReferenceModel.Model.CrossRefModel res =
@@ -728,7 +729,7 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
             {
                 foreach (var childModel in cacheModel.Children)
                 {
-                    if (childModel != null)
+                    if (childModel != null && childModel.ModelInfo.TypeInfo.DisplayType != "EventUserScript")
                         cacheModelTemp.Children.Add(childModel);
                 }
             }
@@ -749,7 +750,7 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
 
         public void UpdateVariableRefenceIndex()
         {
-            string eventScriptPath = _userScriptGroup.ParentGroup == null ? "EventScript" : _userScriptGroup.Name;
+            string eventScriptPath = _userScriptGroup.ParentGroup == null ? "EventScript" : "EventScript." + _userScriptGroup.AbsolutePath;
             DIAView.Common.CrossReferenceModel.CrossRefCacheHelper.GetInstance().UpdateCrossIndex("Script",
                     eventScriptPath,
                     () => this.GetVariableCrossRefModel()

@@ -728,13 +728,14 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         }
 
         /// <summary>
-        /// This group's own scripts come from the "Script" cache under its absolute path. Child groups
+        /// This group's own scripts come from the "Script" cache under cacheKey. Child groups
         /// are searched fresh each time.
         /// </summary>
         private CrossRefModel GetVariableCrossRefModel()
         {
             string userScriptPath = (_userScriptGroup.ParentGroup == null ? "TimeScript" : _userScriptGroup.Name);
-            var cache = CrossRefCacheHelper.GetInstance().GetCrossRefIndex("Script", _userScriptGroup.ParentGroup == null ? userScriptPath : "TimeScript." + _userScriptGroup.AbsolutePath,
+            string cacheKey = _userScriptGroup.ParentGroup == null ? "TimeScript" : "TimeScript." + _userScriptGroup.AbsolutePath;
+            var cache = CrossRefCacheHelper.GetInstance().GetCrossRefIndex("Script", cacheKey,
                             () =>
                             {
                                 CrossRefModel timerUserScriptGroupCRM = new CrossRefModel(userScriptPath)
@@ -784,7 +785,7 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
             {
                 foreach (var ci in cache.Children)
                 {
-                    if (ci != null)
+                    if (ci != null && ci.ModelInfo.TypeInfo.DisplayType != "TimerUserScript")
                     {
                         tempCrossRefModel.Children.Add(ci);
                     }
@@ -808,8 +809,14 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         /// </summary>
         public void UpdateVariableRefenceIndex()
         {
-            IsEditing = true;
-            GetVariableCrossRefModel();
+            string userScriptPath = (_userScriptGroup.ParentGroup == null ? "TimeScript" : "TimeScript." + _userScriptGroup.AbsolutePath);
+
+            CrossRefCacheHelper.GetInstance().UpdateCrossIndex("Script", userScriptPath, () =>
+            {
+                return GetVariableCrossRefModel();
+            });
+
+
             IsEditing = false;
         }
     }
