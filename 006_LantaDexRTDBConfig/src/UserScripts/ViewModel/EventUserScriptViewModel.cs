@@ -221,7 +221,7 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
         }
 
         /// <summary>
-        /// Finds the first line that mentions the handler suffix but is not already the expected
+        /// Finds the first uncommented line that mentions the handler suffix but is not already the expected
         /// header. Every occurrence of that exact line text is replaced with "Sub
         /// &lt;Name&gt;_DataChangedOrTimeout()".
         /// </summary>
@@ -230,7 +230,7 @@ namespace LantaDex.RTDB.Config.UserScripts.ViewModel
             var scriptCotent = value.Split(new char[] { '\n' });
             var subName = string.Format("Sub {0}_DataChangedOrTimeout()",Name);
             var sub = "";
-            foreach (var sentense in scriptCotent.Where(sentense => sentense.ToLower().Contains("_datachangedortimeout")).Where(sentense => string.Compare(sentense.Trim(), subName, StringComparison.InvariantCultureIgnoreCase)!=0 ))
+            foreach (var sentense in scriptCotent.Where(sentense => !sentense.TrimStart().StartsWith("'") && !sentense.TrimStart().StartsWith("Rem ", StringComparison.InvariantCultureIgnoreCase)).Where(sentense => sentense.ToLower().Contains("_datachangedortimeout")).Where(sentense => string.Compare(sentense.Trim(), subName, StringComparison.InvariantCultureIgnoreCase)!=0 ))
             {
                 sub = sentense;
                 break;
