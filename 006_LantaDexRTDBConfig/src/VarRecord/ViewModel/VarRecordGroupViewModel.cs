@@ -42,6 +42,10 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
             }
             set
             {
+                if (value)
+                {
+                    this.IsEditing = true;
+                }
                 if (_isChanged != value)
                 {
                     _isChanged = value;
