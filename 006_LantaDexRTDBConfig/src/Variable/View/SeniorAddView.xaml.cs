@@ -384,6 +384,12 @@ namespace LantaDex.RTDB.Config.Variable.View
         _seniorAddViewModel.CurrentAlarmInfoViewModel = _seniorAddViewModel.AlarmInfoViewModels[e.AddedItems[0].ToString()];
         SetAlarmBinding();
         AlarmInit();
+        if (_seniorAddViewModel.VariableViewModel.VariableType == "DigitalVariable")
+        {
+          KaiRadioButton.IsChecked = Convert.ToBoolean(_seniorAddViewModel.CurrentAlarmInfoViewModel.AlarmViewModel.AlarmFlag & Convert.ToInt32(AlarmTypeFlags.OffToOn));
+          GuanRadioButton.IsChecked = Convert.ToBoolean(_seniorAddViewModel.CurrentAlarmInfoViewModel.AlarmViewModel.AlarmFlag & Convert.ToInt32(AlarmTypeFlags.OnToOff));
+          BianWeiRadioButton.IsChecked = Convert.ToBoolean(_seniorAddViewModel.CurrentAlarmInfoViewModel.AlarmViewModel.AlarmFlag & Convert.ToInt32(AlarmTypeFlags.Change));
+        }
       }
 
     }
@@ -1133,8 +1139,8 @@ namespace LantaDex.RTDB.Config.Variable.View
     #endregion
     #region 文本框重新检查
     /// <summary>
-    /// Shared by the variable and history dead-band boxes. Text is parsed with the current culture
-    /// and rewritten invariantly; for example, under en-US "1,000" becomes "1000". When parsing
+    /// Shared by the variable and history dead-band boxes. Text is parsed and rewritten with the
+    /// current culture; for example, under en-US "1,000" becomes "1000". When parsing
     /// fails, both boxes restore VariableViewModel.DeadBand.
     /// </summary>
     private void UIElement_OnLostFocus(object sender, RoutedEventArgs e)
@@ -1146,7 +1152,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         if ((str != null) &&
              Double.TryParse(str, out result))
         {
-          (sender as TextBox).Text = result.ToString(CultureInfo.InvariantCulture);
+          (sender as TextBox).Text = result.ToString(CultureInfo.CurrentCulture);
         }
         else
         {
@@ -1164,7 +1170,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         if ((str != null) &&
              Double.TryParse(str, out result))
         {
-          (sender as TextBox).Text = result.ToString(CultureInfo.InvariantCulture);
+          (sender as TextBox).Text = result.ToString(CultureInfo.CurrentCulture);
         }
         else
         {
@@ -1182,7 +1188,7 @@ namespace LantaDex.RTDB.Config.Variable.View
         if ((str != null) &&
              Double.TryParse(str, out result))
         {
-          (sender as TextBox).Text = result.ToString(CultureInfo.InvariantCulture);
+          (sender as TextBox).Text = result.ToString(CultureInfo.CurrentCulture);
         }
         else
         {
@@ -1236,7 +1242,10 @@ namespace LantaDex.RTDB.Config.Variable.View
         OkButton.Focus();
       }
       else
+      {
+        _confirmed = true;
         ConfirmSetting();
+      }
     }
     private void CanExcuteSetOkButtonFoucs(object sender, CanExecuteRoutedEventArgs e)
     {
@@ -1248,7 +1257,7 @@ namespace LantaDex.RTDB.Config.Variable.View
     }
 
     /// <summary>
-    /// Any close that did not pass through OkButton_OnClick also calls Cancel.
+    /// Any close that was not confirmed also calls Cancel.
     /// </summary>
     private void SeniorAddView_OnClosed(object sender, EventArgs e)
     {
