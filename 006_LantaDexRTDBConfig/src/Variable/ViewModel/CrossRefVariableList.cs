@@ -601,8 +601,8 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                     if (item.IconPath == IconResource.ImagePathDictionary["Variable"] || item.IconPath == IconResource.ImagePathDictionary["StructVariable"])
                     {
                         //对于root level变量
-                        var key = item.ParentObjPath + "." + item.Content;
-                        map[key] = newGroupFullName + "." + item.Content;
+                        var key = item.Terminal ? item.ParentObjPath + "." + item.Content : item.Content;
+                        map[key] = newGroupFullName + key.Substring(oldGroupFullName.Length);
                     }
                     else //对于根变量组的字目录变量组
                     {
