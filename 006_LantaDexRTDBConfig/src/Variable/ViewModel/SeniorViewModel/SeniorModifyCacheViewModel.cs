@@ -96,7 +96,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel.SeniorViewModel
         /// </summary>
         public void CancelAlarmModify()
         {
-            foreach (var item in AlarmViewModelsCache)
+            foreach (var item in AlarmViewModelsCache.Reverse())
             {
                 // Guards the dictionary Add, which would throw if the name were already present.
                 if (!item.Key.AlarmGroupViewModel.AlarmViewModels.ContainsKey(item.Key.Name))
