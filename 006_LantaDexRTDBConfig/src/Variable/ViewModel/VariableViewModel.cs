@@ -136,12 +136,12 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
             }
             set
             {
-                // Choosing the type the wrapped variable already has does nothing. Otherwise a
-                // fresh variable of the new type replaces it, carrying over description, both
-                // flags and extended domain. Init then reloads the start value, limits, unit and
-                // precision from the new variable. IsInitValueSaved and IsVariablePersistent must
-                // be non-null here, or the casts throw.
-                if (_variable == null || _variable.GetType().Name == value)
+                // Choosing the type the wrapped variable already has does nothing unless a struct
+                // type is chosen. Otherwise a fresh variable of the new type replaces it, carrying
+                // over description, both flags and extended domain. Init then reloads the start
+                // value, limits, unit and precision from the new variable. IsInitValueSaved and
+                // IsVariablePersistent must be non-null here, or the casts throw.
+                if (_variable == null || (!IsStruct && _variable.GetType().Name == value))
                     return;
                 string name = _variable == null ? _variable.Name : Name;
                 IsStruct = false;
@@ -404,7 +404,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                         value = 0;
                     }
                     _decimalPlaces = value;
-                    double val = Convert.ToDouble(InitValue);
+                    double val = Convert.ToDouble(InitValue, CultureInfo.InvariantCulture);
                     _initValue = System.Math.Round(val, DecimalPlaces.HasValue?DecimalPlaces.Value:0).ToString(CultureInfo.InvariantCulture);
                 }
             }
@@ -535,7 +535,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
             {
                 if (DecimalPlaces != null) (variable as AnalogVariable).DecimalPlaces = (int)DecimalPlaces;
                 double d;
-                if (Double.TryParse(InitValue, out d))
+                if (Double.TryParse(InitValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
                 {
                     (variable as AnalogVariable).InitValue = d;
                 }
@@ -582,6 +582,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                 return;
             variable.Name = Name;
             variable.IsInitValueSaved = (bool)IsInitValueSaved;
+            variable.IsVariablePersistent = (bool)IsVariablePersistent;
             variable.Description = Description;
             variable.ExtendedDomain = ExtendedDomain;
             if (variable is DigitalVariable)
@@ -596,7 +597,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
             {
                 if (DecimalPlaces != null) (variable as AnalogVariable).DecimalPlaces = (int)DecimalPlaces;
                 double d;
-                if (Double.TryParse(InitValue, out d))
+                if (Double.TryParse(InitValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
                 {
                     (variable as AnalogVariable).InitValue = d;
                 }
@@ -732,7 +733,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                 if (string.Equals(VariableType, "AnalogVariable"))
                 {
                     double analogValue;
-                    return double.TryParse(InitValue, out analogValue) ? analogValue : 0.0;
+                    return double.TryParse(InitValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out analogValue) ? analogValue : 0.0;
                 }
                 else if (string.Equals(VariableType, "DigitalVariable"))
                 {
