@@ -72,8 +72,8 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
             {
                 if (string.IsNullOrEmpty(split)) continue;
                 var keyValue = split.Split('=');
-                // Parts without exactly one '=' or without a key are skipped. A repeated key makes
-                // Add throw.
+                // Parts without exactly one '=' or without a key are skipped. A repeated key replaces
+                // the earlier one.
                 if (keyValue.Length != 2 || string.IsNullOrEmpty(keyValue[0]))
                     continue;
                 var values = keyValue[1].Split('|');
@@ -88,7 +88,7 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
                 {
                     valueStrings.AddRange(values.Where(value => !string.IsNullOrEmpty(value)));
                 }
-                _conditionDictionarys.Add(keyValue[0].Trim(), valueStrings);
+                _conditionDictionarys[keyValue[0].Trim()] = valueStrings;
             }
             MyDataGrid.Items.Filter = FilerRecords;
             MyDataGrid.Items.Refresh();
