@@ -243,11 +243,15 @@ namespace DVStudio
                 System.IO.File.AppendAllText(path, e1.Message + Environment.NewLine + e1.StackTrace + Environment.NewLine);
             }
             // Open work is saved even when notifying failed.
-            MainViewModel vm = App.Current.MainWindow.DataContext as MainViewModel;
-            if (vm != null)
+            Dispatcher.Invoke(new Action(() =>
             {
-                vm.SaveAll();
-            }
+                Window mainWindow = App.Current.MainWindow;
+                MainViewModel vm = mainWindow == null ? null : mainWindow.DataContext as MainViewModel;
+                if (vm != null)
+                {
+                    vm.SaveAll();
+                }
+            }));
         }
 
         /// <summary>
