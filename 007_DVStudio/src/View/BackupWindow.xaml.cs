@@ -183,6 +183,11 @@ namespace DVStudio.View
         {
             try
             {
+                // Yes means the backup ran; the caller reads ErrorMseeage to tell whether it failed.
+                if (e.Error != null)
+                {
+                    _errorMessage = e.Error.Message;
+                }
                 WindowResult = MessageBoxResult.Yes;
                 Close();
             }
@@ -202,8 +207,8 @@ namespace DVStudio.View
         /// <param name="savePath">新文件夹</param>
         private void CopyOldLabFilesToNewLab(string sourcePath, string savePath)
         {
-            // Recursive. An exception ends the copy of this folder only, and the caller goes on
-            // with the next sibling. Each message overwrites the previous one in _errorMessage.
+            // Recursive. An exception is stored in _errorMessage and rethrown, which ends the
+            // whole copy and DoWork.
             try
             {
                 if (!Directory.Exists(savePath))
@@ -256,6 +261,7 @@ namespace DVStudio.View
             catch (Exception ex)
             {
                 _errorMessage = ex.Message;
+                throw;
             }
         }
         /// <summary>
