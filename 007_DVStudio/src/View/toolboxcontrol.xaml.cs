@@ -120,7 +120,7 @@ namespace DVStudio.View
 			if (groupbar != null)
 			{
 				// Reports the name of the newly selected item, which is cast to FrameworkElement.
-				if (GroupItemClicked != null) GroupItemClicked(((FrameworkElement)groupbar.SelectedItem).Name);
+				if (GroupItemClicked != null && groupbar.SelectedItem != null) GroupItemClicked(((FrameworkElement)groupbar.SelectedItem).Name);
 			}
 		}
 
