@@ -255,6 +255,12 @@ namespace DVStudio.ViewModel
             {
                 return null;
             }
+            var nameMessage = ReNameHelper.InValidMessage(dataObj.WindowName);
+            if (!string.IsNullOrEmpty(nameMessage))
+            {
+                DIAViewMessageBoxHelper.ShowErrorMessageBox(nameMessage);
+                return null;
+            }
             // Names are compared case-insensitively against every child caption, folders included,
             // so an imported "Pump" next to a folder "pump" gets a new name.
             var newName = NameValidationHelper.GenerateUniqueName(dataObj.WindowName,
