@@ -384,7 +384,10 @@ namespace DVStudio.ViewModel
 
 		private void ConfigFaceplate()
 		{
-			this.EnsureLoadFaceplate();
+			if (!this.EnsureLoadFaceplate())
+			{
+				return;
+			}
 			ConfigFaceplateView configFaceplateView = new ConfigFaceplateView(new ConfigFaceplateViewModel(new ConfigExtendPropertyViewModel(this._hmiDesignControl.Faceplate), new ConfigCustomAnimationViewModel(this._hmiDesignControl.Faceplate), new ConfigCustomEventViewModel(this._hmiDesignControl.Faceplate), new ConfigCustomVarViewModel(this._hmiDesignControl.Faceplate)));
 			// The handler is detached once the modal dialog returns.
 			configFaceplateView.SelectFaceplateElement += new EventHandler(this.View_SelectFaceplateElement);
@@ -478,7 +481,10 @@ namespace DVStudio.ViewModel
 
 		private void OpenPropertyWindow()
 		{
-			this.EnsureLoadFaceplate();
+			if (!this.EnsureLoadFaceplate())
+			{
+				return;
+			}
 			HMIPropertyViewModel viewModel = new HMIPropertyViewModel(this._hmiDesignControl.Faceplate.Property);
 			HMIPropertyView hMIPropertyView = new HMIPropertyView(viewModel);
 			hMIPropertyView.Owner = Application.Current.MainWindow;
