@@ -482,6 +482,7 @@ namespace DVStudio.ViewModel
                 var webHmiCount = 0;
                 var webHmiName = String.Empty;
                 var webHmiPath = String.Empty;
+                if (webHmiApplet != null)
                 foreach (var page in webHmiApplet.WebHmiAppletConfiguration.WebHMIAppletConfigurationElement.GraphicPages.ToList())
                 {
                     if (page.Path.EndsWith(".json"))
