@@ -105,6 +105,18 @@ namespace LantaDex.Tests.HMIClientService
         }
 
         [Fact]
+        public void AlarmSnapshot_AddedForTheSubscriber_IsPolledAsAdd()
+        {
+            var task = new AlarmProcessTask(null) { SubscribleId = 8 };
+
+            task.AddItems(new AlarmItem { AlarmId = 4, AlarmSource = "Var.Tank1.Level" });
+
+            var tables = task.FindItems(8u);
+            Assert.Equal(new[] { "Add" }, tables.Select(t => t.EventName).ToArray());
+            Assert.Equal("Var.Tank1.Level", tables[0].Data.Rows[0]["AlarmSource"]);
+        }
+
+        [Fact]
         public void RecipeChanges_ReachTheSubscriptionsOfTheRecipeNamedInThePath()
         {
             var applet = new RecipeApplet(new VariableApplet());

@@ -33,6 +33,16 @@ namespace LantaDex.Tests.HMIClientService
             Assert.Equal(System.DBNull.Value, table.Rows[1]["Level"]);
         }
 
+        [Fact]
+        public void ModelConvertDataTable_TakesANullableAndANullProperty()
+        {
+            var table = ClientHelper.ModelConvertDataTable(new Row { Level = 2 });
+
+            Assert.Equal(typeof(int), table.Columns["Level"].DataType);
+            Assert.Equal(2, table.Rows[0]["Level"]);
+            Assert.Equal(System.DBNull.Value, table.Rows[0]["Name"]);
+        }
+
         public class Row
         {
             public string Name { get; set; }
