@@ -39,5 +39,14 @@ namespace LantaDex.Tests.WebDesigner
             Assert.Equal("/Image/a.png", image.ImageSource);
             Assert.IsType<DIALinearGradientBrush>(Read("{\"Type\":\"LinearGradientBrush\",\"X1\":\"0\",\"Y1\":\"0\",\"X2\":\"1\",\"Y2\":\"1\",\"GradientStops\":[]}"));
         }
+
+        [Fact]
+        public void AnImagePathWithAnApostrophe_IsReadWhole()
+        {
+            var image = Assert.IsType<DIAImageBrush>(Read("{\"Type\":\"ImageBrush\",\"ImageSource\":\"/Image/Operator's desk.png\",\"DisplayMode\":\"Stretch\"}"));
+
+            Assert.Equal("/Image/Operator's desk.png", image.ImageSource);
+            Assert.Equal("Stretch", image.DisplayMode);
+        }
     }
 }

@@ -40,5 +40,24 @@ namespace LantaDex.Tests.ReportRuntime
             Assert.Equal(new object[] { Start.AddHours(1), second }, buckets.Rows[1].ItemArray);
             Assert.Equal(DBNull.Value, buckets.Rows[2][1]);
         }
+
+        [Theory]
+        [InlineData(ValueTypeEnum.Basic)]
+        [InlineData(ValueTypeEnum.Min)]
+        [InlineData(ValueTypeEnum.Max)]
+        public void AMissingSample_GivesAnEmptyCell_AndTheOtherBucketsKeepTheirValues(ValueTypeEnum valueType)
+        {
+            var table = new DataTable();
+            table.Columns.Add("TriggerTime", typeof(DateTime));
+            table.Columns.Add("Level", typeof(double));
+            table.Rows.Add(Start.AddMinutes(10), DBNull.Value);
+            table.Rows.Add(Start.AddMinutes(70), 30.0);
+            var item = new ReportItem { ReportType = ReportTypeEnum.Day, ValueType = valueType, StartTime = Start, TimeCount = 2 };
+
+            var buckets = new ReportWizardDataQuery(null, null, null).FilterByFetchType(table, item);
+
+            Assert.Equal(DBNull.Value, buckets.Rows[0][1]);
+            Assert.Equal(30.0, buckets.Rows[1][1]);
+        }
     }
 }
