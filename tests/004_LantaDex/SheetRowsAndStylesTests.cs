@@ -40,6 +40,27 @@ namespace LantaDex.Tests.ReportComponent
         }
 
         [Fact]
+        public void DeletingTheLastRowsAndColumnsRemovesThem()
+        {
+            ISheet sheet = SheetWithRows(4);
+            for (int i = 0; i < 4; i++)
+            {
+                for (int c = 1; c < 4; c++)
+                {
+                    sheet.GetRow(i).CreateCell(c).SetCellValue("c" + c);
+                }
+            }
+
+            InsertDeleteCellsHelper.DeleteRows(sheet, 2, 2);
+            InsertDeleteCellsHelper.DeleteColumns(sheet, 2, 2);
+
+            Assert.Equal(1, sheet.LastRowNum);
+            Assert.Equal("r1", sheet.GetRow(1).GetCell(0).StringCellValue);
+            Assert.Equal(2, sheet.GetRow(0).LastCellNum);
+            Assert.Equal("c1", sheet.GetRow(0).GetCell(1).StringCellValue);
+        }
+
+        [Fact]
         public void EqualStyleRequestsShareOneWorkbookStyle()
         {
             IWorkbook book = new HSSFWorkbook();

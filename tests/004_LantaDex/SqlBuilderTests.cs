@@ -69,5 +69,17 @@ namespace LantaDex.Tests.ReportComponent
             Assert.Equal("Select top 1 MAX(Val) As \"Top\" From T Where Tag = 'O''Neil'",
                 Flat(new SqlServerSqlBuilder(vm).Build(true, true)));
         }
+
+        [Fact]
+        public void AFilterWithoutAColumnIsLeftOutOfTheQuery()
+        {
+            var vm = Query();
+            // A saved filter whose column the table no longer has loads without one.
+            var stale = new SqlConfigFilterViewModel(vm) { SqlOperator = "=", Value = "1" };
+            stale.SelectedColumn = null;
+            vm.Filters.Insert(0, stale);
+
+            Assert.Equal("Select MAX(Val) As \"Top\" From T Where Tag = 'O''Neil'", Flat(vm.BuildSql()));
+        }
     }
 }
