@@ -5,6 +5,8 @@ using System.Text;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.Helpers;
+using LantaDex.RTDB.Config.Alarm.ViewModel;
+using SCADA.RTDB.Model.Alarm;
 using LantaDex.RTDB.Config.Struct.ViewModel;
 using SCADA.RTDB.Model.StructVariable;
 using SCADA.RTDB.Model.Variable;
@@ -100,6 +102,30 @@ namespace LantaDex.Tests.RtdbConfig
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AFixedValueTextWithBracesGoesIntoItsExcelCell()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "p006-" + System.Guid.NewGuid().ToString("N"));
+            var manager = SCADA.RTDB.Framework.ProjectManager.CreateInstance();
+            manager.LoadProject(Path.Combine(root, "Alarms", "Alarms.project"), true);
+            try
+            {
+                var alarm = new AnalogAlarm("Valve");
+                alarm.ConditionAlarmChildren.Add(new AnalogConditionAlarm { IsEnable = true, SettingValue = 3, SettingValueContent = "Valve {open}", Description = "d" });
+
+                // The FixValueAlarm cell the alarm export writes.
+                var cell = new AlarmViewModel(alarm, null).ConvertSetValueChildren;
+
+                Assert.Contains("Valve {open}", cell);
+                Assert.EndsWith("]}", cell);
+            }
+            finally
+            {
+                manager.ExitProject(true);
+                Directory.Delete(root, true);
             }
         }
 

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
 using DIAView.Common.Helpers;
+using LantaDex.RTDB.Config.Alarm.ViewModel;
+using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.Recipe;
 using SCADA.RTDB.Model.UserScript;
 using SCADA.RTDB.Model.Variable;
@@ -94,6 +96,20 @@ namespace LantaDex.Tests.RtdbConfig
             Assert.Equal(script, new Encrypt().DecryptString(cipher, UserScript.EncryptKey, UserScript.EncryptCIV));
             // Plain text is no cipher text: the screens tell the two apart by this refusal.
             Assert.ThrowsAny<System.Exception>(() => new Encrypt().DecryptString(script, UserScript.EncryptKey, UserScript.EncryptCIV));
+        }
+
+        [Fact]
+        public void TwoAlarmsWithTheSameFixedValueBothKeepItOnSave()
+        {
+            var first = new AnalogConditionAlarm { IsEnable = true, SettingValue = 5 };
+            var second = new AnalogConditionAlarm { IsEnable = true, SettingValue = 5 };
+
+            // Each alarm's fixed-value condition is loaded, then saved back, as the alarm screen does.
+            new ConditionAlarmConfigViewModel(first).Save();
+            new ConditionAlarmConfigViewModel(second).Save();
+
+            Assert.Equal(5, first.SettingValue);
+            Assert.Equal(5, second.SettingValue);
         }
     }
 }
