@@ -3,10 +3,12 @@ using System.IO;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using LantaDex.RTDB.Config.Common;
+using LantaDex.RTDB.Config.Operation.ViewModel;
 using LantaDex.RTDB.Config.Remoting.Mqtt.Service;
 using LantaDex.RTDB.Config.StartPage.Model;
 using SCADA.RTDB.Framework;
 using SCADA.RTDB.Model.HMI;
+using SCADA.RTDB.Model.Operation;
 using SCADA.RTDB.Model.Remoting.MQTT;
 using SCADA.RTDB.Model.Variable;
 using Xunit;
@@ -106,6 +108,26 @@ namespace LantaDex.Tests.RtdbConfig
             var tags = service.GetAllClient().Single().TagConfigs;
             Assert.Equal("Var.Temp", service.GetVariableByVariableId(tags[0].VariableId).AbsolutePath);
             Assert.Equal("Var.Level", service.GetVariableByVariableId(tags[1].VariableId).AbsolutePath);
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void SaveAllSavesAnOperationGroupWhoseChildGroupWasNeverOpened()
+        {
+            string file = Path.Combine(_root, "Op", "Op.project");
+            var manager = ProjectManager.CreateInstance();
+            var project = manager.LoadProject(file, true);
+            var root = ((OperationApplet)project.ServerApplets["Operation"]).RootGroup;
+            root.ChildOperationGroups.Add(new OperationGroup("Line"));
+            var viewModel = OperationVariableGroupViewModel.GetInstance(root);
+            viewModel.AddOperationVariable();
+
+            // The operation screen's Save All.
+            viewModel.SaveAll();
+            manager.ExitProject(true);
+
+            var reloaded = ((OperationApplet)manager.LoadProject(file, false).ServerApplets["Operation"]).RootGroup;
+            Assert.Single(reloaded.ChildOperationVariables);
             manager.ExitProject(true);
         }
 
