@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using DIAView.Common.CrossReferenceModel;
 using DIAView.Common.CrossReferenceModel.Model;
 using DIAView.Common.Helpers;
@@ -126,6 +128,56 @@ namespace LantaDex.Tests.RtdbConfig
             {
                 manager.ExitProject(true);
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void StructureMembersKeepTheirStartValueUnderACommaCulture()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "p006-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            var motor = new StructVariableType { Name = "Motor" };
+            motor.Elements.Add(new StructVariableElement { Name = "Speed", VariableType = VarType.Analog, InitValue = "12.5", MinValue = 0, MaxValue = 50, DecimalPlaces = 1 });
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                StructTypeViewModel.GetInstance(motor, true).ExportToExcel(file);
+                var pump = StructTypeViewModel.GetInstance(new StructVariableType { Name = "Pump" }, true);
+                var errors = new StringBuilder();
+                pump.ImportElementList(pump.ImportPreElementToElementFromExcel(file, errors));
+
+                Assert.Equal("", errors.ToString());
+                Assert.Equal("12.5", pump.Children.Single().InitValue);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AnImportedMemberNamedLikeAnotherInOtherLettersTakesItsPlace()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "p006-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            var rows = new StructVariableType { Name = "Rows" };
+            rows.Elements.Add(new StructVariableElement { Name = "speed", VariableType = VarType.Analog, InitValue = "3" });
+            rows.Elements.Add(new StructVariableElement { Name = "Torque", VariableType = VarType.Analog, InitValue = "4" });
+            var motor = new StructVariableType { Name = "Motor" };
+            motor.Elements.Add(new StructVariableElement { Name = "Speed", VariableType = VarType.Analog, InitValue = "1" });
+            motor.Elements.Add(new StructVariableElement { Name = "Running", VariableType = VarType.Digital, InitValue = "True" });
+            try
+            {
+                StructTypeViewModel.GetInstance(rows, true).ExportToExcel(file);
+                var viewModel = StructTypeViewModel.GetInstance(motor, true);
+                viewModel.ImportElementList(viewModel.ImportPreElementToElementFromExcel(file, new StringBuilder()));
+
+                Assert.Equal(new[] { "speed", "Running", "Torque" }, viewModel.Children.Select(r => r.Name));
+                Assert.Equal("3", viewModel.Children[0].InitValue);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 
