@@ -3,9 +3,11 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using DIAView.IO.FrameRun;
+using LantaDex.RTDB.Config.Alarm.ViewModel;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using LantaDex.RTDB.Config.Variable.ViewModel.SeniorViewModel;
 using SCADA.RTDB.Framework;
+using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.Variable;
 using Xunit;
 
@@ -52,6 +54,29 @@ namespace LantaDex.Tests.RtdbConfig
             var device = Assert.Single(((IOServerApplet)reloaded.ServerApplets["IO"]).IODevicesRoot.Devices);
             Assert.Equal(expected, device.IoDataItems.Select(i => i.VariablePath));
             Assert.All(device.IoDataItems, i => Assert.Equal("40001", i.Address));
+            manager.ExitProject(true);
+        }
+
+        [Fact]
+        public void CancellingAModifyPutsItsAlarmsBackInTheirPlaces()
+        {
+            string file = Path.Combine(_root, "Cancel", "Cancel.project");
+            var manager = ProjectManager.CreateInstance();
+            var project = manager.LoadProject(file, true);
+            var root = ((AlarmApplet)project.ServerApplets["Alarm"]).RootGroup;
+            foreach (var name in new[] { "A", "B", "C", "D" })
+            {
+                root.ChildAlarms.Add(new AnalogAlarm { Name = name });
+            }
+            var group = AlarmGroupViewModel.GetInstance(root, true);
+
+            // The modify takes the variable's alarms out of their group; Cancel puts them back.
+            var cache = new SeniorModifyCache();
+            cache.SaveAlarmCache(new[] { "B", "C" }.Select(n => group.AlarmViewModels[n]).ToList());
+            Assert.Equal(new[] { "A", "D" }, group.Children.Select(a => a.Name));
+            cache.CancelAlarmModify();
+
+            Assert.Equal(new[] { "A", "B", "C", "D" }, group.Children.Select(a => a.Name));
             manager.ExitProject(true);
         }
 
