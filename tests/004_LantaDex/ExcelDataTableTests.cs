@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using LantaDex.ReportComponent;
@@ -101,6 +102,27 @@ namespace LantaDex.Tests.ReportComponent
             Assert.Equal("Tag", table.Columns[0].ColumnName);
             Assert.Equal("Reading", table.Columns[1].ColumnName);
             Assert.Equal("T1", table.Rows[0]["Tag"]);
+        }
+
+        [Fact]
+        public void RecordsExportedUnderAFileNameWithBracketsAreWritten()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "Report [Line1] " + Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                var format = new List<DataFormatter<string>> { new DataFormatter<string> { ColumnName = "Name", DgSetValue = s => s } };
+
+                new ExportExcelCommon<string>(ExcelVersion.Xls).ExportToXls(new[] { "Pump", "Fan" }, format, path, new DateTimeFormatModel());
+
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+                {
+                    Assert.Equal("Fan", new HSSFWorkbook(stream).GetSheetAt(0).GetRow(2).GetCell(0).StringCellValue);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

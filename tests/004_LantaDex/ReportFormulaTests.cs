@@ -3,6 +3,7 @@ using System.Data;
 using LantaDex.ReportComponent.ExcelExtension;
 using LantaDex.ReportComponent.ExcelFormat;
 using LantaDex.ReportComponent.GridFormulas;
+using LantaDex.ReportComponent.PdfCvs;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
@@ -43,6 +44,32 @@ namespace LantaDex.Tests.ReportComponent
                 try
                 {
                     return book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue;
+                }
+                catch (IndexOutOfRangeException) when (attempt < 20)
+                {
+                }
+            }
+        }
+
+        [Fact]
+        public void PdfCellTextOfAFormulaIsItsResultWhenNoWorkbookIsPassed()
+        {
+            IRow row = new HSSFWorkbook().CreateSheet("S").CreateRow(0);
+            row.CreateCell(0).SetCellFormula("1+2");
+            row.CreateCell(1).SetCellFormula("\"a\"&\"b\"");
+
+            Assert.Equal("3", PdfCellText(row.GetCell(0)));
+            Assert.Equal("ab", PdfCellText(row.GetCell(1)));
+        }
+
+        // Retried for the same Mono hash code quirk as Evaluate above.
+        private static string PdfCellText(ICell cell)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return SheetPdfExportExtension.GetCellValue(cell);
                 }
                 catch (IndexOutOfRangeException) when (attempt < 20)
                 {
