@@ -531,6 +531,7 @@ namespace DVStudio.ViewModel
             using (System.IO.MemoryStream ms = new MemoryStream())
             {   //Note:在这里代替原来的PNG进行判定，直接采用这个格式进行处理
                 bitmap.Save(ms, bitmap.RawFormat);
+                ms.Position = 0;
                 bitmapImage.BeginInit();
                 bitmapImage.StreamSource = ms;
                 // OnLoad decodes the image during EndInit, so the stream may be disposed when the

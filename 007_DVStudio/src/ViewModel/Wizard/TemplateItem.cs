@@ -116,6 +116,7 @@ namespace DVStudio.ViewModel.Wizard
                 // EndInit, so the stream can be disposed afterwards. Freeze makes the image usable
                 // from other threads.
                 bitmap.Save(ms, bitmap.RawFormat);
+                ms.Position = 0;
                 bitmapImage.BeginInit();
                 bitmapImage.StreamSource = ms;
                 bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
