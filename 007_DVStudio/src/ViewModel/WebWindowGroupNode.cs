@@ -750,6 +750,12 @@ namespace DVStudio.ViewModel
                         }
                         return true;
                     }
+                    // Otherwise the configuration and the folder are put back under the old name.
+                    SaveReNameNodesToApplet(newToModelPath, oldToModelPath);
+                    if (string.Compare(oldPath, newPath, StringComparison.OrdinalIgnoreCase) != 0)
+                    {
+                        Directory.Move(newPath, oldPath);
+                    }
                 }
                 return false;
             }
@@ -769,15 +775,16 @@ namespace DVStudio.ViewModel
             bool result = false;
             foreach (var item in _webHmiApplet.WebHmiAppletConfiguration.WebHMIAppletConfigurationElement.GraphicPages)
             {
-                // Group entries (no ".json" tail) get their Name rewritten and Path set equal to
-                // Name. Window entries are rewritten only when the remainder starts with a
+                // Group entries (no ".json" tail) whose remainder is empty or starts with a
+                // separator get their Name rewritten and Path set equal to Name. Window entries
+                // are rewritten only when the remainder starts with a
                 // separator. For old "WebGraphicPages\G" and new "WebGraphicPages\H",
                 // "WebGraphicPages\G\Page0.json" becomes "WebGraphicPages\H\Page0.json", while
                 // "WebGraphicPages\G2\Page0.json" is left alone.
                 if (item.Path.StartsWith(oldNodePath))
                 {
                     var path = item.Path.Substring(oldNodePath.Length);
-                    if (!path.EndsWith(".json"))
+                    if (!path.EndsWith(".json") && (path.Length == 0 || path.StartsWith(@"\") || path.StartsWith("/")))
                     {
                         item.Name = item.Name.Replace(oldNodePath, newNodePath);
                         item.Path = item.Name;
@@ -793,7 +800,7 @@ namespace DVStudio.ViewModel
                 if (item.Path.StartsWith(oldNodePath))
                 {
                     var path = item.Path.Substring(oldNodePath.Length);
-                    if (!path.EndsWith(".json"))
+                    if (!path.EndsWith(".json") && (path.Length == 0 || path.StartsWith(@"\") || path.StartsWith("/")))
                     {
                         item.Name = item.Name.Replace(oldNodePath, newNodePath);
                         item.Path = item.Name;
