@@ -480,7 +480,8 @@ namespace DVStudio.ViewModel
                 string newWebAppletPath = Path.Combine((this.Parent as WebWindowGroupNode).WebAppletNdoePath, Caption);
                 if(!this.SaveReNameNodesToWebApplet(oldWebAppletPath, newWebAppletPath))
                 {
-                    return false;
+                    // The file and configuration already carry the new name, so the node keeps it.
+                    _webAppletNodePath = newWebAppletPath;
                 }
                 #endregion
 
