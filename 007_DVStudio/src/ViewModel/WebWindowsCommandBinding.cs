@@ -74,8 +74,8 @@ namespace DVStudio.ViewModel
             {
                 WebWindowRibbon webWindowRibbon = null;
                 // The ribbon content is created only for an empty web tab; later calls reuse
-                // Items[0]. The zoom binding is set up only at that first creation, with the
-                // control current then as its source.
+                // Items[0]. The zoom binding is set on each call, with the current control as
+                // its source.
                 if (this.model.RibbonMenuObj.WebTab.Items.Count == 0)
                 {
                     webWindowRibbon = new WebWindowRibbon();
@@ -90,7 +90,20 @@ namespace DVStudio.ViewModel
                     BindingOperations.SetBinding(webWindowRibbon.WebZoomRatioComboBox, ComboBox.TextProperty, binding);
                     webWindowRibbon.WebZoomRatioComboBox.Text = WebHMIDefault.ZoomLevel;
                 }
-                else { webWindowRibbon = this.model.RibbonMenuObj.WebTab.Items[0] as WebWindowRibbon; }
+                else
+                {
+                    webWindowRibbon = this.model.RibbonMenuObj.WebTab.Items[0] as WebWindowRibbon;
+                    if (webWindowRibbon != null)
+                    {
+                        Binding binding = new Binding
+                        {
+                            Source = webHmicontrol,
+                            Path = new PropertyPath("ZoomRatioValue"),
+                            Mode = BindingMode.TwoWay
+                        };
+                        BindingOperations.SetBinding(webWindowRibbon.WebZoomRatioComboBox, ComboBox.TextProperty, binding);
+                    }
+                }
                 // Every tab change copies this control's ruler, snap and pan state onto the shared
                 // ribbon.
                 if (webWindowRibbon != null)
