@@ -1038,16 +1038,16 @@ namespace DVStudio.ViewModel
             bool flag = false;
             foreach (HMIPage collection in _hmiApplet.HmiAppletConfiguration.HMIAppletConfigurationElement.GraphicPages)
             {
-                // Folder entries (no ".xaml") get the old path replaced in Name, and Path is
-                // copied from it. Window entries are rewritten only when what follows the old path
-                // starts with a separator, so renaming "GraphicPages\A" leaves
-                // "GraphicPages\AB\W.xaml" alone. Example: with new path "GraphicPages\B",
-                // "GraphicPages\A\W.xaml" becomes "GraphicPages\B\W.xaml". Window names are not
-                // changed here.
+                // Folder entries (no ".xaml") of this folder or one under it get the old path
+                // replaced in Name, and Path is copied from it. Window entries are rewritten only
+                // when what follows the old path starts with a separator, so renaming
+                // "GraphicPages\A" leaves "GraphicPages\AB" and "GraphicPages\AB\W.xaml" alone.
+                // Example: with new path "GraphicPages\B", "GraphicPages\A\W.xaml" becomes
+                // "GraphicPages\B\W.xaml". Window names are not changed here.
                 if (collection.Path.StartsWith(oldNodePath))
                 {
                     var behindStr = collection.Path.Substring(oldNodePath.Length);
-                    if (!behindStr.EndsWith(".xaml"))
+                    if (!behindStr.EndsWith(".xaml") && (behindStr.Length == 0 || behindStr.StartsWith(@"\") || behindStr.StartsWith(@"/")))
                     {
                         collection.Name = collection.Name.Replace(oldNodePath, newNodePath);
                         collection.Path = collection.Name;
@@ -1064,7 +1064,7 @@ namespace DVStudio.ViewModel
                 if (collection.Path.StartsWith(oldNodePath))
                 {
                     var behindStr = collection.Path.Substring(oldNodePath.Length);
-                    if (!behindStr.EndsWith(".xaml"))
+                    if (!behindStr.EndsWith(".xaml") && (behindStr.Length == 0 || behindStr.StartsWith(@"\") || behindStr.StartsWith(@"/")))
                     {
                         collection.Name = collection.Name.Replace(oldNodePath, newNodePath);
                         collection.Path = collection.Name;
