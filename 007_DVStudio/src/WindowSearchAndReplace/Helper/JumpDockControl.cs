@@ -253,7 +253,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
                     {
                         if (modelList.Children != null)
                         {
-                            modelframeNode = modelList.Children.ToList().Find(o => o.Caption == stringArray[i]);
+                            modelframeNode = modelframeNode.Children.ToList().Find(o => o.Caption == stringArray[i]);
                             if (modelframeNode == null) break;
                         }
                     }
@@ -424,7 +424,8 @@ namespace DVStudio.WindowSearchAndReplace.Helper
                         if (modelList.Children != null)
                         {
                             modelframeNode = modelframeNode.Children.ToList().Find(o => o.Caption == stringArray[i]);
-                            if (modelframeNode != null) break;
+                            // The sheet segment after the report is no tree node, so the walk stops at the report.
+                            if (modelframeNode == null || modelframeNode is ReportNode) break;
                         }
                     }
                     if (modelframeNode == null) return;
