@@ -227,7 +227,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                     child.ModelInfo.TypeInfo.DisplayType.Contains(":"))
                 {
                     hasReplace = ReplaceObject(child, window);
-                    return ReplaceOpenedWindow(child, window);
+                    ReplaceOpenedWindow(child, window);
+                    continue;
                 }
 
                 // IsObj nodes are containers and are only descended into; other nodes hold the
@@ -238,7 +239,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                 }
                 else
                 {
-                    return ReplaceOpenedWindow(child, window);
+                    ReplaceOpenedWindow(child, window);
                 }
             }
 
@@ -260,13 +261,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                     child.ModelInfo.TypeInfo.DisplayType.Contains(":"))
                 {
                     hasReplace = ReplaceObject(child, node);
-                    // Stops at the first entry whose replacement returns false. The results of the
-                    // recursive calls are not checked.
-                    if (!hasReplace)
-                    {
-                        return hasReplace;
-                    }
-
+                    // The results of the recursive calls are not checked.
                     ReplaceNoOpenedWindow(child, node);
                 }
                 else
@@ -274,11 +269,6 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                     if (!child.ModelInfo.IsObj)
                     {
                         hasReplace = ReplaceObject(child, node);
-
-                        if (!hasReplace)
-                        {
-                            return hasReplace;
-                        }
                     }
                     else
                     {
