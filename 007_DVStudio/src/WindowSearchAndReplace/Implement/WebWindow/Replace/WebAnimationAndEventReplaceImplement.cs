@@ -377,12 +377,11 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
             bool isExist = false;
             foreach (var element in replacedData)
             {
-                // Matching uses substring containment, not equality, so an existing "Main.Panel10"
-                // also matches a new "Main.Panel1". A null value in the new record makes Contains
-                // throw.
-                if(element.Path.Contains(newWebReplacedData.Path) &&
-                    element.PropertyType.Contains(newWebReplacedData.PropertyType) &&
-                    element.Identify.Contains(newWebReplacedData.Identify))
+                // Matching uses exact equality, so an existing "Main.Panel10" does not match a
+                // new "Main.Panel1".
+                if(string.Equals(element.Path, newWebReplacedData.Path) &&
+                    string.Equals(element.PropertyType, newWebReplacedData.PropertyType) &&
+                    string.Equals(element.Identify, newWebReplacedData.Identify))
                 {
                     isExist = true;
                     break;
