@@ -92,6 +92,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
                         if (!string.IsNullOrEmpty(contentJson))
                         {
                             var jToken = SearchAndReplaceHelper.DeserializeJSON(contentJson);
+                            replacedData = new List<WebReplacedData>();
                             ReplaceWebWindow(item.Value, jToken);
 
                             // replacedData is grouped by path and property type before it is
@@ -211,7 +212,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
         { 
             // The first record with a given Path and PropertyType creates a group; later records
             // with matches are added to the Data array of every group whose Path and PropertyType
-            // contain theirs.
+            // match theirs.
             List<WebReplacedDataCollection> replacedDataCollection = new List<WebReplacedDataCollection>();
             foreach (var dataItem in replacedData)
             {
@@ -219,7 +220,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
                 {
                     foreach (var replaceCollection in replacedDataCollection)
                     {
-                        if (replaceCollection.Path.Contains(dataItem.Path) && replaceCollection.PropertyType.Contains(dataItem.PropertyType))
+                        if (string.Equals(replaceCollection.Path, dataItem.Path) && string.Equals(replaceCollection.PropertyType, dataItem.PropertyType))
                         {
                             replaceCollection.Data.Add(dataItem.Data);
                         }
