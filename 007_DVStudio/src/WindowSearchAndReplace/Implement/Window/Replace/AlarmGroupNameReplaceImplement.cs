@@ -64,10 +64,15 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
             }
 
             CrossRefModel model = new CrossRefModel();
-            // Only direct children of the panel are inspected, so alarm widgets inside nested
-            // panels are not visited here.
+            // Children of the panel are inspected, and nested panels are visited recursively.
             foreach (HMIElement element in hmiWindow.Children)
             {
+                HMIPanel nestedPanel = element as HMIPanel;
+                if (nestedPanel != null && SearchAndReplace(nestedPanel, oldName, newName))
+                {
+                    flag = true;
+                }
+
                 #region advanced alarm window
 
                 // Elements are matched by their exact runtime type name, so a derived type with
@@ -154,6 +159,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     // any character.
                     Regex regex = new Regex("," + Regex.Escape(oldName) + "$");
                     filterString = regex.Replace(filterString, newName);
+                    Regex onlyRegex = new Regex("(?<=;)" + Regex.Escape(oldName) + "$");
+                    filterString = onlyRegex.Replace(filterString, newName);
                 }
                 else
                 {
@@ -227,6 +234,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
             CrossRefModel model = new CrossRefModel();
             foreach (HMIElement element in hmiWindow.Children)
             {
+                HMIPanel nestedPanel = element as HMIPanel;
+                if (nestedPanel != null && Remove(nestedPanel, name))
+                {
+                    flag = true;
+                }
+
                 #region advanced alarm window
 
                 if (element.GetType().Name == "HMIAdvancedAlarmWindow")
@@ -291,8 +304,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
         /// <returns></returns>
         private bool Add(HMIPanel hmiWindow, string name)
         {
-            // Appends the group to every alarm filter of the direct children. Returns true when
-            // any filter text changed.
+            // Appends the group to every alarm filter of the children, nested panels included.
+            // Returns true when any filter text changed.
             bool flag = false;
 
             // 非空验证
@@ -304,6 +317,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
             CrossRefModel model = new CrossRefModel();
             foreach (HMIElement element in hmiWindow.Children)
             {
+                HMIPanel nestedPanel = element as HMIPanel;
+                if (nestedPanel != null && Add(nestedPanel, name))
+                {
+                    flag = true;
+                }
+
                 #region advanced alarm window
 
                 if (element.GetType().Name == "HMIAdvancedAlarmWindow")
@@ -374,7 +393,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
         private bool SearchAndReplace(XmlDocument document, string oldName, string newName)
         {
             // Works on a window file that is not open. The "//" queries reach matching elements at
-            // any depth, unlike the in-memory version. Changes are made to the attribute nodes of
+            // any depth, as the in-memory version does. Changes are made to the attribute nodes of
             // the document, and the caller decides whether to save it.
             bool flag = false;
 
