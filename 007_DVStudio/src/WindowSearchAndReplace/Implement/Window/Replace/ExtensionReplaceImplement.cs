@@ -129,7 +129,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
             }
             // Each child of the element yields either the matching ExtendProperty node or null,
             // and the first non-null one receives the new Script attribute.
-            SearchAndReplaceHelper.SetAttributeValue(SearchAndReplaceHelper.GetChildrenXmlNodes(elementNode).
+            XmlNode propertyNode = SearchAndReplaceHelper.GetChildrenXmlNodes(elementNode).
                     Select(str =>
                     {
                         // The extended properties are stored under a property-element child whose
@@ -152,9 +152,14 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                             }
                         }
                         return null;
-                    }).SkipWhile(str => str == null).ToList()[0]
+                    }).SkipWhile(str => str == null).FirstOrDefault();
+            if (propertyNode == null)
+            {
+                return false;
+            }
+            SearchAndReplaceHelper.SetAttributeValue(propertyNode
             , "@Script", crossRefModel.ModelInfo.Text);
-            // True is returned whenever the element node was found.
+            // True is returned whenever the matching property node was found.
             return true;
         }
 
