@@ -718,8 +718,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     case "HMIHtColumnChart":
                         {
                             string propertyName = crossRefModel.Name.Split('@').FirstOrDefault();
-                            // Here the path segments are "CategoryAxis" and "NumericalAxis", while
-                            // the numerical axis object is ColumnNumericalAxis.
+                            // Here the path segments are "CategoryAxis" and "ColumnNumericalAxis",
+                            // the same names as the axis objects.
                             var cateAxis = (element as HMIHtColumnChart).CategoryAxis;
                             if ((element.NamePath + ".CategoryAxis").Equals(crossRefModel.ModelInfo.ParentAbsolutePath + "." + propertyName, StringComparison.OrdinalIgnoreCase))
                             {
@@ -734,7 +734,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                             }
 
                             var yAxis = (element as HMIHtColumnChart).ColumnNumericalAxis;
-                            if ((element.NamePath + ".NumericalAxis").Equals(crossRefModel.ModelInfo.ParentAbsolutePath + "." + propertyName, StringComparison.OrdinalIgnoreCase))
+                            if ((element.NamePath + ".ColumnNumericalAxis").Equals(crossRefModel.ModelInfo.ParentAbsolutePath + "." + propertyName, StringComparison.OrdinalIgnoreCase))
                             {
                                 foreach (CrossRefModel childCrossRefModel in crossRefModel.Children)
                                 {
@@ -1921,8 +1921,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                                         }
 
                                         break;
-                                    // The XML axis name is "ColumnNumericalAxis", while the live
-                                    // path segment for the same axis is "NumericalAxis".
+                                    // The XML axis name is "ColumnNumericalAxis", the same as the
+                                    // live path segment for this axis.
                                     case "ColumnNumericalAxis":
                                         if (currentElement.HasChildNodes)
                                         {
@@ -2018,7 +2018,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                         string str = crossRefModel.ModelInfo.Text;
                         if (string.IsNullOrEmpty(crossRefModel.ModelInfo.Text))
                         {
-                            str = GetAttributeValue(currentElement, crossRefModel.Name).GetDefaultContent();
+                            str = GetAttributeValue(currentElement, "Value").GetDefaultContent();
                         }
                         currentElement.SetAttributeValue("@Value", str, replaceInfo);
                         IsExistReplace = true;

@@ -1052,9 +1052,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                             break;
                         case "HMIHtColumnChart":
                             // The historical column chart has a category axis and a numerical
-                            // axis. Here the numerical axis container is named
-                            // "NumericalAxis@MTL", while the XML path names it
-                            // "ColumnNumericalAxis@MTL".
+                            // axis. The numerical axis container is named
+                            // "ColumnNumericalAxis@MTL", as on the XML path.
                             LantaDex.HMI.Charts.Axis.HMICategoryAxis categoryAxis = (child as LantaDex.HMI.Charts.HMIHtColumnChart).CategoryAxis;
                             //传入类别轴
                             CrossRefModel categoryAxisModel = new CrossRefModel
@@ -1081,7 +1080,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                             LantaDex.HMI.Charts.ViewModel.HtColumnChartNumAxis columnNumAxis = (child as LantaDex.HMI.Charts.HMIHtColumnChart).ColumnNumericalAxis;
                             CrossRefModel columnChartNumAxisModel = new CrossRefModel
                             {
-                                Name = "NumericalAxis" + "@MTL",
+                                Name = "ColumnNumericalAxis" + "@MTL",
                                 ModelInfo = new ModelInfo
                                 {
                                     IsObj = false,
