@@ -71,8 +71,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                         // or at the start of the text, and end at "," or at the end, so R2 does
                         // not hit AR2 or R22. Example: renaming R2 to X in "R1,R2,R3" gives
                         // "R1,X,R3".
-                        Regex regex = new Regex(@"(?<=\b|^)" + oldName + @"(?=$|,)");
-                        obj.RecipeNameList = regex.Replace(obj.RecipeNameList, newName);
+                        Regex regex = new Regex(@"(?<=\b|^)" + Regex.Escape(oldName) + @"(?=$|,)");
+                        obj.RecipeNameList = regex.Replace(obj.RecipeNameList, newName.Replace("$", "$$"));
                         // The comparison ignores case, so a rename that only changes letter case
                         // is not reported and the window is not saved for it.
                         if (string.Compare(obj.RecipeNameList, recipeNameList, true) != 0)
@@ -113,10 +113,10 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                 if (element.GetType().Name == "HMIAdvancedRecipeBrowser")
                 {
                     HMIAdvancedRecipeBrowser obj = element as HMIAdvancedRecipeBrowser;
-                    // Unlike the rename pattern, this one consumes the following comma, so the
-                    // entry goes together with its separator. Example: removing R2 from "R1,R2,R3"
-                    // gives "R1,R3".
-                    Regex regex = new Regex(@"(\b|^)" + name + @"($|,)");
+                    // Unlike the rename pattern, this one consumes the following comma (the preceding
+                    // one for the last entry), so the entry goes together with its separator.
+                    // Example: removing R2 from "R1,R2,R3" gives "R1,R3", removing R3 "R1,R2".
+                    Regex regex = new Regex(@"," + Regex.Escape(name) + @"$|(\b|^)" + Regex.Escape(name) + @"($|,)");
 
                     // 不能等于空
                     string recipeNameList = obj.RecipeNameList;
@@ -167,8 +167,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                 foreach (XmlNode node in nodeList)
                 {
                     string recipeList = node.Value;
-                    Regex regex = new Regex(@"(?<=\b|^)" + oldName + @"(?=$|,)");
-                    node.Value = regex.Replace(node.Value, newName);
+                    Regex regex = new Regex(@"(?<=\b|^)" + Regex.Escape(oldName) + @"(?=$|,)");
+                    node.Value = regex.Replace(node.Value, newName.Replace("$", "$$"));
                     if (string.Compare(node.Value, recipeList, true) != 0)
                     {
                         if (!flag)
@@ -208,7 +208,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                 foreach (XmlNode node in nodeList)
                 {
                     string recipeList = node.Value;
-                    Regex regex = new Regex(@"(\b|^)" + name + @"($|,)");
+                    Regex regex = new Regex(@"," + Regex.Escape(name) + @"$|(\b|^)" + Regex.Escape(name) + @"($|,)");
                     node.Value = regex.Replace(recipeList, "");
                     if (string.Compare(node.Value, recipeList, true) != 0)
                     {
