@@ -27,10 +27,10 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
         private XmlNode GetElementNode(CrossRefModel crossRefModel, XmlNode rootElement)
         {
             // Scans every element in the file and returns the first one whose NamePath attribute
-            // equals the parent's ParentAbsolutePath. The comparison is case-sensitive. Returns
+            // equals the model's ParentAbsolutePath. The comparison is case-sensitive. Returns
             // null when no element matches.
             return SearchAndReplaceHelper.GetChildrenXmlNodes(rootElement, "//*", null).Find(
-                (XmlNode str) => crossRefModel.Parent.ModelInfo.ParentAbsolutePath.Equals(SearchAndReplaceHelper.GetAttributeValue(str, "@NamePath")));
+                (XmlNode str) => crossRefModel.ModelInfo.ParentAbsolutePath.Equals(SearchAndReplaceHelper.GetAttributeValue(str, "@NamePath")));
         }
 
         #endregion
