@@ -71,29 +71,21 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     tempReplaceText = replace_ReplaceInfoModel(replaceInfo, sourceStrs[i]);
                     if (tempReplaceText.Equals(sourceStrs[i])) { continue; }
 
-                    for (int j = 0; j < sourceStrs.Length - 2; j++)
+                    for (int j = 0; j < sourceStrs.Length; j++)
                     {
-                        if (j != sourceStrs.Length - 3) { targetReplaceText += tempReplaceText[i] + "."; }
-                        else { targetReplaceText += sourceStrs[i]; }
+                        if (j != sourceStrs.Length - 1) { targetReplaceText += (j == i ? tempReplaceText : sourceStrs[j]) + "."; }
+                        else { targetReplaceText += sourceStrs[j]; }
                     }
+                    break;
                 }
 
                 crossRefModel.ModelInfo.ParentAbsolutePath = targetReplaceText;
                 nodeElement = GetElementNode(crossRefModel, rootElement);
-                crossRefModel.ModelInfo.ParentAbsolutePath = tempReplaceText;
-
-
-                nodeElement = GetElementNode(crossRefModel, rootElement);
-                if (nodeElement != null)
-                {
-                    return true;
-                }
-                else
+                if (nodeElement == null || targetReplaceText.Length == 0)
                 {
                     crossRefModel.ModelInfo.ParentAbsolutePath = sourceParentPath;
+                    return false;
                 }
-
-                return false;
 
             }
             var nameTemp = nodeElement.GetAttributeValue("@NamePath");
@@ -132,11 +124,11 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                             if (!string.IsNullOrEmpty(InValidMessage(replaceResultStr.Split('.')[postion]))) { return false; }
 
                             //重名
-                            if (CheckUniName(replaceResultStr, rootElement)) { return false; }
+                            if (CheckUniName(replaceResultStr, (nodeElement.ParentNode as XmlElement) ?? rootElement)) { return false; }
 
                             // This runs only after the new segment has passed the name rules and
-                            // the full path has passed the uniqueness check against rootElement's
-                            // direct children.
+                            // the full path has passed the uniqueness check against the element's
+                            // siblings.
                             nodeElement.SetAttributeValueControlName("@NamePath", replaceResultStr, replaceInfo);
 
                             // The cross-reference update runs even when the child-node pass
@@ -259,7 +251,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                 // All of these must hold for a match: equal depth, the cross-reference's last
                 // segment contains SearchContent, every earlier segment is equal (case-sensitive),
                 // and the last segments are equal.
-                if (namepath.Length == sourceNamepath.Length)
+                if (replaceInfo != null && namepath.Length == sourceNamepath.Length)
                 {
                     if (!replaceInfo.IsCaseSensitive)//是否区分大小写
                     {                      
@@ -318,9 +310,9 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     if (!flagS) { return false; }
 
 
-                    // The segment count is what gets passed to the cross-reference walk as its
-                    // segment index.
-                    Querylength = sourceNamepath.Length;
+                    // The index of the last segment is what gets passed to the cross-reference
+                    // walk as its segment index.
+                    Querylength = sourceNamepath.Length - 1;
                     cross_HMIWindowRepalce(crossRefModel, replaceInfo, Querylength);
                     if (flagS)
                     {
@@ -392,18 +384,18 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                             bool flagS = true;
                             if (!replaceInfo.IsCaseSensitive)//是否区分大小写
                             {
-                                // A segment is rewritten only when it contains ReplaceContent and
-                                // the search no longer alters it.
-                                flagS = tempParentPath[postion].IndexOf(replaceInfo.ReplaceContent, StringComparison.OrdinalIgnoreCase) >= 0;
+                                // A segment is rewritten only when it contains SearchContent and
+                                // the search alters it.
+                                flagS = tempParentPath[postion].IndexOf(replaceInfo.SearchContent, StringComparison.OrdinalIgnoreCase) >= 0;
                             }
                             else
                             {
-                                flagS = tempParentPath[postion].IndexOf(replaceInfo.ReplaceContent) >= 0;
+                                flagS = tempParentPath[postion].IndexOf(replaceInfo.SearchContent) >= 0;
                             }
                             if (flagS)
                             {
                                 var textreplace = replace_HMIWindow_ReplaceInfoModel(replaceInfo, tempParentPath[postion]);
-                                if (textreplace != tempParentPath[postion])
+                                if (textreplace == tempParentPath[postion])
                                 {
                                     flagS = false;
                                 }
@@ -451,16 +443,16 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                             bool flagS = true;
                             if (!replaceInfo.IsCaseSensitive)//是否区分大小写
                             {
-                                flagS = tempParentPath[postion].IndexOf(replaceInfo.ReplaceContent, StringComparison.OrdinalIgnoreCase) >= 0;
+                                flagS = tempParentPath[postion].IndexOf(replaceInfo.SearchContent, StringComparison.OrdinalIgnoreCase) >= 0;
                             }
                             else
                             {
-                                flagS = tempParentPath[postion].IndexOf(replaceInfo.ReplaceContent) >= 0;
+                                flagS = tempParentPath[postion].IndexOf(replaceInfo.SearchContent) >= 0;
                             }
                             if (flagS)
                             {
                                 var textreplace = replace_HMIWindow_ReplaceInfoModel(replaceInfo, tempParentPath[postion]);
-                                if (textreplace != tempParentPath[postion])
+                                if (textreplace == tempParentPath[postion])
                                 {
                                     flagS = false;
                                 }
