@@ -993,7 +993,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                                 };
                                 verticalCrossRefModel.Children.Add(varCrossRefModelMin);
                             }
-                            SetelEmentCrossRefModel(ref elementCrossRefModel, nameof(HMIHtLineChart));
+                            SetelEmentCrossRefModel(ref elementCrossRefModel, nameof(HMIRtColumnChart));
                             elementCrossRefModel.Children.Add(verticalCrossRefModel);
                         }
 
@@ -1250,7 +1250,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                                 };
                                 crossRefModelNumericalAxis.Children.Add(varCrossRefModelMin);
                             }
-                            SetelEmentCrossRefModel(ref elementCrossRefModel, nameof(HMIHtLineChart));
+                            SetelEmentCrossRefModel(ref elementCrossRefModel, nameof(HMIHtColumnChart));
                             elementCrossRefModel.Children.Add(crossRefModelNumericalAxis);
                         }
                         // Categories and series share this one collection: categories that have a
