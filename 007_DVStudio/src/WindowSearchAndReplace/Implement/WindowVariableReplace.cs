@@ -227,7 +227,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                 if (!string.IsNullOrEmpty(crossRefModelChild.ModelInfo.TypeInfo.DisplayType) &&
                     crossRefModelChild.ModelInfo.TypeInfo.DisplayType.Contains(":"))
                 {
-                    if (ReplaceObject(crossRefModelChild, window, replaceInfo)) return;
+                    if (ReplaceObject(crossRefModelChild, window, replaceInfo)) continue;
 
                     ReplaceOpenedWindow(crossRefModelChild, window, replaceInfo);
                 }
@@ -398,7 +398,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                 if (!string.IsNullOrEmpty(crossRefModelChild.ModelInfo.TypeInfo.DisplayType) &&
                     crossRefModelChild.ModelInfo.TypeInfo.DisplayType.Contains(":"))
                 {
-                    if (ReplaceObject(crossRefModelChild, node,replaceInfo)) return;
+                    if (ReplaceObject(crossRefModelChild, node,replaceInfo)) continue;
 
                     ReplaceNoOpenedWindow(crossRefModelChild, node,replaceInfo);
                 }
