@@ -420,8 +420,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement
             // Cuts off the last '\' segment to get the window's folder; currentWindowPath must
             // contain a '\'.
             var temp = currentWindowPath.Remove(currentWindowPath.LastIndexOf("\\"));
-            //此处有可能会出现一个窗口的路径后半段是另一个窗口的路径的前半段，此处采取的方案是从匹配到以\结尾的第一个排在尾部的窗口路径创建窗口组
-            foreach (var windowGroup in _allWindowPathlistCollection.SkipWhile((str2) => !str2.Key.Contains(temp)))
+            //此处有可能会出现一个窗口的路径后半段是另一个窗口的路径的前半段，此处采取的方案是只取包含以\结尾的文件夹路径的窗口创建窗口组
+            foreach (var windowGroup in _allWindowPathlistCollection.Where((str2) => str2.Key.Contains(temp + "\\")))
             {
                 _currentWindowGroupPathCollection.Add(windowGroup.Key, windowGroup.Value);
             }
