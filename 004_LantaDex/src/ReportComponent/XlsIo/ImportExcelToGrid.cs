@@ -134,7 +134,7 @@ namespace LantaDex.ReportComponent.XlsIo
                 }
 
                 // 行列数を正確に反映
-                //Issue #292 XlsImportがgridの行列よりも小さい場合、行列を拡張し正確に反映する
+                //XlsImportがgridの行列よりも小さい場合、行列を拡張し正確に反映する
                 ISheetImport.RowCountAndColCountUpdate(sheet, grid);
 
                 //画像の行列数よりgridの行列数が小さい場合、画像の行列数を反映する
