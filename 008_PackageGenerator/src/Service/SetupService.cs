@@ -153,8 +153,8 @@ namespace PackageGenerator.Service
                     // A missing prerequisite folder is logged but does not fail packing.
                     if (Directory.Exists(sourceDir))
                     {
-                        var outputDir2 = Path.Combine(outputDir, name);
-                        FileUtils.CopyDirectory(sourceDir, outputDir2, true);
+                        var prerequisiteOutputDir = Path.Combine(outputDir, name);
+                        FileUtils.CopyDirectory(sourceDir, prerequisiteOutputDir, true);
                     }
                     else
                     {
