@@ -34,12 +34,12 @@ namespace PackageGenerator.Service
 
                 // GetTempFileName creates an empty file, and the archive is packed into that path.
                 var zipPath = Path.GetTempFileName();
-                var outDir = Path.GetDirectoryName(setupService.PackingOption.UserProjectFile);
+                var projectDir = Path.GetDirectoryName(setupService.PackingOption.UserProjectFile);
                 // Clears the staging copy so files left from an earlier run are not zipped.
                 FileUtils.DeleteDirectory(TempUserProjectDir);
                 // All exclusions below work on this copy, so the user's project folder is never
                 // changed.
-                FileUtils.CopyDirectory(outDir, TempUserProjectDir, true);
+                FileUtils.CopyDirectory(projectDir, TempUserProjectDir, true);
 
                 //不导出HDA数据，删除
                 if (!setupService.PackingOption.EnablePackageHdaData)
@@ -85,7 +85,7 @@ namespace PackageGenerator.Service
                         }
                     }
 
-                    var webGraphicPagesDir = Path.Combine(outDir, "WebGraphicPages");
+                    var webGraphicPagesDir = Path.Combine(projectDir, "WebGraphicPages");
                     Logger.Debug($"WebGraphicPagesDir = {webGraphicPagesDir}");
 
                     var di = new DirectoryInfo(webGraphicPagesDir);
