@@ -174,8 +174,8 @@ namespace PackageGenerator.ViewModel{
                     HmiRunShortcutName = Path.GetFileNameWithoutExtension(_projectFile);
                     RaisePropertyChanged("HmiRunShortcutName");
                     LanguageId = DevStudioLanguageId;
-                    var macDoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                    OutputDir = Path.Combine(macDoc, "DIAViewSetup", ProjectName);
+                    var myDocuments = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                    OutputDir = Path.Combine(myDocuments, "DIAViewSetup", ProjectName);
                     HmiRunShortcutIcon = GetProjectCustomerIcon(_projectFile);
                     // With an empty license, the packing option dialog falls back to its
                     // per-language default license.
@@ -640,7 +640,7 @@ namespace PackageGenerator.ViewModel{
                 // Created again because the folder may have been deleted above when the user
                 // agreed to overwrite it.
                 FileUtils.CreateDirectory(OutputDir, false);
-                var popw = new View.PackingProgressView(new PackingProgressViewModel
+                var progressView = new View.PackingProgressView(new PackingProgressViewModel
                 {
                     PackingOption = GetPackingOption()
                 })
@@ -649,7 +649,7 @@ namespace PackageGenerator.ViewModel{
                 };
                 // ShowDialog blocks until the progress window closes. The finally block therefore
                 // restores the cursor and clears isPacking only once the build dialog has ended.
-                popw.ShowDialog();
+                progressView.ShowDialog();
             }
             catch (Exception ex)
             {
