@@ -21,7 +21,7 @@ namespace PackageGenerator.ViewModel
         private int _progress = 0;
         private int _remainingTime;
         private readonly object objLock = new object();
-        private Timer timer1 = null;
+        private Timer timer = null;
         
         public string Message
         {
@@ -102,7 +102,7 @@ namespace PackageGenerator.ViewModel
             {
                 // The timer is paused while this runs and re-armed in finally, so ticks never
                 // overlap even when a tick takes longer than a second.
-                this.timer1.Change(Timeout.Infinite, Timeout.Infinite);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
                 DateTime dtNow = DateTime.Now;
                 // Before the first event nothing is estimated, but finally still re-arms the timer
                 // so polling continues.
@@ -150,9 +150,9 @@ namespace PackageGenerator.ViewModel
                     }
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                Log.Logger.Error(string.Format("{0}", e1));
+                Log.Logger.Error(string.Format("{0}", ex));
             }
             finally
             {
@@ -160,7 +160,7 @@ namespace PackageGenerator.ViewModel
                 // against DisposeTimer having already cleared the field.
                 if (CurrentStage < PackingPhase.Finished)
                 {
-                    this.timer1?.Change(1000, Timeout.Infinite);
+                    this.timer?.Change(1000, Timeout.Infinite);
                 }
             }
         }
@@ -206,19 +206,19 @@ namespace PackageGenerator.ViewModel
 
         public void DisposeTimer()
         {
-            if (this.timer1 != null)
+            if (this.timer != null)
             {
-                this.timer1.Change(Timeout.Infinite, Timeout.Infinite);
-                this.timer1.Dispose();
-                this.timer1 = null;
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
+                this.timer.Dispose();
+                this.timer = null;
             }
         }
 
         public void StartTimer()
         {
-            if (this.timer1 == null)
+            if (this.timer == null)
             {
-                this.timer1 = new Timer(TimerCallback, null, 0, Timeout.Infinite);
+                this.timer = new Timer(TimerCallback, null, 0, Timeout.Infinite);
             }
         }
 
