@@ -197,7 +197,7 @@ namespace PackageGenerator.ViewModel
                     }
                     else if (item.PackingStage > packingStage)
                     {
-                        iRemainingTime += (int)item.ExcuteMaxSecond;
+                        iRemainingTime += item.ExcuteMaxSecond;
                     }
                 }
             }
