@@ -64,12 +64,12 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int Add(object value)
         {
-            return AddHelper((Recipe) Cast(value));
+            return AddHelper(Cast(value));
         }
 
         public bool Contains(object value)
         {
-            return _collectionList.Contains((Recipe) Cast(value));
+            return _collectionList.Contains(Cast(value));
         }
 
         public bool ContainsName(string name)
@@ -87,19 +87,19 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int IndexOf(object value)
         {
-            return _collectionList.IndexOf((Recipe) Cast(value));
+            return _collectionList.IndexOf(Cast(value));
         }
 
         public void Insert(int index, object value)
         {
             if (value == null) return;
-            var modelItem = (Recipe) Cast(value);
+            var modelItem = Cast(value);
             Insert(index, modelItem);
         }
 
         public void Remove(object value)
         {
-            Remove((Recipe) Cast(value));
+            Remove(Cast(value));
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace LantaDex.HMI.ClientService.Recipe
 
             // This replaces the item through the typed indexer, which keeps the name dictionary,
             // ParentGroup and the change event in step.
-            set { this[index] = (Recipe)Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }

@@ -64,12 +64,12 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int Add(object value)
         {
-            return AddHelper((RecipeElement)Cast(value));
+            return AddHelper(Cast(value));
         }
 
         public bool Contains(object value)
         {
-            return _collectionList.Contains((RecipeElement)Cast(value));
+            return _collectionList.Contains(Cast(value));
         }
 
         public bool ContainsName(string name)
@@ -97,20 +97,20 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int IndexOf(object value)
         {
-            return _collectionList.IndexOf((RecipeElement)Cast(value));
+            return _collectionList.IndexOf(Cast(value));
         }
 
         public void Insert(int index, object value)
         {
             if (value == null)
                 return;
-            var modelItem = (RecipeElement)Cast(value);
+            var modelItem = Cast(value);
             Insert(index, modelItem);
         }
 
         public void Remove(object value)
         {
-            Remove((RecipeElement)Cast(value));
+            Remove(Cast(value));
         }
 
         public void RemoveAt(int index)
@@ -125,7 +125,7 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             get { return _collectionList[index]; }
 
-            set { this[index] = (RecipeElement)Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }

@@ -60,12 +60,12 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int Add(object value)
         {
-            return AddHelper((RecipeItem)Cast(value));
+            return AddHelper(Cast(value));
         }
 
         public bool Contains(object value)
         {
-            return _collectionList.Contains((RecipeItem)Cast(value));
+            return _collectionList.Contains(Cast(value));
         }
 
         public bool ContainsName(string name)
@@ -83,20 +83,20 @@ namespace LantaDex.HMI.ClientService.Recipe
 
         public int IndexOf(object value)
         {
-            return _collectionList.IndexOf((RecipeItem)Cast(value));
+            return _collectionList.IndexOf(Cast(value));
         }
 
         public void Insert(int index, object value)
         {
             if (value == null)
                 return;
-            var modelItem = (RecipeItem)Cast(value);
+            var modelItem = Cast(value);
             Insert(index, modelItem);
         }
 
         public void Remove(object value)
         {
-            Remove((RecipeItem)Cast(value));
+            Remove(Cast(value));
         }
 
         public void RemoveAt(int index)
@@ -111,7 +111,7 @@ namespace LantaDex.HMI.ClientService.Recipe
         {
             get { return _collectionList[index]; }
 
-            set { this[index] = (RecipeItem)Cast(value); }
+            set { this[index] = Cast(value); }
         }
 
         public bool IsReadOnly { get; private set; }
