@@ -157,9 +157,9 @@ namespace LantaDex.HMI.ClientService.Alarm
         }
         private void SetAlarmTrigerTime(int id, AlarmItem item)
         {
-            if (_alarmIdMaps.ContainsKey((int)id))
+            if (_alarmIdMaps.ContainsKey(id))
             {
-                var alarmBase = _alarmIdMaps[(int)id];
+                var alarmBase = _alarmIdMaps[id];
                 // Only analog alarms keep a last trigger time. It takes the later of trigger and
                 // recovery; a tie keeps the trigger time. Triggered 10:00 and recovered 10:05
                 // gives 10:05.
