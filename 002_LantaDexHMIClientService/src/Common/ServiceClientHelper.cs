@@ -78,8 +78,8 @@ namespace LantaDex.HMI.ClientService.Common
 
                 case ServiceClientBindingType.Tcp:
                     myparams[0] = ClientHelper.CreatNetTcpBinding(transferMode);
-                    string url1 = "net." + ServiceClientBindingType.Tcp.ToString().ToLower() + "://" + constr + "/" + clientType.ToString();
-                    myparams[1] = new EndpointAddress(url1);
+                    string tcpUrl = "net." + ServiceClientBindingType.Tcp.ToString().ToLower() + "://" + constr + "/" + clientType.ToString();
+                    myparams[1] = new EndpointAddress(tcpUrl);
                     break;
 
                 default:
