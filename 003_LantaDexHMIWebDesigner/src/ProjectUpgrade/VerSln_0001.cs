@@ -20,7 +20,7 @@ namespace LantaDex.HMI.WebDesigner.ProjectUpgrade
             {
                 JObject jsonObject = ReadJsonFile(ff);
 
-                BaseConvert.GetInstance(ConvertType.HMIAnimation).CustomChange(jsonObject, ConvertCondition.FindSpecifiedPropertyValue("Type", "AnalogValueStringAnimation"), (Action<JObject>)(node =>
+                BaseConvert.GetInstance(ConvertType.HMIAnimation).CustomChange(jsonObject, ConvertCondition.FindSpecifiedPropertyValue("Type", "AnalogValueStringAnimation"), node =>
                 {
                     try
                     {
@@ -60,7 +60,7 @@ namespace LantaDex.HMI.WebDesigner.ProjectUpgrade
                     {
                         throw;
                     }
-                }));
+                });
 
                 // Each file is written once, after all of its matching nodes are changed.
                 WriteToJsonFile(ff, jsonObject);
