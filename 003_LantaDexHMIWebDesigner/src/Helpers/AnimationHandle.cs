@@ -365,9 +365,8 @@ namespace LantaDex.HMI.WebDesigner.Helpers
             HMIFlowingAnimation anim = new HMIFlowingAnimation();
             anim.Expression = item.VBExpression;
             // The row value is converted to text and then parsed, so unrecognised text becomes
-            // FlowingSpeed.Static. The cast boxes the enum so the lambda fits Func<dynamic,
-            // dynamic>.
-            SetDiscreteAnimation(anim, item, val => (object)parseFlowingSpeed(val.ToString()));
+            // FlowingSpeed.Static.
+            SetDiscreteAnimation(anim, item, val => parseFlowingSpeed(val.ToString()));
             return anim;
         }
         /// <summary>
