@@ -135,9 +135,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                             // Every series in the collection must be a ColumnItemSeriesModel, or
                             // this cast throws.
                             var columnSerial = (ColumnItemSeriesModel)serial;
-                            var ssss = new ColumnSerial();
-                            ssss.Color = CommonDataTransHelper.stringifyToRGBA(CommonDataTransHelper.parseColor(columnSerial.Interior.ToString()));
-                            ssss.Name = columnSerial.Name;
+                            var webSerial = new ColumnSerial();
+                            webSerial.Color = CommonDataTransHelper.stringifyToRGBA(CommonDataTransHelper.parseColor(columnSerial.Interior.ToString()));
+                            webSerial.Name = columnSerial.Name;
                             List<ColumnItems> items = new List<ColumnItems>();
                             foreach (var item in columnSerial.Items)
                             {
@@ -150,8 +150,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
                                 items.Add(columnItem);
                             }
-                            ssss.Items = items;
-                            columnSerials.Add(ssss);
+                            webSerial.Items = items;
+                            columnSerials.Add(webSerial);
                         }
                         dest.Serials = columnSerials;
                     });
