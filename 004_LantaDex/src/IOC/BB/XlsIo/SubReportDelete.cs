@@ -184,17 +184,17 @@ namespace LantaDex.IOC.BB.XlsIo
         {
             int originCellRow = subModel.OriginCellRow;
             int originCellColumn = subModel.OriginCellColumn;
-            int num = originCellRow + subModel.RowCount - 2;
-            int num2 = originCellColumn + subModel.ColumCount - 2;
-            for (int i = originCellRow; i <= num; i++)
+            int lastRow = originCellRow + subModel.RowCount - 2;
+            int lastColumn = originCellColumn + subModel.ColumCount - 2;
+            for (int i = originCellRow; i <= lastRow; i++)
             {
-                for (int j = originCellColumn; j <= num2; j++)
+                for (int j = originCellColumn; j <= lastColumn; j++)
                 {
-                    int num3 = grid.GraphicModel.GraphicCells.FindIndex(i, j);
+                    int graphicIndex = grid.GraphicModel.GraphicCells.FindIndex(i, j);
                     // FindIndex returns -1 when the cell holds no graphic.
-                    if (num3 != -1)
+                    if (graphicIndex != -1)
                     {
-                        grid.GraphicModel.GraphicCells.RemoveAt(num3);
+                        grid.GraphicModel.GraphicCells.RemoveAt(graphicIndex);
                     }
                 }
             }
