@@ -179,14 +179,14 @@ namespace LantaDex.ReportComponent.XlsIo
                         if (!cellValue.StartsWith("=") && !cellValue.StartsWith("#"))
                             continue;
 
-                        bool flag = HistoryFunctionEngine.GetInstance().IsContainFunc(cellValue.Substring(1));
-                        bool flag2 = RTVFunctionEngine.GetInstance().IsContainFuncs(cellValue.Substring(1));
-                        if (flag || flag2)
+                        bool hasHistoryFunc = HistoryFunctionEngine.GetInstance().IsContainFunc(cellValue.Substring(1));
+                        bool hasRealTimeFunc = RTVFunctionEngine.GetInstance().IsContainFuncs(cellValue.Substring(1));
+                        if (hasHistoryFunc || hasRealTimeFunc)
                         {
                             TemplateExport.SetStyleToCellInfo(workbook, itSheet, cell, smodel, cell.RowIndex + 1, cell.ColumnIndex + 1, "#" + cellValue.Substring(1));
                             // Only history functions move FirstDataIndex. It is a 1-based row, and
                             // the last matching cell seen wins.
-                            if (flag)
+                            if (hasHistoryFunc)
                                 smodel.FirstDataIndex = cell.RowIndex + 1;
                             // A recognized function is rewritten as plain text with a "#" prefix,
                             // so the spreadsheet keeps it as text rather than as a formula.
