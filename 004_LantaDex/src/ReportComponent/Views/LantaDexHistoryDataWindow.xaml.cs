@@ -360,9 +360,9 @@ namespace LantaDex.ReportComponent.Views
                 }
 
                 ObservableCollection<ItemTreeData> itemsChildren = item.Children;
-                foreach (var item6 in itemsChildren)
+                foreach (var child in itemsChildren)
                 {
-                    var itemName2 = item6.itemName;
+                    var itemName2 = child.itemName;
                     var n2 = itemName2.IndexOf(name);
                     if (len > 0 && n2 >= 0)
                     {
@@ -371,36 +371,36 @@ namespace LantaDex.ReportComponent.Views
                         {
                             item.IsExpanded = true;
                         }
-                        item6.NameHeader = itemName2.Substring(0, n2);
-                        item6.SearchStr = name;
-                        item6.NameTail = itemName2.Substring(n2 + len);
+                        child.NameHeader = itemName2.Substring(0, n2);
+                        child.SearchStr = name;
+                        child.NameTail = itemName2.Substring(n2 + len);
                     }
                     else
                     {
-                        item6.NameHeader = itemName2;
-                        item6.SearchStr = "";
-                        item6.NameTail = "";
+                        child.NameHeader = itemName2;
+                        child.SearchStr = "";
+                        child.NameTail = "";
                     }
-                    ObservableCollection<ItemTreeData> children = item6.Children;
-                    foreach (var item2 in children)
+                    ObservableCollection<ItemTreeData> children = child.Children;
+                    foreach (var grandChild in children)
                     {
-                        var itemName3 = item2.itemName;
+                        var itemName3 = grandChild.itemName;
                         var n3 = itemName3.IndexOf(name);
                         if (len > 0 && n3 >= 0)
                         {
-                            if (!item6.IsExpanded)
+                            if (!child.IsExpanded)
                             {
-                                item6.IsExpanded = true;
+                                child.IsExpanded = true;
                             }
-                            item2.NameHeader = itemName3.Substring(0, n3);
-                            item2.SearchStr = name;
-                            item2.NameTail = itemName3.Substring(n3 + len);
+                            grandChild.NameHeader = itemName3.Substring(0, n3);
+                            grandChild.SearchStr = name;
+                            grandChild.NameTail = itemName3.Substring(n3 + len);
                         }
                         else
                         {
-                            item2.NameHeader = itemName3;
-                            item2.SearchStr = "";
-                            item2.NameTail = "";
+                            grandChild.NameHeader = itemName3;
+                            grandChild.SearchStr = "";
+                            grandChild.NameTail = "";
                         }
                     }
                 }
