@@ -637,9 +637,9 @@ namespace LantaDex.ReportComponent.Views
                 //历史变量：需要判断后缀
                 if (pathFirst.StartsWith("VarRecord"))
                 {
-                    int num1 = _control.GetHistorySelectedVariables(pathFirst.Substring(index + 1));
-                    int num2 = _control.GetHistorySelectedVariables(list[0].Substring(10));
-                    if (num1 != num2)
+                    int firstSelectedCount = _control.GetHistorySelectedVariables(pathFirst.Substring(index + 1));
+                    int newSelectedCount = _control.GetHistorySelectedVariables(list[0].Substring(10));
+                    if (firstSelectedCount != newSelectedCount)
                     {
                         return;
                     }
@@ -764,8 +764,8 @@ namespace LantaDex.ReportComponent.Views
 
             List<string> list = GetVariablePath(item);
             // A value of -1 means no count filter. Groups under HistRecord return their variables'
-            // full names, which never set num1, so all of them are added.
-            int num1 = -1;
+            // full names, which never set referenceCount, so all of them are added.
+            int referenceCount = -1;
             if (this.selectedVars.Items.Count > 0
                 && list.Count > 0)
             {
@@ -783,16 +783,16 @@ namespace LantaDex.ReportComponent.Views
                 {
                     // The first selected path is known to start with "VarRecord" here, so
                     // Substring(10) yields its name after "VarRecord.".
-                    num1 = _control.GetHistorySelectedVariables(pathFirst.Substring(10));
+                    referenceCount = _control.GetHistorySelectedVariables(pathFirst.Substring(10));
                 }
             }
 
             // When the list is still empty, the count of the first candidate becomes the
             // reference. Later candidates with a different count are skipped, not rejected as a
             // whole.
-            if (num1 == -1 && list.Count > 0 && list[0].StartsWith("VarRecord"))
+            if (referenceCount == -1 && list.Count > 0 && list[0].StartsWith("VarRecord"))
             {
-                num1 = _control.GetHistorySelectedVariables(list[0].Substring(10));
+                referenceCount = _control.GetHistorySelectedVariables(list[0].Substring(10));
             }
 
             //去重
@@ -800,14 +800,14 @@ namespace LantaDex.ReportComponent.Views
             {
                 if (!this.selectedVars.Items.Contains(varItem))
                 {
-                    if (num1 == -1)
+                    if (referenceCount == -1)
                     {
                          this.selectedVars.Items.Add(varItem);
                     }
                     else
                     {
-                        int num2 = _control.GetHistorySelectedVariables(varItem.Substring(10));
-                        if (num1 == num2)
+                        int itemSelectedCount = _control.GetHistorySelectedVariables(varItem.Substring(10));
+                        if (referenceCount == itemSelectedCount)
                         {
                             this.selectedVars.Items.Add(varItem);
                         }
