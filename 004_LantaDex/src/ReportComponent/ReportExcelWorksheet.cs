@@ -190,7 +190,7 @@ namespace LantaDex.ReportComponent
 						{
 							RowIndex = startRowIndex - 1,
 							ColumnIndex = i + startColumnIndex - 1
-						}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? ((object)"") : ((object)w[columnName]), cell));
+						}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? "" : w[columnName], cell));
 					}
 				}
 				if (isShowHeader)
@@ -262,7 +262,7 @@ namespace LantaDex.ReportComponent
 					{
 						RowIndex = startRowIndex - 1,
 						ColumnIndex = j + startColumnIndex - 1
-					}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? ((object)"") : ((object)w[columnName]), cell));
+					}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? "" : w[columnName], cell));
 				}
 				List<DataRow> dataRows = (from w in dt.AsEnumerable()
 				select w).ToList();
@@ -431,7 +431,7 @@ namespace LantaDex.ReportComponent
 						{
 							RowIndex = startRowIndex - 1,
 							ColumnIndex = i + startColumnIndex - 1
-						}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? ((object)"") : ((object)w[columnName]), cell));
+						}, (DataRow w) => (!dt.Columns.Contains(columnName)) ? "" : w[columnName], cell));
 					}
 				}
 				List<DataRow> dataRows = (from w in dt.AsEnumerable()
@@ -558,7 +558,7 @@ namespace LantaDex.ReportComponent
 								{
 									RowIndex = i - 1,
 									ColumnIndex = item.ColumnIndex - 1
-								}, (DataRow w) => (!dt.Columns.Contains(cinfo)) ? ((object)"") : ((object)w[cinfo]), targetCell));
+								}, (DataRow w) => (!dt.Columns.Contains(cinfo)) ? "" : w[cinfo], targetCell));
 							}
 						}
 					}
