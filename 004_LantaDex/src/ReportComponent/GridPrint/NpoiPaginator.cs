@@ -851,7 +851,7 @@ namespace LantaDex.ReportComponent.GridPrint
                     value = result.ToString();
                     break;
                 default:
-                    value = ((object)cell).ToString();
+                    value = cell.ToString();
                     break;
             }
             return value;

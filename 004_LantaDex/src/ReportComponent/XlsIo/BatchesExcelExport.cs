@@ -499,7 +499,7 @@ namespace LantaDex.ReportComponent.XlsIo
                         newClone.Top = w.Top + newClone.RowIndex - w.RowIndex;
                         newClone.Bottom = w.Bottom + newClone.RowIndex - w.RowIndex;
                         newClones.Add(newClone);
-                        rowpos = (int)newClone.RowIndex;
+                        rowpos = newClone.RowIndex;
                     });
 
                     startIndex = rowpos;
