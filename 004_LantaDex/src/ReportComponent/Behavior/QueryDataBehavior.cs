@@ -55,13 +55,13 @@ namespace LantaDex.ReportComponent.Behavior
                 // Flag 0x4 wins over 0x2 and 0x20 and returns at once, so flags 0x8, 0x10, 0x40
                 // and 0x80 are never added. E.g. 0x0C gives only the basic and OEE behaviours,
                 // while 0x12 gives basic, data-table and SQL.
-                if ((type & 0x00000004) == 0x00000004)
+                if ((type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                 {
                     OeeDtImportBehavior oeeImportBehavior = new OeeDtImportBehavior(model.DtStorage, model);
                     behaviorCollection.Add(oeeImportBehavior);
                     return;
                 }
-                else if ((type & 0x00000002) == 0x00000002 || (type & 0x00000020) == 0x00000020)
+                else if ((type & (int)DiaViewSheetType.DataTableReport) == (int)DiaViewSheetType.DataTableReport || (type & (int)DiaViewSheetType.GuideReport) == (int)DiaViewSheetType.GuideReport)
                 {
                     DataTableImportBehavior importBehavior = new DataTableImportBehavior(model.DtStorage, model);
                     behaviorCollection.Add(importBehavior);
@@ -69,25 +69,25 @@ namespace LantaDex.ReportComponent.Behavior
             }
 
             // The flags below add to whatever was attached above; type 1 carries none of them.
-            if ((type & 0x00000008) == 0x00000008)
+            if ((type & (int)DiaViewSheetType.SubReport) == (int)DiaViewSheetType.SubReport)
             {
                 SubReportDtImportBehavior importBehavior = new SubReportDtImportBehavior(model.SubDsStorage, model);
                 behaviorCollection.Add(importBehavior);
             }
 
-            if ((type & 0x00000010) == 0x00000010)
+            if ((type & (int)DiaViewSheetType.SqlReport) == (int)DiaViewSheetType.SqlReport)
             {
                 SQLDtImportBehavior importBehavior = new SQLDtImportBehavior(model.DsStorage, model);
                 behaviorCollection.Add(importBehavior);
             }
 
-            if ((type & 0x00000040) == 0x00000040)
+            if ((type & (int)DiaViewSheetType.ExternalDataReport) == (int)DiaViewSheetType.ExternalDataReport)
             {
                 ExternalDtImportBehavior imp = new ExternalDtImportBehavior(model);
                 behaviorCollection.Add(imp);
             }
 
-            if ((type & 0x00000080) == 0x00000080)
+            if ((type & (int)DiaViewSheetType.ExternalDataSetReport) == (int)DiaViewSheetType.ExternalDataSetReport)
             {
                 ExternalDataSetImportBehvior imp = new ExternalDataSetImportBehvior(model);
                 behaviorCollection.Add(imp);
