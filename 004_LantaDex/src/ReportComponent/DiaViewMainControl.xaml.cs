@@ -1145,7 +1145,7 @@ namespace LantaDex.ReportComponent
             {
                 // Bit 4 of Type marks an OEE sheet. For these sheets, ReportWizardModel must be an
                 // OeeReportModel, or the cast throws.
-                if ((this.ModelObject[i].Type & 4) == 4)
+                if ((this.ModelObject[i].Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                 {
                     OeeHistRecordHelper oeeHist = new OeeHistRecordHelper((OeeReportModel)this.ModelObject[i].ReportWizardModel);
                     oeeHist.GenerateVar();

@@ -399,7 +399,7 @@ namespace LantaDex.ReportComponent
             for (int i = 0; i < this.MainControl.TabItems.Count; i++)
             {
                 //折线图
-                if ((this.MainControl.TabItems[i].ModelObject.Type & 32) == 32)
+                if ((this.MainControl.TabItems[i].ModelObject.Type & ReportType.GuideReport) == ReportType.GuideReport)
                 {
                     // Sheets whose Type has bit 32 set get their own window. A sheet for which
                     // GetReportItem returns null gets no entry at all.

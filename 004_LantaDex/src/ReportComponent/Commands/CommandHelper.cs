@@ -95,7 +95,7 @@ namespace LantaDex.ReportComponent.Commands
                 // Bit value 4 in the model type marks a sheet holding an OEE report. If several
                 // list items match the sheet name, the tree built for the last one is returned.
                 // Null is returned when none match.
-                if (item.SheetName.Equals(sheetName) && (item.ModelObject.Type & 4) == 4)
+                if (item.SheetName.Equals(sheetName) && (item.ModelObject.Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                 {
                     OeeReportModel model = (OeeReportModel)item.ModelObject.ReportWizardModel;
                     cross = new CrossRefModel()
@@ -568,7 +568,7 @@ namespace LantaDex.ReportComponent.Commands
                 {
                     // Only TotalPlanWorkTime is taken over from the given model. The other OEE
                     // fields of the sheet stay as they were.
-                    if (item1.SheetName.Equals(item.Key) && (item1.ModelObject.Type & 4) == 4)
+                    if (item1.SheetName.Equals(item.Key) && (item1.ModelObject.Type & (int)DiaViewSheetType.OeeReport) == (int)DiaViewSheetType.OeeReport)
                     {
                         ((OeeReportModel)item1.ModelObject.ReportWizardModel).TotalPlanWorkTime = item.Value.TotalPlanWorkTime;
                     }
