@@ -790,9 +790,7 @@ namespace LantaDex.ReportComponent
                             {
                                 // GetUnboundFunc turns a null value into string.Empty, so a null
                                 // unbound value reports typeof(string), not the declared type.
-                                var type2 = GetUnboundFunc(columnName)(columnName, record).GetType();
-
-                                return type2;
+                                return GetUnboundFunc(columnName)(columnName, record).GetType();
                             }
 
                             return null;
