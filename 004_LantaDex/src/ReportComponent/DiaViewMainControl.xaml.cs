@@ -144,7 +144,7 @@ namespace LantaDex.ReportComponent
             // the TabControl template, so it is fetched here rather than by name. ActiveGrid must
             // be set before ClickCellPopup and InitializeContextMenu run.
             ActiveScrollViewer = this.Resources["scroll1"] as ScrollViewer;
-            grid1 = ActiveScrollViewer.Content as DiaViewSpreadsheet;
+            activeGrid = ActiveScrollViewer.Content as DiaViewSpreadsheet;
             ListBoxItemsSource.Add(tabItems[0]);
 
             //设置当前sheet
@@ -946,7 +946,7 @@ namespace LantaDex.ReportComponent
         /// </summary>
         public DiaViewSpreadsheet ActiveGrid
         {
-            get { return grid1; }
+            get { return activeGrid; }
         }
 
         /// <summary>
@@ -956,7 +956,7 @@ namespace LantaDex.ReportComponent
         {
             get
             {
-                return grid1;
+                return activeGrid;
             }
         }
         //获取当前用户
@@ -1336,7 +1336,7 @@ namespace LantaDex.ReportComponent
         ObservableCollection<string> strSource;
         [Obsolete("ComplexReportQuery() �ű���������")]
         public LantaDex.ReportComponent.Behavior.GridTasksManagement TasksManagement;
-        DiaViewSpreadsheet grid1;
+        DiaViewSpreadsheet activeGrid;
 
         public LantaDex.ReportComponent.Interfaces.IPassingActiveControl Ribbon
         {
@@ -1811,7 +1811,7 @@ namespace LantaDex.ReportComponent
             ActiveModel = TabItems[index];
             // Every sheet is shown through the one spreadsheet control. Switching sheets copies
             // the sheet's model into it instead of swapping controls.
-            grid1.Model.Apply(this.ActiveModel.Model);
+            activeGrid.Model.Apply(this.ActiveModel.Model);
             tabControl1.SelectedIndex = index;
             slider0.DataContext = ActiveModel;
             
@@ -1824,14 +1824,14 @@ namespace LantaDex.ReportComponent
 
             //绑定边缘区域
             ImportExcelToGrid.CopyPrintArea(this, this.ActiveModel.Model, this.ActiveModel.Sheet);
-            grid1.RenderPdfBorder(this.ActiveModel.Model.PdfRange);
+            activeGrid.RenderPdfBorder(this.ActiveModel.Model.PdfRange);
 
             this.IsSelectCellChanged = true;
             // Applying behaviours is kept off the undo stack and out of the change flag. Otherwise
             // merely opening a sheet would be undoable and would mark the document as modified.
-            grid1.Model.CommandStack.SuspendUndo = true;
-            GridMainBehavior.AddBehavior(grid1, this.ActiveModel);
-            grid1.Model.CommandStack.SuspendUndo = false;
+            activeGrid.Model.CommandStack.SuspendUndo = true;
+            GridMainBehavior.AddBehavior(activeGrid, this.ActiveModel);
+            activeGrid.Model.CommandStack.SuspendUndo = false;
             this.IsSelectCellChanged = false;
 
             int tempRow = this.ActiveModel.Model.RowCount;
@@ -2124,21 +2124,21 @@ namespace LantaDex.ReportComponent
         {
             if (!LantaDex.HMI.Core.Common.CommonHelper.IsRunTime)
             {
-                grid1.ContextMenu = new ContextMenu();
-                grid1.ContextMenu.Items.Add(new MenuItem()
+                activeGrid.ContextMenu = new ContextMenu();
+                activeGrid.ContextMenu.Items.Add(new MenuItem()
                 {
                     Header = MultiLanguageUtil.GetResource("CellFormat_Set"),
                     Icon = new Image { Source = new BitmapImage(new Uri("pack://application:,,,/LantaDex.ReportComponent;Component/Images/CellFormat.png")) },
                     Command = MenuContextCommand.SetCellFormatCommand,
                     CommandParameter = this
                 });
-                grid1.ContextMenu.Items.Add(new MenuItem()
+                activeGrid.ContextMenu.Items.Add(new MenuItem()
                 {
                     Header = MultiLanguageUtil.GetResource("IOC_BB_Insert"),
                     Command = MenuContextCommand.InsertCommand,
                     CommandParameter = this
                 });
-                grid1.ContextMenu.Items.Add(new MenuItem()
+                activeGrid.ContextMenu.Items.Add(new MenuItem()
                 {
                     Header = MultiLanguageUtil.GetResource("IOC_BB_Delete"),
                     Command = MenuContextCommand.DeleteCommand,
@@ -2190,7 +2190,7 @@ namespace LantaDex.ReportComponent
             {
                 return;
             }
-            grid1.CurrentCell.MoveTo(new RowColumnIndex(Row, Column));
+            activeGrid.CurrentCell.MoveTo(new RowColumnIndex(Row, Column));
             MoveActiveScrollVViewer(Row, Column);
             MoveActiveScrollHViewer(Row, Column);
         }
@@ -2198,28 +2198,28 @@ namespace LantaDex.ReportComponent
         private void MoveActiveScrollVViewer(int row, int column)
         {
             RowColumnIndex endCell = new RowColumnIndex(row, column);
-            double vPosition = (grid1.ScrollRows as PixelScrollAxis).Distances.GetCumulatedDistanceAt(endCell.RowIndex);
-            double lineScroll = grid1.ScrollRows.GetLineSize(endCell.RowIndex);
+            double vPosition = (activeGrid.ScrollRows as PixelScrollAxis).Distances.GetCumulatedDistanceAt(endCell.RowIndex);
+            double lineScroll = activeGrid.ScrollRows.GetLineSize(endCell.RowIndex);
             // The outer ScrollViewer is moved only while the grid's own scrollbar is at its
             // minimum.
-            if (grid1.ScrollRows.ScrollBar.Value == grid1.ScrollRows.ScrollBar.Minimum)
+            if (activeGrid.ScrollRows.ScrollBar.Value == activeGrid.ScrollRows.ScrollBar.Minimum)
             {
-                if (vPosition > grid1.ScrollRows.ScrollBar.Value)
+                if (vPosition > activeGrid.ScrollRows.ScrollBar.Value)
                 {
                     // Adding the line size minus the viewport aligns the target's bottom edge with
                     // the viewport's bottom. A row at 600 that is 20 high, in a 400 viewport,
                     // gives 220.
-                    vPosition += lineScroll - grid1.ScrollRows.ScrollBar.LargeChange;
+                    vPosition += lineScroll - activeGrid.ScrollRows.ScrollBar.LargeChange;
                 }
-                double delta = vPosition - grid1.ScrollRows.ScrollBar.Value;
-                double vPositionScroll = grid1.ScrollRows.ScrollBar.Value + delta;
-                if (vPositionScroll < grid1.ScrollRows.ScrollBar.Minimum)
+                double delta = vPosition - activeGrid.ScrollRows.ScrollBar.Value;
+                double vPositionScroll = activeGrid.ScrollRows.ScrollBar.Value + delta;
+                if (vPositionScroll < activeGrid.ScrollRows.ScrollBar.Minimum)
                 {
-                    ActiveScrollViewer.ScrollToVerticalOffset(vPositionScroll + grid1.ScrollRows.ScrollBar.LargeChange - ActiveScrollViewer.ActualHeight);
+                    ActiveScrollViewer.ScrollToVerticalOffset(vPositionScroll + activeGrid.ScrollRows.ScrollBar.LargeChange - ActiveScrollViewer.ActualHeight);
                 }
                 else
                 {
-                    ActiveScrollViewer.ScrollToVerticalOffset(grid1.ScrollRows.ScrollBar.Value + grid1.ScrollRows.ScrollBar.LargeChange - ActiveScrollViewer.ActualHeight);
+                    ActiveScrollViewer.ScrollToVerticalOffset(activeGrid.ScrollRows.ScrollBar.Value + activeGrid.ScrollRows.ScrollBar.LargeChange - ActiveScrollViewer.ActualHeight);
                 }
             }
         }
@@ -2227,23 +2227,23 @@ namespace LantaDex.ReportComponent
         private void MoveActiveScrollHViewer(int row, int column)
         {
             RowColumnIndex endCell = new RowColumnIndex(row, column);
-            double vPosition = (grid1.ScrollColumns as PixelScrollAxis).Distances.GetCumulatedDistanceAt(endCell.ColumnIndex);
-            double lineScroll = grid1.ScrollColumns.GetLineSize(endCell.ColumnIndex);
-            if (grid1.ScrollColumns.ScrollBar.Value == grid1.ScrollColumns.ScrollBar.Minimum)
+            double vPosition = (activeGrid.ScrollColumns as PixelScrollAxis).Distances.GetCumulatedDistanceAt(endCell.ColumnIndex);
+            double lineScroll = activeGrid.ScrollColumns.GetLineSize(endCell.ColumnIndex);
+            if (activeGrid.ScrollColumns.ScrollBar.Value == activeGrid.ScrollColumns.ScrollBar.Minimum)
             {
-                if (vPosition > grid1.ScrollColumns.ScrollBar.Value)
+                if (vPosition > activeGrid.ScrollColumns.ScrollBar.Value)
                 {
-                    vPosition += lineScroll - grid1.ScrollColumns.ScrollBar.LargeChange;
+                    vPosition += lineScroll - activeGrid.ScrollColumns.ScrollBar.LargeChange;
                 }
-                double delta = vPosition - grid1.ScrollColumns.ScrollBar.Value;
-                double vPositionScroll = grid1.ScrollColumns.ScrollBar.Value + delta;
-                if (vPositionScroll < grid1.ScrollColumns.ScrollBar.Minimum)
+                double delta = vPosition - activeGrid.ScrollColumns.ScrollBar.Value;
+                double vPositionScroll = activeGrid.ScrollColumns.ScrollBar.Value + delta;
+                if (vPositionScroll < activeGrid.ScrollColumns.ScrollBar.Minimum)
                 {
-                    ActiveScrollViewer.ScrollToHorizontalOffset(vPositionScroll + grid1.ScrollColumns.ScrollBar.LargeChange - ActiveScrollViewer.ActualWidth);
+                    ActiveScrollViewer.ScrollToHorizontalOffset(vPositionScroll + activeGrid.ScrollColumns.ScrollBar.LargeChange - ActiveScrollViewer.ActualWidth);
                 }
                 else
                 {
-                    ActiveScrollViewer.ScrollToHorizontalOffset(grid1.ScrollColumns.ScrollBar.Value + grid1.ScrollColumns.ScrollBar.LargeChange - ActiveScrollViewer.ActualWidth);
+                    ActiveScrollViewer.ScrollToHorizontalOffset(activeGrid.ScrollColumns.ScrollBar.Value + activeGrid.ScrollColumns.ScrollBar.LargeChange - ActiveScrollViewer.ActualWidth);
                 }
             }
         }
