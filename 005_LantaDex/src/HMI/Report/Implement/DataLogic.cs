@@ -379,17 +379,17 @@ namespace LantaDex.HMI.Report.Implement
             {
                 foreach (CellInfo cell in obj.Cells)
                 {
-                    string firstChr = cell.Value;
-                    if (string.IsNullOrEmpty(firstChr) || firstChr.Length < 1)
+                    string cellText = cell.Value;
+                    if (string.IsNullOrEmpty(cellText) || cellText.Length < 1)
                     {
                         continue;
                     }
 
-                    if (firstChr.StartsWith("=") || firstChr.StartsWith("#"))
+                    if (cellText.StartsWith("=") || cellText.StartsWith("#"))
                     {
                         // The match covers the "="/"#" prefix plus the call, for example
                         // =GetNumValue("Tank1"), and the whole match is replaced.
-                        MatchCollection matches = new Regex(@"(?<type>[=#]+GetNumValue\((['""]+)([^=]+)(['""]+)\))").Matches(firstChr);
+                        MatchCollection matches = new Regex(@"(?<type>[=#]+GetNumValue\((['""]+)([^=]+)(['""]+)\))").Matches(cellText);
                         foreach (Match match in matches)
                         {
                             string type = match.Groups["type"].Value;
@@ -400,30 +400,30 @@ namespace LantaDex.HMI.Report.Implement
                             {
                                 if (_viewAction.DateTimeFormat == "")
                                 {
-                                    firstChr = firstChr.Replace(type,
+                                    cellText = cellText.Replace(type,
                                         (DateTime.Now.Year - 1911).ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') +
                                         DateTime.Now.Day.ToString().PadLeft(2, '0'));
                                 }
                                 else
                                 {
-                                    firstChr = firstChr.Replace(type,
+                                    cellText = cellText.Replace(type,
                                         DateTime.Now.ToString(_viewAction.DateTimeFormat));
                                 }
 
                             }
                             else
                             {
-                                object obj2 = Service.GetCurrentData(variableValue);
+                                object currentValue = Service.GetCurrentData(variableValue);
                                 
                                 // A null current value leaves the expression unchanged in the
                                 // cell.
-                                if (obj2 != null)
+                                if (currentValue != null)
                                 {
-                                    firstChr = firstChr.Replace(type, obj2.ToString());
+                                    cellText = cellText.Replace(type, currentValue.ToString());
                                 }
                             }
                         }
-                        cell.Value =firstChr;
+                        cell.Value =cellText;
                     }
                 }
             }
