@@ -20,7 +20,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
         private Dictionary<string, SheetContext> _sheetContextDic = new Dictionary<string, SheetContext>();
         private int _subscribeId;
         private string _mainVariable;
-        private int _model;
+        private int _mode;
         private bool _isClearOld = true;
         private bool _isFixedPeriod;
         private int _period;
@@ -61,7 +61,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
             if (modelObjects.Count != workbook.NumberOfSheets)
                 return;
 
-            _model = mode;
+            _mode = mode;
             _sheetContextDic.Clear();
             foreach (var modelObject in modelObjects)
             {
@@ -128,7 +128,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
         /// </summary>
         public bool SetMainVariable(string valuePath, int totalRowCount)
         {
-            if (_timer != null || _model != 1)
+            if (_timer != null || _mode != 1)
                 return false;
 
             if (totalRowCount <= 0)
@@ -172,7 +172,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
         /// </summary>
         public bool SetTotalRowCount(int totalRowCount)
         {
-            if (_timer != null || _model != 1)
+            if (_timer != null || _mode != 1)
                 return false;
 
             if (totalRowCount <= 0)
@@ -211,14 +211,14 @@ namespace LantaDex.RENNOTIX.BB.Actions
                 ProcessValue value = null;
                 // The main value is read once per tick and shared, so every sheet writes the same
                 // main value and time into its row.
-                if (_model == 1)
+                if (_mode == 1)
                 {
                     value = GetProcessData();
                 }
 
                 foreach (var sheetContext in _sheetContextDic.Values)
                 {
-                    if (_model == 1)
+                    if (_mode == 1)
                         sheetContext.UpdateMultiCellsByMainVariable(value);
                     else
                         sheetContext.UpdateSingleCell();
@@ -317,7 +317,7 @@ namespace LantaDex.RENNOTIX.BB.Actions
         /// Template row and column numbers are 1-based and are stored 0-based. Cells without a
         /// variable tag are skipped. Merge info is kept only in mode 1.
         /// </summary>
-        public void InitSheetContext(int model, IWorkbook workbook)
+        public void InitSheetContext(int mode, IWorkbook workbook)
         {
             _tagVariables.Clear();
             foreach (var cell in _modelObject.Cells)
@@ -327,17 +327,17 @@ namespace LantaDex.RENNOTIX.BB.Actions
                     continue;
 
                 MergeInfo mergeInfo = null;
-                ICell cellStyle = GetCell(cell.RowIndex - 1, cell.ColumnIndex - 1);
-                if (model == 1 && cell.IsMerge)
+                ICell templateCell = GetCell(cell.RowIndex - 1, cell.ColumnIndex - 1);
+                if (mode == 1 && cell.IsMerge)
                 {
                     mergeInfo = new MergeInfo(cell.Top - 1, cell.Bottom - 1, cell.Left - 1, cell.Right - 1);
                 }
 
                 if (tagVar == "TriggerTime" && workbook != null)
                 {
-                    LantaDex.RENNOTIX.BB.ExportUtil.CreateOldCellFormat(cellStyle, workbook, _dateTimeFormat);
+                    LantaDex.RENNOTIX.BB.ExportUtil.CreateOldCellFormat(templateCell, workbook, _dateTimeFormat);
                 }
-                _tagVariables.Add(new CellTagInfo(cell.RowIndex - 1, cell.ColumnIndex - 1, tagVar, mergeInfo, cellStyle.CellStyle));
+                _tagVariables.Add(new CellTagInfo(cell.RowIndex - 1, cell.ColumnIndex - 1, tagVar, mergeInfo, templateCell.CellStyle));
             }
             // TriggerTime is filled from the clock or the main value, never from a process
             // variable, so it is not subscribed.
