@@ -275,9 +275,9 @@ namespace LantaDex.RENNOTIX.BB.Query
             }
 
             //add TextCell
-            var rowIndex = SheetModel.Sheet.GetRow(oRow - 1);
-            var columnIndex = rowIndex.GetCell(oCol - 1);
-            columnIndex.SetCellValue("Result:");
+            var resultRow = SheetModel.Sheet.GetRow(oRow - 1);
+            var resultCell = resultRow.GetCell(oCol - 1);
+            resultCell.SetCellValue("Result:");
           
             var reportItem = (ReportItem)QueryTime.ReportItem;
             ChartWindow win = new ChartWindow(SheetModel.DtStorage, reportItem);
