@@ -1227,7 +1227,7 @@ namespace LantaDex.HMI.Report
             }
 
             // Bit 0x40 is ORed into Type; any bits already set are kept.
-            model.ModelObject.Type = model.ModelObject.Type | 0x40;
+            model.ModelObject.Type = model.ModelObject.Type | (int)ReportTemplateType.EXTERNALDATA;
             RefreshData(_activeWorksheet);
 
             if (_regexParameters != null)
@@ -1289,7 +1289,7 @@ namespace LantaDex.HMI.Report
                 model.ExternalDataSet.Add(externalDataModel);
             }
 
-            model.ModelObject.Type = model.ModelObject.Type | 0x80;
+            model.ModelObject.Type = model.ModelObject.Type | (int)ReportTemplateType.ExternalChart;
             RefreshData(_activeWorksheet);
         }
 
@@ -1427,7 +1427,7 @@ namespace LantaDex.HMI.Report
                 task.Start();
                 await task;
                 // The 0x40 bit is set only after the task has finished without an exception.
-                sheetModel.ModelObject.Type = sheetModel.ModelObject.Type | 0x40;
+                sheetModel.ModelObject.Type = sheetModel.ModelObject.Type | (int)ReportTemplateType.EXTERNALDATA;
                 RefreshData(sheetIndex);
             }
             catch (Exception ex)
@@ -1453,7 +1453,7 @@ namespace LantaDex.HMI.Report
         private bool IsIndependentType(SheetModel sheetModel)
         {
             // Sheets with bit 0x4 set in Type are refused by the script fill and query methods.
-            if ((sheetModel.ModelObject.Type & 0x4) == 0x4)
+            if ((sheetModel.ModelObject.Type & (int)ReportTemplateType.OEE) == (int)ReportTemplateType.OEE)
             {
                 return true;
             }
@@ -2636,7 +2636,7 @@ namespace LantaDex.HMI.Report
 
             // Sheets with bit 0x20 set in Type get a base time picker built from their ReportItem,
             // instead of interval units and rulers.
-            if ((modelObject.Type & 0x20) == 0x20)
+            if ((modelObject.Type & (int)ReportTemplateType.ReportSetup) == (int)ReportTemplateType.ReportSetup)
             {
                 ReportItem reportItem = _view.GetReportItem(sheetIndex);
                 if (reportItem == null)
