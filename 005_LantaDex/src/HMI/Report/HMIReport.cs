@@ -2004,12 +2004,12 @@ namespace LantaDex.HMI.Report
             }
 
             // Both arguments are '|'-separated lists that SetCellImage pairs up entry by entry.
-            string[] base64Strings2 = base64Strings.Split('|');
+            string[] base64Images = base64Strings.Split('|');
             string[] cellIndexes = imageIndexes.Split('|');
             GridModel grid = _view.GridModelList[_activeWorksheet];
-            ModelObject _currentModelObject = _view.ActiveModel.ModelObject;
+            ModelObject currentModelObject = _view.ActiveModel.ModelObject;
             SetCellImage cellImage = new SetCellImage();
-            List<CellInfo> elementList = cellImage.SetCellBase64Images(cellIndexes, base64Strings2, grid, _currentModelObject);
+            List<CellInfo> elementList = cellImage.SetCellBase64Images(cellIndexes, base64Images, grid, currentModelObject);
 
             // 清除实例对应的单元格数据(设置图片将会替代单元格绑定的数据)
             if (elementList.Count > 0)
@@ -2862,13 +2862,13 @@ namespace LantaDex.HMI.Report
             {
                 if (_registerCaches != null && _registerCaches.Count > 0)
                 {
-                    var findIndex = _registerCaches.Find(w => w.VariableInfo.VaraiblePath == variablePath);
-                    if (findIndex != null && findIndex.RC != null)
+                    var cache = _registerCaches.Find(w => w.VariableInfo.VaraiblePath == variablePath);
+                    if (cache != null && cache.RC != null)
                     {
-                        var find = findIndex.RC.Find(w => w.RowIndex == rowIndex && w.ColumnIndex == columnIndex);
+                        var find = cache.RC.Find(w => w.RowIndex == rowIndex && w.ColumnIndex == columnIndex);
                         if (find != null)
                         {
-                            findIndex.RC.Remove(find);
+                            cache.RC.Remove(find);
                         }
                     }
                 }
