@@ -96,13 +96,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         {
             // Page numbers start at 1, so page 2 with 36 rows per page begins at record 36.
             int skipFrom = (page - 1) * this._takeNum;
-            System.Data.DataTable _dtB = SheetModel.DtStorage;
-            int totalRecords = _dtB.Rows.Count;
+            System.Data.DataTable dtStorage = SheetModel.DtStorage;
+            int totalRecords = dtStorage.Rows.Count;
             // Past the last page nothing is written, and CopyToDataTable, which throws on an empty
             // sequence, is never reached.
             if (skipFrom < totalRecords)
             {
-                System.Data.DataTable dt = _dtB.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
+                System.Data.DataTable dt = dtStorage.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
                 SheetAdapter sheet = new SheetAdapter(Workbook.GetSheet(SheetModel.SheetName));
                 TableFormatter<DataRow> table = this.FillDtToSheet(dt);
                 if (table != null)

@@ -91,13 +91,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         {
             // Page is 1-based, so page 2 at 50 rows starts at record 50.
             int skipFrom = (page - 1) * this._takeNum;
-            System.Data.DataTable _dtB = SheetModel.DtStorage;
-            int totalRecords = _dtB.Rows.Count;
+            System.Data.DataTable dtStorage = SheetModel.DtStorage;
+            int totalRecords = dtStorage.Rows.Count;
             // Pages beyond the data write nothing and avoid CopyToDataTable on an empty sequence,
             // which throws.
             if (skipFrom < totalRecords)
             {
-                System.Data.DataTable dt = _dtB.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
+                System.Data.DataTable dt = dtStorage.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
                 TableFormatter<DataRow> table = this.FillDtToSheet(dt);
                 SheetAdapter sheet = new SheetAdapter(Workbook.GetSheet(SheetModel.SheetName));
                 if (table != null)

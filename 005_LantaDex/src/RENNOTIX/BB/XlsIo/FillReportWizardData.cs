@@ -88,13 +88,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         {
             // Pages are 1-based, so page 3 at 45 rows per page skips 90 records.
             int skipFrom = (page - 1) * this._takeNum;
-            System.Data.DataTable _dtB = SheetModel.DtStorage;
-            int totalRecords = _dtB.Rows.Count;
+            System.Data.DataTable dtStorage = SheetModel.DtStorage;
+            int totalRecords = dtStorage.Rows.Count;
             // A page past the last record writes nothing. The check also keeps CopyToDataTable off
             // an empty sequence, which throws.
             if (skipFrom < totalRecords)
             {
-                System.Data.DataTable dt = _dtB.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
+                System.Data.DataTable dt = dtStorage.AsEnumerable().Skip(skipFrom).Take(this._takeNum).CopyToDataTable();
                 TableFormatter<DataRow> table = this.FillDtToSheet(dt);
                 SheetAdapter sheet = new SheetAdapter(Workbook.GetSheet(SheetModel.SheetName));
                 if (table != null)
