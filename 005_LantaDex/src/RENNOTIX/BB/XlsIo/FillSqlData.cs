@@ -61,7 +61,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                         for (var j = 0; j < dt.Columns.Count; j++)
                         {
                             var colIndex = j;
-                            ICell cellValue = null;
+                            ICell templateCell = null;
 
                             // The header and format cell always sits on template row RowIndex,
                             // whether or not headers are shown. It is created if missing because
@@ -71,21 +71,21 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                             {
                                 sheetRow = sheet.CreateRow(submodel.RowIndex - 1);
                             }
-                            cellValue = sheetRow.GetCell(submodel.ColumnIndex - 1 + colIndex);
-                            if (cellValue == null)
+                            templateCell = sheetRow.GetCell(submodel.ColumnIndex - 1 + colIndex);
+                            if (templateCell == null)
                             {
-                                cellValue = sheetRow.CreateCell(submodel.ColumnIndex - 1 + colIndex);
+                                templateCell = sheetRow.CreateCell(submodel.ColumnIndex - 1 + colIndex);
                             }
 
                             if (submodel.IsShowColumnName)
                             {
-                                cellValue.SetCellValue(dt.Columns[j].ColumnName);
+                                templateCell.SetCellValue(dt.Columns[j].ColumnName);
                             }
                             // The date format is chosen from the first row's value type only. A
                             // DBNull or missing first row leaves the column unformatted.
                             if (dt.Rows.Count > 0 && dt.Rows[0][j].GetType() == typeof(DateTime))
                             {
-                                ExportUtil.CreateOldCellFormat(cellValue, Workbook, DateFormat);
+                                ExportUtil.CreateOldCellFormat(templateCell, Workbook, DateFormat);
                             }
 
                             // The lambda captures colIndex rather than j, because the for variable
@@ -95,7 +95,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                             {
                                 RowIndex = rowindex,
                                 ColumnIndex = submodel.ColumnIndex - 1 + colIndex,
-                            }, row => row[colIndex], cellValue));
+                            }, row => row[colIndex], templateCell));
                         }
                         var listDt = dt.AsEnumerable().ToList();
                         // Keeps the table within the 65536-row sheet limit. With rowindex 9, at

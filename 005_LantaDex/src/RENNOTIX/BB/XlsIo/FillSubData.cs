@@ -74,14 +74,14 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                                         var realTimeName = ParseHistoryVariableUtil.GetFieldFromTag(cell.Value.Substring(1));
                                         var realTimeType = ParseHistoryVariableUtil.GetFieldTypeFromTag(cell.Value.Substring(1));
 
-                                        ICell cellValue = null;
+                                        ICell templateCell = null;
 
                                         // The template cell is only looked up here, never created.
                                         // It stays null when its row does not exist.
                                         var sheetRow = sheet.GetRow(cell.RowIndex - 1);
                                         if (sheetRow != null)
                                         {
-                                            cellValue = sheetRow.GetCell(cell.ColumnIndex - 1);
+                                            templateCell = sheetRow.GetCell(cell.ColumnIndex - 1);
                                         }
                                         var historyTimeHead = MultiLanguageUtil.GetResource("IOC_BB_HistoryTime");
                                         if (ParseHistoryVariableUtil.IsContainTag(cell.Value.Substring(1)))
@@ -91,12 +91,12 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                                             // exist, and it gets the date format.
                                             if (realTimeType.ToLower() == ConstStatic.TimeColumn.ToLower() && subDt.Columns.Contains(ConstStatic.TimeColumn))
                                             {
-                                                ExportUtil.CreateOldCellFormat(cellValue, Workbook, DateFormat);
+                                                ExportUtil.CreateOldCellFormat(templateCell, Workbook, DateFormat);
                                                 cellformatters.Add(new CellFormatter<DataRow>(new Parameter()
                                                 {
                                                     RowIndex = cell.RowIndex - 1,
                                                     ColumnIndex = cell.ColumnIndex - 1,
-                                                }, row => row[ConstStatic.TimeColumn], cellValue));
+                                                }, row => row[ConstStatic.TimeColumn], templateCell));
                                             }
                                             else
                                             {
@@ -114,7 +114,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                                                     {
                                                         RowIndex = cell.RowIndex - 1,
                                                         ColumnIndex = cell.ColumnIndex - 1,
-                                                    }, row => row[realTimeName], cellValue));
+                                                    }, row => row[realTimeName], templateCell));
                                                 }
                                             }
 
