@@ -159,10 +159,10 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                     }
                     // This 1-based column number is the key looked up in
                     // ExternalDataModel.ColumnArray.
-                    var colName = dts.StartColumn + idx;
-                    var regexParameter = GetRegexParameter(dts, colName, cyCell, sheet);
+                    var columnNumber = dts.StartColumn + idx;
+                    var regexParameter = GetRegexParameter(dts, columnNumber, cyCell, sheet);
                     epFormatters.Add(new CellStyleFormatter<DataRow>(
-                        new Parameter { RowIndex = headerRow, ColumnIndex = colName - 1 },
+                        new Parameter { RowIndex = headerRow, ColumnIndex = columnNumber - 1 },
                         (row) => row[idx], cyCell, startRow - 1, dataFormat,regexParameter));
                 }
                 var rows = dt.AsEnumerable().ToList();
