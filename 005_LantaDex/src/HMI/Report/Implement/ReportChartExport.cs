@@ -21,11 +21,11 @@ namespace LantaDex.HMI.Report.Implement
         /// <summary>
         /// Fills template cells in place. In each cell that starts with "=" or "#", every
         /// GetNumValue call becomes a live value or the trigger time, or marks the cell as an
-        /// image. Images go out in cell order, one per "Image" call, from imagePath.
+        /// image. Images go out in cell order, one per "Image" call, from images.
         /// </summary>
-        private static void ModelObjectFixedCells(ModelObject mObject, byte[][] imagePath, IGetData data)
+        private static void ModelObjectFixedCells(ModelObject mObject, byte[][] images, IGetData data)
         {
-            int imagePathIndex = 0;
+            int imageIndex = 0;
             foreach (CellInfo cell in mObject.Cells)
             {
                 string cellValue = cell.Value;
@@ -48,10 +48,10 @@ namespace LantaDex.HMI.Report.Implement
                                 cell.IsImage = true;
                                 // Once the images run out, later image cells stay flagged as
                                 // images but get no binary.
-                                if (imagePath != null && imagePathIndex <= imagePath.Length - 1)
+                                if (images != null && imageIndex <= images.Length - 1)
                                 {
-                                    cell.ImageBinary = imagePath[imagePathIndex];
-                                    imagePathIndex++;
+                                    cell.ImageBinary = images[imageIndex];
+                                    imageIndex++;
                                 }
                             }
                             else if (path == "TriggerTime")
@@ -93,23 +93,23 @@ namespace LantaDex.HMI.Report.Implement
 
         internal static void ExportDataByTemplate(string fileName, string templateName, string imageBytes, IGetData data)
         {
-            byte[][] imagePath = null;
+            byte[][] images = null;
             if (!string.IsNullOrEmpty(imageBytes))
             {
                 // Images are separated by '|', and each one is a decimal byte list for
                 // GetByteArray.
                 string[] splitImage = imageBytes.Split('|');
-                imagePath = new byte[splitImage.Length][];
+                images = new byte[splitImage.Length][];
                 for (int i = 0; i < splitImage.Length; i++)
                 {
-                    imagePath[i] = GetByteArray(splitImage[i]);
+                    images[i] = GetByteArray(splitImage[i]);
                 }
             }
 
-            ExportDataByTemplate(fileName, templateName, imagePath, data);
+            ExportDataByTemplate(fileName, templateName, images, data);
         }
 
-        internal static void ExportDataByTemplate(string fileName, string templateName, byte[][] imagePath, IGetData data)
+        internal static void ExportDataByTemplate(string fileName, string templateName, byte[][] images, IGetData data)
         {
             List<ModelObject> objects = ReportTemplateSerializer.DeserializeReportTemplateConfig(templateName).SheetModelObjects;
             if (objects == null || objects.Count == 0)
@@ -123,7 +123,7 @@ namespace LantaDex.HMI.Report.Implement
                 ReportExcelWorksheet instance = new ReportExcelWorksheet();
                 foreach (ModelObject modelObject in objects)
                 {
-                    ModelObjectFixedCells(modelObject, imagePath, data);
+                    ModelObjectFixedCells(modelObject, images, data);
                 }
                 // The workbook template sits beside the config file, with the same base name and
                 // the ConstStatic.Xls extension.
@@ -139,20 +139,20 @@ namespace LantaDex.HMI.Report.Implement
 
         internal static void ExportDataByTemplate(string fileName, string templateName, DataTable dt, string imageBytes)
         {
-            byte[][] imagePath = null;
+            byte[][] images = null;
             if (!string.IsNullOrEmpty(imageBytes))
             {
                 string[] splitImage = imageBytes.Split('|');
-                imagePath = new byte[splitImage.Length][];
+                images = new byte[splitImage.Length][];
                 for (int i = 0; i < splitImage.Length; i++)
                 {
-                    imagePath[i] = GetByteArray(splitImage[i]);
+                    images[i] = GetByteArray(splitImage[i]);
                 }
             }
-            ExportDataByTemplate(fileName, templateName, dt, imagePath);
+            ExportDataByTemplate(fileName, templateName, dt, images);
         }
 
-        internal static void ExportDataByTemplate(string fileName, string templateName, DataTable dt, byte[][] imagePath)
+        internal static void ExportDataByTemplate(string fileName, string templateName, DataTable dt, byte[][] images)
         {
             List<ModelObject> objects = ReportTemplateSerializer.DeserializeReportTemplateConfig(templateName).SheetModelObjects;
             if (objects != null && objects.Count > 0)
@@ -162,7 +162,7 @@ namespace LantaDex.HMI.Report.Implement
 
                 ReportExcelWorksheet instance = new ReportExcelWorksheet();
                 // Only the first sheet model is filled from the table.
-                instance.SaveToWorkSheet(fileName, objects[0], dt, imagePath, iTemplateName);
+                instance.SaveToWorkSheet(fileName, objects[0], dt, images, iTemplateName);
             }
         }
     }
