@@ -29,9 +29,9 @@ namespace LantaDex.HMI.Report
         /// <summary>
         /// Maps a sheet index to that sheet's time range, interval and rule name.
         /// </summary>
-        public ExcelExportData(Dictionary<int, DIAView.Common.Helpers.QueryTime> _qt)
+        public ExcelExportData(Dictionary<int, DIAView.Common.Helpers.QueryTime> queryTimes)
         {
-            qt = _qt;
+            qt = queryTimes;
         }
 
         /// <summary>
