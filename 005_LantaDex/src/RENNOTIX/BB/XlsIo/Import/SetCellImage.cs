@@ -27,13 +27,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo.Import
 
             var gcollection = gridModel.GraphicModel.GraphicCells;
 
-            for (var file = 0; file < arraycount; file++)
+            for (var i = 0; i < arraycount; i++)
             {
                 // Decoding comes before the index check, so one invalid base64 string throws a
                 // FormatException and aborts the whole call.
-                var base64 = Convert.FromBase64String(base64Array[file]);
+                var base64 = Convert.FromBase64String(base64Array[i]);
 
-                if (int.TryParse(imageIndexArray[file], out int imageIndex))
+                if (int.TryParse(imageIndexArray[i], out int imageIndex))
                 {
                     var cell = GetImageCellInfo(imageIndex, modelObject);
                     if (cell != null)
