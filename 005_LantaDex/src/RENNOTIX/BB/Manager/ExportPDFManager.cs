@@ -151,7 +151,7 @@ namespace LantaDex.RENNOTIX.BB.Manager
         {
             // The workbook is written to a file and read back to make a separate copy. Any failure
             // is logged and null is returned.
-            IWorkbook workBook;
+            IWorkbook copy;
             try
             {
                 FileStream filestream = new FileStream(excelFile, FileMode.Create);
@@ -160,7 +160,7 @@ namespace LantaDex.RENNOTIX.BB.Manager
 
                 using (FileStream file = new FileStream(excelFile, FileMode.Open, FileAccess.Read))
                 {
-                    workBook = WorkbookFactory.Create(file);
+                    copy = WorkbookFactory.Create(file);
                 }
                 if (File.Exists(excelFile))
                 {
@@ -178,10 +178,10 @@ namespace LantaDex.RENNOTIX.BB.Manager
             {
                 foreach (var data in datas.Values)
                 {
-                    data.Workbook = workBook;
+                    data.Workbook = copy;
                 }
             }
-            return workBook;
+            return copy;
 
         }
 
