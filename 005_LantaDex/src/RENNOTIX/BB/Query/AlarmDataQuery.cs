@@ -30,7 +30,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                 }
 
                 DataTable dt = null;
-                var model = (ExternalDataModel)SheetModel.ExternalData;
+                var model = SheetModel.ExternalData;
 
                 dt = ReportDataService.Service.GetAlarmData(QueryTime.StartTime, QueryTime.EndTime, model.DateTimeFormat);
                 if (dt != null)

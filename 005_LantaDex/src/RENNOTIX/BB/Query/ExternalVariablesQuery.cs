@@ -51,7 +51,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                 {
                     dt = new DataTable();
                 }
-                ((ExternalDataModel)model).DtStorage = dt;
+                model.DtStorage = dt;
             });
         }
     }

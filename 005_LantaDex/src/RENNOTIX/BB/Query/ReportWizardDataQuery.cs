@@ -148,7 +148,7 @@ namespace LantaDex.RENNOTIX.BB.Query
                         }
                         for (int j = 0; j < values.Length; j++)
                         {
-                            values[j] = Math.Round((double)temp[j] / count, 1);
+                            values[j] = Math.Round(temp[j] / count, 1);
                         }
                         break;
                     case ValueTypeEnum.Min:
