@@ -105,7 +105,7 @@ namespace LantaDex.RENNOTIX.BB
                 var xssCellStyle = cellStyle as XSSFCellStyle;
                 if (xssCellStyle != null)
                 {
-                    xssCellStyle.FillForegroundColor = (short)0;
+                    xssCellStyle.FillForegroundColor = 0;
                     xssCellStyle.FillPattern = FillPattern.SolidForeground;
                     ((XSSFColor)xssCellStyle.FillForegroundColorColor).SetRgb(new byte[] { color.R, color.G, color.B });
                 }

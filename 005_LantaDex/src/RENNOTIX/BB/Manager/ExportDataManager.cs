@@ -82,7 +82,7 @@ namespace LantaDex.RENNOTIX.BB.Manager
                     fileStream.Close();
                     using (var stream = new FileStream(tempFile, FileMode.Open, FileAccess.Read))
                     {
-                        _workbook = WorkbookFactory.Create((System.IO.Stream)stream);
+                        _workbook = WorkbookFactory.Create(stream);
                     }
 
                     if (File.Exists(tempFile))

@@ -146,7 +146,7 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                 // Add throws on a repeated name, so this must run only once per instance.
                 _takeNums.Add(submodel.SqlConfigName, takeNum);
 
-                pageCounts.Add((int)Math.Ceiling(((double)dt.Rows.Count / (double)takeNum)));
+                pageCounts.Add((int)Math.Ceiling(((double)dt.Rows.Count / takeNum)));
             }
             return pageCounts.Max();
         }
