@@ -94,7 +94,7 @@ namespace LantaDex.RENNOTIX.BB.Views
 				foreach (SeriesModel serie in series)
 					sum += serie.Value;
 				// If no value in 0..1 survived, series.Count is 0 and the average is NaN.
-				double aver = sum / (double)series.Count;
+				double aver = sum / series.Count;
 				foreach (SeriesModel serie in series)
 					averSeries.Add(new SeriesModel() { Brand = serie.Brand, Value = aver });
 				averLineSeries.ItemsSource = averSeries;
