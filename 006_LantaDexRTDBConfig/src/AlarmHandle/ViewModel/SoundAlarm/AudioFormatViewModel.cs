@@ -508,11 +508,11 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
                 foreach (string i in alarmTypeStrList)
                 {
                     AlarmTypeFlags tf = AlarmTypeString.AlarmTypeDictionary.First(n => n.Value == i).Key;
-                    if (list.FirstOrDefault(n => (n.AlarmTypeFlags & tf) > (AlarmTypeFlags)0) != null)
+                    if (list.FirstOrDefault(n => (n.AlarmTypeFlags & tf) > AlarmTypeFlags.None) != null)
                     {
-                        if ((alarmVariable.AlarmTypeFlags & tf) > (AlarmTypeFlags)0)
+                        if ((alarmVariable.AlarmTypeFlags & tf) > AlarmTypeFlags.None)
                         {
-                            if (list.Count(n => (n.AlarmTypeFlags & tf) > (AlarmTypeFlags)0) > count)
+                            if (list.Count(n => (n.AlarmTypeFlags & tf) > AlarmTypeFlags.None) > count)
                             {
                                 MessageBox.Show(string.Format(Resource.AlarmVariableHadBeenConfig, alarmvar, i), Resource.MessageBoxTitle);
                                 return;

@@ -208,15 +208,15 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.WindowAlarm
                          select item.Name).ToList();
             // Combines the selected values with OR, e.g. 1 and 4 give 5. Aggregate throws on an
             // empty sequence, so no selection is stored as 0.
-            this.WindowAlarmItem.AlarmType = types.Count == 0 ? (AlarmTypeFlags)0 : types.Aggregate((x, y) => x | y);
+            this.WindowAlarmItem.AlarmType = types.Count == 0 ? AlarmTypeFlags.None : types.Aggregate((x, y) => x | y);
 
             var alevel = (from item in this.SelectedLevels
                           select item.Name).ToList();
-            this.WindowAlarmItem.Priority = alevel.Count == 0 ? (AlarmPriority)0 : alevel.Aggregate((x, y) => x | y);
+            this.WindowAlarmItem.Priority = alevel.Count == 0 ? AlarmPriority.None : alevel.Aggregate((x, y) => x | y);
 
             var records = (from item in this.SelectedRecords
                            select item.Name).ToList();
-            this.WindowAlarmItem.RecordStatus = records.Count == 0 ? (AlarmStatusFlags)0 : records.Aggregate((x, y) => x | y);
+            this.WindowAlarmItem.RecordStatus = records.Count == 0 ? AlarmStatusFlags.None : records.Aggregate((x, y) => x | y);
             this.WindowAlarmItem.WindowPath = this.WindowPath;
             this.WindowAlarmItem.IsModel = this.IsModel;
             // With false, only WindowAlarmItem changes and the project file is left as it was.
