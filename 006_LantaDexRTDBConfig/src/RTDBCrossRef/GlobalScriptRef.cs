@@ -44,7 +44,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
 
             // Every child of the first node is tried against every module, with no early exit, so
             // one reference can be replaced in several modules.
-            foreach (CrossRefModel node in (nodes[0] as CrossRefModel).Children)
+            foreach (CrossRefModel node in nodes[0].Children)
             {
                 foreach (ScriptModule module in applet.RootGroup.Modules)
                 {

@@ -73,7 +73,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
             {
                 Content = (variableGroup.Name == "Var" ? Resource.VariableDictionary : variableGroup.Name),
                 IconPath = variableGroup.ParentGroup == null ? "VariableRoot" : "Variable",
-                ParentObjPath = variableGroup.ParentGroup == null ? (string)null : variableGroup.ParentGroup.AbsolutePath
+                ParentObjPath = variableGroup.ParentGroup == null ? null : variableGroup.ParentGroup.AbsolutePath
             };
 
             if (variableGroup is StructVariable)

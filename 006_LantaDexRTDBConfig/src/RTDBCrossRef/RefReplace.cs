@@ -61,7 +61,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
             }, delegate (KeyValuePair<string, List<CrossRefInfo>> keyValueItem)
             {
                 return CrossRefContentViewModel.ConvertToNode(keyValueItem.Value);
-            }, (IEqualityComparer<string>)new EqualityComparerString());
+            }, new EqualityComparerString());
         }
     }
 }

@@ -121,7 +121,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                         // Every ScriptInfo here must be a VariableTextInfo, or the as-cast yields
                         // null and the assignment throws. The references move from the property
                         // key to the variable key, with the property kept in PropertyName.
-                        var list = searchedDic[key] as List<CrossRefInfo>;
+                        var list = searchedDic[key];
                         searchedDic.Remove(key);
                         foreach (var item in list)
                         {
@@ -197,7 +197,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     if (Variable.ViewModel.VariableGroupViewModel.FindVariableViewModel(newVariableName) != null
                         || variableGroupDic.ContainsKey(newVariableName))
                     {
-                        var list = searchedDic[key] as List<CrossRefInfo>;
+                        var list = searchedDic[key];
                         searchedDic.Remove(key);
                         foreach (var item in list)
                         {
