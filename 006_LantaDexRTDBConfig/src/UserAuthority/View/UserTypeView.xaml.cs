@@ -300,7 +300,7 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
                     TextBox textBox = control as TextBox;
                     // The binding path of the TextBox next to the "..." button decides which
                     // property the resource string browser reads and writes.
-                    string propertyName = (textBox.GetBindingExpression(TextBox.TextProperty).ParentBinding as Binding).Path.Path;
+                    string propertyName = textBox.GetBindingExpression(TextBox.TextProperty).ParentBinding.Path.Path;
                     // Leaves the handler entirely when the row is not a UserTypeViewModel.
                     if (!(textBox.DataContext is UserTypeViewModel userTypeViewMode)) return;
                     string content = GetActualContent(userTypeViewMode, propertyName);

@@ -234,7 +234,7 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
 
             if (lastSelectedItemVm != null)
             {
-                rule = (CycleRule)lastSelectedItemVm.CloneTo(null);
+                rule = lastSelectedItemVm.CloneTo(null);
                 rule.Name = GenerateChildrenUniqueName(lastSelectedItemVm.Name);
             }
             else

@@ -922,7 +922,7 @@ namespace LantaDex.RTDB.Config.Variable.View
 
     private void SeniorAdd()
     {
-      ((Collection<VariableViewModel>)_seniorAddViewModel.VariableGroupViewModel.Children).Add(_seniorAddViewModel.VariableViewModel);
+      _seniorAddViewModel.VariableGroupViewModel.Children.Add(_seniorAddViewModel.VariableViewModel);
       // With a duplicate name the variable is still appended to Children, but the dictionary keeps
       // the entry already there.
       if (!_seniorAddViewModel.VariableGroupViewModel.VariableViewModels.ContainsKey(_seniorAddViewModel.VariableViewModel.Name))

@@ -150,7 +150,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
 
                     // Every element gets a row, gray when unreferenced. The struct row itself gets
                     // no light or gray icon.
-                    foreach(var element in ((VariableGroup)variableViewModel.StructVariable).ChildVariables)
+                    foreach(var element in variableViewModel.StructVariable.ChildVariables)
                     {
                         var elementVariable = new VisualObject
                         {
@@ -396,7 +396,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                 if (variableViewModel.IsStruct)
                 {
                     var hasVariableRef = false;
-                    foreach(var childVariable in ((VariableGroup)variableViewModel.StructVariable).ChildVariables)
+                    foreach(var childVariable in variableViewModel.StructVariable.ChildVariables)
                     {
                         // Struct children are looked up by their own AbsolutePath. Plain variables
                         // are looked up as root path plus name.
@@ -407,7 +407,7 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel
                         }
                     }
                     // A reference to the struct variable itself also counts as used.
-                    if (_cacheTermialDic.ContainsKey(((VariableGroup)variableViewModel.StructVariable).AbsolutePath))
+                    if (_cacheTermialDic.ContainsKey(variableViewModel.StructVariable.AbsolutePath))
                     {
                         hasVariableRef = true;
                     }
