@@ -287,15 +287,15 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
             // no ParentIoDevice.
             if (MyObjectList.MyDataList.MyDataGrid.SelectedItem.GetType().Name == "IODataItem")
             {
-                var type = MyObjectList.MyDataList.MyDataGrid.SelectedItem as object;
-                var itemType = type.GetType();
+                var item = MyObjectList.MyDataList.MyDataGrid.SelectedItem;
+                var itemType = item.GetType();
                 var p = itemType.GetProperty("Name");
-                object itemParent = itemType.GetProperty("ParentIoDevice").GetValue(type);
+                object itemParent = itemType.GetProperty("ParentIoDevice").GetValue(item);
                 if (itemParent != null)
                 {
                     var itemParentName = itemParent.GetType().GetProperty("Name").GetValue(itemParent);
-                    MyPropertyList.ChangeModel(type, null, typeof(PropertyViewModel),
-                        colHeaders, "IO." + itemParentName?.ToString() + "." + (p.GetValue(type))?.ToString());
+                    MyPropertyList.ChangeModel(item, null, typeof(PropertyViewModel),
+                        colHeaders, "IO." + itemParentName?.ToString() + "." + (p.GetValue(item))?.ToString());
                 }
             }
         }
@@ -350,7 +350,7 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
 
             if (MyObjectList.MyDataList.MyDataGrid.SelectedItem.GetType().Name == "IODataItem")
             {
-                var item = MyObjectList.MyDataList.MyDataGrid.SelectedItem as object;
+                var item = MyObjectList.MyDataList.MyDataGrid.SelectedItem;
                 var itemType = item.GetType();
                 var p = itemType.GetProperty("Name");
                 text = MyObjectList.ParentPath + "." + (p.GetValue(MyObjectList.MyDataList.MyDataGrid.SelectedItem))?.ToString();
