@@ -182,23 +182,22 @@ namespace LantaDex.RTDB.Config.VariableBrowser.ViewModel
         /// ancestor's path already covers it. An unchecked group instead adds each checked alarm
         /// directly under it.
         /// </summary>
-        private void GetNodeString(ViewModelBase tnode)
+        private void GetNodeString(ViewModelBase node)
         {
-            ViewModelBase vmb = tnode as ViewModelBase;
-            if (vmb != null)
+            if (node != null)
             {
-                if (vmb.IsGroup)
+                if (node.IsGroup)
                 {
-                    if (vmb.IsChecked)
+                    if (node.IsChecked)
                     {
-                        if (vmb.Parent == null || !vmb.Parent.IsChecked)
+                        if (node.Parent == null || !node.Parent.IsChecked)
                         {
-                            PathList.Add(vmb.ParentPath);
+                            PathList.Add(node.ParentPath);
                         }
                     }
                     else
                     {
-                        foreach (var alarm in vmb.Children.Where(p => !p.IsGroup && p.IsChecked))
+                        foreach (var alarm in node.Children.Where(p => !p.IsGroup && p.IsChecked))
                         {
                             PathList.Add(alarm.ParentPath);
                         }
@@ -209,14 +208,14 @@ namespace LantaDex.RTDB.Config.VariableBrowser.ViewModel
                 {
                     // Reached only when the node passed in is itself an alarm, since alarms inside
                     // groups are handled by their group above.
-                    if (vmb.IsChecked)
+                    if (node.IsChecked)
                     {
-                        PathList.Add(vmb.ParentPath);
+                        PathList.Add(node.ParentPath);
                     }
                 }
                 // Child groups are always visited, so an unchecked subgroup under a checked group
                 // still adds its own checked alarms.
-                foreach (var item in vmb.Children.Where(p => p.IsGroup))
+                foreach (var item in node.Children.Where(p => p.IsGroup))
                 {
                     GetNodeString(item);
                 }
