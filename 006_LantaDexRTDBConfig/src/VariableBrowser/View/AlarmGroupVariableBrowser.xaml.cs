@@ -55,9 +55,9 @@ namespace LantaDex.RTDB.Config.VariableBrowser.View
         {
             for (var vm = node; vm != null && vm.Parent != null; vm = vm.Parent)
             {
-                var parent = vm.Parent.Children.Count() == vm.Parent.Children.Where(p => p.IsChecked).Count();
-                if (!parent)
-                    vm.Parent.IsChecked = parent;
+                var allChildrenChecked = vm.Parent.Children.Count() == vm.Parent.Children.Where(p => p.IsChecked).Count();
+                if (!allChildrenChecked)
+                    vm.Parent.IsChecked = allChildrenChecked;
             }
         }
         private void CheckAll(ViewModelBase parnetnode, bool ischecked)
