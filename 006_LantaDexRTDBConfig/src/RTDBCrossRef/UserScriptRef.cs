@@ -99,8 +99,8 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
             // Returns false before touching global scripts when the user script applet is missing.
             if (userScriptApplet == null) return false;
 
-            bool isCommit1 = false;
-            bool isCommit2 = false;
+            bool userScriptsChanged = false;
+            bool globalScriptsChanged = false;
             foreach (var child in nodes[0].Children)
             {
                 if (child.Name == "EventScript")
@@ -108,7 +108,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     bool isSuccess = EventUserScriptGroupViewModel.GetInstance(userScriptApplet.RootGroup, false).Replace(child);
                     if (isSuccess)
                     {
-                        isCommit1 = true;
+                        userScriptsChanged = true;
                     }
 
                 }
@@ -117,13 +117,13 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     bool isSuccess = TimerUserScriptGroupViewModel.GetInstance(userScriptApplet.RootGroup, false).Replace(child);
                     if (isSuccess)
                     {
-                        isCommit1 = true;
+                        userScriptsChanged = true;
                     }
                 }
                 else
                 {
-                    // isCommit2 is set only inside this check, so the global applet is never saved
-                    // while null.
+                    // globalScriptsChanged is set only inside this check, so the global applet is never
+                    // saved while null.
                     if (globalScriptApplet != null)
                     {
                         foreach (var grandChild in child.Children)
@@ -135,7 +135,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                                 bool isSuccess = ScriptModuleViewModel.GetInstance(module, false).Replace(grandChild);
                                 if (isSuccess)
                                 {
-                                    isCommit2 = true;
+                                    globalScriptsChanged = true;
                                 }
                             }
                         }
@@ -146,13 +146,13 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
             }
             // Each applet is saved only if one of its replacements succeeded. The result is true
             // when at least one save ran.
-            if (isCommit1 || isCommit2)
+            if (userScriptsChanged || globalScriptsChanged)
             {
-                if (isCommit1 == true)
+                if (userScriptsChanged == true)
                 {
                     userScriptApplet.OnSave();
                 }
-                if (isCommit2 == true)
+                if (globalScriptsChanged == true)
                 {
                     globalScriptApplet.OnSave();
                 }
@@ -173,8 +173,8 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                 .Project.ServerApplets["GlobalScript"] as GlobalScriptApplet;
             if (userScriptApplet == null) return false;
 
-            bool isCommit1 = false;
-            bool isCommit2 = false;
+            bool userScriptsChanged = false;
+            bool globalScriptsChanged = false;
             // nodes must hold at least one node; only nodes[0] is used.
             foreach (var child in nodes[0].Children)
             {
@@ -183,7 +183,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     bool isSuccess = EventUserScriptGroupViewModel.GetInstance(userScriptApplet.RootGroup, false).Replace(child, replaceInfo);
                     if (isSuccess)
                     {
-                        isCommit1 = true;
+                        userScriptsChanged = true;
                     }
                 }
                 else if (child.Name == "TimeScript")
@@ -191,7 +191,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     bool isSuccess = TimerUserScriptGroupViewModel.GetInstance(userScriptApplet.RootGroup, false).Replace(child, replaceInfo);
                     if (isSuccess)
                     {
-                        isCommit1 = true;
+                        userScriptsChanged = true;
                     }
                 }
                 else
@@ -205,7 +205,7 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                                 bool isSuccess = ScriptModuleViewModel.GetInstance(module, false).Replace(grandChild, replaceInfo);
                                 if (isSuccess)
                                 {
-                                    isCommit2 = true;
+                                    globalScriptsChanged = true;
                                 }
                             }
                         }
@@ -213,13 +213,13 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                 }
 
             }
-            if (isCommit1 || isCommit2)
+            if (userScriptsChanged || globalScriptsChanged)
             {
-                if (isCommit1 == true)
+                if (userScriptsChanged == true)
                 {
                     userScriptApplet.OnSave();
                 }
-                if (isCommit2 == true)
+                if (globalScriptsChanged == true)
                 {
                     globalScriptApplet.OnSave();
                 }
