@@ -125,10 +125,10 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                     // Drops the last segment and the one separator character before it. For
                     // example, a 12-character key ending in a 4-character property keeps its first
                     // 7 characters.
-                    var key2 = key.Remove(key.Length - lastStr.Length - 1);
+                    var ownerPath = key.Remove(key.Length - lastStr.Length - 1);
                     //变量查找正确
-                    if (LantaDex.RTDB.Config.Variable.ViewModel.VariableGroupViewModel.FindVariableViewModel(key2) != null
-                        || variableGroupDic.ContainsKey(key2))
+                    if (LantaDex.RTDB.Config.Variable.ViewModel.VariableGroupViewModel.FindVariableViewModel(ownerPath) != null
+                        || variableGroupDic.ContainsKey(ownerPath))
                     {
                         DIAView.Common.Log.Logger.Warn("GetVariableRefDictionary jieshuWWW" + watch.ElapsedMilliseconds);
                         var vres = crossRefVariableDic[key];
@@ -141,9 +141,9 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                             var descriptionModle = item.ScriptInfo as DIAView.Common.CrossReferenceModel.ScriptHelper.VariableTextInfo;
                             // Each reference object is changed in place so it points at the owner
                             // path and records the property it used.
-                            descriptionModle.Value = key2;
+                            descriptionModle.Value = ownerPath;
                             descriptionModle.PropertyName = lastStr;
-                            DIAView.Common.CrossReferenceModel.Common.Helper.AddKeyValue(crossRefVariableDic, key2, item);
+                            DIAView.Common.CrossReferenceModel.Common.Helper.AddKeyValue(crossRefVariableDic, ownerPath, item);
                         }
                     }
                 }
@@ -204,10 +204,10 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
 
                     // Any key ending in a property name is folded whenever its parent path is a
                     // known variable or group.
-                    var key2 = key.Remove(key.Length - lastStr.Length - 1);
+                    var ownerPath = key.Remove(key.Length - lastStr.Length - 1);
                     //变量查找正确
-                    if (LantaDex.RTDB.Config.Variable.ViewModel.VariableGroupViewModel.FindVariableViewModel(key2) != null
-                        || variableGroupDic.ContainsKey(key2))
+                    if (LantaDex.RTDB.Config.Variable.ViewModel.VariableGroupViewModel.FindVariableViewModel(ownerPath) != null
+                        || variableGroupDic.ContainsKey(ownerPath))
                     {
                         DIAView.Common.Log.Logger.Warn("GetVariableRefDictionary jieshuWWW" + watch.ElapsedMilliseconds);
                         var vres = crossRefVariableDic[key];
@@ -216,9 +216,9 @@ namespace LantaDex.RTDB.Config.RTDBCrossRef
                         foreach (var item in vres)
                         {
                             var descriptionModle = item.ScriptInfo as DIAView.Common.CrossReferenceModel.ScriptHelper.VariableTextInfo;
-                            descriptionModle.Value = key2;
+                            descriptionModle.Value = ownerPath;
                             descriptionModle.PropertyName = lastStr;
-                            DIAView.Common.CrossReferenceModel.Common.Helper.AddKeyValue(crossRefVariableDic, key2, item);
+                            DIAView.Common.CrossReferenceModel.Common.Helper.AddKeyValue(crossRefVariableDic, ownerPath, item);
                         }
                     }
                 }
