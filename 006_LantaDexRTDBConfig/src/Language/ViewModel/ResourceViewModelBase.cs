@@ -570,9 +570,9 @@ namespace LantaDex.RTDB.Config.Language.ViewModel
                 if (guidToName.ContainsKey(guid))
                 {
                     var resName = guidToName[guid];
-                    var resMap2 = RowNameIndex[resName];
+                    var sourceRowMap = RowNameIndex[resName];
                     var newRow = dt.NewRow();
-                    var oldRow = ResourceDt.Rows[resMap2.RowIndex];
+                    var oldRow = ResourceDt.Rows[sourceRowMap.RowIndex];
                     // dt must have the same column layout as ResourceDt for this copy by position.
                     newRow.ItemArray = oldRow.ItemArray;
                     dt.Rows.Add(newRow);
