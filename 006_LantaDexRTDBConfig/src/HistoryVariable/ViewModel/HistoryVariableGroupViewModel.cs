@@ -289,8 +289,8 @@ namespace LantaDex.RTDB.Config.HistoryVariable.ViewModel
             // For paths A, B, A, the third row loses its path. Every row's display is refreshed
             // either way.
             var allVariablePaths = new Dictionary<string, int>();
-            var historyVariableViewModelList1 = this.Children.ToList();
-            foreach (var historyVariableViewModel in historyVariableViewModelList1)
+            var currentRows = this.Children.ToList();
+            foreach (var historyVariableViewModel in currentRows)
             {
                 if (string.IsNullOrEmpty(historyVariableViewModel.VariablePath))
                 {
