@@ -439,8 +439,8 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
                     throw new Exception(Resource.ExcelNotTheSameAsRecipeContent);
                 }
                 colName = colName.Trim();
-                List<string> names1 = getResultByKey(names[i]);
-                if (!names1.Contains(colName))
+                List<string> acceptedHeaders = getResultByKey(names[i]);
+                if (!acceptedHeaders.Contains(colName))
                 {
                     throw new Exception(Resource.ExcelNotTheSameAsRecipeContent);
                 }
@@ -966,11 +966,11 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
             {
                 if (recipeItem.RecipeValues.ContainsKey(recipeElementName))
                 {
-                    object tmp = recipeItem.RecipeValues[recipeElementName];
-                    double tmp1;
-                    if (double.TryParse((tmp ?? string.Empty).ToString(), out tmp1))
+                    object storedValue = recipeItem.RecipeValues[recipeElementName];
+                    double numericValue;
+                    if (double.TryParse((storedValue ?? string.Empty).ToString(), out numericValue))
                     {
-                        if (tmp1 > maxValue)
+                        if (numericValue > maxValue)
                         {
                             return false;
                         }
@@ -1002,11 +1002,11 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
             {
                 if (recipeItem.RecipeValues.ContainsKey(recipeElementName))
                 {
-                    object tmp = recipeItem.RecipeValues[recipeElementName];
-                    double tmp1;
-                    if (double.TryParse((tmp ?? string.Empty).ToString(), out tmp1))
+                    object storedValue = recipeItem.RecipeValues[recipeElementName];
+                    double numericValue;
+                    if (double.TryParse((storedValue ?? string.Empty).ToString(), out numericValue))
                     {
-                        if (tmp1 < minValue)
+                        if (numericValue < minValue)
                         {
                             return false;
                         }
@@ -1033,13 +1033,13 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
             {
                 if (recipeItem.RecipeValues.ContainsKey(recipeElementName))
                 {
-                    object tmp = recipeItem.RecipeValues[recipeElementName];
-                    double tmp1;
-                    if (double.TryParse((tmp ?? string.Empty).ToString(), out tmp1))
+                    object storedValue = recipeItem.RecipeValues[recipeElementName];
+                    double numericValue;
+                    if (double.TryParse((storedValue ?? string.Empty).ToString(), out numericValue))
                     {
-                        if (tmp1 > maxValue)
+                        if (numericValue > maxValue)
                         {
-                            maxValue = tmp1;
+                            maxValue = numericValue;
                         }
                     }
                 }
@@ -1057,13 +1057,13 @@ namespace LantaDex.RTDB.Config.Recipe.ViewModel
             {
                 if (recipeItem.RecipeValues.ContainsKey(recipeElementName))
                 {
-                    object tmp = recipeItem.RecipeValues[recipeElementName];
-                    double tmp1;
-                    if (double.TryParse((tmp ?? string.Empty).ToString(), out tmp1))
+                    object storedValue = recipeItem.RecipeValues[recipeElementName];
+                    double numericValue;
+                    if (double.TryParse((storedValue ?? string.Empty).ToString(), out numericValue))
                     {
-                        if (tmp1 < minValue)
+                        if (numericValue < minValue)
                         {
-                            minValue = tmp1;
+                            minValue = numericValue;
                         }
                     }
                 }
