@@ -114,7 +114,7 @@ namespace LantaDex.RTDB.Config.Recipe.View {
                     break;
                 case nameof(DigitalVariable):
                     // Text that bool.TryParse rejects leaves the previous value in place.
-                    if (bool.TryParse(value.ToString(), out var v1)) ele.RecipeValues[recipeElementViewModel.Name] = v1;
+                    if (bool.TryParse(value.ToString(), out var boolValue)) ele.RecipeValues[recipeElementViewModel.Name] = boolValue;
                     break;
                 default:
                     ele.RecipeValues[recipeElementViewModel.Name] = value;
