@@ -359,11 +359,11 @@ namespace LantaDex.RTDB.Config.Alarm.View
                 // apply steps for that reason.
                 var canAcceptVariableRepeated = _alarmGroupViewModel.CanAcceptVariableRepeated(exportList, out varsRepeated);
 
-                Action work2 = () =>
+                Action applyWork = () =>
                 {
                     _alarmGroupViewModel.ImportFromExcel(exportList, canAcceptVariableRepeated, varsRepeated);
                 };
-                work2.BeginInvoke(EndCallBack, null);
+                applyWork.BeginInvoke(EndCallBack, null);
                 OpenBusyIndicator(true, Resource.ImportAlarmVariable, AnimationTypes.DoubleBounce);
 
                 AlarmVariableDataGrid.ItemsSource = _alarmGroupViewModel.Children;
