@@ -285,8 +285,8 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel
             {
                 newTagName = tagTmp + index.ToString();
                 // The search covers every row, and the loop ends at the first free number.
-                TopicTagItem tag1 = TopicTagItems.FirstOrDefault(x => string.CompareOrdinal(x.TagName, newTagName) == 0);
-                if (tag1 == null)//名称不存在
+                TopicTagItem existingTag = TopicTagItems.FirstOrDefault(x => string.CompareOrdinal(x.TagName, newTagName) == 0);
+                if (existingTag == null)//名称不存在
                 {
                     break;
                 }
