@@ -627,7 +627,7 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
                 {
                     continue;
                 }
-                UserCardModel info1 = new UserCardModel()
+                UserCardModel cardModel = new UserCardModel()
                 {
                     UserId = user.UniqueIdentifier,
                     UserName = user.Name,
@@ -635,7 +635,7 @@ namespace LantaDex.RTDB.Config.UserAuthority.View
                     CardNo = user.CardNo
                 };
 
-                userCardModels.Add(info1);
+                userCardModels.Add(cardModel);
             }
 
             bool changed = CardRecognizeHelper.ShowConfigWindow(popWindow, info, userCardModels, codesAndUserNames, true);
