@@ -231,20 +231,20 @@ namespace DVStudio.ViewModel
 			}
 			string projectDirectory = ProjectManager.CreateInstance().CurrentProject.ProjectSetting.ProjectDirectory;
 			MainViewModel mainViewModel = Application.Current.MainWindow.DataContext as MainViewModel;
-			string text2 = Path.Combine(projectDirectory, this.NodePath + HMIFaceplateManager.FaceplateExtension);
-			if (!File.Exists(text2))
+			string faceplateFile = Path.Combine(projectDirectory, this.NodePath + HMIFaceplateManager.FaceplateExtension);
+			if (!File.Exists(faceplateFile))
 			{
 				text = Resources.Resource.MessageBoxContent5;
 				this.Image = ImageHelper.GetBitmapImage(new Uri("pack://application:,,,/DVStudio;component/Images/TreeItem/WindowRedCross.png"));
 			}
 			else
 			{
-				string text4;
-				if (!this._hmiDesignControl.LoadFaceplate(projectDirectory, text2, out text4))
+				string loadError;
+				if (!this._hmiDesignControl.LoadFaceplate(projectDirectory, faceplateFile, out loadError))
 				{
 					// A load error containing the NullReferenceException resource text is reported
 					// with the version message. Any other failure gets the generic message.
-					if (text4.Contains(Resources.Resource.NullReferenceException))
+					if (loadError.Contains(Resources.Resource.NullReferenceException))
 					{
 						text = Resources.Resource.MessageBox_Version;
 					}
@@ -442,8 +442,8 @@ namespace DVStudio.ViewModel
 			Dictionary<string, List<DIAView.Common.CrossReferenceModel.Model.CrossRefInfo>> dictionary = ConvertToResourceForWindow.ExtractMultiLanguage(crossRefModel);
 			using (DIAView.Common.Helpers.OperateContext.Create())
 			{
-				Dictionary<string, Action> dictionary2 = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-				((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveActions"] = dictionary2;
+				Dictionary<string, Action> saveActions = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
+				((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveActions"] = saveActions;
 				((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveXmlDocs"] = new Dictionary<string, XmlDocument>(StringComparer.OrdinalIgnoreCase);
 				foreach (KeyValuePair<string, List<DIAView.Common.CrossReferenceModel.Model.CrossRefInfo>> item in dictionary)
 				{
@@ -451,7 +451,7 @@ namespace DVStudio.ViewModel
 				}
 				// Save actions run only after every replacement is done. Each one is passed to
 				// ExceptionUtil.Catch.
-				foreach (Action value in dictionary2.Values)
+				foreach (Action value in saveActions.Values)
 				{
 					DIAView.Common.Helpers.ExceptionUtil.Catch(value, null);
 				}
