@@ -189,7 +189,7 @@ namespace DVStudio.ViewModel
 					Id = this._hmiDesignControl.Faceplate.Id
 				};
 				this.ParentConfig.Children.Add(this.FaceplateConfig);
-				FaceplateData.Save(((object)this.Parent as FaceplateGroupNode).FaceplateData);
+				FaceplateData.Save((this.Parent as FaceplateGroupNode).FaceplateData);
 			}
 			// Runs for both loaded and new entries, so a template whose file is gone shows the
 			// red-cross icon from the start.
@@ -210,7 +210,7 @@ namespace DVStudio.ViewModel
 			this.FaceplateConfig.RelativePath = this.NodePath + HMIFaceplateManager.FaceplateExtension;
 			if (this.ParentConfig != null)
 			{
-				FaceplateGroupNode faceplateGroupNode = (object)base.Parent as FaceplateGroupNode;
+				FaceplateGroupNode faceplateGroupNode = base.Parent as FaceplateGroupNode;
 				if (faceplateGroupNode != null)
 				{
 					FaceplateData.Save(faceplateGroupNode.FaceplateData);
@@ -292,7 +292,7 @@ namespace DVStudio.ViewModel
 					Path.GetFileNameWithoutExtension(path);
 					if (this.ParentConfig != null)
 					{
-						FaceplateGroupNode faceplateGroupNode = (object)base.Parent as FaceplateGroupNode;
+						FaceplateGroupNode faceplateGroupNode = base.Parent as FaceplateGroupNode;
 						if (faceplateGroupNode != null)
 						{
 							this.ParentConfig.Children.Remove(this.FaceplateConfig);
@@ -443,8 +443,8 @@ namespace DVStudio.ViewModel
 			using (DIAView.Common.Helpers.OperateContext.Create())
 			{
 				Dictionary<string, Action> saveActions = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-				((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveActions"] = saveActions;
-				((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveXmlDocs"] = new Dictionary<string, XmlDocument>(StringComparer.OrdinalIgnoreCase);
+				DIAView.Common.Helpers.OperateContext.Context.Items["SaveActions"] = saveActions;
+				DIAView.Common.Helpers.OperateContext.Context.Items["SaveXmlDocs"] = new Dictionary<string, XmlDocument>(StringComparer.OrdinalIgnoreCase);
 				foreach (KeyValuePair<string, List<DIAView.Common.CrossReferenceModel.Model.CrossRefInfo>> item in dictionary)
 				{
 					DIAView.Common.CrossReferenceModel.CrossRefMap.Replace(item.Value, item.Key, faceplateTemplateNodeMap);

@@ -248,8 +248,8 @@ namespace DVStudio.ViewModel
             using (DIAView.Common.Helpers.OperateContext.Create())
             {
                 Dictionary<string, Action> saveActions = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-                ((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveActions"] = saveActions;
-                ((IDictionary<string, object>)DIAView.Common.Helpers.OperateContext.Context.Items)["SaveXmlDocs"] = new Dictionary<string, XmlDocument>(StringComparer.OrdinalIgnoreCase);
+                DIAView.Common.Helpers.OperateContext.Context.Items["SaveActions"] = saveActions;
+                DIAView.Common.Helpers.OperateContext.Context.Items["SaveXmlDocs"] = new Dictionary<string, XmlDocument>(StringComparer.OrdinalIgnoreCase);
                 foreach (KeyValuePair<string, List<DIAView.Common.CrossReferenceModel.Model.CrossRefInfo>> item in dictionary)
                 {
                     DIAView.Common.CrossReferenceModel.CrossRefMap.Replace(item.Value, item.Key, windowMap);

@@ -122,7 +122,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                     // in HMIActionManager.
                     SearchActions(element.Actions.OfType<HMIExpressionAction>(), actions,
                         (a) => (a as HMIEvent)?.DisplayName,
-                        (a) => HMIActionManager.GetDisplayName(((object)a).GetType().Name));
+                        (a) => HMIActionManager.GetDisplayName(a.GetType().Name));
                 }
 
                 // No actions and no extend events found: null, so the control adds nothing.
