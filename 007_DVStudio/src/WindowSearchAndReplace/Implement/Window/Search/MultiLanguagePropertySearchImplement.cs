@@ -2628,12 +2628,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                 return null;
             }
             string[] pathArray = propertyName.Split(new char[] { '.' });
-            object obj5 = control;
+            object currentValue = control;
             for (int i = 0; i < pathArray.Length; i++)
             {
                 // GetProperty with only a name finds public instance or static properties by
                 // exact, case-sensitive name.
-                PropertyInfo property = obj5.GetType().GetProperty(pathArray[i]);
+                PropertyInfo property = currentValue.GetType().GetProperty(pathArray[i]);
                 if (property == null)
                 {
                     return null;
@@ -2641,10 +2641,10 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                 if (i == (pathArray.Length - 1))
                 {
                     isExistProperty = true;
-                    return property.GetValue(obj5);
+                    return property.GetValue(currentValue);
                 }
-                obj5 = property.GetValue(obj5);
-                if (obj5 == null)
+                currentValue = property.GetValue(currentValue);
+                if (currentValue == null)
                 {
                     return null;
                 }
