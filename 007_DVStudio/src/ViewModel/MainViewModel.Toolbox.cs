@@ -570,24 +570,24 @@ namespace DVStudio.ViewModel
 								string[] nodeNameArray = oldNodePath.Split('\\');
 								for (int i = 1; i < nodeNameArray.Length; i++)
 								{
-									ITreeNode node3 = null;
+									ITreeNode matchedNode = null;
 									if (bWinGroupNode.Children != null)
 									{
-										node3 = bWinGroupNode.Children.ToList().Find(o => (o.Caption == nodeNameArray[i]));
-										if (node3 != null)
+										matchedNode = bWinGroupNode.Children.ToList().Find(o => (o.Caption == nodeNameArray[i]));
+										if (matchedNode != null)
 										{
-											if (node3 is WebWindowGroupNode)
+											if (matchedNode is WebWindowGroupNode)
 											{
-												bWinGroupNode = node3;
+												bWinGroupNode = matchedNode;
 											}
 											else
 											{
-												var node4 = node3 as WebWindowNode;
+												var webWindowNode = matchedNode as WebWindowNode;
 
 												// NodePath is set to the new path before either save
 												// runs, and it stays set whatever the saves return.
-												node3.NodePath = newNodePath;
-												if (node4 != null)
+												matchedNode.NodePath = newNodePath;
+												if (webWindowNode != null)
 												{
 													// This builds the Name of the screen's open tab.
 													// Backslashes and dots become underscores, then
@@ -607,9 +607,9 @@ namespace DVStudio.ViewModel
 													string[] npNewArray = newNodePath.Split('\\');
 													var newFolderName = npNewArray[npNewArray.Length - 1];
 
-													node4.SetCaption(newFolderName);
+													webWindowNode.SetCaption(newFolderName);
 
-													var bWinGroupNode1 = node4.Parent as WebWindowGroupNode;
+													var bWinGroupNode1 = webWindowNode.Parent as WebWindowGroupNode;
 													// The old and new folders both sit under the parent
 													// group's WebAppletNdoePath. Only the last segment
 													// changes between them.
@@ -619,7 +619,7 @@ namespace DVStudio.ViewModel
 													// Because of &&, the web applet save runs only when
 													// the applet save succeeds. The open tab is renamed
 													// only when both saves report success.
-													if (node4.SaveReNameNodesToApplet(oldNodePath, newNodePath) && node4.SaveReNameNodesToWebApplet(oldFolderPath, newFolderPath))
+													if (webWindowNode.SaveReNameNodesToApplet(oldNodePath, newNodePath) && webWindowNode.SaveReNameNodesToWebApplet(oldFolderPath, newFolderPath))
 													{
 														List<ContentControl> results = _dockingManager.Children.Cast<ContentControl>().Where(element => element.Name == oldName).ToList();
 														// Only the first tab whose Name matches is renamed
