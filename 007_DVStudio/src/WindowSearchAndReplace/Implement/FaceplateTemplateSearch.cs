@@ -223,18 +223,18 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                 }
             }
             //获得每个控件绝对路径下的文件结构List
-            foreach (var keyValuePair in _allWindowPathCollection.Select(str2 =>
+            foreach (var keyValuePair in _allWindowPathCollection.Select(pathEntry =>
             {
-                var str1 = str2.Value;
+                var relativePath = pathEntry.Value;
                 // Rebuilding the path through GetDirectoryName turns '/' separators into '\'
                 // before the split.
-                str1 = Path.Combine(Path.GetDirectoryName(str1), Path.GetFileName(str1));
+                relativePath = Path.Combine(Path.GetDirectoryName(relativePath), Path.GetFileName(relativePath));
                 //做成集合每一项的单词
-                var listStr = str1.Split('\\').ToList();
+                var listStr = relativePath.Split('\\').ToList();
                 // Drops the first segment, e.g. "X\A\B.ext" gives [A, B.ext]; a path with no
                 // folder gives an empty list.
                 listStr.RemoveAt(0);
-                return new KeyValuePair<string, List<string>>(str2.Key, listStr);
+                return new KeyValuePair<string, List<string>>(pathEntry.Key, listStr);
             }))
             {
                 _allWindowPathlistCollection.Add(keyValuePair.Key, keyValuePair.Value);

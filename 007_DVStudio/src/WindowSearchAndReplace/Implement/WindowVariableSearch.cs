@@ -269,9 +269,9 @@ namespace DVStudio.WindowSearchAndReplace.Implement
             }
 
             //添加解析文件夹分割成为路径
-            foreach (var keyValuePair in _allWindowPathCollection.Select(str2 =>
+            foreach (var keyValuePair in _allWindowPathCollection.Select(pathEntry =>
             {
-                var tmp = str2.Value;
+                var tmp = pathEntry.Value;
                 // Rebuilds the relative path from directory and file name, then splits it on '\'
                 // and drops the first segment. For example, "A\B\Main.xaml" gives ["B",
                 // "Main.xaml"]. A path with no directory yields an empty list, and
@@ -279,7 +279,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
                 tmp = Path.Combine(Path.GetDirectoryName(tmp), Path.GetFileName(tmp));
                 var tmp2 = tmp.Split('\\').ToList();
                 tmp2.RemoveAt(0);
-                return new KeyValuePair<string, List<string>>(str2.Key, tmp2);
+                return new KeyValuePair<string, List<string>>(pathEntry.Key, tmp2);
             }))
             {
                 _allWindowPathlistCollection.Add(keyValuePair.Key, keyValuePair.Value);
@@ -421,7 +421,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement
             // contain a '\'.
             var temp = currentWindowPath.Remove(currentWindowPath.LastIndexOf("\\"));
             //此处有可能会出现一个窗口的路径后半段是另一个窗口的路径的前半段，此处采取的方案是只取包含以\结尾的文件夹路径的窗口创建窗口组
-            foreach (var windowGroup in _allWindowPathlistCollection.Where((str2) => str2.Key.Contains(temp + "\\")))
+            foreach (var windowGroup in _allWindowPathlistCollection.Where((pathEntry) => pathEntry.Key.Contains(temp + "\\")))
             {
                 _currentWindowGroupPathCollection.Add(windowGroup.Key, windowGroup.Value);
             }
