@@ -168,12 +168,12 @@ namespace DVStudio.ViewModel.Struct
                                 // The tag file type is looked up by Name, but the stored type is
                                 // named by ICEName.
                                 var type = typeNode[item.Name];
-                                var type1 = type as TypeUserDefNode;
-                                if (type1 != null)
+                                var userDefType = type as TypeUserDefNode;
+                                if (userDefType != null)
                                 {
                                     var structype = new StructVariableType();
                                     structype.Name = type.ICEName;
-                                    foreach (var ele in type1.UserDefElementNodes)
+                                    foreach (var ele in userDefType.UserDefElementNodes)
                                     {
                                         var eleType = typeNode[ele.Type];
                                         // Rows that are still selectable passed the same check

@@ -496,9 +496,9 @@ namespace DVStudio.ViewModel.Wizard
                     {
                         config.PreviewImgs = new System.Collections.Generic.List<PreviewImg>();
                         var i = 0;
-                        foreach (var item1 in di.GetFiles())
+                        foreach (var imageFile in di.GetFiles())
                         {
-                            config.PreviewImgs.Add(new PreviewImg { Index = i, SourcePath = item1.FullName });
+                            config.PreviewImgs.Add(new PreviewImg { Index = i, SourcePath = imageFile.FullName });
                             i++;
                         }
                     }
