@@ -595,7 +595,7 @@ namespace DVStudio.ViewModel
 													// letter or an underscore is stripped. For example,
 													// "Web\Line-1.a" becomes "Web_Line-1_a" and then
 													// "Web_Line1_a". The new path gets the same
-													// conversion at 603 so that the tab can be found
+													// conversion below so that the tab can be found
 													// again on a later rename.
 													string oldName = oldNodePath.Replace('\\', '_').Replace('.', '_');
 													oldName = Regex.Replace(oldName, @"[^\u4e00-\u9fa5\da-zA-Z_]", string.Empty);
