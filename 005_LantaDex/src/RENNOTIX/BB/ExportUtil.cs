@@ -260,7 +260,7 @@ namespace LantaDex.RENNOTIX.BB
             {
                 destination.SetColumnWidth(i, source.GetColumnWidth(i));
             }
-            //4.2.1.0.063 add process for margin
+            //add process for margin
             destination.SetMargin(NPOI.SS.UserModel.MarginType.RightMargin, source.GetMargin(NPOI.SS.UserModel.MarginType.RightMargin));
             destination.SetMargin(NPOI.SS.UserModel.MarginType.TopMargin, source.GetMargin(NPOI.SS.UserModel.MarginType.TopMargin));
             destination.SetMargin(NPOI.SS.UserModel.MarginType.LeftMargin, source.GetMargin(NPOI.SS.UserModel.MarginType.LeftMargin));
@@ -269,12 +269,12 @@ namespace LantaDex.RENNOTIX.BB
             destination.PrintSetup.Copies = source.PrintSetup.Copies;
             destination.PrintSetup.NoColor = source.PrintSetup.NoColor;
             destination.PrintSetup.Landscape = source.PrintSetup.Landscape;
-            destination.PrintSetup.PaperSize = source.PrintSetup.PaperSize; // #4.1.0.0.067 : "to" instead "destination" will lead to a crash when click on "print"
+            destination.PrintSetup.PaperSize = source.PrintSetup.PaperSize; // "to" instead "destination" will lead to a crash when click on "print"
             destination.FitToPage = source.FitToPage;
             destination.PrintSetup.FitHeight = source.PrintSetup.FitHeight;
             // Scale is copied only when positive; zero keeps the destination default.
-            if (source.PrintSetup.Scale > 0) /* #4.0.1.0.075 */
-                destination.PrintSetup.Scale = source.PrintSetup.Scale; //4.1.0.0.021 add for set print scale
+            if (source.PrintSetup.Scale > 0)
+                destination.PrintSetup.Scale = source.PrintSetup.Scale; //add for set print scale
             destination.PrintSetup.FitWidth = source.PrintSetup.FitWidth;
             destination.IsPrintGridlines = source.IsPrintGridlines;
         }
