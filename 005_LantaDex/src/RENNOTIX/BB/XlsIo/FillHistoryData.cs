@@ -78,13 +78,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         /// <returns>Total Pages </returns>
         public int CalculateMaxPages(int pageRows)
         {
-            // This is the highest template row that has a cell, not the first data row. Cells must
+            // This is the highest template row that has a cell. Cells must
             // be non-empty, or Max throws.
-            int firstDataIndex = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
+            int lastTemplateRow = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
             // For example, 40 rows per page under a template ending on row 4 leaves 36 data rows.
             // 200 records then make ceil(200/36) = 6 pages. _takeNum is only set here, so this
             // must be called before paging.
-            this._takeNum = pageRows - firstDataIndex;
+            this._takeNum = pageRows - lastTemplateRow;
             return (int)Math.Ceiling((double)SheetModel.DtStorage.Rows.Count / this._takeNum);
         }
 
@@ -129,11 +129,11 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
                 return null;
             }
 
-            int firstDataIndex = modelObject.Cells.Select(x => x.RowIndex).Max();
+            int lastTemplateRow = modelObject.Cells.Select(x => x.RowIndex).Max();
 
             // The scan stops at the first row between FirstDataIndex and the last template row
             // that has cells. That row alone defines the table.
-            for (int rowIndex = modelObject.FirstDataIndex; rowIndex <= firstDataIndex; rowIndex++)
+            for (int rowIndex = modelObject.FirstDataIndex; rowIndex <= lastTemplateRow; rowIndex++)
             {
                 var cells = modelObject.Cells.FindAll(wde => wde.RowIndex == rowIndex);
 

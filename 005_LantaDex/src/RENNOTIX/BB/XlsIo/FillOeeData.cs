@@ -76,10 +76,10 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         {
             // This takes the largest RowIndex among template cells, and Max throws if Cells is
             // empty.
-            int firstDataIndex = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
+            int lastTemplateRow = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
             // For example, pageRows 60 with the template ending on row 10 gives 50 rows a page, so
             // 120 records make 3 pages. FillDataToSheet(page) relies on _takeNum set here.
-            this._takeNum = pageRows - firstDataIndex;
+            this._takeNum = pageRows - lastTemplateRow;
             return (int)Math.Ceiling((double)SheetModel.DtStorage.Rows.Count / this._takeNum);
         }
 

@@ -70,13 +70,13 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
         /// <returns>總頁數</returns>
         public int CalculateMaxPages(int pageRows)
         {
-            // Despite its name this is the last template row that holds a cell. Cells must not be
+            // This is the last template row that holds a cell. Cells must not be
             // empty, since Max throws on an empty sequence.
-            int firstDataIndex = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
+            int lastTemplateRow = SheetModel.Model.Cells.Select(x => x.RowIndex).Max();
             // Rows per page are the page rows less the template rows above the data. For example,
             // pageRows 50 and last template row 5 give 45, so 100 records need ceil(100/45) = 3
             // pages. This call sets _takeNum, so it must run before FillDataToSheet(page).
-            this._takeNum = pageRows - firstDataIndex;
+            this._takeNum = pageRows - lastTemplateRow;
             return (int)Math.Ceiling((double)SheetModel.DtStorage.Rows.Count / this._takeNum);
         }
 
@@ -121,11 +121,11 @@ namespace LantaDex.RENNOTIX.BB.XlsIo
             }
 
             SheetAdapter adapter = new SheetAdapter(sheetFormat);
-            int firstDataIndex = modelObject.Cells.Select(x => x.RowIndex).Max();
+            int lastTemplateRow = modelObject.Cells.Select(x => x.RowIndex).Max();
 
             // Only the first row in this range that has template cells is used. The method returns
             // inside the loop, so later rows are never mapped.
-            for (int rowIndex = modelObject.FirstDataIndex; rowIndex <= firstDataIndex; rowIndex++)
+            for (int rowIndex = modelObject.FirstDataIndex; rowIndex <= lastTemplateRow; rowIndex++)
             {
                 var cells = modelObject.Cells.FindAll(wde => wde.RowIndex == rowIndex);
 
