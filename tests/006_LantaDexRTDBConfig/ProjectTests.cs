@@ -59,7 +59,7 @@ namespace LantaDex.Tests.RtdbConfig
             var copy = source.Clone();
             copy.Name = root.GenerateChildGroupDefaultUniqueName("Pumps");
             root.ChildGroups.Add(copy);
-            ((VariableApplet)root.VariableAppletContext.VariableApplet).OnSave();
+            root.VariableAppletContext.VariableApplet.OnSave();
             manager.ExitProject(true);
 
             var reloaded = ((VariableApplet)manager.LoadProject(file, false).ServerApplets["Variable"]).RootGroup;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using DIAView.IO.FrameRun;
@@ -37,7 +36,7 @@ namespace LantaDex.Tests.RtdbConfig
 
             // SeniorAdd: the variable joins its group, then its address is linked to its path.
             var group = viewModel.VariableGroupViewModel;
-            ((Collection<VariableViewModel>)group.Children).Add(viewModel.VariableViewModel);
+            group.Children.Add(viewModel.VariableViewModel);
             group.VariableViewModels[viewModel.VariableViewModel.Name] = viewModel.VariableViewModel;
             string path = viewModel.VariableViewModel.VariablePath;
             viewModel.AddIoAddress(path);
