@@ -126,16 +126,16 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 if (FontFamily.Contains(","))
                     fontstr = FontFamily.Substring(0, FontFamily.IndexOf(',')).Replace(',', '\0');
                 fontstr = fontstr.Replace("'", "");
-                // An empty or uninstalled family makes System.Drawing throw. That is rethrown as a
-                // plain Exception, so no control is returned.
+                // An empty or uninstalled family makes System.Drawing throw, and the button keeps
+                // its default font.
                 try
                 {
                     System.Drawing.FontFamily ff = new System.Drawing.FontFamily(fontstr);
                     hmiButton.FontFamily = new System.Windows.Media.FontFamily(ff.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
             CommonDataTransHelper.HandelHMIAnimations(hmiButton, Animations);

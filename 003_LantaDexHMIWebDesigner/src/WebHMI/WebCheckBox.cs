@@ -119,16 +119,15 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 if (FontFamily.Contains(","))
                     fontstr = FontFamily.Substring(0, FontFamily.IndexOf(',')).Replace(',', '\0');
                 fontstr = fontstr.Replace("'", "");
-                // A family System.Drawing cannot resolve ends the conversion with a plain
-                // Exception.
+                // A family System.Drawing cannot resolve leaves the default font.
                 try
                 {
                     System.Drawing.FontFamily ff = new System.Drawing.FontFamily(fontstr);
                     hmiCheckBox.FontFamily = new System.Windows.Media.FontFamily(ff.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
             CommonDataTransHelper.HandelHMIAnimations(hmiCheckBox, Animations);

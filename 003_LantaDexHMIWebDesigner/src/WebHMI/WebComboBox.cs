@@ -309,11 +309,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     var virtualFontFamily = new System.Drawing.FontFamily(fontFamilyName);
                     hmiComboBox.FontFamily = new System.Windows.Media.FontFamily(virtualFontFamily.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
-                    // Any failure here stops the whole conversion with this exception.
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
 

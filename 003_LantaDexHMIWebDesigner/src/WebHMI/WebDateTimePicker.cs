@@ -228,10 +228,9 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                     System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(familyName);
                     hmiElement.FontFamily = new System.Windows.Media.FontFamily(fontFamily.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    // A missing font aborts the whole conversion with this exception.
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
             // Animations and Events can be null here when CreateMapperInstance found them empty.

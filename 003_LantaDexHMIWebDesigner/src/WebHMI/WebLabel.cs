@@ -160,13 +160,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 try
                 {
                     // System.Drawing.FontFamily throws when the font is not installed. Any such
-                    // failure is rethrown, which stops the whole conversion.
+                    // failure leaves the default font.
                     System.Drawing.FontFamily font = new System.Drawing.FontFamily(fontFamily);
                     control.FontFamily = new System.Windows.Media.FontFamily(font.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }           
             // Animations and events are attached after all appearance properties are set.

@@ -59,7 +59,7 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
 
         /// <summary>
         /// When converting back, only the part before the first comma is used, with single quotes
-        /// removed. That font must be installed, or ConvertToHMIElement throws.
+        /// removed. A font not installed leaves the default font.
         /// </summary>
         public string FontFamily { get; set; }
 
@@ -187,14 +187,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 try
                 {
                     // The name is resolved through GDI+ first. A font not installed on this
-                    // machine, or an empty name, makes the whole conversion throw, and no control
-                    // is returned.
+                    // machine, or an empty name, leaves the default font.
                     var FontNmae = new System.Drawing.FontFamily(fontFamily);
                     hMIPasswordBox.FontFamily = new System.Windows.Media.FontFamily(FontNmae.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
 

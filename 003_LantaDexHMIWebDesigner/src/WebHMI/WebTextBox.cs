@@ -212,13 +212,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
                 try
                 {
                     // GDI+ resolves the name before WPF gets it. A font missing on this machine,
-                    // or an empty name, aborts the whole conversion with an exception.
+                    // or an empty name, leaves the default font.
                     var FontNmae = new System.Drawing.FontFamily(fontFamily);
                     hMITextBox.FontFamily = new System.Windows.Media.FontFamily(FontNmae.Name);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw new Exception("机器上未安装该字体，使用默认的字体");
+                    System.Diagnostics.Debug.WriteLine("机器上未安装该字体，使用默认的字体: " + e.Message);
                 }
             }
 
