@@ -2109,8 +2109,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                                                             }
                                                         }
                                                     }
-                                                    controlCrossRefModel.Children.Add(ExtensionChartXAxisModel);
                                                 }
+                                                controlCrossRefModel.Children.Add(ExtensionChartXAxisModel);
                                             }
                                             break;
                                         // Same nesting as the X axis: YAxisType, then
@@ -2152,8 +2152,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
 
                                                         }
                                                     }
-                                                    controlCrossRefModel.Children.Add(ExtensionChartYAxisModel);
                                                 }
+                                                controlCrossRefModel.Children.Add(ExtensionChartYAxisModel);
                                             }
                                             break;
                                         // For this chart the series list element is
@@ -2309,8 +2309,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                                                             }
                                                         }
                                                     }
-                                                    controlCrossRefModel.Children.Add(rtColumnChartXAxisModel);
                                                 }
+                                                controlCrossRefModel.Children.Add(rtColumnChartXAxisModel);
                                             }
                                             break;
                                         case "YAxis":
@@ -2351,8 +2351,8 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Search
                                                             }
                                                         }
                                                     }
-                                                    controlCrossRefModel.Children.Add(rtColumnChartYAxisModel);
                                                 }
+                                                controlCrossRefModel.Children.Add(rtColumnChartYAxisModel);
                                             }
                                             break;
                                         case "SeriesModelCollection":
