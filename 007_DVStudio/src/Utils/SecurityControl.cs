@@ -21,11 +21,9 @@ namespace DVStudio.Utils
         }
         FileInfo sfa = new FileInfo(filePath);
         FileSecurity sfc = sfa.GetAccessControl();
-        //添加ereryone用户组的访问权限规则 完全控制权限
+        //添加当前用户的访问权限规则 完全控制权限
         sfc.AddAccessRule(new FileSystemAccessRule(
-          @"Everyone", FileSystemRights.FullControl, AccessControlType.Allow));
-        sfc.AddAccessRule(new FileSystemAccessRule(
-                @"Users", FileSystemRights.FullControl, AccessControlType.Allow));
+          WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow));
 
 
         //设置访问控制
@@ -54,22 +52,15 @@ namespace DVStudio.Utils
         const InheritanceFlags inheritance = InheritanceFlags.ContainerInherit |
                                              InheritanceFlags.ObjectInherit;
         var fsr = new FileSystemAccessRule(
-            @"Everyone",
+            WindowsIdentity.GetCurrent().User,
             FileSystemRights.FullControl,
             inheritance,
             PropagationFlags.None,
             AccessControlType.Allow);
-        var fsr1 = new FileSystemAccessRule(
-            @"Users",
-            FileSystemRights.FullControl,
-            inheritance,
-            PropagationFlags.None,
-            AccessControlType.Allow);
-        //添加ereryone用户组的访问权限规则 完全控制权限
+        //添加当前用户的访问权限规则 完全控制权限
 
         bool isModified;
         ds.ModifyAccessRule(AccessControlModification.Add, fsr, out isModified);
-        ds.ModifyAccessRule(AccessControlModification.Add, fsr1, out isModified);
 
         info.SetAccessControl(ds);
       }
