@@ -150,17 +150,19 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
         {
             var config = new MapperConfiguration(cfg =>
             {
-                // Fields are never mapped, only properties. Events and Animations are ignored
-                // here, so a mapped instance starts without them.
+                // Fields are never mapped, only properties. Empty Events and Animations become
+                // null.
                 cfg.ShouldMapField = (fi) => false;
                 cfg.CreateMap<HMIReport, WebReport>()
-                   .ForMember(p => p.Events, opt => opt.Ignore())
-                   .ForMember(p => p.Animations, opt => opt.Ignore())
+                   .ForMember(d => d.Animations, opt => opt.MapFrom(src => CommonDataTransHelper.GenerateWebAnimations(src.Animations)))
+                   .ForMember(d => d.Events, opt => opt.MapFrom(src => CommonDataTransHelper.GenerateWebActions(src.Actions, src.Parent.Name)))
                    .ForMember(d => d.ToolBar, opt => opt.MapFrom(src => src.ToolBarVisibility))
                    .ForMember(d => d.NavigationBar, opt => opt.MapFrom(src => src.IsStartNavigation))
                    .ForMember(d => d.TemplatePath, opt => opt.MapFrom(src => src.TemplatePath))
                    .AfterMap((src, dest) =>
                    {
+                       dest.Animations = dest.Animations.Count == 0 ? null : dest.Animations;
+                       dest.Events = dest.Events.Count == 0 ? null : dest.Events;
                    });
             });
             var mapper = config.CreateMapper();
