@@ -821,19 +821,28 @@ namespace LantaDex.HMI.Report
                 IWorkbook workbook = _view.Workbook;
                 if (workbook == null)
                 {
+                    _queringFlag = false;
                     return;
                 }
 
-                _exportManager.SetFillDataInstances(modelList);
-                // The workbook copy runs on the thread pool, so the UI thread stays free while it
-                // runs.
-                await Task.Run(() =>
+                try
                 {
-                    _exportManager.SetExcelTemplateCopy(workbook, fileName);
-                });
-                // _queringFlag is released once the template copy is done. _exportingFlag stays
-                // set until the export itself has finished, and is cleared in finally.
-                _queringFlag = false;
+                    _exportManager.SetFillDataInstances(modelList);
+                    // The workbook copy runs on the thread pool, so the UI thread stays free while
+                    // it runs.
+                    await Task.Run(() =>
+                    {
+                        _exportManager.SetExcelTemplateCopy(workbook, fileName);
+                    });
+                }
+                finally
+                {
+                    // _queringFlag is released once the template copy is done or has failed.
+                    // _exportingFlag stays set until the export itself has finished, and is
+                    // cleared in the outer finally.
+                    _queringFlag = false;
+                }
+
                 Logger.Debug(Name + "ExportReportAsync");
                 await _exportManager.ExportReport(_dateTimeFormat, fileName, _activeWorksheet);
             }
