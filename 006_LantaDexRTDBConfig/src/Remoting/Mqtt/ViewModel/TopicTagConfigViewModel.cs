@@ -348,7 +348,8 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel
 
             // A new active row is chosen before removal, while the indices of the selected rows
             // are still valid. If the first selected row is row 0, the row after the last selected
-            // row becomes active. Otherwise the row just above the first selected row does.
+            // row becomes active, or the first row left when the last row is selected too.
+            // Otherwise the row just above the first selected row does.
             if (toDeleteTagConfigs.Count == TopicTagItems.Count)
             {
                 ActiveTopicTagItem = null;
@@ -359,7 +360,9 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel
                 int nextIndex = TopicTagItems.IndexOf(toDeleteTagConfigs[toDeleteTagConfigs.Count - 1]);
                 if (preIndex == 0)//被删除的是第一个
                 {
-                    ActiveTopicTagItem = TopicTagItems[nextIndex+1];
+                    ActiveTopicTagItem = nextIndex + 1 < TopicTagItems.Count
+                        ? TopicTagItems[nextIndex+1]
+                        : TopicTagItems.First(t => !toDeleteTagConfigs.Contains(t));
                 }
                 else//把之前最近的一个设为当前激活项
                 {
