@@ -165,6 +165,7 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
                 isSaved = true;
             }
 
+            string oldDbName = HistoryConfig.MasterDbName;
             if (HistoryConfig.MasterDbName != dbConfig.DatabaseName)
             {
                 HistoryConfig.MasterDbName = dbConfig.DatabaseName;
@@ -198,9 +199,9 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
             }
             if (HistoryConfig.ArchivePath != ArchivePath)
             {
-                // The archive file is named after HistoryConfig.MasterDbName as it stands after
-                // the update above in this call.
-                string oldPath=System.IO.Path.Combine(HistoryConfig.ArchivePath,HistoryConfig.MasterDbName+ ".archive");
+                // The old archive file is named after the database name before this save; it is
+                // moved to the new path under the name as it stands after the update above.
+                string oldPath=System.IO.Path.Combine(HistoryConfig.ArchivePath,oldDbName+ ".archive");
                 if (System.IO.File.Exists(oldPath))
                 {
                     // Declining returns early. ArchivePath stays unchanged and OnSave is skipped,
