@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.Alarm.ViewModel;
+using LantaDex.RTDB.Config.Variable.ViewModel;
 using SCADA.RTDB.Model.Alarm;
 using SCADA.RTDB.Model.Recipe;
 using SCADA.RTDB.Model.UserScript;
@@ -110,6 +111,19 @@ namespace LantaDex.Tests.RtdbConfig
 
             Assert.Equal(5, first.SettingValue);
             Assert.Equal(5, second.SettingValue);
+        }
+
+        [Fact]
+        public void ABadValueChoiceIsSavedWhenTheAppletHadNoSettings()
+        {
+            var applet = new VariableApplet { VariableParam = null };
+            var viewModel = new VariableParamSettingViewModel(applet);
+
+            viewModel.AnalogEnum = 3;
+            viewModel.SaveVariableParam();
+
+            Assert.Equal(-9999, applet.VariableParam.AnalogValue);
+            Assert.True(applet.VariableParam.DigitValue);
         }
     }
 }

@@ -120,10 +120,10 @@ namespace LantaDex.RTDB.Config.Variable.ViewModel {
 
         /// <summary>
         /// Fields are assigned directly so loading does not mark the model changed. With no
-        /// VariableParam they stay at 0, false and null.
+        /// VariableParam the applet is given a new one, and its defaults are loaded.
         /// </summary>
         private void Init() {
-            if (VariableParam == null) return;
+            if (VariableParam == null) _applet.VariableParam = VariableParam = new VariableParam();
             _analogEnum = VariableParam.AnalogEnum;
             _digitEnum = VariableParam.DigitEnum;
             _textEnum = VariableParam.TextEnum;
