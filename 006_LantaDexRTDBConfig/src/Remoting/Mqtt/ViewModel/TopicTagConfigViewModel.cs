@@ -340,13 +340,14 @@ namespace LantaDex.RTDB.Config.Remoting.Mqtt.ViewModel
             {
                 return;
             }            
-            var toDeleteTagConfigs = selectedItems.OfType<TopicTagItem>().ToList();
+            var toDeleteTagConfigs = selectedItems.OfType<TopicTagItem>().OrderBy(t => TopicTagItems.IndexOf(t)).ToList();
             if (toDeleteTagConfigs == null||toDeleteTagConfigs.Count<=0)
             {
                 return;
             }
 
-            // A new active row is chosen before removal, while the indices of the selected rows
+            // The selected rows are taken in list order, whatever order they were selected in. A
+            // new active row is chosen before removal, while the indices of the selected rows
             // are still valid. If the first selected row is row 0, the row after the last selected
             // row becomes active, or the first row left when the last row is selected too.
             // Otherwise the row just above the first selected row does.
