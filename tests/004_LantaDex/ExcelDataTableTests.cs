@@ -124,5 +124,17 @@ namespace LantaDex.Tests.ReportComponent
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void RowsWhoseColumnsDifferAreNotEqualWhenTheirJoinedTextsAre()
+        {
+            DataTable table = new DataTable("Line1");
+            table.Columns.Add("Tag", typeof(string));
+            table.Columns.Add("Value", typeof(string));
+            DataRow registered = table.Rows.Add("1", "23");
+            DataRow edited = table.Rows.Add("12", "3");
+
+            Assert.False(new DataRowEqualityComparer(2).Equals(registered, edited));
+        }
     }
 }

@@ -18,9 +18,8 @@ namespace LantaDex.ReportComponent
     } 
 
     /// <summary>
-    /// Rows are equal when the ToString text of their first _columnCount columns, joined together,
-    /// is equal. So ("1","23") equals ("12","3"). The hash uses the same text, keeping it
-    /// consistent with Equals.
+    /// Rows are equal when the ToString text of each of their first _columnCount columns is equal,
+    /// column by column. The hash joins the same texts, so equal rows hash alike.
     /// </summary>
     internal class DataRowEqualityComparer : IEqualityComparer<DataRow>
     {
@@ -33,15 +32,15 @@ namespace LantaDex.ReportComponent
 
         public bool Equals(DataRow x, DataRow y)
         {
-            var xString = "";
-            var yString = "";
             for (int i = 0; i < _columnCount; i++)
             {
-                xString += x[i].ToString();
-                yString += y[i].ToString();
+                if (!x[i].ToString().Equals(y[i].ToString()))
+                {
+                    return false;
+                }
             }
 
-            return xString.Equals(yString);
+            return true;
         }
 
         public int GetHashCode(DataRow obj)
