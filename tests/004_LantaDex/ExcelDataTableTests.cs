@@ -126,6 +126,15 @@ namespace LantaDex.Tests.ReportComponent
         }
 
         [Fact]
+        public void RecordsExportedIntoAMissingFolderFailTheExport()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Report.xls");
+            var format = new List<DataFormatter<string>> { new DataFormatter<string> { ColumnName = "Name", DgSetValue = s => s } };
+
+            Assert.ThrowsAny<IOException>(() => new ExportExcelCommon<string>(ExcelVersion.Xls).ExportToXls(new[] { "Pump" }, format, path, new DateTimeFormatModel()));
+        }
+
+        [Fact]
         public void RowsWhoseColumnsDifferAreNotEqualWhenTheirJoinedTextsAre()
         {
             DataTable table = new DataTable("Line1");
