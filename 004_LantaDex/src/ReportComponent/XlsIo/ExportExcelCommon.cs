@@ -44,9 +44,9 @@ namespace LantaDex.ReportComponent.XlsIo
         }
 
         /// <summary>
-        /// Writes one sheet per table, named after the table, using the plain layout. Exceptions
-        /// are swallowed, and only an IOException, such as the target being open elsewhere, shows a
-        /// message.
+        /// Writes one sheet per table, named after the table, using the plain layout. An
+        /// IOException, such as the target being open elsewhere, shows a message; any other failure
+        /// reaches the caller.
         /// </summary>
         public void ExportToXls(string fileName, DataSet ds)
         {
@@ -102,12 +102,9 @@ namespace LantaDex.ReportComponent.XlsIo
                     }
                 }
             }
-            catch (Exception ex)
+            catch (IOException)
             {
-                if (ex is IOException)
-                {
-                    MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
-                }
+                MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
             }
         }
 
@@ -147,12 +144,9 @@ namespace LantaDex.ReportComponent.XlsIo
                     stream.Close();
                 }
             }
-            catch (Exception ex)
+            catch (IOException)
             {
-                if (ex is IOException)
-                {
-                    MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
-                }
+                MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
             }
         }
 
@@ -203,18 +197,14 @@ namespace LantaDex.ReportComponent.XlsIo
                     // The PDF grid width comes from the rendered table's own column count.
                     int columnCount1 = ds.Tables[sheetIndex].Columns.Count;
                     // pageSize must name a public static field of PdfPageSize, for example "A4".
-                    // Any other name makes this lookup throw, and that exception is swallowed with
-                    // no message.
+                    // Any other name makes this lookup throw to the caller.
                     var pageHeight = (SizeF)typeof(PdfPageSize).GetField(pageSize).GetValue(null);
                     Workbook.GridCellToPdf(Workbook.GetSheetAt(sheetIndex), pageHeight.Width, pageHeight.Height, margin, columnCount1, fileName);
                 }
             }
-            catch (Exception ex)
+            catch (IOException)
             {
-                if (ex is IOException)
-                {
-                    MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
-                }
+                MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
             }
         }
 
@@ -249,12 +239,9 @@ namespace LantaDex.ReportComponent.XlsIo
                 var pageHeight = (SizeF)typeof(PdfPageSize).GetField(pageSize).GetValue(null);
                 Workbook.GridCellToPdfWithoutTemplate(Workbook.GetSheetAt(sheetIndex), pageHeight.Width, pageHeight.Height, margin,ds.Tables[sheetIndex].Columns.Count+1, fileName);
             }
-            catch (Exception ex)
+            catch (IOException)
             {
-                if (ex is IOException)
-                {
-                    MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
-                }
+                MessageBox.Show(GetResource("IOC_BB_CurrentFileHasOpened"));
             }
         }
 
