@@ -138,7 +138,7 @@ namespace LantaDex.ReportComponent.Behavior
                 if (extModel != null && extModel.IsInheritedStyle && rowIndex >= extModel.InheritedStyleRowIndex)
                 {
                     GridStyleInfo styleInfo = gridModel[extModel.InheritedStyleRowIndex, colIndex];
-                    gridModel[rowIndex, colIndex] = styleInfo;
+                    e.Style.CopyFrom(styleInfo);
                     if (!String.IsNullOrEmpty(styleInfo.Format))
                     {
                         dateTimeFormat = styleInfo.Format;
@@ -155,7 +155,7 @@ namespace LantaDex.ReportComponent.Behavior
                 {
                     contentText = value.ToString();
                 }
-                gridModel[rowIndex, colIndex].CellValue = contentText;
+                e.Style.CellValue = contentText;
                 gridModel.Data[rowIndex, colIndex] = e.Style.Store;
             }
         }

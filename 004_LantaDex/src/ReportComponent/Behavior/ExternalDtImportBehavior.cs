@@ -159,7 +159,7 @@ namespace LantaDex.ReportComponent.Behavior
                 if (this._externalData.IsInheritedStyle && rowIndex >= this._inheritedStyleRowIndex)
                 {
                     GridStyleInfo styleInfo = gridModel[this._inheritedStyleRowIndex, colIndex];
-                    gridModel[rowIndex, colIndex] = styleInfo;
+                    e.Style.CopyFrom(styleInfo);
                     if (!String.IsNullOrEmpty(styleInfo.Format))
                     {
                         dateTimeFormat = styleInfo.Format;
@@ -197,8 +197,8 @@ namespace LantaDex.ReportComponent.Behavior
                         {
                             if (Regex.IsMatch(contentText, strArrRegex[i]))
                             {
-                                gridModel[rowIndex, colIndex].Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(strArrBdClr[i]));
-                                gridModel[rowIndex, colIndex].Foreground = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(strArrFrClr[i]));
+                                e.Style.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(strArrBdClr[i]));
+                                e.Style.Foreground = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(strArrFrClr[i]));
                                 flag = true;
                                 break;
                             }
@@ -208,12 +208,12 @@ namespace LantaDex.ReportComponent.Behavior
                         // This replaces colours set by an earlier match.
                         if (!flag && this._colStyleDic.TryGetValue(colIndex, out colStyle))
                         {
-                            gridModel[rowIndex, colIndex] = colStyle;
+                            e.Style.CopyFrom(colStyle);
                         }
                     }
                 }
 
-                gridModel[rowIndex, colIndex].CellValue = contentText;
+                e.Style.CellValue = contentText;
                 gridModel.Data[rowIndex, colIndex] = e.Style.Store;//动态TRUE/FAlSE列，取不到值会报错
             }
         }

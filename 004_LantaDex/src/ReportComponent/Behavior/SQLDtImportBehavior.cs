@@ -152,7 +152,7 @@ namespace LantaDex.ReportComponent.Behavior
                 // applies to the whole column of results. A format on that style replaces the date
                 // format captured in the constructor.
                 var firstRowStyle = gridModel[firstRow, col];
-                gridModel[row, col] = firstRowStyle;
+                e.Style.CopyFrom(firstRowStyle);
                 if(!string.IsNullOrEmpty(firstRowStyle.Format))
                 {
                     dateTimeFormat = firstRowStyle.Format;
@@ -168,7 +168,7 @@ namespace LantaDex.ReportComponent.Behavior
                     // DBNull values pass the null check and show as empty text through ToString.
                     importValue = curData.ToString();
                 }
-                gridModel[row, col].CellValue= importValue;
+                e.Style.CellValue= importValue;
                 gridModel.Data[row, col] = e.Style.Store;
             }
         }
