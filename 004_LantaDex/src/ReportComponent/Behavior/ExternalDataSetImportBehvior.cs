@@ -86,23 +86,23 @@ namespace LantaDex.ReportComponent.Behavior
                 var column = dt.Columns[colIndex - extModel.Left];
                 object value;
                 // Only float, double, DateTime and bool columns are parsed from the edited text,
-                // and Parse throws when the text does not fit the type. Any other column type
-                // stores the text as is.
+                // and text that does not fit the type gives null, which is not stored. Any other
+                // column type stores the text as is.
                 if (column.DataType == typeof(float))
                 {
-                    value = float.Parse(e.Style.FormattedText);
+                    value = float.TryParse(e.Style.FormattedText, out float number) ? (object)number : null;
                 }
                 else if (column.DataType == typeof(double))
                 {
-                    value = double.Parse(e.Style.FormattedText);
+                    value = double.TryParse(e.Style.FormattedText, out double number) ? (object)number : null;
                 }
                 else if (column.DataType == typeof(DateTime))
                 {
-                    value = DateTime.Parse(e.Style.FormattedText);
+                    value = DateTime.TryParse(e.Style.FormattedText, out DateTime date) ? (object)date : null;
                 }
                 else if (column.DataType == typeof(bool))
                 {
-                    value = bool.Parse(e.Style.FormattedText);
+                    value = bool.TryParse(e.Style.FormattedText, out bool flag) ? (object)flag : null;
                 }
                 else
                 {

@@ -106,23 +106,24 @@ namespace LantaDex.ReportComponent.Behavior
                 // Grid column _left is table column 0.
                 var column = dt.Columns[colIndex - this._left];
                 object value;
-                // Only float, double, DateTime and bool columns are parsed, and Parse throws on
-                // text that does not fit the type. Other column types take the text unchanged.
+                // Only float, double, DateTime and bool columns are parsed, and text that does not
+                // fit the type gives null, which is not stored. Other column types take the text
+                // unchanged.
                 if (column.DataType == typeof(float))
                 {
-                    value = float.Parse(e.Style.FormattedText);
+                    value = float.TryParse(e.Style.FormattedText, out float number) ? (object)number : null;
                 }
                 else if (column.DataType == typeof(double))
                 {
-                    value = double.Parse(e.Style.FormattedText);
+                    value = double.TryParse(e.Style.FormattedText, out double number) ? (object)number : null;
                 }
                 else if (column.DataType == typeof(DateTime))
                 {
-                    value = DateTime.Parse(e.Style.FormattedText);
+                    value = DateTime.TryParse(e.Style.FormattedText, out DateTime date) ? (object)date : null;
                 }
                 else if (column.DataType == typeof(bool))
                 {
-                    value = bool.Parse(e.Style.FormattedText);
+                    value = bool.TryParse(e.Style.FormattedText, out bool flag) ? (object)flag : null;
                 }
                 else
                 {
