@@ -96,30 +96,30 @@ namespace LantaDex.ReportComponent.Behavior
                 var dataColumn = dataModel.SQLTable.Columns[col - dataModel.Left];
                 object res = null;
                 // The text is parsed by the DataTable column's type, using the current culture.
-                // Text that does not parse throws, and the table is left unchanged. Columns of any
-                // other type receive the text as is.
+                // Text that does not parse gives null, and the table is left unchanged. Columns of
+                // any other type receive the text as is.
                 if (dataColumn.DataType == typeof(float))
                 {
-                    res = float.Parse(e.Style.FormattedText);
+                    res = float.TryParse(e.Style.FormattedText, out float number) ? (object)number : null;
                 }
                 else if (dataColumn.DataType == typeof(double))
                 {
-                    res = double.Parse(e.Style.FormattedText);
+                    res = double.TryParse(e.Style.FormattedText, out double number) ? (object)number : null;
                 }
                 else if (dataColumn.DataType == typeof(System.DateTime))
                 {
-                    res = System.DateTime.Parse(e.Style.FormattedText);
+                    res = System.DateTime.TryParse(e.Style.FormattedText, out System.DateTime date) ? (object)date : null;
                 }
                 else if (dataColumn.DataType == typeof(bool))
                 {
-                    res = bool.Parse(e.Style.FormattedText);
+                    res = bool.TryParse(e.Style.FormattedText, out bool flag) ? (object)flag : null;
                 }
                 else
                 {
                     res = e.Style.FormattedText;
                 }
-                // Each parse branch either returns a value or throws, so res is null only when the
-                // fallback gets null text; such a commit is dropped.
+                // res is null when the text does not parse, or when the fallback gets null text;
+                // such a commit is dropped.
                 if(res!= null)
                 {
                     // The grid position minus the range origin gives the DataTable row and column.
