@@ -47,139 +47,146 @@ namespace LantaDex.ReportComponent.XlsIo
         public void ExportToXls(IList<TSource> ds, IList<DataFormatter<TSource>> format, string fileName, DateTimeFormatModel dataFormat)
         {
             // Failures, such as a target file open elsewhere, reach the caller.
-            if (ds == null || ds.Count == 0 || string.IsNullOrEmpty(fileName))
+            try
             {
-                return;
-            }
-            if (Workbook == null || cellStyleInstance == null)
-            {
-                return;
-            }
+                if (ds == null || ds.Count == 0 || string.IsNullOrEmpty(fileName))
+                {
+                    return;
+                }
+                if (Workbook == null || cellStyleInstance == null)
+                {
+                    return;
+                }
 
-            // Old-format output is cut to the first 65534 records, which with the header fills
-            // 65535 rows. The rest is dropped without notice.
-            if (ds.Count > 65534 && _version == ExcelVersion.Xls)
-            {
-                ds = ds.Take(65534).ToList();
-            }
+                // Old-format output is cut to the first 65534 records, which with the header fills
+                // 65535 rows. The rest is dropped without notice.
+                if (ds.Count > 65534 && _version == ExcelVersion.Xls)
+                {
+                    ds = ds.Take(65534).ToList();
+                }
 
-            // The sheet takes the file name without its extension, made safe as a sheet name.
-            ISheet sheet = Workbook.CreateSheet(WorkbookUtil.CreateSafeSheetName(Path.GetFileNameWithoutExtension(fileName)));
-            IRow headRow = sheet.CreateRow(0);
-            int columnIndex = 0;
+                // The sheet takes the file name without its extension, made safe as a sheet name.
+                ISheet sheet = Workbook.CreateSheet(WorkbookUtil.CreateSafeSheetName(Path.GetFileNameWithoutExtension(fileName)));
+                IRow headRow = sheet.CreateRow(0);
+                int columnIndex = 0;
 
-            //设置表头
-            foreach (var column in format)
-            {
-                ICell cell = headRow.CreateCell(columnIndex);
-                sheet.AutoSizeColumn(columnIndex);
-                //表头样式
-                var cellStyle = new CellStyleClone();
-                cellStyle.Alignment = HorizontalAlignment.Center;
-                cellStyle.VerticalAlignment = VerticalAlignment.Center;
-                cellStyle.BorderBottom = BorderStyle.Thin;
-                cellStyle.BorderLeft = BorderStyle.Thin;
-                cellStyle.BorderRight = BorderStyle.Thin;
-                cellStyle.BorderTop = BorderStyle.Thin;
-                cellStyle.FillForegroundColor = NPOI.SS.UserModel.IndexedColors.White.Index;
-                cellStyle.FillPattern = FillPattern.SolidForeground;
-                cellStyle.FillBackgroundColor = NPOI.SS.UserModel.IndexedColors.White.Index;
-                var newcellStyle = cellStyleInstance.CreateCellStyle(cellStyle);
-                var font1 = Workbook.CreateFont();
-                font1.IsBold = true;
-                newcellStyle.SetFont(font1);
-                cell.SetCellValue(column.ColumnName);
-                cell.CellStyle = newcellStyle;
-                columnIndex++;
-            }
-
-            int rowIndex = 1;
-            //创建时间格式
-            ICellStyle style1 = Workbook.CreateCellStyle();
-            style1.Alignment = HorizontalAlignment.Left;
-            style1.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
-            style1.BorderBottom = BorderStyle.Thin;
-            style1.BorderLeft = BorderStyle.Thin;
-            style1.BorderRight = BorderStyle.Thin;
-            style1.BorderTop = BorderStyle.Thin;
-
-            ICellStyle style2 = Workbook.CreateCellStyle();
-            style2.BorderBottom = BorderStyle.Thin;
-            style2.BorderLeft = BorderStyle.Thin;
-            style2.BorderRight = BorderStyle.Thin;
-            style2.BorderTop = BorderStyle.Thin;
-
-            foreach (TSource so in ds)
-            {
-                IRow dataRow = sheet.CreateRow(rowIndex);
-                int i = 0;
+                //设置表头
                 foreach (var column in format)
                 {
-                    ICell cell = dataRow.CreateCell(i);
-                    object cellValue = column.DgSetValue(so);
-                    // Empty values get only the border style. Unlike the DataTable export, no
-                    // "--" is written.
-                    if (cellValue == null || DBNull.Value == cellValue)
+                    ICell cell = headRow.CreateCell(columnIndex);
+                    sheet.AutoSizeColumn(columnIndex);
+                    //表头样式
+                    var cellStyle = new CellStyleClone();
+                    cellStyle.Alignment = HorizontalAlignment.Center;
+                    cellStyle.VerticalAlignment = VerticalAlignment.Center;
+                    cellStyle.BorderBottom = BorderStyle.Thin;
+                    cellStyle.BorderLeft = BorderStyle.Thin;
+                    cellStyle.BorderRight = BorderStyle.Thin;
+                    cellStyle.BorderTop = BorderStyle.Thin;
+                    cellStyle.FillForegroundColor = NPOI.SS.UserModel.IndexedColors.White.Index;
+                    cellStyle.FillPattern = FillPattern.SolidForeground;
+                    cellStyle.FillBackgroundColor = NPOI.SS.UserModel.IndexedColors.White.Index;
+                    var newcellStyle = cellStyleInstance.CreateCellStyle(cellStyle);
+                    var font1 = Workbook.CreateFont();
+                    font1.IsBold = true;
+                    newcellStyle.SetFont(font1);
+                    cell.SetCellValue(column.ColumnName);
+                    cell.CellStyle = newcellStyle;
+                    columnIndex++;
+                }
+
+                int rowIndex = 1;
+                //创建时间格式
+                ICellStyle style1 = Workbook.CreateCellStyle();
+                style1.Alignment = HorizontalAlignment.Left;
+                style1.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
+                style1.BorderBottom = BorderStyle.Thin;
+                style1.BorderLeft = BorderStyle.Thin;
+                style1.BorderRight = BorderStyle.Thin;
+                style1.BorderTop = BorderStyle.Thin;
+
+                ICellStyle style2 = Workbook.CreateCellStyle();
+                style2.BorderBottom = BorderStyle.Thin;
+                style2.BorderLeft = BorderStyle.Thin;
+                style2.BorderRight = BorderStyle.Thin;
+                style2.BorderTop = BorderStyle.Thin;
+
+                foreach (TSource so in ds)
+                {
+                    IRow dataRow = sheet.CreateRow(rowIndex);
+                    int i = 0;
+                    foreach (var column in format)
                     {
-                        cell.CellStyle = style2;
-                    }
-                    else if (cellValue is double)
-                    {
-                        cell.SetCellValue((double)cellValue);
-                        cell.CellStyle = style2;
-                    }
-                    else if (cellValue is DateTime)
-                    {
-                        DateTime aTime = (DateTime)cellValue;
-                        // A date on 1 January 1753 counts as no value and leaves the cell
-                        // empty.
-                        if (aTime.Year == 1753 && aTime.Month == 1 && aTime.Day == 1)
+                        ICell cell = dataRow.CreateCell(i);
+                        object cellValue = column.DgSetValue(so);
+                        // Empty values get only the border style. Unlike the DataTable export, no
+                        // "--" is written.
+                        if (cellValue == null || DBNull.Value == cellValue)
                         {
                             cell.CellStyle = style2;
                         }
+                        else if (cellValue is double)
+                        {
+                            cell.SetCellValue((double)cellValue);
+                            cell.CellStyle = style2;
+                        }
+                        else if (cellValue is DateTime)
+                        {
+                            DateTime aTime = (DateTime)cellValue;
+                            // A date on 1 January 1753 counts as no value and leaves the cell
+                            // empty.
+                            if (aTime.Year == 1753 && aTime.Month == 1 && aTime.Day == 1)
+                            {
+                                cell.CellStyle = style2;
+                            }
+                            else
+                            {
+                                // Dates are written as text in the caller's date and time format,
+                                // so Excel does not see them as dates, and style1 sets no
+                                // DataFormat.
+                                cell.SetCellValue(aTime.ToDateTimeString(dataFormat.DateFormat, dataFormat.TimeFormat,dataFormat.IsShowDate));
+                                cell.CellStyle = style1;
+                            }
+                        }
                         else
                         {
-                            // Dates are written as text in the caller's date and time format,
-                            // so Excel does not see them as dates, and style1 sets no
-                            // DataFormat.
-                            cell.SetCellValue(aTime.ToDateTimeString(dataFormat.DateFormat, dataFormat.TimeFormat,dataFormat.IsShowDate));
-                            cell.CellStyle = style1;
+                            cell.SetCellValue(cellValue.ToString());
+                            cell.CellStyle = style2;
                         }
+                        i++;
                     }
-                    else
-                    {
-                        cell.SetCellValue(cellValue.ToString());
-                        cell.CellStyle = style2;
-                    }
-                    i++;
+                    rowIndex++;
                 }
-                rowIndex++;
-            }
 
-            if (File.Exists(fileName))
-            {
-                File.Delete(fileName);
-            }
-
-            // The extension decides the output. The Xls or Xlsx suffix, compared in lower
-            // case, writes a workbook, and any other name is rendered as PDF.
-            if (fileName.ToLower().EndsWith(ConstStatic.Xls) ||
-                fileName.ToLower().EndsWith(ConstStatic.Xlsx))
-            {
-                using (FileStream stream = new FileStream(fileName, FileMode.Create))
+                if (File.Exists(fileName))
                 {
-                    ImportExportExcelNew.AddMD5Code(Workbook);
-                    Workbook.Write(stream);
-                    stream.Close();
+                    File.Delete(fileName);
+                }
+
+                // The extension decides the output. The Xls or Xlsx suffix, compared in lower
+                // case, writes a workbook, and any other name is rendered as PDF.
+                if (fileName.ToLower().EndsWith(ConstStatic.Xls) ||
+                    fileName.ToLower().EndsWith(ConstStatic.Xlsx))
+                {
+                    using (FileStream stream = new FileStream(fileName, FileMode.Create))
+                    {
+                        ImportExportExcelNew.AddMD5Code(Workbook);
+                        Workbook.Write(stream);
+                        stream.Close();
+                    }
+                }
+                else
+                {
+                    // PDF output always uses A4, a margin of 50 and the first sheet, since this
+                    // class never changes those fields.
+                    var pageHeight = (SizeF)typeof(PdfPageSize).GetField(_pageSize).GetValue(null);
+                    Workbook.GridCellToPdf(Workbook.GetSheetAt(_sheetIndex), pageHeight.Width, pageHeight.Height, _pdfMargin,
+                        format.Count, fileName);
                 }
             }
-            else
+            catch (Exception)
             {
-                // PDF output always uses A4, a margin of 50 and the first sheet, since this
-                // class never changes those fields.
-                var pageHeight = (SizeF)typeof(PdfPageSize).GetField(_pageSize).GetValue(null);
-                Workbook.GridCellToPdf(Workbook.GetSheetAt(_sheetIndex), pageHeight.Width, pageHeight.Height, _pdfMargin,
-                    format.Count, fileName);
+                throw;
             }
         }
     }
