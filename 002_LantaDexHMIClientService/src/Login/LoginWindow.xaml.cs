@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -132,7 +133,7 @@ namespace LantaDex.HMI.ClientService.Login
                         }
                         ServiceIp.Text = recordList.Last().ip;
                         ServicePort.Text = recordList.Last().port;
-                        PassWord.Password = recordList.Last().password;
+                        PassWord.Password = UnprotectPassword(recordList.Last().password);
                         chkPassword.IsChecked = recordList.Last().ischecked;
                         sr.Close();
 
@@ -189,6 +190,31 @@ namespace LantaDex.HMI.ClientService.Login
             catch (Exception ex)
             {
                 ProxyLogger.Error(ex);
+            }
+        }
+        #endregion
+        #region 保存的密码
+        /// <summary>
+        /// The password as saved to the files: protected for the current Windows user, in base64.
+        /// </summary>
+        private static string ProtectPassword(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// The password saved by ProtectPassword; empty for one that does not unprotect, such as one
+        /// saved before as plain text, so the user types it again.
+        /// </summary>
+        private static string UnprotectPassword(string saved)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(saved), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return string.Empty;
             }
         }
         #endregion
@@ -306,7 +332,7 @@ namespace LantaDex.HMI.ClientService.Login
                 {
                     ServiceIp.Text = recordList[ServiceIp.SelectedIndex].ip;
                     ServicePort.Text = recordList[ServiceIp.SelectedIndex].port;
-                    PassWord.Password = recordList[ServiceIp.SelectedIndex].password;
+                    PassWord.Password = UnprotectPassword(recordList[ServiceIp.SelectedIndex].password);
                     chkPassword.IsChecked = recordList[ServiceIp.SelectedIndex].ischecked;
                 }
             }
@@ -404,7 +430,7 @@ namespace LantaDex.HMI.ClientService.Login
                             {
                                 if (autoLogin.IsChecked.Value)
                                 {
-                                    AutoLoginWriteInFile(new AutoLoginConfig() { ip = IP, isoneclick = false, password = UserPassword, port = Port });
+                                    AutoLoginWriteInFile(new AutoLoginConfig() { ip = IP, isoneclick = false, password = ProtectPassword(UserPassword), port = Port });
                                 }
                                 else
                                 {
@@ -429,7 +455,7 @@ namespace LantaDex.HMI.ClientService.Login
                                     }
                                 }
                             }
-                            recordList.Add(new ServiceRecord() { ip = IP, ischecked = IsChecked, password = UserPassword, port = Port });
+                            recordList.Add(new ServiceRecord() { ip = IP, ischecked = IsChecked, password = ProtectPassword(UserPassword), port = Port });
                             UserInfoWrite(_documentPath);
                         }
                     }
