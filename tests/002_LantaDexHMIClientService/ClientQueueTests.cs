@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using DIAView.Common.Interface;
 using DIAView.Common.Project;
 using LantaDex.HMI.ClientService.Alarm;
@@ -133,6 +134,27 @@ namespace LantaDex.Tests.HMIClientService
             Assert.Equal("EditRecipe", task.FindItems(1).EventName);
             Assert.Null(task.FindItems(1));
             Assert.Null(task.FindItems(2));
+        }
+
+        [Fact]
+        public void ValuesCachedAtOnce_OfTheSamePaths_AreAllKept()
+        {
+            // As the receive threads and the HMI cache values side by side: each its own properties of the same paths.
+            var data = new DataCenter();
+            var tasks = Enumerable.Range(0, 4).Select(t => Task.Run(() =>
+            {
+                for (var path = 0; path < 100; path++)
+                {
+                    for (var p = 0; p < 50; p++)
+                    {
+                        data.UpdateObjectValue("Var.V" + path, "P" + t + "." + p, p);
+                    }
+                }
+            })).ToArray();
+
+            Assert.True(Task.WaitAll(tasks, 60000));
+            Assert.Equal(100, data.DataDic.Count);
+            Assert.All(data.DataDic.Values, properties => Assert.Equal(200, properties.Count));
         }
 
         private static SubscibeItem Subscription(string path)

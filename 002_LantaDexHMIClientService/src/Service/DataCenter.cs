@@ -162,27 +162,32 @@ namespace LantaDex.HMI.ClientService.Service
                 var logContent = "更新对象值【" + path+"】";
                 // New or changed values are logged. Rewriting an existing property with an equal
                 // value is not logged.
-                if (DataDic.ContainsKey(path))
+                // One update at a time, so a path's inner dictionary is made once and written by one
+                // thread at a time.
+                lock (DataDic)
                 {
-                    if (DataDic[path].ContainsKey(pname))
+                    if (DataDic.ContainsKey(path))
                     {
-                        var oldValue = DataDic[path][pname];
-                        if (!Equals(oldValue,value))
+                        if (DataDic[path].ContainsKey(pname))
                         {
-                            stopwatchLogger.Log(string.Format("对象路径1：{0}.{1}, from：{2}, 值：{3}, 旧值：{4}", path, pname, from, value, oldValue), logContent, false);
+                            var oldValue = DataDic[path][pname];
+                            if (!Equals(oldValue,value))
+                            {
+                                stopwatchLogger.Log(string.Format("对象路径1：{0}.{1}, from：{2}, 值：{3}, 旧值：{4}", path, pname, from, value, oldValue), logContent, false);
+                            }
                         }
+                        else
+                        {
+                            stopwatchLogger.Log(string.Format("对象路径2：{0}.{1}, from：{2}, 值：{3}", path, pname, from, value), logContent, false);
+                        }
+                        DataDic[path][pname] = value;
                     }
                     else
                     {
-                        stopwatchLogger.Log(string.Format("对象路径2：{0}.{1}, from：{2}, 值：{3}", path, pname, from, value), logContent, false);
+                        // The first property seen for a path creates that path's inner dictionary.
+                        DataDic[path] = new Dictionary<string, object>{{pname, value}};
+                        stopwatchLogger.Log(string.Format("对象路径3：{0}.{1}, from：{2}, 值：{3}", path, pname, from, value), logContent, false);
                     }
-                    DataDic[path][pname] = value;
-                }
-                else
-                {
-                    // The first property seen for a path creates that path's inner dictionary.
-                    DataDic[path] = new Dictionary<string, object>{{pname, value}};
-                    stopwatchLogger.Log(string.Format("对象路径3：{0}.{1}, from：{2}, 值：{3}", path, pname, from, value), logContent, false);
                 }
             }
         }
