@@ -158,6 +158,32 @@ namespace LantaDex.Tests.HMIClientService
         }
 
         [Fact]
+        public void Upload_TheServerTakes_IsReportedAsSuccess()
+        {
+            // The stand-in's file service in this process: Mono's client cannot send a message-contract stream.
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
+            var field = typeof(FileManagerService).GetField("_fileManageService", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var files = FileManagerService.GetInstance();
+            var client = field.GetValue(files);
+            field.SetValue(files, new FileManageServiceHost(folder));
+            var bytes = System.Text.Encoding.UTF8.GetBytes("level;60");
+            bool isSuccess;
+            string message;
+            try
+            {
+                var path = files.UpLoadFile("Uploaded.csv", bytes.Length, new System.IO.MemoryStream(bytes), out isSuccess, out message);
+
+                Assert.True(isSuccess);
+                Assert.Equal("Uploaded.csv", path);
+            }
+            finally
+            {
+                field.SetValue(files, client);
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void Heartbeat_RaisesTheReconnectNotice_WhenTheServerStops()
         {
             var notices = new List<bool>();

@@ -156,9 +156,10 @@ namespace LantaDex.HMI.ClientService.Service
             // Returns the file path reported by the server, or an empty string if the call throws.
             try
             {
-                issuccess = false;
-                message = string.Empty;
-                return _fileManageService.UpLoadFile(new UpFile(filename, filesize, filestream)).FilePath;
+                UpFileResult result = _fileManageService.UpLoadFile(new UpFile(filename, filesize, filestream));
+                issuccess = result.IsSuccess;
+                message = result.Message;
+                return result.FilePath;
             }
             catch (Exception e)
             {
