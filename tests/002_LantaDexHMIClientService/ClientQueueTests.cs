@@ -7,6 +7,7 @@ using DIAView.Common.Interface;
 using DIAView.Common.Project;
 using LantaDex.HMI.ClientService.Alarm;
 using LantaDex.HMI.ClientService.Model;
+using LantaDex.HMI.ClientService.ProjectServiceReference;
 using LantaDex.HMI.ClientService.Recipe;
 using LantaDex.HMI.ClientService.Service;
 using LantaDex.HMI.ClientService.Threads;
@@ -134,6 +135,16 @@ namespace LantaDex.Tests.HMIClientService
             Assert.Equal("EditRecipe", task.FindItems(1).EventName);
             Assert.Null(task.FindItems(1));
             Assert.Null(task.FindItems(2));
+        }
+
+        [Fact]
+        public void AlarmDefinitions_AnEmptyOneIsSkipped()
+        {
+            // As AlarmApplet.Start hands it the server's alarm definitions (here none of its tree).
+            var definitions = new[] { new TransferItem { TypeName = "AnalogAlarm", ObjectInfos = new[] { "", "{\"ObjectPath\":\"Alarm.Tank.LevelHigh\"}" } } };
+            var initAlarmObject = typeof(AlarmApplet).GetMethod("InitAlarmObject", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Null(Record.Exception(() => initAlarmObject.Invoke(new AlarmApplet(), new object[] { definitions, new List<string>() })));
         }
 
         [Fact]

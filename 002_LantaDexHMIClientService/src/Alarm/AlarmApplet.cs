@@ -367,9 +367,9 @@ namespace LantaDex.HMI.ClientService.Alarm
             foreach (var analogStr in find.ObjectInfos)
             {
                 var alarm = DataConvert.DeserializeJsonToObject<T>(analogStr);
-                alarm.IsInited = true;
                 if (alarm != null && !string.IsNullOrEmpty(alarm.ObjectPath) && AlarmMaps.ContainsKey(alarm.ObjectPath))
                 {
+                    alarm.IsInited = true;
                     _alarmIdMaps.TryAdd(alarm.UniqueIdentifier, alarm);
                     AlarmProxy mapAlarm = AlarmMaps[alarm.ObjectPath];
                     mapAlarm.Alarm = alarm;

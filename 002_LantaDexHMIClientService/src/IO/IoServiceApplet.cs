@@ -74,9 +74,9 @@ namespace LantaDex.HMI.ClientService.IO
                     foreach (var deviceInfo in devices.ObjectInfos)
                     {
                         var device = DataConvert.DeserializeJsonToObject<IoDevice>(deviceInfo);
-                        device.IsInited = true;
                         if (device != null)
                         {
+                            device.IsInited = true;
                             this._ioService.Devices.Add(device);
                         }
                     }
@@ -88,9 +88,9 @@ namespace LantaDex.HMI.ClientService.IO
                     foreach (var rennotix in ioDataItems.ObjectInfos)
                     {
                         var ioDataItem = DataConvert.DeserializeJsonToObject<IoDataItem>(rennotix);
-                        ioDataItem.IsInited = true;
                         if (ioDataItem != null)
                         {
+                            ioDataItem.IsInited = true;
                             // This back reference gives the item access to the applet that loaded
                             // it.
                             ioDataItem._ioServiceApplet = this;
