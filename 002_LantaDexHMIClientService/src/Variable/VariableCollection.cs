@@ -140,7 +140,7 @@ namespace LantaDex.HMI.ClientService.Variable
         public void Remove(VariableBase item)
         {
             this._collectionList.Remove(item);
-            this._collectionDictionary.Remove(item.Name);
+            this.RemoveItemFromDictionary(item);
         }
 
         public void Add(VariableBase item)
@@ -190,7 +190,7 @@ namespace LantaDex.HMI.ClientService.Variable
                 {
                     throw new ArgumentNullException("value");
                 }
-                this._collectionDictionary.Remove(this._collectionList[index].Name);
+                this.RemoveItemFromDictionary(this._collectionList[index]);
                 value.ParentGroup = this._parent;
                 this._collectionList[index] = value;
                 this.AddItemToDictionary(value);
@@ -243,6 +243,17 @@ namespace LantaDex.HMI.ClientService.Variable
                 return;
             }
             this._collectionDictionary.Add(item.Name, item);
+        }
+
+        private void RemoveItemFromDictionary(VariableBase item)
+        {
+            // Only the item its name maps to loses the entry, so an earlier item of the same name
+            // is still found by it.
+            VariableBase e;
+            if (this._collectionDictionary.TryGetValue(item.Name, out e) && e == item)
+            {
+                this._collectionDictionary.Remove(item.Name);
+            }
         }
 
         public void Sort(Comparison<VariableBase> comparison)
