@@ -126,8 +126,6 @@ namespace LantaDex.HMI.ClientService.History
         /// <returns></returns>
         public DataTable QueryHistoryAlarms(DateTime startTime, DateTime endTime, string filter, int maxRows = -1,bool asc=true)
         {
-            // The caller's maxRows is replaced, so every call asks for at most 65535 rows.
-            maxRows = 65535;
             ProxyLogger.Debug("Get History Alarms Start");
             var result =  _projectService.RPCInvoke(_commandName, "QueryHistoryAlarms", startTime, endTime, filter, maxRows, asc);
             ProxyLogger.Debug("Get History Alarms End");
