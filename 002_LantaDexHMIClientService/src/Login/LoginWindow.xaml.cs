@@ -195,7 +195,8 @@ namespace LantaDex.HMI.ClientService.Login
         #endregion
         #region 保存的密码
         /// <summary>
-        /// The password as saved to the files: protected for the current Windows user, in base64.
+        /// The password as saved to serviceRecord.xml: protected for the current Windows user, in
+        /// base64.
         /// </summary>
         private static string ProtectPassword(string password)
         {
@@ -430,7 +431,7 @@ namespace LantaDex.HMI.ClientService.Login
                             {
                                 if (autoLogin.IsChecked.Value)
                                 {
-                                    AutoLoginWriteInFile(new AutoLoginConfig() { ip = IP, isoneclick = false, password = ProtectPassword(UserPassword), port = Port });
+                                    AutoLoginWriteInFile(new AutoLoginConfig() { ip = IP, isoneclick = false, password = UserPassword, port = Port });
                                 }
                                 else
                                 {
