@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Data;
 using DIAView.Common.Helpers;
 using LantaDex.RTDB.Config.Alarm.ViewModel;
+using LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm;
 using LantaDex.RTDB.Config.Variable.ViewModel;
 using SCADA.RTDB.Model.Alarm;
+using SCADA.RTDB.Model.AlarmHandle;
 using SCADA.RTDB.Model.Recipe;
 using SCADA.RTDB.Model.UserScript;
 using SCADA.RTDB.Model.Variable;
@@ -124,6 +126,18 @@ namespace LantaDex.Tests.RtdbConfig
 
             Assert.Equal(-9999, applet.VariableParam.AnalogValue);
             Assert.True(applet.VariableParam.DigitValue);
+        }
+
+        [Fact]
+        public void RenamingTheSoundFileWithoutSavingLeavesTheFormatsFileNameAsItWas()
+        {
+            var format = new AlarmAudioFormat { AudioFile = new AudioFile { ResourceName = "Sound", FileName = "bell.wav" } };
+            var viewModel = new AlarmAudioFormatViewModel(format, null);
+
+            viewModel.ResourceName = "Bell";
+
+            Assert.Equal("Bell", viewModel.ResourceName);
+            Assert.Equal("Sound", format.AudioFile.ResourceName);
         }
     }
 }

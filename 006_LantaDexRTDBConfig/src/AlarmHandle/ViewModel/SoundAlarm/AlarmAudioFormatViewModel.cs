@@ -32,7 +32,7 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
             _alarmAudioFormat = new AlarmAudioFormat
             {
                 AlarmContentFormat = CloneAlarmContentFormat(_alarmSourceAudioFormat.AlarmContentFormat),
-                AudioFile = _alarmSourceAudioFormat.AudioFile,
+                AudioFile = CloneAudioFile(_alarmSourceAudioFormat.AudioFile),
                 IsLoopAudioFile = _alarmSourceAudioFormat.IsLoopAudioFile,
                 IsLoopBeep = _alarmSourceAudioFormat.IsLoopBeep,
                 IsLoopSpeech = _alarmSourceAudioFormat.IsLoopSpeech,
@@ -40,6 +40,24 @@ namespace LantaDex.RTDB.Config.AlarmHandle.ViewModel.SoundAlarm
                 SoundAlarmType = _alarmSourceAudioFormat.SoundAlarmType,
                 SystemSound = _alarmSourceAudioFormat.SystemSound
             }; 
+        }
+
+        private AudioFile CloneAudioFile(AudioFile audioFile)
+        {
+            // The copy gets its own AudioFile, so renaming it before Save leaves the source's file
+            // as it was. A format with no file keeps none.
+            if (audioFile == null)
+            {
+                return null;
+            }
+            return new AudioFile
+            {
+                ResourceName = audioFile.ResourceName,
+                FileName = audioFile.FileName,
+                FilePath = audioFile.FilePath,
+                Size = audioFile.Size,
+                ModifyTime = audioFile.ModifyTime
+            };
         }
 
         private AlarmContentFormat CloneAlarmContentFormat(AlarmContentFormat alarmContentFormat)
