@@ -204,24 +204,32 @@ namespace LantaDex.RTDB.Config.VarRecord.ViewModel
                 string oldPath=System.IO.Path.Combine(HistoryConfig.ArchivePath,oldDbName+ ".archive");
                 if (System.IO.File.Exists(oldPath))
                 {
-                    // Declining returns early. ArchivePath stays unchanged and OnSave is skipped,
-                    // even though fields above were already written to HistoryConfig in memory.
+                    // Declining or a failed move keeps the old ArchivePath, but the fields above
+                    // that differed are still saved.
                     if (DIAView.Common.Helpers.DIAViewMessageBoxHelper.ShowConfirmDialog(Resources.Resource.ModifyBackupPathInfo, null))
                     {
                         try
                         {
                             // File.Move throws if the target exists or the folder is missing. Its
-                            // message is shown and the save stops before OnSave.
+                            // message is shown and the path is left as it was.
                             System.IO.File.Move(oldPath,System.IO.Path.Combine(ArchivePath ,this.HistoryConfig.MasterDbName + ".archive"));
                         }
                         catch (Exception ex)
                         {
                             DIAView.Common.Helpers.DIAViewMessageBoxHelper.ShowErrorMessageBox(ex.Message, null);
+                            if (isSaved)
+                            {
+                                _applet.OnSave();
+                            }
                             return;
                         }
                     }
                     else
                     {
+                        if (isSaved)
+                        {
+                            _applet.OnSave();
+                        }
                         return;
                     }
                 }
