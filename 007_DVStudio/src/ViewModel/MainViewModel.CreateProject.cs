@@ -529,9 +529,9 @@ namespace DVStudio.ViewModel
                     }
                     catch (Exception)
                     {
-                        // A page that cannot be parsed is overwritten with an empty HMI window
-                        // rather than left unchanged.
-                        LantaDex.HMI.Designer.Xaml.SaveAsXaml.Save(file, new SCADA.HMI.Windows.HMIWindows.HMIWindow());
+                        // A page that cannot be read is left unchanged and reported as not
+                        // converted.
+                        CoreLogger.Error(file + Environment.NewLine + "Convert Failed!");
                         continue;
                     }
 
