@@ -118,7 +118,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
                             foreach (JToken jToken1 in animationsToken)
                             {
                                 var items = SearchAndReplaceHelper.GetJSAttributeValue(jToken1, controlProperties.items);
-                                if (!string.IsNullOrEmpty(items))
+                                // The entry is the one whose item at the model's index has the
+                                // model's function name.
+                                if (!string.IsNullOrEmpty(items) &&
+                                    string.Equals(SearchAndReplaceHelper.GetJSAttributeValue(SearchAndReplaceHelper.DeserializeJSON(items)
+                                        .ElementAtOrDefault(Convert.ToInt32(crossRefModel.Name.Split('@').LastOrDefault())), controlProperties.functionName),
+                                        crossRefModel.ModelInfo.TypeInfo.DisplayName))
                                 {
                                     // The index into the items array is the text after the last
                                     // '@' in the model name, e.g. "x@2" gives 2. A name without
@@ -149,7 +154,7 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
                                         PropertyType = controlProperties.animations
                                     };
                                     AddNewWebReplacedData(newGraphicsData, ref replacedData);
-                                    // Only the first animation entry that has items is changed,
+                                    // Only the first entry whose item matches is changed,
                                     // whatever its type.
                                     break;
                                 }
@@ -171,7 +176,12 @@ namespace DVStudio.WindowSearchAndReplace.Implement.WebWindow.Replace
                             foreach (JToken jToken1 in eventsToken)
                             {
                                 var items = SearchAndReplaceHelper.GetJSAttributeValue(jToken1, controlProperties.items);
-                                if (!string.IsNullOrEmpty(items))
+                                // The entry is the one whose item at the model's index has the
+                                // model's function name.
+                                if (!string.IsNullOrEmpty(items) &&
+                                    string.Equals(SearchAndReplaceHelper.GetJSAttributeValue(SearchAndReplaceHelper.DeserializeJSON(items)
+                                        .ElementAtOrDefault(Convert.ToInt32(crossRefModel.Name.Split('@').LastOrDefault())), controlProperties.functionName),
+                                        crossRefModel.ModelInfo.TypeInfo.DisplayName))
                                 {
                                     // Same index rule as for animations: the last '@' segment of
                                     // the model name.
