@@ -433,9 +433,9 @@ namespace DVStudio.WindowSearchAndReplace.Helper
                 if (!cross.ModelInfo.TypeInfo.CrossRefType.Equals(DIAView.Common.CrossReferenceModel.Model.CrossRefType.VariableMonitor) &&
                     !cross.ModelInfo.TypeInfo.CrossRefType.Equals(DIAView.Common.CrossReferenceModel.Model.CrossRefType.ControlName))
                 {
-                    // oldStr must end at a word boundary, so Tag1 does not match the start of
-                    // Tag10. Every occurrence is replaced.
-                    cross.ModelInfo.Text = Regex.Replace(cross.ModelInfo.Text, $"{oldStr}\\b", newStr);
+                    // oldStr must start and end at a word boundary, so Tag1 matches neither the
+                    // start of Tag10 nor the end of MainTag1. Every occurrence is replaced.
+                    cross.ModelInfo.Text = Regex.Replace(cross.ModelInfo.Text, $"\\b{oldStr}\\b", newStr);
                     return;
                 }
             }
