@@ -137,10 +137,13 @@ namespace DVStudio.WindowSearchAndReplace.Implement.Window.Replace
                     .Where(it => ((XmlElement)it.ParentNode).GetAttribute("Id") == crossRefModel.Parent.State["Id"].ToString())
                     .SelectMany(it => it.ChildNodes.OfType<XmlElement>())
                     .FirstOrDefault();
-                //修改InstanceAnimation.Expression属性
-                SearchAndReplaceHelper.SetAttributeValue(node, "@Expression", crossRefModel.ModelInfo.Text);
-                //修改InstanceAnimation属性
-                SearchAndReplaceHelper.SetAttributeValue(node.ParentNode.ParentNode, "@Expression", crossRefModel.ModelInfo.Text);
+                if (node != null)
+                {
+                    //修改InstanceAnimation.Expression属性
+                    SearchAndReplaceHelper.SetAttributeValue(node, "@Expression", crossRefModel.ModelInfo.Text);
+                    //修改InstanceAnimation属性
+                    SearchAndReplaceHelper.SetAttributeValue(node.ParentNode.ParentNode, "@Expression", crossRefModel.ModelInfo.Text);
+                }
             }
         }
 
