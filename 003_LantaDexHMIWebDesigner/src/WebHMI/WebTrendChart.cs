@@ -551,11 +551,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             chart.DatetimeAxis.IsShowGridLines = this.XAxis.GridShow;
             chart.DatetimeAxis.DateFormat = CommonDataTransHelper.RetrieveDateTimeFormat(this.XAxis.TimeFormat);
             chart.DatetimeAxis.Header = this.XAxis.Title;
+            chart.DatetimeAxis.LabelRotationAngle = this.XAxis.AngleValue;
 
             chart.NumericalAxis.IsVisible = this.YAxis.LineShow;
             chart.NumericalAxis.IsShowGridLines = this.YAxis.GridShow;
             chart.NumericalAxis.Minimum = this.YAxis.MinValue;
             chart.NumericalAxis.Maximum = this.YAxis.MaxValue;
+            chart.NumericalAxis.Interval = this.YAxis.UnitValue;
             chart.NumericalAxis.Header = this.YAxis.Title;
 
             return chart;
@@ -662,11 +664,13 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             chart.DatetimeAxis.IsShowGridLines = this.XAxis.GridShow;
             chart.DatetimeAxis.DateFormat = CommonDataTransHelper.RetrieveDateTimeFormat(this.XAxis.TimeFormat);
             chart.DatetimeAxis.Header = this.XAxis.Title;
+            chart.DatetimeAxis.LabelRotationAngle = this.XAxis.AngleValue;
 
             chart.NumericalAxis.IsVisible = this.YAxis.LineShow;
             chart.NumericalAxis.IsShowGridLines = this.YAxis.GridShow;
             chart.NumericalAxis.Minimum = this.YAxis.MinValue;
             chart.NumericalAxis.Maximum = this.YAxis.MaxValue;
+            chart.NumericalAxis.Interval = this.YAxis.UnitValue;
             chart.NumericalAxis.Header = this.YAxis.Title;
 
             return chart;
