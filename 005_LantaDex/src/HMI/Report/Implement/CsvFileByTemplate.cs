@@ -20,8 +20,8 @@ namespace LantaDex.HMI.Report.Implement
             List<ModelObject> objs = ReportTemplateSerializer.DeserializeReportTemplateConfig(templateName).SheetModelObjects;
             if (objs != null && objs.Count > 0)
             {
-                // Any exception ends the whole update silently. Variables already written keep
-                // their new values.
+                // Any exception ends the whole update and reaches the caller. Variables already
+                // written keep their new values.
                 try
                 {
                     DataTable dt = GridModelCvsExportExtension.ImportFromCSV(fileName);
@@ -55,6 +55,7 @@ namespace LantaDex.HMI.Report.Implement
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
