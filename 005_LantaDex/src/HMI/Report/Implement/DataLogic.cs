@@ -252,8 +252,8 @@ namespace LantaDex.HMI.Report.Implement
 
         /// <summary>
         /// Column and function lists are comma-separated and paired by position. For example,
-        /// "Temp,1" with "avg,max" gives something like "21.5,3.2". Null is returned when nothing
-        /// is computed.
+        /// "Temp,1" with "avg,max" gives something like "21.5,3.2". A column whose value fails gives
+        /// an empty entry. Null is returned when no listed column is found.
         /// </summary>
         public string GetDataColumnStaticsValue(DataTable dt, string columName, string functionName)
         {
@@ -350,9 +350,10 @@ namespace LantaDex.HMI.Report.Implement
                     }
                     catch (Exception ex)
                     {
-                        // A failed column is only reported in a message box and is left out of the
-                        // result, so later values move one position left.
+                        // A failed column is reported in a message box and keeps its position in
+                        // the result with an empty value, so later values stay paired.
                         MessageBox.Show(ex.Message);
+                        r.Add(string.Empty);
                     }
                 }
 
