@@ -486,6 +486,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             {
                 chart.MaxMinLineColor = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(this.ResLineMinColor));
             }
+            chart.MaxLineVarExp = this.ResLineMaxValue;
+            chart.MinLineVarExp = this.ResLineMinValue;
 
             
 
@@ -603,6 +605,8 @@ namespace LantaDex.HMI.WebDesigner.WebHMI
             {
                 chart.MaxMinLineColor = new System.Windows.Media.SolidColorBrush(CommonDataTransHelper.parseColor(this.ResLineMinColor));
             }
+            chart.MaxLineVarExp = this.ResLineMaxValue;
+            chart.MinLineVarExp = this.ResLineMinValue;
 
             if (Serials != null)
             {
