@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using DIAViewServer;
 using LantaDex.HMI.ClientService.Alarm;
+using LantaDex.HMI.ClientService.FileManageServiceReference;
 using LantaDex.HMI.ClientService.Login;
 using LantaDex.HMI.ClientService.Model;
 using LantaDex.HMI.ClientService.Recipe;
@@ -180,6 +181,81 @@ namespace LantaDex.Tests.HMIClientService
             {
                 field.SetValue(files, client);
                 System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void Resync_WhoseDownloadFailed_DownloadsTheFileOnTheNextResync()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mirror-" + Guid.NewGuid().ToString("N"));
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var clientField = typeof(FileManagerService).GetField("_fileManageService", flags);
+            var folderField = typeof(FileManagerService).GetField("_clientProjectDirectory", flags);
+            var files = FileManagerService.GetInstance();
+            var client = clientField.GetValue(files);
+            var clientFolder = folderField.GetValue(files);
+            files.OnInit(Address, "test-client");
+            var server = new PageFileService();
+            clientField.SetValue(files, server);
+            folderField.SetValue(files, folder);
+            try
+            {
+                server.Delivers = false;
+                files.UpdateDownLoadFiles();
+                server.Delivers = true;
+                files.UpdateDownLoadFiles();
+
+                Assert.Equal("<Page/>", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "Main.xaml")));
+            }
+            finally
+            {
+                clientField.SetValue(files, client);
+                folderField.SetValue(files, clientFolder);
+                if (System.IO.Directory.Exists(folder))
+                {
+                    System.IO.Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A file service holding one page, whose download fails while Delivers is false.
+        /// </summary>
+        private class PageFileService : FileManageService
+        {
+            public bool Delivers;
+
+            public string[] GetFilesHashCode()
+            {
+                return new[] { "Main.xaml", "page-hash" };
+            }
+
+            public DownFileResult DownLoadFile(DownFile request)
+            {
+                var bytes = System.Text.Encoding.UTF8.GetBytes("<Page/>");
+                return Delivers
+                    ? new DownFileResult(bytes.Length, true, string.Empty, request.FilePath, new System.IO.MemoryStream(bytes))
+                    : new DownFileResult(0, false, "File is busy: " + request.FilePath, string.Empty, new System.IO.MemoryStream());
+            }
+
+            public System.IO.Stream DownloadFiles(string[] files)
+            {
+                return new System.IO.MemoryStream();
+            }
+
+            public UpFileResult UpLoadFile(UpFile request)
+            {
+                return new UpFileResult(string.Empty, false, string.Empty);
+            }
+
+            public DownFileResult DownloadFaceRecognitionFile(DownloadFaceRecognitionFileRequset request)
+            {
+                return new DownFileResult(0, false, string.Empty, string.Empty, new System.IO.MemoryStream());
+            }
+
+            public UpFileResult UploadUserIdPhotoFile(UploadUserIdPhotoFileRequset request)
+            {
+                return new UpFileResult(string.Empty, false, string.Empty);
             }
         }
 

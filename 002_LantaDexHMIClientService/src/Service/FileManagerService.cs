@@ -361,7 +361,8 @@ namespace LantaDex.HMI.ClientService.Service
         
         /// <summary>
         /// Later resynchronisation. It downloads new or changed files, then deletes local files the
-        /// server no longer lists.
+        /// server no longer lists. A file whose download fails keeps no server hash, so a changed
+        /// one is deleted as stale and either is downloaded again on the next resync.
         /// </summary>
         public void UpdateDownLoadFiles()
         {
@@ -377,13 +378,13 @@ namespace LantaDex.HMI.ClientService.Service
                     if (_localFileHashCodeDict.ContainsKey(serverFile.Key) && 
                         !string.Equals(_localFileHashCodeDict[serverFile.Key], serverFile.Value))//Key存在,code值不相等
                     {
-                        DownLoadServerFile(serverFile.Key);
-                        _localFileHashCodeDict[serverFile.Key] = serverFile.Value;
+                        if (!string.IsNullOrEmpty(DownLoadServerFile(serverFile.Key)))
+                            _localFileHashCodeDict[serverFile.Key] = serverFile.Value;
                     }
                     else if (!_localFileHashCodeDict.ContainsKey(serverFile.Key))//Key不存在
                     {
-                        DownLoadServerFile(serverFile.Key);
-                        _localFileHashCodeDict.TryAdd(serverFile.Key, serverFile.Value);
+                        if (!string.IsNullOrEmpty(DownLoadServerFile(serverFile.Key)))
+                            _localFileHashCodeDict.TryAdd(serverFile.Key, serverFile.Value);
                     }
                 }
                 //删除本地存多余的文件
