@@ -22,5 +22,19 @@ namespace LantaDex.Tests.HMIClientService
 
             Assert.Same(first, variables["Level"]);
         }
+
+        [Fact]
+        public void AVariableWithoutAName_IsInsertedIntoTheList_AndRemovedFromIt()
+        {
+            // Insert, unlike Add, takes a variable whose name is not set yet.
+            var variables = new VariableCollection();
+            var unnamed = new AnalogVariable();
+
+            variables.Insert(0, unnamed);
+            Assert.Same(unnamed, variables[0]);
+
+            variables.Remove(unnamed);
+            Assert.Equal(0, variables.Count);
+        }
     }
 }

@@ -237,8 +237,9 @@ namespace LantaDex.HMI.ClientService.Variable
 
         private void AddItemToDictionary(VariableBase item)
         {
-            // Dictionary.Add throws on an existing key, so a repeated name keeps the first item.
-            if (this._collectionDictionary.ContainsKey(item.Name))
+            // Dictionary.Add throws on an existing key, so a repeated name keeps the first item. An
+            // item without a name stays in the list only.
+            if (item.Name == null || this._collectionDictionary.ContainsKey(item.Name))
             {
                 return;
             }
@@ -250,7 +251,7 @@ namespace LantaDex.HMI.ClientService.Variable
             // Only the item its name maps to loses the entry, so an earlier item of the same name
             // is still found by it.
             VariableBase e;
-            if (this._collectionDictionary.TryGetValue(item.Name, out e) && e == item)
+            if (item.Name != null && this._collectionDictionary.TryGetValue(item.Name, out e) && e == item)
             {
                 this._collectionDictionary.Remove(item.Name);
             }
