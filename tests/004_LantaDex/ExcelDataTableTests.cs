@@ -105,6 +105,45 @@ namespace LantaDex.Tests.ReportComponent
         }
 
         [Fact]
+        public void RowWithAnEmptyFirstCellFillsTheColumnsUnderItsCells()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("Tag");
+            header.CreateCell(1).SetCellValue("Reading");
+            sheet.CreateRow(1).CreateCell(1).SetCellValue("7");
+
+            DataTable table = ImportExcelCommon.ExportToDataTable(sheet, book, 0, 1, -1);
+
+            Assert.Equal(DBNull.Value, table.Rows[0]["Tag"]);
+            Assert.Equal("7", table.Rows[0]["Reading"]);
+        }
+
+        [Fact]
+        public void InferredTableTakesEachCellUnderItsHeaderPastBlankHeadersAndEmptyFirstCells()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("Tag");
+            header.CreateCell(2).SetCellValue("Reading");
+            IRow first = sheet.CreateRow(1);
+            first.CreateCell(0).SetCellValue("T1");
+            first.CreateCell(1).SetCellValue("note");
+            first.CreateCell(2).SetCellValue(7d);
+            sheet.CreateRow(2).CreateCell(2).SetCellValue(8d);
+
+            DataTable table = ImportExcelCommon.ExportToDataTable(sheet, book, 0, 1, -1, true);
+
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal("T1", table.Rows[0]["Tag"]);
+            Assert.Equal(7d, table.Rows[0]["Reading"]);
+            Assert.Equal(string.Empty, table.Rows[1]["Tag"]);
+            Assert.Equal(8d, table.Rows[1]["Reading"]);
+        }
+
+        [Fact]
         public void RecordsExportedUnderAFileNameWithBracketsAreWritten()
         {
             string path = Path.Combine(Path.GetTempPath(), "Report [Line1] " + Guid.NewGuid().ToString("N") + ".xls");

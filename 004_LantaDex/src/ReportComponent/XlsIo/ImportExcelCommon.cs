@@ -145,10 +145,11 @@ namespace LantaDex.ReportComponent.XlsIo
 
                     var dataRow = dataTable.NewRow();
                     var dataRowIndex = 0;
-                    // Cells are placed by position, not by header column: the row's first physical
-                    // cell goes into table column 0. Cells past the last table column are dropped.
-                    for (int j = row.FirstCellNum, max = row.LastCellNum; j < max && dataRowIndex < dataTable.Columns.Count; j++, dataRowIndex++)
+                    // Cells are placed by header column: a cell goes into the table column of the
+                    // header above it. Cells under a blank header (no column) or past it are dropped.
+                    for (int j = headerRow.FirstCellNum, max = headerRow.LastCellNum; j < max && dataRowIndex < dataTable.Columns.Count; j++)
                     {
+                        if (string.IsNullOrEmpty(Convert.ToString(headerRow.GetCell(j)))) continue;
                         var cell = row.GetCell(j); //行物件
 
                         if (cell != null)
@@ -191,6 +192,7 @@ namespace LantaDex.ReportComponent.XlsIo
                                     break;
                             }
                         }
+                        dataRowIndex++;
                     }
                     dataTable.Rows.Add(dataRow);
                 }
@@ -465,7 +467,9 @@ namespace LantaDex.ReportComponent.XlsIo
                 var dataRow = dataTable.NewRow();
 
                 int dataRowIndex = 0;
-                for (int j = row.FirstCellNum, max = row.LastCellNum; j < max && dataRowIndex < dataTable.Columns.Count; j++, dataRowIndex++)
+                // Table column 0 is the header's first cell, so a row whose leading cells are empty
+                // still fills the columns under its cells.
+                for (int j = headerRow.FirstCellNum, max = row.LastCellNum; j < max && dataRowIndex < dataTable.Columns.Count; j++, dataRowIndex++)
                 {
 
                     var cell = row.GetCell(j); //行物件
