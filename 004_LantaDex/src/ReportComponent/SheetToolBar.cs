@@ -205,11 +205,11 @@ namespace LantaDex.ReportComponent
 
         private void BtnUpdate_Click_1(object sender, RoutedEventArgs e)
         {
+            if (_viewModel == null) { return; }
+
             // The query times are rebuilt first, so the query and the range check below both see
             // the current settings.
             this.InsertToDicTime();
-
-            if (_viewModel == null) { return; }
 
             // Validation applies only to recent ranges. In ruler mode a known rule must be
             // selected, and every non-chart sheet's range must pass the rule check.
