@@ -70,6 +70,7 @@ namespace LantaDex.ReportComponent.GridPrint
             }
             vtx.EndBatchWrite();
             xpsDoc.Close();
+            PackageStore.RemovePackage(uri);
             stream.Close();
             stream.Dispose();
         }
