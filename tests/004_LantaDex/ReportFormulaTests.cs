@@ -101,5 +101,16 @@ namespace LantaDex.Tests.ReportComponent
             Assert.Equal("Dev.Tag", engine.GetObjectField("GetNumValue(\"Dev.Tag\")"));
             Assert.Equal("", engine.GetObjectField("GetHisData(\"Dev.Tag\")"));
         }
+
+        [Fact]
+        public void ConditionalFormulaMovedToAnotherColumnHasEveryReferenceRelabelled()
+        {
+            // The relabelling reads nothing of the model, so one is made without its grid, which
+            // needs WPF.
+            var model = (GridCellFormulaModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GridCellFormulaModel));
+
+            Assert.Equal("L2+L3", model.AdjustColumnIndex("B2+B3", "B", 12));
+            Assert.Equal("C10+C2", model.AdjustColumnIndex("B10+B2", "B", 3));
+        }
     }
 }

@@ -611,9 +611,10 @@ namespace LantaDex.ReportComponent.GridFormulas
                 if (index > 0 && formula[index - 1] != 'n')
                 {
                     formulaDiff += index;
+                    int length = sb.Length;
                     sb = sb.Replace(oldColumn, column, formulaDiff - oldColumn.Length, oldColumn.Length);
                     formula = formula.Substring(index + s.Length);
-                    formulaDiff += newIndex.ToString().Length;
+                    formulaDiff += s.Length + sb.Length - length;
                 }
             }
             return sb.ToString();
