@@ -273,8 +273,13 @@ namespace LantaDex.ReportComponent
                     }
                 }
 
-                // An empty error message is treated the same as no error.
+                // An empty error message is treated the same as no error. A message is shown as
+                // the cell's tool tip.
                 string errorValue = cellValue == null ? null : cellValue != string.Empty ? cellValue : null;
+                if (errorValue != null)
+                {
+                    gridDataStyle.ToolTip = errorValue;
+                }
             }
 
             // Base processing runs after the error lookup. If base handles the cell, the command,
