@@ -112,5 +112,15 @@ namespace LantaDex.Tests.ReportComponent
             Assert.Equal("L2+L3", model.AdjustColumnIndex("B2+B3", "B", 12));
             Assert.Equal("C10+C2", model.AdjustColumnIndex("B10+B2", "B", 3));
         }
+
+        [Fact]
+        public void ConditionalFormulaTakesTheRowOfItsCellButKeepsItsNumbers()
+        {
+            var model = (GridCellFormulaModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GridCellFormulaModel));
+
+            Assert.Equal("A5>10", model.AdjustRowIndex("A1>10", 5));
+            Assert.Equal("10<A3+B3", model.AdjustRowIndex("10<A1+B1", 3));
+            Assert.Equal("10<C1", model.AdjustColumnIndex("10<B1", "B", 3));
+        }
     }
 }

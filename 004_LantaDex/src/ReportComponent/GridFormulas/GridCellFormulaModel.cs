@@ -556,10 +556,10 @@ namespace LantaDex.ReportComponent.GridFormulas
         }
 
         /// <summary>
-        /// Replaces each digit run in the formula with newIndex, for example "A1" with 7 gives
-        /// "A7". A run at position 0, or one that follows an 'n', is left as it is. IndexOf
-        /// searches only the part of the formula after the previous match, and formulaDiff tracks
-        /// the matching offset in the builder as replacements change its length.
+        /// Replaces each row number (a digit run after a column letter or '$') with newIndex, for
+        /// example "A1>10" with 7 gives "A7>10". Any other digit run, such as a number, is left as
+        /// it is. IndexOf searches only the part of the formula after the previous run, and
+        /// formulaDiff tracks the matching offset in the builder as replacements change its length.
         /// </summary>
         internal string AdjustRowIndex(string formula, int newIndex)
         {
@@ -576,12 +576,17 @@ namespace LantaDex.ReportComponent.GridFormulas
 
                 int index = formula.IndexOf(s);
 
-                if(index >0 && formula[index -1]!='n')
+                if(index >0 && (char.IsUpper(formula[index -1]) || formula[index -1]=='$'))
                 {
                 formulaDiff += index;
                 sb =sb.Replace(s, newIndex.ToString(), formulaDiff, s.Length);
                 formula = formula.Substring(index+s.Length);
                 formulaDiff += newIndex.ToString().Length;
+                }
+                else
+                {
+                formulaDiff += index + s.Length;
+                formula = formula.Substring(index + s.Length);
                 }
             }
             return sb.ToString();
@@ -589,8 +594,8 @@ namespace LantaDex.ReportComponent.GridFormulas
 
         /// <summary>
         /// Replaces the column label that ends just before each digit run with the label of
-        /// newIndex. For example, "B2" with oldColumn "B" and a new label of "D" gives "D2". Digit
-        /// runs follow the same skip rules as AdjustRowIndex.
+        /// newIndex. For example, "B2" with oldColumn "B" and a new label of "D" gives "D2". A run
+        /// at position 0, or one that follows an 'n', is passed over.
         /// </summary>
         internal string AdjustColumnIndex(string formula, string oldColumn, int newIndex)
         {
@@ -615,6 +620,11 @@ namespace LantaDex.ReportComponent.GridFormulas
                     sb = sb.Replace(oldColumn, column, formulaDiff - oldColumn.Length, oldColumn.Length);
                     formula = formula.Substring(index + s.Length);
                     formulaDiff += s.Length + sb.Length - length;
+                }
+                else
+                {
+                    formulaDiff += index + s.Length;
+                    formula = formula.Substring(index + s.Length);
                 }
             }
             return sb.ToString();
