@@ -1027,7 +1027,7 @@ namespace LantaDex.HMI.Report
             // with its parts split by '|'. Example: columns "2,5" and regexes "^A#^B,^C" give
             // column 2 two patterns and column 5 one, so every colour group for column 2 needs two
             // parts and for column 5 one.
-            if (string.IsNullOrEmpty(columnStrs) || string.IsNullOrEmpty(regexStrs) || (string.IsNullOrEmpty(backgroundColorStrs) && string.IsNullOrEmpty(fontColorStrs)))
+            if (string.IsNullOrEmpty(columnStrs) || string.IsNullOrEmpty(regexStrs) || string.IsNullOrEmpty(backgroundColorStrs) || string.IsNullOrEmpty(fontColorStrs))
             {
                 return false;
             }
@@ -1042,9 +1042,9 @@ namespace LantaDex.HMI.Report
                 return false;
             }
 
-            // The column count must equal the number of background groups or the number of font
-            // groups.
-            if (columns.Length != backgroundColors.Length && columns.Length != fontColors.Length)
+            // The column count must equal the number of background groups and the number of font
+            // groups, as the colouring reads both for every column.
+            if (columns.Length != backgroundColors.Length || columns.Length != fontColors.Length)
             {
                 return false;
             }
