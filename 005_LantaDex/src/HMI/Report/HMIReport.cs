@@ -2330,7 +2330,7 @@ namespace LantaDex.HMI.Report
 
             // The cell is written only when the text forms differ, which avoids a redundant
             // invalidation.
-            if (cell.CellValue.ToString() != value.ToString())
+            if (cell.CellValue?.ToString() != value.ToString())
             {
                 cell.CellValue = value;
                 model.InvalidateCell(GridRangeInfo.Cell(rowIndex, columnIndex));
