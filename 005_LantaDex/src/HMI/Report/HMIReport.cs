@@ -2269,7 +2269,7 @@ namespace LantaDex.HMI.Report
             // 获取当前单元格的值,先保存刚刚修改的值
             EndCurrentCellEdit();
             var rowIndex = _view[_activeWorksheet].CurrentCell.RowIndex;
-            return _view.GridModelList[_activeWorksheet][rowIndex, columnIndex].CellValue.ToString();
+            return _view.GridModelList[_activeWorksheet][rowIndex, columnIndex].CellValue?.ToString() ?? string.Empty;
         }
 
         /// <summary>
@@ -4589,7 +4589,7 @@ namespace LantaDex.HMI.Report
             int rowIndex = _view[_activeWorksheet].CurrentCell.RowIndex;
             // Reads the column set by SetTableIndensity, which stays 0 until that method is
             // called.
-            return _view.GridModelList[_activeWorksheet][rowIndex, _idColumn].CellValue.ToString();
+            return _view.GridModelList[_activeWorksheet][rowIndex, _idColumn].CellValue?.ToString() ?? string.Empty;
         }
 
         public void SetTableIndensity(int columnIndex)
