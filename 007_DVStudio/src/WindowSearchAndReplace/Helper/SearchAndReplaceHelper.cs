@@ -258,7 +258,7 @@ namespace DVStudio.WindowSearchAndReplace.Helper
             if (node != null && node.ChildNodes.Count > 0)
             {
                 // 去除匹配到的本身
-                SetAttributeValueByComplexAttributeName(node.FirstChild, xPath.Substring((xPath.IndexOf(".") + 1)), value);
+                SetAttributeValueByComplexAttributeName(node.FirstChild, xPath.Substring((xPath.IndexOf(".") + 1)), value, replaceInfo);
             }
         }
 
