@@ -580,13 +580,15 @@ namespace DVStudio.WindowSearchAndReplace.Helper
             // or '.'.
             var regexStr = @"(var\.|Var\.){1}[\u4e00-\u9fa5A-Za-z0-9_\.]*";
             // References are paired by position, so js, vbsOld and vbsNew must list them in the
-            // same order. vbsOld and js need at least as many as vbsNew.
+            // same order. References of vbsNew past the last one of vbsOld or js have no pair and
+            // are left out.
             var vbsOldMacth = Regex.Matches(vbsOld, regexStr, RegexOptions.Multiline | RegexOptions.IgnoreCase);
             var vbsNewMatch = Regex.Matches(vbsNew, regexStr, RegexOptions.Multiline | RegexOptions.IgnoreCase);
             int i = 0;
             foreach (Match item in vbsNewMatch)
             {
-                if (vbsNewMatch[i].Value != vbsOldMacth[i].Value)
+                if (i < vbsOldMacth.Count && i < Regex.Matches(js, regexStr, RegexOptions.Multiline | RegexOptions.IgnoreCase).Count
+                    && vbsNewMatch[i].Value != vbsOldMacth[i].Value)
                 {
                     var tempRgx = new Regex(regexStr, RegexOptions.Multiline | RegexOptions.IgnoreCase);
                     // With vbsOld "Var.A + Var.B", vbsNew "Var.A + Var.C" and js "Var.A + Var.B",
