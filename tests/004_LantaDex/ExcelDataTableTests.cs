@@ -144,6 +144,24 @@ namespace LantaDex.Tests.ReportComponent
         }
 
         [Fact]
+        public void InferredTableWithHeaderIndexMinusOneTypesItsColumnsFromTheRowsBelowTheHeader()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("Tag");
+            header.CreateCell(1).SetCellValue("Reading");
+            IRow data = sheet.CreateRow(1);
+            data.CreateCell(0).SetCellValue("T1");
+            data.CreateCell(1).SetCellValue(7d);
+
+            DataTable table = ImportExcelCommon.ExportToDataTable(sheet, book, -1, 1, -1, true);
+
+            Assert.Equal(typeof(double), table.Columns["Reading"].DataType);
+            Assert.Equal(7d, table.Rows[0]["Reading"]);
+        }
+
+        [Fact]
         public void RecordsExportedUnderAFileNameWithBracketsAreWritten()
         {
             string path = Path.Combine(Path.GetTempPath(), "Report [Line1] " + Guid.NewGuid().ToString("N") + ".xls");

@@ -43,9 +43,9 @@ namespace LantaDex.ReportComponent.XlsIo
                 {
                     var row = (IRow)rows.Current;
 
-                    // With rowHeaderIndex -1 the header is row 0, but every row passes this test,
-                    // so the header cells also take part in type inference.
-                    if (row.RowNum > rowHeaderIndex)
+                    // Only rows below the header row take part in type inference; with
+                    // rowHeaderIndex -1 the header is row 0.
+                    if (row.RowNum > headerRow.RowNum)
                     {
                         if (endRowIndex > -1 && row.RowNum > endRowIndex)
                             break;
