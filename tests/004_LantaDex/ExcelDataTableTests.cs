@@ -162,6 +162,28 @@ namespace LantaDex.Tests.ReportComponent
         }
 
         [Fact]
+        public void InferredTableKeepsARowWhoseCellDoesNotFitItsColumnWithThatCellNull()
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("Tag");
+            header.CreateCell(1).SetCellValue("Reading");
+            IRow first = sheet.CreateRow(1);
+            first.CreateCell(0).SetCellValue("T1");
+            first.CreateCell(1).SetCellValue(7d);
+            IRow second = sheet.CreateRow(2);
+            second.CreateCell(0).SetCellValue("T2");
+            second.CreateCell(1).SetCellValue("n/a");
+
+            DataTable table = ImportExcelCommon.ExportToDataTable(sheet, book, 0, 1, -1, true);
+
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal("T2", table.Rows[1]["Tag"]);
+            Assert.Equal(DBNull.Value, table.Rows[1]["Reading"]);
+        }
+
+        [Fact]
         public void RecordsExportedUnderAFileNameWithBracketsAreWritten()
         {
             string path = Path.Combine(Path.GetTempPath(), "Report [Line1] " + Guid.NewGuid().ToString("N") + ".xls");

@@ -137,8 +137,7 @@ namespace LantaDex.ReportComponent.XlsIo
             for (var i = startRowIndex; i < (endRowIndex > -1 ? endRowIndex : sheet.LastRowNum) + 1; i++)
             {
                 // Any exception drops only this row, and reading goes on. That covers a missing
-                // sheet row (GetRow returns null) and a value the inferred column type cannot
-                // hold.
+                // sheet row (GetRow returns null).
                 try
                 {
                     var row = sheet.GetRow(i);
@@ -154,42 +153,51 @@ namespace LantaDex.ReportComponent.XlsIo
 
                         if (cell != null)
                         {
-                            switch (cell.CellType)
+                            try
                             {
-                                case CellType.String:
-                                    // The "--" placeholder and empty text are stored as empty
-                                    // strings in a string column, as null in any other.
-                                    if (cell.ToString() == "--" || string.IsNullOrEmpty(cell.StringCellValue))
-                                        dataRow[dataRowIndex] = dataTable.Columns[dataRowIndex].DataType == typeof(string) ? (object)string.Empty : DBNull.Value;
-                                    else
-                                        dataRow[dataRowIndex] = cell.StringCellValue;
-                                    break;
-                                case CellType.Numeric:
-                                    if (DateUtil.IsCellDateFormatted(cell))
-                                        dataRow[dataRowIndex] = cell.DateCellValue;
-                                    else
-                                        dataRow[dataRowIndex] = cell.NumericCellValue;
-                                    break;
-                                case CellType.Boolean:
-                                    dataRow[dataRowIndex] = cell.BooleanCellValue;
-                                    break;
-                                // A formula is tried first as text, then as a number. If both
-                                // getters throw, the cell keeps its default.
-                                case CellType.Formula:
-                                    try
-                                    {
-                                        dataRow[dataRowIndex] = cell.RichStringCellValue;
-                                    }
-                                    catch
-                                    {
-                                        //Excute Formula When it's numberic
+                                switch (cell.CellType)
+                                {
+                                    case CellType.String:
+                                        // The "--" placeholder and empty text are stored as empty
+                                        // strings in a string column, as null in any other.
+                                        if (cell.ToString() == "--" || string.IsNullOrEmpty(cell.StringCellValue))
+                                            dataRow[dataRowIndex] = dataTable.Columns[dataRowIndex].DataType == typeof(string) ? (object)string.Empty : DBNull.Value;
+                                        else
+                                            dataRow[dataRowIndex] = cell.StringCellValue;
+                                        break;
+                                    case CellType.Numeric:
+                                        if (DateUtil.IsCellDateFormatted(cell))
+                                            dataRow[dataRowIndex] = cell.DateCellValue;
+                                        else
+                                            dataRow[dataRowIndex] = cell.NumericCellValue;
+                                        break;
+                                    case CellType.Boolean:
+                                        dataRow[dataRowIndex] = cell.BooleanCellValue;
+                                        break;
+                                    // A formula is tried first as text, then as a number. If both
+                                    // getters throw, the cell keeps its default.
+                                    case CellType.Formula:
                                         try
                                         {
-                                            dataRow[dataRowIndex] = cell.NumericCellValue;
+                                            dataRow[dataRowIndex] = cell.RichStringCellValue;
                                         }
-                                        catch { }
-                                    }
-                                    break;
+                                        catch
+                                        {
+                                            //Excute Formula When it's numberic
+                                            try
+                                            {
+                                                dataRow[dataRowIndex] = cell.NumericCellValue;
+                                            }
+                                            catch { }
+                                        }
+                                        break;
+                                }
+                            }
+                            // A value the column's inferred type cannot hold, such as text in a
+                            // numeric column, is left null and the row is kept.
+                            catch
+                            {
+                                dataRow[dataRowIndex] = DBNull.Value;
                             }
                         }
                         dataRowIndex++;
