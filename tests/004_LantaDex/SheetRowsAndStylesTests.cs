@@ -2,6 +2,7 @@ using LantaDex.IOC.BB.Commands.Helpers;
 using LantaDex.ReportComponent.XlsIo;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace LantaDex.Tests.ReportComponent
@@ -36,6 +37,36 @@ namespace LantaDex.Tests.ReportComponent
             InsertDeleteCellsHelper.DeleteRows(sheet, 1, 2);
 
             Assert.Equal("r1", sheet.GetRow(1).GetCell(0).StringCellValue);
+            Assert.Equal("r3", sheet.GetRow(3).GetCell(0).StringCellValue);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RowsDeletedThenInsertedBackGetTheirCellsAgain(bool xlsx)
+        {
+            IWorkbook book = xlsx ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("S");
+            ICellStyle filled = book.CreateCellStyle();
+            filled.FillPattern = FillPattern.SolidForeground;
+            for (int i = 0; i < 4; i++)
+            {
+                IRow row = sheet.CreateRow(i);
+                row.CreateCell(0).SetCellValue("r" + i);
+                row.CreateCell(1).SetCellValue(i * 1.5);
+            }
+            sheet.GetRow(1).GetCell(0).CellStyle = filled;
+            sheet.GetRow(2).CreateCell(2).SetCellFormula("B3*2");
+
+            var cells = InsertDeleteCellsHelper.DeleteRows(sheet, 1, 2);
+            InsertDeleteCellsHelper.InsertRows(sheet, 1, 2);
+            InsertDeleteCellsHelper.RestoreCells(sheet, cells);
+
+            Assert.Equal("r1", sheet.GetRow(1).GetCell(0).StringCellValue);
+            Assert.Equal(filled.Index, sheet.GetRow(1).GetCell(0).CellStyle.Index);
+            Assert.Equal(1.5, sheet.GetRow(1).GetCell(1).NumericCellValue);
+            Assert.Equal("r2", sheet.GetRow(2).GetCell(0).StringCellValue);
+            Assert.Equal("B3*2", sheet.GetRow(2).GetCell(2).CellFormula);
             Assert.Equal("r3", sheet.GetRow(3).GetCell(0).StringCellValue);
         }
 

@@ -1,6 +1,7 @@
 using LantaDex.IOC.BB.Commands.History;
 using NPOI.SS.UserModel;
 using System;
+using System.Collections.Generic;
 
 namespace LantaDex.IOC.BB.Commands.Helpers
 {
@@ -54,21 +55,61 @@ namespace LantaDex.IOC.BB.Commands.Helpers
         /// <param name="sheet">sheet对象</param>
         /// <param name="indexToBeDeleted">被移除的位置，以0为起始坐标</param>
         /// <param name="rowCount">行数量</param>
-        public static void DeleteRows(ISheet sheet, int indexToBeDeleted, int rowCount)
+        /// <returns>The removed cells, which RestoreCells puts back.</returns>
+        public static List<ICell> DeleteRows(ISheet sheet, int indexToBeDeleted, int rowCount)
         {
             // Deleting means shifting the rows after the range up over it. Index 2 with count 3
             // moves rows 5 onward up to start at row 2.
+            List<ICell> cells = new List<ICell>();
             for (int rowIndex = indexToBeDeleted; rowIndex < indexToBeDeleted + rowCount && rowIndex <= sheet.LastRowNum; rowIndex++)
             {
                 IRow row = sheet.GetRow(rowIndex);
                 if (row != null)
                 {
+                    // The cells are taken before the row goes, as an xlsx row drops them when
+                    // removed.
+                    cells.AddRange(row.Cells);
                     sheet.RemoveRow(row);
                 }
             }
             if (indexToBeDeleted + rowCount <= sheet.LastRowNum)
             {
                 sheet.ShiftRows(indexToBeDeleted + rowCount, sheet.LastRowNum, -rowCount, true, false);
+            }
+            return cells;
+        }
+
+        /// <summary>
+        /// Puts cells that DeleteRows removed back at their own row and column, with their style
+        /// and value, once InsertRows has opened their rows again. A formula gets back its text.
+        /// </summary>
+        /// <param name="sheet">sheet对象</param>
+        /// <param name="cells">DeleteRows返回的单元格</param>
+        public static void RestoreCells(ISheet sheet, List<ICell> cells)
+        {
+            foreach (ICell cell in cells)
+            {
+                IRow row = sheet.GetRow(cell.RowIndex) ?? sheet.CreateRow(cell.RowIndex);
+                ICell restored = row.CreateCell(cell.ColumnIndex);
+                restored.CellStyle = cell.CellStyle;
+                switch (cell.CellType)
+                {
+                    case CellType.Numeric:
+                        restored.SetCellValue(cell.NumericCellValue);
+                        break;
+                    case CellType.String:
+                        restored.SetCellValue(cell.RichStringCellValue);
+                        break;
+                    case CellType.Formula:
+                        restored.SetCellFormula(cell.CellFormula);
+                        break;
+                    case CellType.Boolean:
+                        restored.SetCellValue(cell.BooleanCellValue);
+                        break;
+                    case CellType.Error:
+                        restored.SetCellErrorValue(cell.ErrorCellValue);
+                        break;
+                }
             }
         }
 

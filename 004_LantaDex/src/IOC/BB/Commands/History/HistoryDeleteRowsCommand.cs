@@ -28,13 +28,13 @@ namespace LantaDex.IOC.BB.Commands.History
             // This does nothing when no sheet was captured at construction.
             if (_sheet != null)
             {
-                InsertDeleteCellsHelper.DeleteRows(_sheet, _index, _count);
+                var cells = InsertDeleteCellsHelper.DeleteRows(_sheet, _index, _count);
                 Refresh();
-                // The inverse is an insert at the same index and count. Undoing therefore
-                // re-creates the rows through InsertRows rather than restoring stored cells.
+                // The inverse is an insert at the same index and count that puts the deleted
+                // cells back.
                 if (this.Grid.CommandStack.ShouldGenerateUndoInfo)
                 {
-                    this.Grid.CommandStack.Push(new HistoryInsertRowsCommand(_control, _index, _count, this.Grid));
+                    this.Grid.CommandStack.Push(new HistoryInsertRowsCommand(_control, _index, _count, this.Grid) { UndoRows = cells });
                 }
                 _control.IsChange = true;
             }

@@ -25,8 +25,10 @@ namespace LantaDex.IOC.BB.Commands.History
 
         /// <summary>
         /// 撤销恢复行
+        /// The cells of the deleted rows, which undoing the deletion puts back; null leaves the
+        /// inserted rows blank.
         /// </summary>
-        public List<IRow> UndoRows
+        public List<ICell> UndoRows
         {
             get;
             set;
@@ -41,6 +43,10 @@ namespace LantaDex.IOC.BB.Commands.History
             if (_sheet != null)
             {
                 InsertDeleteCellsHelper.InsertRows(_sheet, _index, _count);
+                if (UndoRows != null)
+                {
+                    InsertDeleteCellsHelper.RestoreCells(_sheet, UndoRows);
+                }
                 Refresh();
                 if (this.Grid.CommandStack.ShouldGenerateUndoInfo)
                 {

@@ -28,13 +28,13 @@ namespace LantaDex.IOC.BB.Commands.MenuConfig
                 if (parameter is InsertDeleteParameter)
                 {
                     var para = (InsertDeleteParameter)parameter;
-                    InsertDeleteCellsHelper.DeleteRows(sheet, para.Index, para.Count);
+                    var cells = InsertDeleteCellsHelper.DeleteRows(sheet, para.Index, para.Count);
                     GridModel model = sheetModel.Model;
                     if (model.CommandStack.ShouldGenerateUndoInfo)
                     {
                         // The inverse command is pushed: undoing a row deletion inserts the same
-                        // rows back.
-                        model.CommandStack.Push(new HistoryInsertRowsCommand(AssociatedControl, para.Index, para.Count, model), null);
+                        // rows back with their cells.
+                        model.CommandStack.Push(new HistoryInsertRowsCommand(AssociatedControl, para.Index, para.Count, model) { UndoRows = cells }, null);
                     }
                     AssociatedControl.IsChange = true;
                 }
