@@ -463,6 +463,7 @@ namespace LantaDex.ReportComponent.GridFormulas
                         }
                         catch (Exception e)
                         {
+                            Engine.isFormulainConditionalFormat = false;
                             return e.Message;
                         }
                     }
