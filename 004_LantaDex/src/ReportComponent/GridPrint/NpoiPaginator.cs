@@ -729,8 +729,9 @@ namespace LantaDex.ReportComponent.GridPrint
                     scale = scaleH > scaleW ? scaleW : scaleH;
                 }
 
-                // The transform is set only when the sheet scale differs from 100.
-                if (((ScaleFactor * 0.01) != 1))
+                // The transform is set only when the scale, the sheet's or the fit one, differs
+                // from 1.
+                if (scale != 1)
                 {
                     visual.RenderTransform = new ScaleTransform(scale, scale);
                 }
