@@ -529,9 +529,10 @@ namespace LantaDex.ReportComponent.PdfCvs
         }
         /// <summary>
         /// Copies merged regions as spans on each region's first cell. Merges whose first row is
-        /// not a grid row, or whose first column lies past the grid, are skipped.
+        /// not a grid row, or whose first column lies past the grid, are skipped. Sheet row
+        /// startIndex sits at grid row firstGridRow; rows above startIndex are not in the grid.
         /// </summary>
-        private static void CopyCoveredCells(ISheet sheet, PdfGrid grid)
+        private static void CopyCoveredCells(ISheet sheet, PdfGrid grid, int firstGridRow = 0, int startIndex = 0)
         {
             int num = sheet.NumMergedRegions;
             for (int index = 0; index < num; index++)
@@ -541,7 +542,7 @@ namespace LantaDex.ReportComponent.PdfCvs
                 int fstCol = mergedCell.FirstColumn;
                 int lastRow = mergedCell.LastRow;
                 int lastCol = mergedCell.LastColumn;
-                PdfGridRow pdfGridRow = grid.Rows.Find(w => { return w.RowIndex == fstRow; });
+                PdfGridRow pdfGridRow = grid.Rows.Find(w => { return fstRow >= startIndex && w.RowIndex == firstGridRow + fstRow - startIndex; });
                 if (pdfGridRow != null)
                 {
                     if (pdfGridRow.Cells.Count <= fstCol)
@@ -979,9 +980,9 @@ namespace LantaDex.ReportComponent.PdfCvs
         
         /// <summary>
         /// Unlike the page-aware variant, the picture spans MaxCol − MinCol columns without
-        /// clipping.
+        /// clipping. Sheet row startIndex sits at grid row firstGridRow, as in CopyCoveredCells.
         /// </summary>
-        private static void CopyGraphicImage(ISheet ISheet, PdfGrid grid)
+        private static void CopyGraphicImage(ISheet ISheet, PdfGrid grid, int firstGridRow = 0, int startIndex = 0)
         {
             try
             {
@@ -994,7 +995,7 @@ namespace LantaDex.ReportComponent.PdfCvs
                     {
                         if (info != null)
                         {
-                            PdfGridRow pdfGridRow = grid.Rows.Find(w => { return w.RowIndex == info.MinRow; });
+                            PdfGridRow pdfGridRow = grid.Rows.Find(w => { return info.MinRow >= startIndex && w.RowIndex == firstGridRow + info.MinRow - startIndex; });
                             if (pdfGridRow != null)
                             {
                                 // Returns from the whole method when the picture reaches or passes
@@ -1051,6 +1052,8 @@ namespace LantaDex.ReportComponent.PdfCvs
             // real row's height.
             float rowHeight = 1;
             IRow topRow = null;
+            // Sheet row startIndex goes to the grid row after those already added (a title's).
+            int firstGridRow = pdfGrid.Rows.Count;
             for (int r = startIndex; r < startIndex + rowCount; r++)
             {
                 PdfGridRow gridRow = pdfGrid.Rows.Add();
@@ -1115,8 +1118,8 @@ namespace LantaDex.ReportComponent.PdfCvs
             }
             // Merges run after pictures, so a merge starting at a picture's anchor cell replaces
             // the picture's spans.
-            CopyGraphicImage(sheet, pdfGrid);
-            CopyCoveredCells(sheet, pdfGrid);
+            CopyGraphicImage(sheet, pdfGrid, firstGridRow, startIndex);
+            CopyCoveredCells(sheet, pdfGrid, firstGridRow, startIndex);
         }
 
 
